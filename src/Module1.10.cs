@@ -1,0 +1,835 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
+using System.Security;
+using Enterprise.AmPDK.Interfaces;
+using Enterprise.AmPDK.Interop;
+using Enterprise.Common.Interop;
+
+internal partial class Module1
+{
+    /// <summary>
+    /// Each InitClosure only copies pointers into the closure and takes no ownership, so whatever
+    /// they point to must outlive every call to the closure.
+    /// </summary>
+    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.akr* InitClosure(Enterprise.AmPDK.Interop.z.__l2.akr* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo) {
+        closure->_This = _This;
+        closure->objectInfo = objectInfo;
+        return closure;
+    }
+
+    /// <summary>
+    /// Runs when the engine reports a deleted object and forwards its path to the managed result
+    /// builder. The handler and object info are raw pointers, so they must still be valid when this
+    /// runs.
+    /// </summary>
+    internal static unsafe void InvokeClosure(Enterprise.AmPDK.Interop.q.__l2.aks* __closure) {
+        NotificationsHandler* _This = __closure->_This;
+        // The builder is read through a GC handle each time, so a builder swapped in with
+        // SetTarget is seen on the next call, while a freed handle makes this read fail.
+        Dereference(&_This->__m_detectionProvider).OnDeleted(GetObjectPath(_This, __closure->objectInfo));
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.aks* InitClosure(Enterprise.AmPDK.Interop.q.__l2.aks* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo) {
+        closure->_This = _This;
+        closure->objectInfo = objectInfo;
+        return closure;
+    }
+
+    /// <summary>
+    /// Reports nothing for the object name and always returns 0; EmitObjectFormat,
+    /// EmitObjectFormatFlags and EmitError below do the same.
+    /// </summary>
+    internal static unsafe int EmitObjectName(NotificationsHandler* __this, antimalware.ObjectInfo* objectInfo, eka.IObject* context, char* mask) {
+        return 0;
+    }
+
+    internal static unsafe int EmitObjectFormat(NotificationsHandler* __this, antimalware.ObjectInfo* objectInfo, eka.IObject* context, uint formatId) {
+        return 0;
+    }
+
+    internal static unsafe int EmitObjectFormatFlags(NotificationsHandler* __this, antimalware.ObjectInfo* objectInfo, eka.IObject* context, uint objectFormatFlags) {
+        return 0;
+    }
+
+    internal static unsafe int EmitError(NotificationsHandler* __this, antimalware.ObjectInfo* objectInfo, eka.IObject* context, eka.sv error) {
+        return 0;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.akt* InitClosure(Enterprise.AmPDK.Interop.ag.__l2.akt* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo, char** path, eka.IIO** stream) {
+        closure->_This = _This;
+        closure->objectInfo = objectInfo;
+        closure->path = path;
+        closure->stream = stream;
+        return closure;
+    }
+
+    internal static unsafe void DestroyFunction(std.alg* function) {
+        grt((std.alj*)function);
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.aku* InitClosure(Enterprise.AmPDK.Interop.af.__l2.aku* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo, uint* result) {
+        closure->_This = _This;
+        closure->objectInfo = objectInfo;
+        closure->result = result;
+        return closure;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.akv* InitClosure(Enterprise.AmPDK.Interop.ae.__l2.akv* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo, eka.IIO** stream) {
+        closure->_This = _This;
+        closure->objectInfo = objectInfo;
+        closure->stream = stream;
+        return closure;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.akw* InitClosure(Enterprise.AmPDK.Interop.ah.__l2.akw* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo, eka.IIO** stream) {
+        closure->_This = _This;
+        closure->objectInfo = objectInfo;
+        closure->stream = stream;
+        return closure;
+    }
+
+    /// <summary>
+    /// Runs the stored callback and always reports success; any failure from the callback does not
+    /// show up in the result.
+    /// </summary>
+    internal static unsafe eka.result_code.RtlSuccessCode InvokeClosure(Enterprise.AmPDK.Interop.k.__l2.akx* closure) {
+        grb(closure->callback);
+        return eka.result_code.RtlSuccessCode.Success;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.akx* InitClosure(Enterprise.AmPDK.Interop.k.__l2.akx* closure, std.ale* callback) {
+        closure->callback = callback;
+        return closure;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.ala* InitClosure(Enterprise.AmPDK.Interop.j.__l2.ala* closure, NotificationsHandler* _This, std.alg* callback, antimalware.avs.IDetectByMetaActionResponse*** response) {
+        closure->_This = _This;
+        closure->callback = callback;
+        closure->response = response;
+        return closure;
+    }
+
+    /// <summary>
+    /// Reports the path the engine gave for the object, relative to the engine's directory when it
+    /// lies inside it. Example: with a directory root of "C:\AV\" and a file name of
+    /// "C:\AV\q\x.bin" the result is "q\x.bin"; a file outside that prefix comes back unchanged.
+    /// </summary>
+    internal static unsafe string GetObjectPath(NotificationsHandler* __this, antimalware.ObjectInfo* objectInfo) {
+        string text = InteropConvert(objectInfo->fileName);
+        string text2 = GetTarget(&__this->__m_antimalwareDirectory);
+        // The comparison is ordinal, so the prefix must match character for character, including
+        // case; a path that differs only in case from the directory is not shortened.
+        if (text.StartsWith(text2, StringComparison.Ordinal)) {
+            // The length cut here is taken from the same handle target as the prefix test above,
+            // so the two must stay in step; if the stored directory lacks a trailing separator,
+            // the result keeps a leading one.
+            return text.Substring(Dereference(&__this->__m_antimalwareDirectory).Length);
+        }
+        return text;
+    }
+
+    /// <summary>
+    /// Does no work and always reports success.
+    /// </summary>
+    internal static unsafe eka.result_code.RtlSuccessCode InvokeClosure(Enterprise.AmPDK.Interop.l.__l2.alc* closure) {
+        return eka.result_code.RtlSuccessCode.Success;
+    }
+
+    internal static unsafe void InvokeClosure(Enterprise.AmPDK.Interop.m.__l2.ald* closure) {
+        gqe(closure->_This);
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.ald* InitClosure(Enterprise.AmPDK.Interop.m.__l2.ald* closure, NotificationsHandler* _This) {
+        closure->_This = _This;
+        return closure;
+    }
+
+    /// <summary>
+    /// Hands the pointer over to the caller and clears the holder, so the holder no longer owns it;
+    /// on an empty holder this returns null.
+    /// </summary>
+    internal static unsafe eka.alh* Detach(eka.ali* holder) {
+        eka.alh* pointer = holder->ptr;
+        holder->ptr = null;
+        return pointer;
+    }
+
+    internal static unsafe eka.alh* Get(eka.ali* holder) {
+        return holder->ptr;
+    }
+
+    /// <summary>
+    /// Gives the address of the slot so native code can store a pointer into the holder; any
+    /// pointer already there is overwritten without being released.
+    /// </summary>
+    internal static unsafe eka.alh** GetAddress(eka.ali* holder) {
+        return &holder->ptr;
+    }
+
+    /// <summary>
+    /// The holder starts empty, so Detach or Release on it returns null.
+    /// </summary>
+    internal static unsafe eka.ali* InitHolder(eka.ali* holder) {
+        holder->ptr = null;
+        return holder;
+    }
+
+    internal static unsafe void DestroyFunction(std.alj* function) {
+        grt(function);
+    }
+
+    internal static unsafe void DestroyFunction(std.alk* function) {
+        gry(function);
+    }
+
+    /// <summary>
+    /// A function with a null implementation is empty; IsEmpty and HasTarget test for exactly this.
+    /// </summary>
+    internal static unsafe std.ale* InitFunction(std.ale* function) {
+        function->_Impl = null;
+        return function;
+    }
+
+    internal static unsafe void DestroyFunction(std.all* function) {
+        gse(function);
+    }
+
+    [SecuritySafeCritical]
+    internal static unsafe string Dereference(msclr.alm* root) {
+        // Each managed object is kept reachable from native memory through a GCHandle stored as a
+        // raw pointer. The handle must have come from AllocHandle and not yet be freed, or
+        // FromIntPtr fails.
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
+        return (string)handle.Target;
+    }
+
+    [SecuritySafeCritical]
+    internal static unsafe string GetTarget(msclr.alm* root) {
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
+        // The cast to string throws if the handle was pointed at some other type; a handle that
+        // was allocated but never set gives null.
+        return (string)handle.Target;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static unsafe msclr.alm* SetTarget(msclr.alm* root, string value) {
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
+        // Only the target changes; the handle and the raw pointer stay the same, so native copies
+        // of the pointer stay valid.
+        handle.Target = value;
+        return root;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static unsafe void FreeHandle(msclr.alm* root) {
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
+        // Frees the handle and clears the stored pointer so that a second call or a later read
+        // cannot reuse it; after this, FromIntPtr on the cleared pointer is an error.
+        handle.Free();
+        root->_handle = null;
+    }
+
+    [DebuggerStepThrough]
+    [SecuritySafeCritical]
+    internal static unsafe msclr.alm* AllocHandle(msclr.alm* root) {
+        // The handle starts with a null target and must be filled with SetTarget before any
+        // Dereference or GetTarget caller relies on it. Each allocation must be matched by one
+        // FreeHandle, or the handle leaks.
+        IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        root->_handle = handle.ToPointer();
+        return root;
+    }
+
+    [SecuritySafeCritical]
+    internal static unsafe ICollection<uint> GetTarget(msclr.aln* root) {
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
+        // Same handle rules as the string overload; the target must be an ICollection of uint, or
+        // the cast throws.
+        return (ICollection<uint>)handle.Target;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe msclr.aln* SetTarget(msclr.aln* root, ICollection<uint> value) {
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
+        handle.Target = value;
+        return root;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe void FreeHandle(msclr.aln* root) {
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
+        handle.Free();
+        root->_handle = null;
+    }
+
+    [DebuggerStepThrough]
+    [SecuritySafeCritical]
+    internal static unsafe msclr.aln* AllocHandle(msclr.aln* root) {
+        IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        root->_handle = handle.ToPointer();
+        return root;
+    }
+
+    [SecuritySafeCritical]
+    internal static unsafe IAntivirusEngineResultBuilder Dereference(msclr.alo* root) {
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
+        // Same handle rules; the target must implement IAntivirusEngineResultBuilder, or the cast
+        // throws.
+        return (IAntivirusEngineResultBuilder)handle.Target;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe msclr.alo* SetTarget(msclr.alo* root, IAntivirusEngineResultBuilder value) {
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
+        handle.Target = value;
+        return root;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe void FreeHandle(msclr.alo* root) {
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
+        handle.Free();
+        root->_handle = null;
+    }
+
+    [DebuggerStepThrough]
+    [SecuritySafeCritical]
+    internal static unsafe msclr.alo* AllocHandle(msclr.alo* root) {
+        IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        root->_handle = handle.ToPointer();
+        return root;
+    }
+
+    internal static unsafe eka.akz* InitHolder(eka.akz* holder) {
+        holder->ptr = null;
+        return holder;
+    }
+
+    /// <summary>
+    /// Behaves the same as Detach: ownership moves to the caller and the holder is left empty.
+    /// </summary>
+    internal static unsafe eka.alh* Release(eka.ali* holder) {
+        eka.alh* pointer = holder->ptr;
+        holder->ptr = null;
+        return pointer;
+    }
+
+    internal static unsafe eka.alh* GetPointer(eka.ali* holder) {
+        return holder->ptr;
+    }
+
+    internal static unsafe std.alp* GetImpl(std.alj* function) {
+        return function->_Impl;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsEmpty(std.alj* function) {
+        return function->_Impl == null;
+    }
+
+    internal static unsafe std.alj* InitFunction(std.alj* function) {
+        function->_Impl = null;
+        return function;
+    }
+
+    internal static unsafe std.alq* GetImpl(std.alk* function) {
+        return function->_Impl;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsEmpty(std.alk* function) {
+        return function->_Impl == null;
+    }
+
+    internal static unsafe std.alk* InitFunction(std.alk* function) {
+        function->_Impl = null;
+        return function;
+    }
+
+    /// <summary>
+    /// Swaps the contents of the two functions by way of the base function layout; both must be of
+    /// that layout.
+    /// </summary>
+    internal static unsafe void Swap(std.ale* function, std.ale* _Right) {
+        gsp((std.all*)function, (std.all*)_Right);
+    }
+
+    internal static unsafe std.alr* GetImpl(std.all* function) {
+        return function->_Impl;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsEmpty(std.all* function) {
+        return function->_Impl == null;
+    }
+
+    internal static unsafe std.all* InitFunction(std.all* function) {
+        function->_Impl = null;
+        return function;
+    }
+
+    /// <summary>
+    /// Stores the new pointer and returns the old one; the caller then owns the old value.
+    /// </summary>
+    internal static unsafe eka.alh* Exchange(eka.alh** val, eka.alh* newVal) {
+        eka.alh* oldVal = *val;
+        *val = newVal;
+        return oldVal;
+    }
+
+    internal static unsafe void SetImpl(std.alj* function, std.alp* _Ptr) {
+        function->_Impl = _Ptr;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsLocal(std.alj* function) {
+        // The callable is held inline when its implementation pointer points back at the function
+        // object itself; otherwise it is on the heap.
+        return function->_Impl == (void*)function;
+    }
+
+    internal static unsafe void SetImpl(std.alk* function, std.alq* _Ptr) {
+        function->_Impl = _Ptr;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsLocal(std.alk* function) {
+        return function->_Impl == (void*)function;
+    }
+
+    internal static unsafe void SetImpl(std.all* function, std.alr* _Ptr) {
+        function->_Impl = _Ptr;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsLocal(std.all* function) {
+        return function->_Impl == (void*)function;
+    }
+
+    /// <summary>
+    /// Throws ArgumentException carrying the native message text when the pointer is null; the
+    /// message must be a valid null-terminated string.
+    /// </summary>
+    internal static unsafe void ThrowIfNull(CriticalSection* condition, sbyte* message) {
+        if (condition == null) {
+            throw new ArgumentException(new string(message));
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsNotNull(std.ale* _Other, void* unused) {
+        return _Other->_Impl != null;
+    }
+
+    internal static unsafe eka.detail.TraceStream2* Write(eka.detail.TraceStream2* os, eka.types.ds* str) {
+        // The size is cut to 32 bits before it is passed to the trace output.
+        ezt(os, 0, 0u, str->data, (uint)str->size);
+        return os;
+    }
+
+    internal static unsafe eka.detail.TraceStream2* Write(eka.detail.TraceStream2* os, std.du* str) {
+        // The size is a count of characters, not bytes, and is cut to 32 bits.
+        uint size = (uint)str->_Mysize;
+        char* text = (char*)str;
+        // The string keeps short text in its own inline buffer and moves it out to a heap pointer
+        // once the reserved capacity reaches 8; the reserve field decides which one holds the
+        // characters.
+        if (8u <= (uint)str->_Myres) {
+            text = str->_Bx._Ptr;
+        }
+        hgw(os, 0, 0u, text, size);
+        return os;
+    }
+
+    /// <summary>
+    /// Leaves the reference count unchanged.
+    /// </summary>
+    internal static unsafe uint AdjustReferences(DetectByMetaActionResponseProvider* obj, uint refs, void* unused) {
+        return refs;
+    }
+
+    internal static unsafe std.all* Forward(std.all* _Arg) {
+        return _Arg;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool HasTarget(std.ale* function) {
+        return function->_Impl != null;
+    }
+
+    internal static unsafe void Destroy(eka.detail.alt* value) {
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.akg* Forward(Enterprise.AmPDK.Interop.o.__l2.akg* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.aki* Forward(Enterprise.AmPDK.Interop.ab.__l2.aki* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.akk* Forward(Enterprise.AmPDK.Interop.ac.__l2.akk* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.akm* Forward(Enterprise.AmPDK.Interop.u.__l2.akm* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.ako* Forward(Enterprise.AmPDK.Interop.y.__l2.ako* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.akp* Forward(Enterprise.AmPDK.Interop.aa.__l2.akp* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.akq* Forward(Enterprise.AmPDK.Interop.ad.__l2.akq* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.akr* Forward(Enterprise.AmPDK.Interop.z.__l2.akr* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.aks* Forward(Enterprise.AmPDK.Interop.q.__l2.aks* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.akt* Forward(Enterprise.AmPDK.Interop.ag.__l2.akt* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.aku* Forward(Enterprise.AmPDK.Interop.af.__l2.aku* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.akv* Forward(Enterprise.AmPDK.Interop.ae.__l2.akv* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.akw* Forward(Enterprise.AmPDK.Interop.ah.__l2.akw* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.akx* Forward(Enterprise.AmPDK.Interop.k.__l2.akx* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.ala* Forward(Enterprise.AmPDK.Interop.j.__l2.ala* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.alc* Forward(Enterprise.AmPDK.Interop.l.__l2.alc* _Arg) {
+        return _Arg;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.ald* Forward(Enterprise.AmPDK.Interop.m.__l2.ald* _Arg) {
+        return _Arg;
+    }
+
+    /// <summary>
+    /// The heap block is freed only when asked; an inline callable is torn down without freeing its
+    /// storage. The byte count passed must match the block's size.
+    /// </summary>
+    internal static unsafe void DeleteImpl(std.alv* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 8u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.alv* impl) {
+        return &impl->_Callee;
+    }
+
+    internal static unsafe void DoCall(std.alv* impl) {
+        gqe(impl->_Callee._This);
+    }
+
+    internal static unsafe void DeleteImpl(std.alw* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 8u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.alw* impl) {
+        return &impl->_Callee;
+    }
+
+    /// <summary>
+    /// Does no work and always returns 0.
+    /// </summary>
+    internal static unsafe int DoCall(std.alw* impl) {
+        return 0;
+    }
+
+    internal static unsafe void DeleteImpl(std.alx* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 16u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.alx* impl) {
+        return &impl->_Callee;
+    }
+
+    internal static unsafe int DoCall(std.alx* impl) {
+        return gqa(&impl->_Callee);
+    }
+
+    internal static unsafe void DeleteImpl(std.aly* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 8u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.aly* impl) {
+        return &impl->_Callee;
+    }
+
+    /// <summary>
+    /// Runs the stored callback and always returns 0, ignoring what the callback yields.
+    /// </summary>
+    internal static unsafe int DoCall(std.aly* impl) {
+        grb(impl->_Callee.callback);
+        return 0;
+    }
+
+    internal static unsafe void DeleteImpl(std.alz* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 16u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.alz* impl) {
+        return &impl->_Callee;
+    }
+
+    internal static unsafe ContentFilteringDetectAction DoCall(std.alz* impl) {
+        return gpu(&impl->_Callee);
+    }
+
+    internal static unsafe void DeleteImpl(std.ama* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 16u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.ama* impl) {
+        return &impl->_Callee;
+    }
+
+    internal static unsafe ContentFilteringDetectAction DoCall(std.ama* impl) {
+        return gpr(&impl->_Callee);
+    }
+
+    internal static unsafe void DeleteImpl(std.amb* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 16u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.amb* impl) {
+        return &impl->_Callee;
+    }
+
+    internal static unsafe ContentFilteringDetectAction DoCall(std.amb* impl) {
+        return gpo(&impl->_Callee);
+    }
+
+    internal static unsafe void DeleteImpl(std.amc* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 20u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.amc* impl) {
+        return &impl->_Callee;
+    }
+
+    internal static unsafe ContentFilteringDetectAction DoCall(std.amc* impl) {
+        return gpk(&impl->_Callee);
+    }
+
+    internal static unsafe void DeleteImpl(std.amd* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 12u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.amd* impl) {
+        return &impl->_Callee;
+    }
+
+    internal static unsafe void DoCall(std.amd* impl) {
+        InvokeClosure(&impl->_Callee);
+    }
+
+    internal static unsafe void DeleteImpl(std.ame* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 12u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.ame* impl) {
+        return &impl->_Callee;
+    }
+
+    internal static unsafe void DoCall(std.ame* impl) {
+        gox(&impl->_Callee);
+    }
+
+    internal static unsafe void DeleteImpl(std.amf* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 12u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.amf* impl) {
+        return &impl->_Callee;
+    }
+
+    internal static unsafe void DoCall(std.amf* impl) {
+        gou(&impl->_Callee);
+    }
+
+    internal static unsafe void DeleteImpl(std.amg* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 16u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.amg* impl) {
+        return &impl->_Callee;
+    }
+
+    internal static unsafe void DoCall(std.amg* impl) {
+        gor(&impl->_Callee);
+    }
+
+    internal static unsafe void DeleteImpl(std.amh* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 16u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.amh* impl) {
+        return &impl->_Callee;
+    }
+
+    internal static unsafe void DoCall(std.amh* impl) {
+        goo(&impl->_Callee);
+    }
+
+    internal static unsafe void DeleteImpl(std.ami* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 16u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.ami* impl) {
+        return &impl->_Callee;
+    }
+
+    internal static unsafe void DoCall(std.ami* impl) {
+        gol(&impl->_Callee);
+    }
+
+    internal static unsafe void DeleteImpl(std.amj* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 16u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.amj* impl) {
+        return &impl->_Callee;
+    }
+
+    internal static unsafe void DoCall(std.amj* impl) {
+        goi(&impl->_Callee);
+    }
+
+    internal static unsafe void DeleteImpl(std.amk* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 16u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.amk* impl) {
+        return &impl->_Callee;
+    }
+
+    internal static unsafe void DoCall(std.amk* impl) {
+        gof(&impl->_Callee);
+    }
+
+    internal static unsafe void DeleteImpl(std.aml* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+        if (_Dealloc) {
+            delete(impl, 16u);
+        }
+    }
+
+    internal static unsafe void* GetCallee(std.aml* impl) {
+        return &impl->_Callee;
+    }
+
+    internal static unsafe void DoCall(std.aml* impl) {
+        goa(&impl->_Callee);
+    }
+
+    /// <summary>
+    /// Any closure of this type counts as callable, so there is no empty case to check.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.o.__l2.akg* _Arg) {
+        return true;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.akg* GetCallable(Enterprise.AmPDK.Interop.o.__l2.akg* _Arg) {
+        return _Arg;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.ab.__l2.aki* _Arg) {
+        return true;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.aki* GetCallable(Enterprise.AmPDK.Interop.ab.__l2.aki* _Arg) {
+        return _Arg;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.ac.__l2.akk* _Arg) {
+        return true;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.akk* GetCallable(Enterprise.AmPDK.Interop.ac.__l2.akk* _Arg) {
+        return _Arg;
+    }
+
+    /// <summary>
+    /// Same check for a byte pointer; the message is read as null-terminated 8-bit text.
+    /// </summary>
+    internal static unsafe void ThrowIfNull(sbyte* condition, sbyte* message) {
+        if (condition == null) {
+            throw new ArgumentException(new string(message));
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.u.__l2.akm* _Arg) {
+        return true;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.akm* GetCallable(Enterprise.AmPDK.Interop.u.__l2.akm* _Arg) {
+        return _Arg;
+    }
+}

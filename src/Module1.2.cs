@@ -1,0 +1,128 @@
+using System.Runtime.InteropServices;
+
+partial class Module1
+{
+    /// <summary>
+    /// The buffer sits 104 bytes into the stream; ecm runs on it first and then iot runs on the
+    /// same address.
+    /// </summary>
+    internal static unsafe void DestroyStringStream(std.mc* stream)
+    {
+        std.mc* buffer = (std.mc*)((byte*)stream + 104);
+        ecm(buffer);
+        iot((std.mm*)buffer);
+    }
+
+    /// <summary>
+    /// Steps the get pointer back one place and returns the character, 0 for EOF, or -1 when
+    /// nothing can be put back.
+    /// </summary>
+    internal static unsafe int PutBackFail(std.md* buffer, int _Meta)
+    {
+        sbyte* next = ios((std.ml*)buffer);
+        if (next != null && next > iny((std.ml*)buffer))
+        {
+            // A real character may be stored in place only if it matches the previous byte, or if
+            // bit 2 of the mode word at offset 60 is clear.
+            if (_Meta == -1 || (sbyte)_Meta == *(next - 1) || (*(int*)((byte*)buffer + 60) & 2) == 0)
+            {
+                ioq((std.ml*)buffer, -1);
+                if (_Meta != -1)
+                {
+                    *ios((std.ml*)buffer) = (sbyte)_Meta;
+                }
+                if (_Meta == -1)
+                {
+                    return 0;
+                }
+                return _Meta;
+            }
+        }
+        return -1;
+    }
+
+    internal static unsafe long PositionOffset(std.me* pThis)
+    {
+        // Adds the two 64-bit fields at offsets 8 and 0.
+        return *(long*)((byte*)pThis + 8) + *(long*)pThis;
+    }
+
+    /// <summary>
+    /// Maps EOF (-1) to 0 so the result is never read as end of stream.
+    /// </summary>
+    internal static unsafe int NotEof(int* _Meta)
+    {
+        int value = *_Meta;
+        if (value == -1)
+        {
+            return 0;
+        }
+        return value;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool SentryOk(std.mo.sentry* sentry)
+    {
+        return *((byte*)sentry + 4) != 0;
+    }
+
+    internal static unsafe std.md* Forward(std.md* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe std.gj* CopyAllocator(std.gj* allocator, std.gj* _Al)
+    {
+        return allocator;
+    }
+
+    internal static unsafe std.gj* Forward(std.gj* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.gj* Move(std.gj* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.gj* AddressOf(std.gj* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.gk* Forward(std.gk* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe std.gk* Move(std.gk* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe sbyte ToChar(int* _Meta)
+    {
+        return (sbyte)(*_Meta);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IntTypesEqual(int* _Left, int* _Right)
+    {
+        return *_Left == *_Right;
+    }
+
+    /// <summary>
+    /// Goes through byte so characters above 127 come out as 128 to 255 and never collide with EOF
+    /// (-1).
+    /// </summary>
+    internal static unsafe int ToIntType(sbyte* _Ch)
+    {
+        return (byte)(*_Ch);
+    }
+
+    internal static int Eof()
+    {
+        return -1;
+    }
+}

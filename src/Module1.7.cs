@@ -1,0 +1,1508 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Enterprise.AmPDK.Interop;
+
+internal partial class Module1
+{
+    /// <summary>
+    /// The clear, destroy and visit hooks for trivially destructible payloads are empty on purpose,
+    /// because there is nothing to release. The visitor overloads exist so that every alternative
+    /// type has a matching hook.
+    /// </summary>
+    internal static unsafe void fdm(eka.types.null_t* A_0)
+    {
+    }
+
+    internal static unsafe void fdn(eka.types.null_t* p)
+    {
+    }
+
+    internal static unsafe void fdo(eka.types.null_t* p)
+    {
+    }
+
+    internal static unsafe void fdp(eka.types.variant_t.clear_visitor* a, eka.types.null_t* t)
+    {
+    }
+
+    internal static unsafe eka.types.null_t* fdq(eka.types.variant_t* v)
+    {
+        // Every typed accessor in this file assumes the payload starts 8 bytes past the variant's
+        // start, after the 4-byte tag and its padding. A change to the variant layout must be made
+        // in all of them together.
+        return (eka.types.null_t*)((nint)v + 8);
+    }
+
+    internal static unsafe eka.types.null_t* fdr(eka.types.variant_t* a)
+    {
+        return (eka.types.null_t*)((nint)a + 8);
+    }
+
+    internal static unsafe void fds(eka.types.null_t** A_0)
+    {
+    }
+
+    internal static unsafe void fdt(eka.types.null_t** p)
+    {
+    }
+
+    internal static unsafe void fdu(eka.types.null_t** p)
+    {
+    }
+
+    internal static unsafe void fdv(eka.types.variant_t.clear_visitor* a, eka.types.null_t** t)
+    {
+    }
+
+    internal static unsafe eka.types.null_t** fdw(eka.types.variant_t* v)
+    {
+        return (eka.types.null_t**)((nint)v + 8);
+    }
+
+    internal static unsafe eka.types.null_t** fdx(eka.types.variant_t* a)
+    {
+        return (eka.types.null_t**)((nint)a + 8);
+    }
+
+    internal static unsafe void fdy(eka.types.empty_t* A_0)
+    {
+    }
+
+    internal static unsafe void fdz(eka.types.empty_t* p)
+    {
+    }
+
+    internal static unsafe void fea(eka.types.empty_t* p)
+    {
+    }
+
+    internal static unsafe void feb(eka.types.variant_t.clear_visitor* a, eka.types.empty_t* t)
+    {
+    }
+
+    internal static unsafe eka.types.empty_t* fec(eka.types.variant_t* v)
+    {
+        return (eka.types.empty_t*)((nint)v + 8);
+    }
+
+    internal static unsafe eka.types.empty_t* fed(eka.types.variant_t* a)
+    {
+        return (eka.types.empty_t*)((nint)a + 8);
+    }
+
+    internal static unsafe void fee(eka.types.empty_t** A_0)
+    {
+    }
+
+    internal static unsafe void fef(eka.types.empty_t** p)
+    {
+    }
+
+    internal static unsafe void feg(eka.types.empty_t** p)
+    {
+    }
+
+    internal static unsafe void feh(eka.types.variant_t.clear_visitor* a, eka.types.empty_t** t)
+    {
+    }
+
+    internal static unsafe eka.types.empty_t** fei(eka.types.variant_t* v)
+    {
+        return (eka.types.empty_t**)((nint)v + 8);
+    }
+
+    internal static unsafe eka.types.empty_t** fej(eka.types.variant_t* a)
+    {
+        return (eka.types.empty_t**)((nint)a + 8);
+    }
+
+    internal static unsafe void fek(bool* A_0)
+    {
+    }
+
+    internal static unsafe void fel(bool* p)
+    {
+    }
+
+    internal static unsafe void fem(bool* p)
+    {
+    }
+
+    internal static unsafe void fen(eka.types.variant_t.clear_visitor* a, bool* t)
+    {
+    }
+
+    internal static unsafe bool* feo(eka.types.variant_t* v)
+    {
+        return (bool*)((nint)v + 8);
+    }
+
+    internal static unsafe bool* fep(eka.types.variant_t* a)
+    {
+        return (bool*)((nint)a + 8);
+    }
+
+    internal static unsafe void feq(bool** A_0)
+    {
+    }
+
+    internal static unsafe void fer(bool** p)
+    {
+    }
+
+    internal static unsafe void fes(bool** p)
+    {
+    }
+
+    internal static unsafe void fet(eka.types.variant_t.clear_visitor* a, bool** t)
+    {
+    }
+
+    internal static unsafe bool** feu(eka.types.variant_t* v)
+    {
+        return (bool**)((nint)v + 8);
+    }
+
+    internal static unsafe bool** fev(eka.types.variant_t* a)
+    {
+        return (bool**)((nint)a + 8);
+    }
+
+    internal static unsafe void few(sbyte* A_0)
+    {
+    }
+
+    internal static unsafe void fex(sbyte* p)
+    {
+    }
+
+    internal static unsafe void fey(sbyte* p)
+    {
+    }
+
+    internal static unsafe void fez(eka.types.variant_t.clear_visitor* a, sbyte* t)
+    {
+    }
+
+    internal static unsafe sbyte* ffa(eka.types.variant_t* v)
+    {
+        return (sbyte*)((nint)v + 8);
+    }
+
+    internal static unsafe sbyte* ffb(eka.types.variant_t* a)
+    {
+        return (sbyte*)((nint)a + 8);
+    }
+
+    internal static unsafe void ffc(sbyte** A_0)
+    {
+    }
+
+    internal static unsafe void ffd(sbyte** p)
+    {
+    }
+
+    internal static unsafe void ffe(sbyte** p)
+    {
+    }
+
+    internal static unsafe void fff(eka.types.variant_t.clear_visitor* a, sbyte** t)
+    {
+    }
+
+    internal static unsafe sbyte** ffg(eka.types.variant_t* v)
+    {
+        return (sbyte**)((nint)v + 8);
+    }
+
+    internal static unsafe sbyte** ffh(eka.types.variant_t* a)
+    {
+        return (sbyte**)((nint)a + 8);
+    }
+
+    internal static unsafe void ffi(short* A_0)
+    {
+    }
+
+    internal static unsafe void ffj(short* p)
+    {
+    }
+
+    internal static unsafe void ffk(short* p)
+    {
+    }
+
+    internal static unsafe void ffl(eka.types.variant_t.clear_visitor* a, short* t)
+    {
+    }
+
+    internal static unsafe short* ffm(eka.types.variant_t* v)
+    {
+        return (short*)((nint)v + 8);
+    }
+
+    internal static unsafe short* ffn(eka.types.variant_t* a)
+    {
+        return (short*)((nint)a + 8);
+    }
+
+    internal static unsafe void ffo(short** A_0)
+    {
+    }
+
+    internal static unsafe void ffp(short** p)
+    {
+    }
+
+    internal static unsafe void ffq(short** p)
+    {
+    }
+
+    internal static unsafe void ffr(eka.types.variant_t.clear_visitor* a, short** t)
+    {
+    }
+
+    internal static unsafe short** ffs(eka.types.variant_t* v)
+    {
+        return (short**)((nint)v + 8);
+    }
+
+    internal static unsafe short** fft(eka.types.variant_t* a)
+    {
+        return (short**)((nint)a + 8);
+    }
+
+    internal static unsafe void ffu(int* A_0)
+    {
+    }
+
+    internal static unsafe void ffv(int* p)
+    {
+    }
+
+    internal static unsafe void ffw(int* p)
+    {
+    }
+
+    internal static unsafe void ffx(eka.types.variant_t.clear_visitor* a, int* t)
+    {
+    }
+
+    internal static unsafe int* ffy(eka.types.variant_t* v)
+    {
+        return (int*)((nint)v + 8);
+    }
+
+    internal static unsafe int* ffz(eka.types.variant_t* a)
+    {
+        return (int*)((nint)a + 8);
+    }
+
+    internal static unsafe void fga(int** A_0)
+    {
+    }
+
+    internal static unsafe void fgb(int** p)
+    {
+    }
+
+    internal static unsafe void fgc(int** p)
+    {
+    }
+
+    internal static unsafe void fgd(eka.types.variant_t.clear_visitor* a, int** t)
+    {
+    }
+
+    internal static unsafe int** fge(eka.types.variant_t* v)
+    {
+        return (int**)((nint)v + 8);
+    }
+
+    internal static unsafe int** fgf(eka.types.variant_t* a)
+    {
+        return (int**)((nint)a + 8);
+    }
+
+    internal static unsafe void fgg(long* A_0)
+    {
+    }
+
+    internal static unsafe void fgh(long* p)
+    {
+    }
+
+    internal static unsafe void fgi(long* p)
+    {
+    }
+
+    internal static unsafe void fgj(eka.types.variant_t.clear_visitor* a, long* t)
+    {
+    }
+
+    internal static unsafe long* fgk(eka.types.variant_t* v)
+    {
+        return (long*)((nint)v + 8);
+    }
+
+    internal static unsafe long* fgl(eka.types.variant_t* a)
+    {
+        return (long*)((nint)a + 8);
+    }
+
+    internal static unsafe void fgm(long** A_0)
+    {
+    }
+
+    internal static unsafe void fgn(long** p)
+    {
+    }
+
+    internal static unsafe void fgo(long** p)
+    {
+    }
+
+    internal static unsafe void fgp(eka.types.variant_t.clear_visitor* a, long** t)
+    {
+    }
+
+    internal static unsafe long** fgq(eka.types.variant_t* v)
+    {
+        return (long**)((nint)v + 8);
+    }
+
+    internal static unsafe long** fgr(eka.types.variant_t* a)
+    {
+        return (long**)((nint)a + 8);
+    }
+
+    internal static unsafe void fgs(byte* A_0)
+    {
+    }
+
+    internal static unsafe void fgt(byte* p)
+    {
+    }
+
+    internal static unsafe void fgu(byte* p)
+    {
+    }
+
+    internal static unsafe void fgv(eka.types.variant_t.clear_visitor* a, byte* t)
+    {
+    }
+
+    internal static unsafe byte* fgw(eka.types.variant_t* v)
+    {
+        return (byte*)((nint)v + 8);
+    }
+
+    internal static unsafe byte* fgx(eka.types.variant_t* a)
+    {
+        return (byte*)((nint)a + 8);
+    }
+
+    internal static unsafe void fgy(byte** A_0)
+    {
+    }
+
+    internal static unsafe void fgz(byte** p)
+    {
+    }
+
+    internal static unsafe void fha(byte** p)
+    {
+    }
+
+    internal static unsafe void fhb(eka.types.variant_t.clear_visitor* a, byte** t)
+    {
+    }
+
+    internal static unsafe byte** fhc(eka.types.variant_t* v)
+    {
+        return (byte**)((nint)v + 8);
+    }
+
+    internal static unsafe byte** fhd(eka.types.variant_t* a)
+    {
+        return (byte**)((nint)a + 8);
+    }
+
+    internal static unsafe void fhe(ushort* A_0)
+    {
+    }
+
+    internal static unsafe void fhf(ushort* p)
+    {
+    }
+
+    internal static unsafe void fhg(ushort* p)
+    {
+    }
+
+    internal static unsafe void fhh(eka.types.variant_t.clear_visitor* a, ushort* t)
+    {
+    }
+
+    internal static unsafe ushort* fhi(eka.types.variant_t* v)
+    {
+        return (ushort*)((nint)v + 8);
+    }
+
+    internal static unsafe ushort* fhj(eka.types.variant_t* a)
+    {
+        return (ushort*)((nint)a + 8);
+    }
+
+    internal static unsafe void fhk(ushort** A_0)
+    {
+    }
+
+    internal static unsafe void fhl(ushort** p)
+    {
+    }
+
+    internal static unsafe void fhm(ushort** p)
+    {
+    }
+
+    internal static unsafe void fhn(eka.types.variant_t.clear_visitor* a, ushort** t)
+    {
+    }
+
+    internal static unsafe ushort** fho(eka.types.variant_t* v)
+    {
+        return (ushort**)((nint)v + 8);
+    }
+
+    internal static unsafe ushort** fhp(eka.types.variant_t* a)
+    {
+        return (ushort**)((nint)a + 8);
+    }
+
+    internal static unsafe void fhq(uint* A_0)
+    {
+    }
+
+    internal static unsafe void fhr(uint* p)
+    {
+    }
+
+    internal static unsafe void fhs(uint* p)
+    {
+    }
+
+    internal static unsafe void fht(eka.types.variant_t.clear_visitor* a, uint* t)
+    {
+    }
+
+    internal static unsafe uint* fhu(eka.types.variant_t* v)
+    {
+        return (uint*)((nint)v + 8);
+    }
+
+    internal static unsafe uint* fhv(eka.types.variant_t* a)
+    {
+        return (uint*)((nint)a + 8);
+    }
+
+    internal static unsafe void fhw(uint** A_0)
+    {
+    }
+
+    internal static unsafe void fhx(uint** p)
+    {
+    }
+
+    internal static unsafe void fhy(uint** p)
+    {
+    }
+
+    internal static unsafe void fhz(eka.types.variant_t.clear_visitor* a, uint** t)
+    {
+    }
+
+    internal static unsafe uint** fia(eka.types.variant_t* v)
+    {
+        return (uint**)((nint)v + 8);
+    }
+
+    internal static unsafe uint** fib(eka.types.variant_t* a)
+    {
+        return (uint**)((nint)a + 8);
+    }
+
+    internal static unsafe void fic(ulong* A_0)
+    {
+    }
+
+    internal static unsafe void fid(ulong* p)
+    {
+    }
+
+    internal static unsafe void fie(ulong* p)
+    {
+    }
+
+    internal static unsafe void fif(eka.types.variant_t.clear_visitor* a, ulong* t)
+    {
+    }
+
+    internal static unsafe ulong* fig(eka.types.variant_t* v)
+    {
+        return (ulong*)((nint)v + 8);
+    }
+
+    internal static unsafe ulong* fih(eka.types.variant_t* a)
+    {
+        return (ulong*)((nint)a + 8);
+    }
+
+    internal static unsafe void fii(ulong** A_0)
+    {
+    }
+
+    internal static unsafe void fij(ulong** p)
+    {
+    }
+
+    internal static unsafe void fik(ulong** p)
+    {
+    }
+
+    internal static unsafe void fil(eka.types.variant_t.clear_visitor* a, ulong** t)
+    {
+    }
+
+    internal static unsafe ulong** fim(eka.types.variant_t* v)
+    {
+        return (ulong**)((nint)v + 8);
+    }
+
+    internal static unsafe ulong** fin(eka.types.variant_t* a)
+    {
+        return (ulong**)((nint)a + 8);
+    }
+
+    internal static unsafe void fio(double* A_0)
+    {
+    }
+
+    internal static unsafe void fip(double* p)
+    {
+    }
+
+    internal static unsafe void fiq(double* p)
+    {
+    }
+
+    internal static unsafe void fir(eka.types.variant_t.clear_visitor* a, double* t)
+    {
+    }
+
+    internal static unsafe double* fis(eka.types.variant_t* v)
+    {
+        return (double*)((nint)v + 8);
+    }
+
+    internal static unsafe double* fit(eka.types.variant_t* a)
+    {
+        return (double*)((nint)a + 8);
+    }
+
+    internal static unsafe void fiu(double** A_0)
+    {
+    }
+
+    internal static unsafe void fiv(double** p)
+    {
+    }
+
+    internal static unsafe void fiw(double** p)
+    {
+    }
+
+    internal static unsafe void fix(eka.types.variant_t.clear_visitor* a, double** t)
+    {
+    }
+
+    internal static unsafe double** fiy(eka.types.variant_t* v)
+    {
+        return (double**)((nint)v + 8);
+    }
+
+    internal static unsafe double** fiz(eka.types.variant_t* a)
+    {
+        return (double**)((nint)a + 8);
+    }
+
+    internal static unsafe void fja(datetime_t* A_0)
+    {
+    }
+
+    internal static unsafe void fjb(datetime_t* p)
+    {
+    }
+
+    internal static unsafe void fjc(datetime_t* p)
+    {
+    }
+
+    internal static unsafe void fjd(eka.types.variant_t.clear_visitor* a, datetime_t* t)
+    {
+    }
+
+    internal static unsafe datetime_t* fje(eka.types.variant_t* v)
+    {
+        return (datetime_t*)((nint)v + 8);
+    }
+
+    internal static unsafe datetime_t* fjf(eka.types.variant_t* a)
+    {
+        return (datetime_t*)((nint)a + 8);
+    }
+
+    internal static unsafe void fjg(datetime_t** A_0)
+    {
+    }
+
+    internal static unsafe void fjh(datetime_t** p)
+    {
+    }
+
+    internal static unsafe void fji(datetime_t** p)
+    {
+    }
+
+    internal static unsafe void fjj(eka.types.variant_t.clear_visitor* a, datetime_t** t)
+    {
+    }
+
+    internal static unsafe datetime_t** fjk(eka.types.variant_t* v)
+    {
+        return (datetime_t**)((nint)v + 8);
+    }
+
+    internal static unsafe datetime_t** fjl(eka.types.variant_t* a)
+    {
+        return (datetime_t**)((nint)a + 8);
+    }
+
+    internal static unsafe void fjm(eka.types.il* p)
+    {
+        eqf(p);
+    }
+
+    internal static unsafe void fjn(eka.types.il* p)
+    {
+        eqf(p);
+    }
+
+    internal static unsafe void fjo(eka.types.il* p)
+    {
+        eqf(p);
+    }
+
+    internal static unsafe void fjp(eka.types.variant_t.clear_visitor* a, eka.types.il* t)
+    {
+        eqf(t);
+    }
+
+    internal static unsafe eka.types.il* fjq(eka.types.variant_t* v)
+    {
+        return (eka.types.il*)((nint)v + 8);
+    }
+
+    internal static unsafe eka.types.il* fjr(eka.types.variant_t* a)
+    {
+        return (eka.types.il*)((nint)a + 8);
+    }
+
+    internal static unsafe void fjs(eka.types.il** A_0)
+    {
+    }
+
+    internal static unsafe void fjt(eka.types.il** p)
+    {
+    }
+
+    internal static unsafe void fju(eka.types.il** p)
+    {
+    }
+
+    internal static unsafe void fjv(eka.types.variant_t.clear_visitor* a, eka.types.il** t)
+    {
+    }
+
+    internal static unsafe eka.types.il** fjw(eka.types.variant_t* v)
+    {
+        return (eka.types.il**)((nint)v + 8);
+    }
+
+    internal static unsafe eka.types.il** fjx(eka.types.variant_t* a)
+    {
+        return (eka.types.il**)((nint)a + 8);
+    }
+
+    /// <summary>
+    /// This is a scalar deleting destructor. It always destroys the object, and frees its 32 bytes
+    /// only when bit 0 of the flags is set. It returns the same pointer either way, which may then
+    /// be dangling.
+    /// </summary>
+    internal static unsafe void* fjy(eka.types.ds* a, uint A_0)
+    {
+        epz(a);
+        if ((A_0 & 1u) != 0u)
+        {
+            delete((void*)a, 32u);
+        }
+        return (void*)a;
+    }
+
+    internal static unsafe void fjz(eka.types.ds* p)
+    {
+        epz(p);
+    }
+
+    internal static unsafe void fka(eka.types.ds* p)
+    {
+        epz(p);
+    }
+
+    internal static unsafe void fkb(eka.types.ds* p)
+    {
+        epz(p);
+    }
+
+    internal static unsafe void fkc(eka.types.variant_t.clear_visitor* a, eka.types.ds* t)
+    {
+        epz(t);
+    }
+
+    internal static unsafe eka.types.ds* fkd(eka.types.variant_t* v)
+    {
+        return (eka.types.ds*)((nint)v + 8);
+    }
+
+    internal static unsafe eka.types.ds* fke(eka.types.variant_t* a)
+    {
+        return (eka.types.ds*)((nint)a + 8);
+    }
+
+    internal static unsafe void fkf(eka.types.ds** A_0)
+    {
+    }
+
+    internal static unsafe void fkg(eka.types.ds** p)
+    {
+    }
+
+    internal static unsafe void fkh(eka.types.ds** p)
+    {
+    }
+
+    internal static unsafe void fki(eka.types.variant_t.clear_visitor* a, eka.types.ds** t)
+    {
+    }
+
+    internal static unsafe eka.types.ds** fkj(eka.types.variant_t* v)
+    {
+        return (eka.types.ds**)((nint)v + 8);
+    }
+
+    internal static unsafe eka.types.ds** fkk(eka.types.variant_t* a)
+    {
+        return (eka.types.ds**)((nint)a + 8);
+    }
+
+    internal static unsafe void fkp(eka.zz* p)
+    {
+        fko(p);
+    }
+
+    internal static unsafe void fkq(eka.zz* p)
+    {
+        fko(p);
+    }
+
+    internal static unsafe void fkr(eka.types.variant_t.clear_visitor* a, eka.zz* t)
+    {
+        fko(t);
+    }
+
+    internal static unsafe eka.zz* fks(eka.types.variant_t* v)
+    {
+        return (eka.zz*)((nint)v + 8);
+    }
+
+    internal static unsafe eka.zz* fkt(eka.types.variant_t* a)
+    {
+        return (eka.zz*)((nint)a + 8);
+    }
+
+    internal static unsafe void fku(eka.zz** A_0)
+    {
+    }
+
+    internal static unsafe void fkv(eka.zz** p)
+    {
+    }
+
+    internal static unsafe void fkw(eka.zz** p)
+    {
+    }
+
+    internal static unsafe void fkx(eka.types.variant_t.clear_visitor* a, eka.zz** t)
+    {
+    }
+
+    internal static unsafe eka.zz** fky(eka.types.variant_t* v)
+    {
+        return (eka.zz**)((nint)v + 8);
+    }
+
+    internal static unsafe eka.zz** fkz(eka.types.variant_t* a)
+    {
+        return (eka.zz**)((nint)a + 8);
+    }
+
+    internal static unsafe void fla(byte* A_0, byte* A_1)
+    {
+    }
+
+    internal static unsafe void flb(byte* begin, byte* end)
+    {
+    }
+
+    internal static unsafe void flc(byte* begin, byte* end)
+    {
+    }
+
+    /// <summary>
+    /// Makes the buffer empty by moving the end pointer at offset 4 back to the begin pointer at
+    /// offset 0. Capacity and storage are kept, and no element destructors run.
+    /// </summary>
+    internal static unsafe void fld(eka.types.hb* a)
+    {
+        *(int*)((nint)a + 4) = *(int*)a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fle(eka.types.hc* a)
+    {
+        // A buffer counts as allocated only when the begin pointer is non-null. An empty but
+        // allocated buffer still returns true.
+        return (byte)((0 != *(int*)a) ? 1 : 0) != 0;
+    }
+
+    internal static unsafe uint flf(eka.types.hd* a)
+    {
+        // The capacity in bytes is the capacity-end pointer at offset 8 minus the begin pointer.
+        // For example, begin 0x1000 and capacity-end 0x1040 give 64.
+        return (uint)(*(int*)((nint)a + 8) - *(int*)a);
+    }
+
+    /// <summary>
+    /// Frees the storage through the allocator stored at offset 12. The size passed is the full
+    /// capacity, not the used length, so the allocator must be the same one that allocated the
+    /// storage. A null begin pointer skips the call, so an unallocated buffer can be released
+    /// safely.
+    /// </summary>
+    internal static unsafe void flg(eka.types.hc* a)
+    {
+        uint num = (uint)(*(int*)a);
+        if ((byte)((num != 0) ? 1 : 0) != 0)
+        {
+            // These casts assume 32-bit pointers. Each pointer field is only 4 bytes wide.
+            iqa((eka.abi_v1_allocator*)((nint)a + 12), num, (uint)(*(int*)((nint)a + 8)) - num);
+        }
+    }
+
+    /// <summary>
+    /// This follows the same deleting pattern as fjy, but the object size here is 16 bytes.
+    /// </summary>
+    internal static unsafe void* fli(eka.types.hb* a, uint A_0)
+    {
+        flh(a);
+        if ((A_0 & 1u) != 0u)
+        {
+            delete((void*)a, 16u);
+        }
+        return (void*)a;
+    }
+
+    internal static unsafe void flj(eka.types.hb* p)
+    {
+        flh(p);
+    }
+
+    internal static unsafe void flk(eka.types.hb* p)
+    {
+        flh(p);
+    }
+
+    internal static unsafe void fll(eka.types.hb* p)
+    {
+        flh(p);
+    }
+
+    internal static unsafe void flm(eka.types.variant_t.clear_visitor* a, eka.types.hb* t)
+    {
+        flh(t);
+    }
+
+    internal static unsafe eka.types.hb* fln(eka.types.variant_t* v)
+    {
+        return (eka.types.hb*)((nint)v + 8);
+    }
+
+    internal static unsafe eka.types.hb* flo(eka.types.variant_t* a)
+    {
+        return (eka.types.hb*)((nint)a + 8);
+    }
+
+    internal static unsafe void flp(eka.types.hb** A_0)
+    {
+    }
+
+    internal static unsafe void flq(eka.types.hb** p)
+    {
+    }
+
+    internal static unsafe void flr(eka.types.hb** p)
+    {
+    }
+
+    internal static unsafe void fls(eka.types.variant_t.clear_visitor* a, eka.types.hb** t)
+    {
+    }
+
+    internal static unsafe eka.types.hb** flt(eka.types.variant_t* v)
+    {
+        return (eka.types.hb**)((nint)v + 8);
+    }
+
+    internal static unsafe eka.types.hb** flu(eka.types.variant_t* a)
+    {
+        return (eka.types.hb**)((nint)a + 8);
+    }
+
+    internal static unsafe void flv(eka.types.bh* A_0)
+    {
+    }
+
+    internal static unsafe void flw(eka.types.bh* p)
+    {
+    }
+
+    internal static unsafe void flx(eka.types.bh* p)
+    {
+    }
+
+    internal static unsafe void fly(eka.types.variant_t.clear_visitor* a, eka.types.bh* t)
+    {
+    }
+
+    internal static unsafe eka.types.bh* flz(eka.types.variant_t* v)
+    {
+        return (eka.types.bh*)((nint)v + 8);
+    }
+
+    internal static unsafe eka.types.bh* fma(eka.types.variant_t* a)
+    {
+        return (eka.types.bh*)((nint)a + 8);
+    }
+
+    internal static unsafe void fmb(eka.types.bh** A_0)
+    {
+    }
+
+    internal static unsafe void fmc(eka.types.bh** p)
+    {
+    }
+
+    internal static unsafe void fmd(eka.types.bh** p)
+    {
+    }
+
+    internal static unsafe void fme(eka.types.variant_t.clear_visitor* a, eka.types.bh** t)
+    {
+    }
+
+    internal static unsafe eka.types.bh** fmf(eka.types.variant_t* v)
+    {
+        return (eka.types.bh**)((nint)v + 8);
+    }
+
+    internal static unsafe eka.types.bh** fmg(eka.types.variant_t* a)
+    {
+        return (eka.types.bh**)((nint)a + 8);
+    }
+
+    /// <summary>
+    /// This follows the same deleting pattern as fjy, but the object size here is 12 bytes.
+    /// </summary>
+    internal static unsafe void* fmh(eka.dm* a, uint A_0)
+    {
+        epr(a);
+        if ((A_0 & 1u) != 0u)
+        {
+            delete((void*)a, 12u);
+        }
+        return (void*)a;
+    }
+
+    internal static unsafe void fmi(eka.dm* p)
+    {
+        epr(p);
+    }
+
+    internal static unsafe void fmj(eka.dm* p)
+    {
+        epr(p);
+    }
+
+    internal static unsafe void fmk(eka.dm* p)
+    {
+        epr(p);
+    }
+
+    internal static unsafe void fml(eka.types.variant_t.clear_visitor* a, eka.dm* t)
+    {
+        epr(t);
+    }
+
+    internal static unsafe eka.dm* fmm(eka.types.variant_t* v)
+    {
+        return (eka.dm*)((nint)v + 8);
+    }
+
+    internal static unsafe eka.dm* fmn(eka.types.variant_t* a)
+    {
+        return (eka.dm*)((nint)a + 8);
+    }
+
+    internal static unsafe void fmo(eka.dm** A_0)
+    {
+    }
+
+    internal static unsafe void fmp(eka.dm** p)
+    {
+    }
+
+    internal static unsafe void fmq(eka.dm** p)
+    {
+    }
+
+    internal static unsafe void fmr(eka.types.variant_t.clear_visitor* a, eka.dm** t)
+    {
+    }
+
+    internal static unsafe eka.dm** fms(eka.types.variant_t* v)
+    {
+        return (eka.dm**)((nint)v + 8);
+    }
+
+    internal static unsafe eka.dm** fmu(eka.types.variant_t* a)
+    {
+        return (eka.dm**)((nint)a + 8);
+    }
+
+    /// <summary>
+    /// Dispatches on the tag held in the first 4 bytes of the variant and destroys the payload
+    /// stored at offset 8. Only tags 13, 14, 15, 17 and 4103 own a payload that needs releasing.
+    /// Every other tag holds a scalar, a pointer or an empty type and is left untouched. When a new
+    /// owning type is added to the variant, a case must be added here, or its payload is never
+    /// released.
+    /// </summary>
+    internal static unsafe void fmv(eka.types.variant_t.clear_visitor* visitor, eka.types.variant_t* value)
+    {
+        // The tag is read as unsigned, so a negative stored value can never match a case and
+        // clears nothing.
+        switch ((uint)(*(int*)value))
+        {
+        case 13u:
+        {
+            fko((eka.zz*)((nint)value + 8));
+            break;
+        }
+        case 14u:
+        {
+            eqf((eka.types.il*)((nint)value + 8));
+            break;
+        }
+        case 15u:
+        {
+            epz((eka.types.ds*)((nint)value + 8));
+            break;
+        }
+        case 17u:
+        {
+            epr((eka.dm*)((nint)value + 8));
+            break;
+        }
+        // This tag is far outside the small consecutive range of the others, so it cannot be
+        // folded into a dense range check.
+        case 4103u:
+        {
+            flh((eka.types.hb*)((nint)value + 8));
+            break;
+        }
+        }
+    }
+
+    /// <summary>
+    /// The argument order is swapped relative to fmv, with the variant first and the visitor
+    /// second. Callers must not pass them in fmv's order.
+    /// </summary>
+    internal static unsafe void fmw(eka.types.variant_t* a, eka.types.variant_t.clear_visitor* visitor)
+    {
+        fmv(visitor, a);
+    }
+
+    internal static unsafe uint** fmz(uint** _Arg)
+    {
+        return _Arg;
+    }
+
+    /// <summary>
+    /// This is a move. It takes the allocator pointer from the source, nulls the source so that
+    /// only one owner releases it, and then stores it in the destination. The read happens before
+    /// the source is cleared, so the call works even when both arguments are the same object.
+    /// </summary>
+    internal static unsafe eka.abi_v1_allocator* itm(eka.abi_v1_allocator* a, eka.abi_v1_allocator* A_0)
+    {
+        eka.IAllocator* result = (eka.IAllocator*)(*(int*)A_0);
+        *(int*)A_0 = 0;
+        *(int*)a = (int)result;
+        return a;
+    }
+
+    internal static unsafe eka.abi_v1_allocator* fnb(eka.abi_v1_allocator* a, eka.abi_v1_allocator* A_0)
+    {
+        fna((eka.dr*)a, (eka.dr*)A_0);
+        return a;
+    }
+
+    internal static unsafe eka.abi_v1_allocator* fnc(eka.abi_v1_allocator* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe eka.types.rr* iuc(eka.types.rq* a)
+    {
+        return (eka.types.rr*)a;
+    }
+
+    internal static unsafe void fne(uint* A_0, uint* A_1)
+    {
+    }
+
+    internal static unsafe void fnf(uint* begin, uint* end)
+    {
+    }
+
+    internal static unsafe void fng(uint* begin, uint* end)
+    {
+    }
+
+    /// <summary>
+    /// Clears the element range in the same way as fld. The uint contents are left in place.
+    /// </summary>
+    internal static unsafe void fnh(eka.types.rq* a)
+    {
+        *(int*)((nint)a + 4) = *(int*)a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fni(eka.types.rs* a)
+    {
+        return (byte)((0 != *(int*)a) ? 1 : 0) != 0;
+    }
+
+    internal static unsafe uint fnj(eka.types.rr* a)
+    {
+        // The capacity is counted in uint elements, so the byte span is shifted right by 2. For
+        // example, a 40-byte span gives 10. The subtraction is done as int, so a span of 2 GiB or
+        // more would go negative before the shift.
+        return (uint)(*(int*)((nint)a + 8) - *(int*)a >> 2);
+    }
+
+    internal static unsafe void fnk(eka.types.rs* a)
+    {
+        uint num = (uint)(*(int*)a);
+        if ((byte)((num != 0) ? 1 : 0) != 0)
+        {
+            // The size passed to the allocator is an element count, derived as (capacity-end minus
+            // begin) / 4. This differs from flg, which passes bytes.
+            iqb((eka.abi_v1_allocator*)((nint)a + 12), num, (uint)((int)((uint)(*(int*)((nint)a + 8)) - num) >> 2));
+        }
+    }
+
+    /// <summary>
+    /// Copies or moves the allocator into the field at offset 12, which is the same field that fnk
+    /// later uses to free the storage.
+    /// </summary>
+    internal static unsafe eka.types.rt* fnm(eka.types.rt* b, eka.abi_v1_allocator* a)
+    {
+        eka.abi_v1_allocator* a2 = (eka.abi_v1_allocator*)((nint)b + 12);
+        dsv((eka.dr*)a2, (eka.dr*)a);
+        return b;
+    }
+
+    /// <summary>
+    /// Sets begin, end and capacity-end from an element count, at 4 bytes per element. For example,
+    /// storage 0x2000, size 3 and capacity 8 give an end of 0x200C and a capacity-end of 0x2020.
+    /// The caller must ensure size ≤ capacity. That is not checked here.
+    /// </summary>
+    internal static unsafe void fnn(eka.types.rr* a, uint* storage, uint size, uint capacity)
+    {
+        *(int*)a = (int)storage;
+        *(int*)((nint)a + 4) = (int)((int)size * 4 + (nint)storage);
+        *(int*)((nint)a + 8) = (int)((int)capacity * 4 + (nint)storage);
+    }
+
+    /// <summary>
+    /// Sets the range empty (end equals begin) with room for n elements. Pass n = 0 to get a
+    /// zero-capacity view.
+    /// </summary>
+    internal static unsafe void fno(eka.types.rr* a, uint* storage, uint n)
+    {
+        *(int*)a = (int)storage;
+        *(int*)((nint)a + 4) = (int)storage;
+        *(int*)((nint)a + 8) = (int)((int)n * 4 + (nint)storage);
+    }
+
+    /// <summary>
+    /// Zeroes all three pointers without freeing anything. Call fnk first if storage is held, or it
+    /// leaks.
+    /// </summary>
+    internal static unsafe void fnp(eka.types.rs* a)
+    {
+        *(int*)a = 0;
+        *(int*)((nint)a + 4) = 0;
+        *(int*)((nint)a + 8) = 0;
+    }
+
+    internal static unsafe void fns(eka.types.rq* a)
+    {
+    }
+
+    /// <summary>
+    /// Sets the base-field bits to 2048 within the 3584 mask, which is the standard library's hex
+    /// setting. Because the mask clears the other base bits, hex, oct and dec stay mutually
+    /// exclusive.
+    /// </summary>
+    internal static unsafe std.ios_base* fnt(std.ios_base* _Iosbase)
+    {
+        iqc(_Iosbase, 2048, 3584);
+        return _Iosbase;
+    }
+
+    /// <summary>
+    /// Selects octal within the same base-field mask.
+    /// </summary>
+    internal static unsafe std.ios_base* fnu(std.ios_base* _Iosbase)
+    {
+        iqc(_Iosbase, 1024, 3584);
+        return _Iosbase;
+    }
+
+    /// <summary>
+    /// Selects decimal within the same base-field mask.
+    /// </summary>
+    internal static unsafe std.ios_base* fnv(std.ios_base* _Iosbase)
+    {
+        iqc(_Iosbase, 512, 3584);
+        return _Iosbase;
+    }
+
+    internal static unsafe std.ios_base* fnw(std.ios_base* _Iosbase)
+    {
+        // This setter has no mask, so it ORs bit 8 into the flags and leaves every other flag as
+        // it was.
+        iqc(_Iosbase, 8);
+        return _Iosbase;
+    }
+
+    /// <summary>
+    /// ORs the new bits into the trace stream's flag word at offset 16 and returns the previous
+    /// flags, so the caller can restore them later.
+    /// </summary>
+    internal static unsafe uint fnx(eka.detail.TraceStream2* a, uint flag)
+    {
+        uint num = (uint)(*(int*)((nint)a + 16));
+        *(int*)((nint)a + 16) = (int)(num | flag);
+        return num;
+    }
+
+    /// <summary>
+    /// The 448 mask covers the adjustfield group. Here 64 is left-aligned, 128 is right-aligned and
+    /// 256 is internal, and setting one clears the others.
+    /// </summary>
+    internal static unsafe std.ios_base* fny(std.ios_base* _Iosbase)
+    {
+        iqc(_Iosbase, 64, 448);
+        return _Iosbase;
+    }
+
+    internal static unsafe std.ios_base* fnz(std.ios_base* _Iosbase)
+    {
+        iqc(_Iosbase, 128, 448);
+        return _Iosbase;
+    }
+
+    internal static unsafe std.ios_base* foa(std.ios_base* _Iosbase)
+    {
+        iqc(_Iosbase, 256, 448);
+        return _Iosbase;
+    }
+
+    /// <summary>
+    /// The 12288 mask covers the floatfield group. Here 8192 gives fixed notation and 4096 gives
+    /// scientific notation.
+    /// </summary>
+    internal static unsafe std.ios_base* fob(std.ios_base* _Iosbase)
+    {
+        iqc(_Iosbase, 8192, 12288);
+        return _Iosbase;
+    }
+
+    internal static unsafe std.ios_base* foc(std.ios_base* _Iosbase)
+    {
+        iqc(_Iosbase, 4096, 12288);
+        return _Iosbase;
+    }
+
+    /// <summary>
+    /// Replaces only the bits inside the mask. For example, old flags 0x0A08 with a flag of 0x0400
+    /// and a mask of 0x0E00 give 0x0408. Flag bits outside the mask are dropped. The old value is
+    /// returned.
+    /// </summary>
+    internal static unsafe uint fnx(eka.detail.TraceStream2* a, uint flag, uint mask)
+    {
+        uint num = (uint)(*(int*)((nint)a + 16));
+        *(int*)((nint)a + 16) = ~(int)mask & (int)num | (int)(flag & mask);
+        return num;
+    }
+
+    internal static unsafe byte fod(eka.detail.TraceStream2* a)
+    {
+        // Maps the base-field bits to a numeric radix. Oct gives 8 and hex gives 16. Dec, no base
+        // bits, or several base bits all give 10.
+        uint num = (uint)((*(int*)((nint)a + 16)) & 0xE00u);
+        byte result;
+        if (num == 1024u)
+        {
+            result = 8;
+        }
+        else
+        {
+            if (num == 2048u)
+            {
+                result = 16;
+            }
+            else
+            {
+                result = 10;
+            }
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Writes the integer and returns the same stream, so calls can be chained.
+    /// </summary>
+    internal static unsafe eka.detail.TraceStream2* eow(eka.detail.TraceStream2* os, int n)
+    {
+        fof(os, n);
+        return os;
+    }
+
+    internal static unsafe eka.windows.system_result_t* fog(eka.windows.system_result_t* a, uint resultCode)
+    {
+        *(int*)a = (int)resultCode;
+        return a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool foh(eka.windows.system_result_t* a)
+    {
+        // A system result counts as success only when the stored code is exactly zero. Any
+        // non-zero code is a failure, including informational codes.
+        return (byte)((0 == *(int*)a) ? 1 : 0) != 0;
+    }
+
+    internal static unsafe int foi(eka.windows.system_result_t* a)
+    {
+        // Converts the raw stored code through gml. foi and foj give the same result.
+        return gml((uint)(*(int*)a));
+    }
+
+    internal static unsafe int foj(eka.windows.system_result_t* a)
+    {
+        return gml((uint)(*(int*)a));
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fok(eka.windows.system_result_t* a)
+    {
+        return (byte)((0 == *(int*)a) ? 1 : 0) != 0;
+    }
+
+    /// <summary>
+    /// The default constructor stores zero, so a newly made result reads as success.
+    /// </summary>
+    internal static unsafe eka.windows.system_result_t* fog(eka.windows.system_result_t* a)
+    {
+        *(int*)a = 0;
+        return a;
+    }
+
+    [SpecialName]
+    internal static unsafe eka.windows.system_result_t* fog(eka.windows.system_result_t* a,
+        eka.windows.system_result_t* A_0)
+    {
+        *(int*)a = *(int*)A_0;
+        return a;
+    }
+
+    /// <summary>
+    /// The handle starts as zero, so foq's release call receives a zeroed value if nothing was ever
+    /// assigned.
+    /// </summary>
+    internal static unsafe eka.windows.aeo* fop(eka.windows.aeo* a)
+    {
+        *(int*)a = 0;
+        return a;
+    }
+
+    internal static unsafe void foq(eka.windows.aeo* a)
+    {
+        fuu((eka.detail.afj*)a);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fou(_OSVERSIONINFOEXW* oi)
+    {
+        // The test requires both bits of the 33 mask to be set in the 16-bit field at offset 280
+        // of the version structure. Having just one of the two bits gives false.
+        return (byte)((33 == (*(ushort*)((nint)oi + 280) & 33u)) ? 1 : 0) != 0;
+    }
+
+    /// <summary>
+    /// This is a thin forwarder to fox. Its result code is passed through unchanged.
+    /// </summary>
+    internal static unsafe int foy(eka.types.ds* vendor, eka.types.ds* name, eka.types.ds* version,
+        eka.types.ds* edition, eka.types.ds* platform, eka.types.ds* servicePack)
+    {
+        return fox(vendor, name, version, edition, platform, servicePack);
+    }
+
+    internal static unsafe ScanContextImpl* fqw(eka.aes* a)
+    {
+        // The first 4-byte field holds the context pointer. The value is returned as is and may be
+        // null.
+        return (ScanContextImpl*)(*(int*)a);
+    }
+}

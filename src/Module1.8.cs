@@ -1,0 +1,1572 @@
+internal partial class Module1
+{
+    internal static unsafe bool StringEquals(eka.types.ds* str, g.fa* literal)
+    {
+        bool _Result;
+        // Equality means ghk returned zero. Any non-zero result, of either sign, counts as not
+        // equal.
+        _Result = ghk(str, (char*)literal) == 0;
+        return _Result;
+    }
+
+    internal static unsafe bool StringEquals(eka.types.ds* str, g.aao* literal)
+    {
+        bool _Result;
+        // Same test as the other overload. Only the literal's pointer type differs.
+        _Result = ghk(str, (char*)literal) == 0;
+        return _Result;
+    }
+
+    internal static unsafe bool Clone(ksn_threat_stat.KsnAmsiDetectInfo* from, ksn_threat_stat.KsnAmsiDetectInfo* to, void* pool)
+    {
+        bool _Result;
+        _Result = true;
+        // The pool is not used, and the result is always true. Note the argument order: the target
+        // comes first for ixc.
+        ixc(to, from);
+        return _Result;
+    }
+
+    internal static unsafe bool Clone(ksn_threat_stat.KsnRevokedDetectInfo* from, ksn_threat_stat.KsnRevokedDetectInfo* to, void* pool)
+    {
+        bool _Result;
+        _Result = true;
+        ixd(to, from);
+        return _Result;
+    }
+
+    internal static unsafe bool Clone(ksn_threat_stat.KsnIdsEventInfo* from, ksn_threat_stat.KsnIdsEventInfo* to, void* pool)
+    {
+        bool _Result;
+        _Result = true;
+        ixe(to, from);
+        return _Result;
+    }
+
+    internal static unsafe bool Clone(ksn_threat_stat.KsnPdmDetectInfoFA* from, ksn_threat_stat.KsnPdmDetectInfoFA* to, void* pool)
+    {
+        bool _Result;
+        _Result = true;
+        // The FA record is treated as its plain counterpart for the copy, so both must share the
+        // same leading layout.
+        ixg((ksn_threat_stat.KsnPdmDetectInfo*)to, (ksn_threat_stat.KsnPdmDetectInfo*)from);
+        return _Result;
+    }
+
+    internal static unsafe bool Clone(ksn_threat_stat.KsnPdmDetectInfo* from, ksn_threat_stat.KsnPdmDetectInfo* to, void* pool)
+    {
+        bool _Result;
+        _Result = true;
+        ixg(to, from);
+        return _Result;
+    }
+
+    internal static unsafe bool Clone(ksn_threat_stat.KsnScDetectInfo* from, ksn_threat_stat.KsnScDetectInfo* to, void* pool)
+    {
+        bool _Result;
+        _Result = true;
+        ixh(to, from);
+        return _Result;
+    }
+
+    internal static unsafe bool Clone(ksn_threat_stat.KsnWavDetectInfoFA* from, ksn_threat_stat.KsnWavDetectInfoFA* to, void* pool)
+    {
+        bool _Result;
+        _Result = true;
+        ixj((ksn_threat_stat.KsnWavDetectInfo*)to, (ksn_threat_stat.KsnWavDetectInfo*)from);
+        return _Result;
+    }
+
+    internal static unsafe bool Clone(ksn_threat_stat.KsnWavDetectInfo* from, ksn_threat_stat.KsnWavDetectInfo* to, void* pool)
+    {
+        bool _Result;
+        _Result = true;
+        ixj(to, from);
+        return _Result;
+    }
+
+    internal static unsafe bool Clone(ksn_threat_stat.KsnMavDetectInfoFA* from, ksn_threat_stat.KsnMavDetectInfoFA* to, void* pool)
+    {
+        bool _Result;
+        _Result = true;
+        ixl((ksn_threat_stat.KsnMavDetectInfo*)to, (ksn_threat_stat.KsnMavDetectInfo*)from);
+        return _Result;
+    }
+
+    internal static unsafe bool Clone(ksn_threat_stat.KsnMavDetectInfo* from, ksn_threat_stat.KsnMavDetectInfo* to, void* pool)
+    {
+        bool _Result;
+        _Result = true;
+        ixl(to, from);
+        return _Result;
+    }
+
+    internal static unsafe bool Clone(ksn_threat_stat.KsnOdsDetectInfoFA* from, ksn_threat_stat.KsnOdsDetectInfoFA* to, void* pool)
+    {
+        bool _Result;
+        _Result = true;
+        ixn((ksn_threat_stat.KsnOdsDetectInfo*)to, (ksn_threat_stat.KsnOdsDetectInfo*)from);
+        return _Result;
+    }
+
+    internal static unsafe bool Clone(ksn_threat_stat.KsnOdsDetectInfo* from, ksn_threat_stat.KsnOdsDetectInfo* to, void* pool)
+    {
+        bool _Result;
+        _Result = true;
+        ixn(to, from);
+        return _Result;
+    }
+
+    internal static unsafe bool Clone(ksn_threat_stat.KsnOasDetectInfoFA* from, ksn_threat_stat.KsnOasDetectInfoFA* to, void* pool)
+    {
+        bool _Result;
+        _Result = true;
+        ixp((ksn_threat_stat.KsnOasDetectInfo*)to, (ksn_threat_stat.KsnOasDetectInfo*)from);
+        return _Result;
+    }
+
+    internal static unsafe bool Clone(ksn_threat_stat.KsnOasDetectInfo* from, ksn_threat_stat.KsnOasDetectInfo* to, void* pool)
+    {
+        bool _Result;
+        _Result = true;
+        ixp(to, from);
+        return _Result;
+    }
+
+    internal static unsafe bool Clone(ksn_threat_stat.CommonHeader* from, ksn_threat_stat.CommonHeader* to, void* pool)
+    {
+        bool _Result;
+        _Result = true;
+        gky((eka.types.il*)to, (eka.types.il*)from);
+        // The second part of the header lives 32 bytes in. It is copied separately from the first
+        // part, which gky handles.
+        eka.types.il* source = (eka.types.il*)((byte*)from + 32);
+        eka.types.il* target = (eka.types.il*)((byte*)to + 32);
+        // Copying a list onto itself is skipped. The addresses are equal only when from and to are
+        // the same header.
+        if (target != source)
+        {
+            gkw((eka.types.ru*)target, (eka.types.ru*)source);
+        }
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnPdmDetectInfoFA* Assign(ksn_threat_stat.KsnPdmDetectInfoFA* target, ksn_threat_stat.KsnPdmDetectInfoFA* source)
+    {
+        ksn_threat_stat.KsnPdmDetectInfoFA* _Result;
+        _Result = target;
+        // Same cast as in Clone. The target is returned so that assignments can be chained.
+        ixg((ksn_threat_stat.KsnPdmDetectInfo*)target, (ksn_threat_stat.KsnPdmDetectInfo*)source);
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnWavDetectInfoFA* Assign(ksn_threat_stat.KsnWavDetectInfoFA* target, ksn_threat_stat.KsnWavDetectInfoFA* source)
+    {
+        ksn_threat_stat.KsnWavDetectInfoFA* _Result;
+        _Result = target;
+        ixj((ksn_threat_stat.KsnWavDetectInfo*)target, (ksn_threat_stat.KsnWavDetectInfo*)source);
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnMavDetectInfoFA* Assign(ksn_threat_stat.KsnMavDetectInfoFA* target, ksn_threat_stat.KsnMavDetectInfoFA* source)
+    {
+        ksn_threat_stat.KsnMavDetectInfoFA* _Result;
+        _Result = target;
+        ixl((ksn_threat_stat.KsnMavDetectInfo*)target, (ksn_threat_stat.KsnMavDetectInfo*)source);
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnOdsDetectInfoFA* Assign(ksn_threat_stat.KsnOdsDetectInfoFA* target, ksn_threat_stat.KsnOdsDetectInfoFA* source)
+    {
+        ksn_threat_stat.KsnOdsDetectInfoFA* _Result;
+        _Result = target;
+        ixn((ksn_threat_stat.KsnOdsDetectInfo*)target, (ksn_threat_stat.KsnOdsDetectInfo*)source);
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnOasDetectInfoFA* Assign(ksn_threat_stat.KsnOasDetectInfoFA* target, ksn_threat_stat.KsnOasDetectInfoFA* source)
+    {
+        ksn_threat_stat.KsnOasDetectInfoFA* _Result;
+        _Result = target;
+        ixp((ksn_threat_stat.KsnOasDetectInfo*)target, (ksn_threat_stat.KsnOasDetectInfo*)source);
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.CommonHeader* Assign(ksn_threat_stat.CommonHeader* target, ksn_threat_stat.CommonHeader* source)
+    {
+        ksn_threat_stat.CommonHeader* _Result;
+        _Result = target;
+        gky((eka.types.il*)target, (eka.types.il*)source);
+        // As in Clone, the part at offset 32 is copied separately, and self-assignment is skipped
+        // by comparing the two addresses.
+        eka.types.il* sourceList = (eka.types.il*)((byte*)source + 32);
+        eka.types.il* targetList = (eka.types.il*)((byte*)target + 32);
+        if (targetList != sourceList)
+        {
+            gkw((eka.types.ru*)targetList, (eka.types.ru*)sourceList);
+        }
+        return _Result;
+    }
+
+    internal static unsafe eka.vector_detail.afu* InitElementHolder(eka.vector_detail.afu* holder, uint* element)
+    {
+        eka.vector_detail.afu* _Result;
+        *(uint**)holder = element;
+        _Result = holder;
+        return _Result;
+    }
+
+    internal static unsafe void SetInstanceHandle(eka.detail.afj* holder, HINSTANCE__* handle)
+    {
+        *(HINSTANCE__**)holder = handle;
+    }
+
+    internal static unsafe HINSTANCE__* GetInstanceHandle(eka.detail.afj* holder)
+    {
+        HINSTANCE__* _Result;
+        _Result = *(HINSTANCE__**)holder;
+        return _Result;
+    }
+
+    internal static unsafe eka.hash.md5_t* AsMd5(eka.kp* value)
+    {
+        eka.hash.md5_t* _Result;
+        _Result = (eka.hash.md5_t*)value;
+        return _Result;
+    }
+
+    internal static unsafe eka.hash.md5_t* AsMd5(eka.afw* value)
+    {
+        eka.hash.md5_t* _Result;
+        _Result = (eka.hash.md5_t*)value;
+        return _Result;
+    }
+
+    internal static unsafe void* AsVoidPointer(eka.afw* value)
+    {
+        void* _Result;
+        _Result = (void*)value;
+        return _Result;
+    }
+
+    internal static unsafe uint FormatUnsignedInt(eka.types.ds* os, eka.stream.format_options_t* options, uint value)
+    {
+        uint _Result;
+        // The width field sits 4 bytes into the options. It is passed on as unsigned, so a
+        // negative stored width arrives as a large value.
+        int width = *(int*)((byte*)options + 4);
+        _Result = gbi(os, options, value, (uint)width, 0, 0u);
+        return _Result;
+    }
+
+    internal static unsafe uint FormatUnsignedLong(eka.types.ds* os, eka.stream.format_options_t* options, uint value)
+    {
+        uint _Result;
+        // Same width read as in FormatUnsignedInt. The value is the same 32-bit uint, so the
+        // output matches that overload.
+        int width = *(int*)((byte*)options + 4);
+        _Result = gbi(os, options, value, (uint)width, 0, 0u);
+        return _Result;
+    }
+
+    internal static unsafe uint FormatChar(eka.types.ds* os, eka.stream.format_options_t* options, sbyte value)
+    {
+        uint _Result;
+        _Result = gic(os, value);
+        return _Result;
+    }
+
+    internal static unsafe int CompareString(eka.types.ds* str, g.fa* literal)
+    {
+        int _Result;
+        _Result = ghk(str, (char*)literal);
+        return _Result;
+    }
+
+    internal static unsafe int CompareString(eka.types.ds* str, g.aao* literal)
+    {
+        int _Result;
+        _Result = ghk(str, (char*)literal);
+        return _Result;
+    }
+
+    internal static unsafe int GetPathPointer(g.fr* inPath, char** outPath)
+    {
+        int _Result;
+        *outPath = (char*)inPath;
+        _Result = 0;
+        return _Result;
+    }
+
+    internal static unsafe char* PassPath(char* path)
+    {
+        char* _Result;
+        _Result = path;
+        return _Result;
+    }
+
+    internal static unsafe int GetPathPointer(g.fp* inPath, char** outPath)
+    {
+        int _Result;
+        *outPath = (char*)inPath;
+        _Result = 0;
+        return _Result;
+    }
+
+    internal static unsafe eka.stream.pu* Print(eka.stream.pu* os, eka.cz* arg)
+    {
+        eka.stream.pu* _Result;
+        _Result = os;
+        // The stream writer is the pointer at offset 0 of os, and its format options start 4 bytes
+        // in. os is returned unchanged so that calls can be chained.
+        gev(*(eka.types.ds**)os, (eka.stream.format_options_t*)((byte*)os + 4), arg);
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnAmsiDetectInfo* Forward(ksn_threat_stat.KsnAmsiDetectInfo* _Arg)
+    {
+        ksn_threat_stat.KsnAmsiDetectInfo* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnRevokedDetectInfo* Forward(ksn_threat_stat.KsnRevokedDetectInfo* _Arg)
+    {
+        ksn_threat_stat.KsnRevokedDetectInfo* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnIdsEventInfo* Forward(ksn_threat_stat.KsnIdsEventInfo* _Arg)
+    {
+        ksn_threat_stat.KsnIdsEventInfo* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnPdmDetectInfoFA* Forward(ksn_threat_stat.KsnPdmDetectInfoFA* _Arg)
+    {
+        ksn_threat_stat.KsnPdmDetectInfoFA* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnPdmDetectInfo* Forward(ksn_threat_stat.KsnPdmDetectInfo* _Arg)
+    {
+        ksn_threat_stat.KsnPdmDetectInfo* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnScDetectInfo* Forward(ksn_threat_stat.KsnScDetectInfo* _Arg)
+    {
+        ksn_threat_stat.KsnScDetectInfo* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnWavDetectInfoFA* Forward(ksn_threat_stat.KsnWavDetectInfoFA* _Arg)
+    {
+        ksn_threat_stat.KsnWavDetectInfoFA* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnWavDetectInfo* Forward(ksn_threat_stat.KsnWavDetectInfo* _Arg)
+    {
+        ksn_threat_stat.KsnWavDetectInfo* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnMavDetectInfoFA* Forward(ksn_threat_stat.KsnMavDetectInfoFA* _Arg)
+    {
+        ksn_threat_stat.KsnMavDetectInfoFA* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnMavDetectInfo* Forward(ksn_threat_stat.KsnMavDetectInfo* _Arg)
+    {
+        ksn_threat_stat.KsnMavDetectInfo* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnOdsDetectInfoFA* Forward(ksn_threat_stat.KsnOdsDetectInfoFA* _Arg)
+    {
+        ksn_threat_stat.KsnOdsDetectInfoFA* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnOdsDetectInfo* Forward(ksn_threat_stat.KsnOdsDetectInfo* _Arg)
+    {
+        ksn_threat_stat.KsnOdsDetectInfo* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnOasDetectInfoFA* Forward(ksn_threat_stat.KsnOasDetectInfoFA* _Arg)
+    {
+        ksn_threat_stat.KsnOasDetectInfoFA* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnOasDetectInfo* Forward(ksn_threat_stat.KsnOasDetectInfo* _Arg)
+    {
+        ksn_threat_stat.KsnOasDetectInfo* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.CommonHeader* Forward(ksn_threat_stat.CommonHeader* _Arg)
+    {
+        ksn_threat_stat.CommonHeader* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static unsafe ksn_threat_stat.verdict_info_t* Forward(ksn_threat_stat.verdict_info_t* _Arg)
+    {
+        ksn_threat_stat.verdict_info_t* _Result;
+        _Result = _Arg;
+        return _Result;
+    }
+
+    internal static uint GetStructTypeId1()
+    {
+        uint _Result;
+        _Result = 537133184u;
+        return _Result;
+    }
+
+    internal static uint GetStructTypeId2()
+    {
+        uint _Result;
+        _Result = 537133184u;
+        return _Result;
+    }
+
+    internal static uint GetStructTypeId3()
+    {
+        uint _Result;
+        _Result = 537133184u;
+        return _Result;
+    }
+
+    internal static uint GetStructTypeId4()
+    {
+        uint _Result;
+        _Result = 537133184u;
+        return _Result;
+    }
+
+    internal static uint GetStructTypeId5()
+    {
+        uint _Result;
+        _Result = 537133184u;
+        return _Result;
+    }
+
+    internal static unsafe int ConvertPath(g.fp* inPath, char** outPath)
+    {
+        int _Result;
+        *outPath = (char*)inPath;
+        _Result = 0;
+        return _Result;
+    }
+
+    internal static unsafe int ConvertPath(g.fr* inPath, char** outPath)
+    {
+        int _Result;
+        *outPath = (char*)inPath;
+        _Result = 0;
+        return _Result;
+    }
+
+    internal static unsafe eka.IMetaInfoProvider* GetMetaInfoProvider(eka.agk* holder)
+    {
+        eka.IMetaInfoProvider* _Result;
+        // Reads the provider pointer at offset 0 of the holder, with no null check.
+        _Result = *(eka.IMetaInfoProvider**)holder;
+        return _Result;
+    }
+
+    internal static unsafe bool HasCapacity(eka.types.rq* buffer, uint count)
+    {
+        bool _Result;
+        // Counts above this bound are rejected before the shift below, because count << 2 would
+        // wrap past 32 bits and could report room that is not there. The bound matches
+        // GetMaxElementCount.
+        if (count > 1073741823u)
+        {
+            _Result = false;
+        }
+        else
+        {
+            // Free room is the distance between the ints at offsets 8 and 4, in bytes, compared
+            // with count scaled to 4-byte elements. For example, offsets holding 100 and 60 leave
+            // 40 bytes, so a count of 10 fits and 11 does not.
+            _Result = (uint)(*(int*)((byte*)buffer + 8) - *(int*)((byte*)buffer + 4)) >= count << 2;
+        }
+        return _Result;
+    }
+
+    internal static unsafe eka.IMetaInfoProvider* AccessMetaInfoProvider(eka.agk* holder)
+    {
+        eka.IMetaInfoProvider* _Result;
+        _Result = *(eka.IMetaInfoProvider**)holder;
+        return _Result;
+    }
+
+    internal static unsafe uint GetMaxElementCount(eka.types.rq* buffer)
+    {
+        uint _Result;
+        // This matches the limit in HasCapacity, which keeps count << 2 within 32 bits.
+        _Result = 1073741823u;
+        return _Result;
+    }
+
+    internal static unsafe int CompareString(eka.co tag, eka.types.ds* str, g.fa* literal)
+    {
+        int _Result;
+        _Result = ghk(str, (char*)literal);
+        return _Result;
+    }
+
+    internal static unsafe int CompareString(eka.co tag, eka.types.ds* str, g.aao* literal)
+    {
+        int _Result;
+        _Result = ghk(str, (char*)literal);
+        return _Result;
+    }
+
+    internal static unsafe uint FormatUnsignedValue(eka.types.ds* os, eka.stream.format_options_t* options, uint value)
+    {
+        uint _Result;
+        // Same width read and call as in the other unsigned formatters.
+        int width = *(int*)((byte*)options + 4);
+        _Result = gbi(os, options, value, (uint)width, 0, 0u);
+        return _Result;
+    }
+
+    internal static unsafe uint FormatCharValue(eka.types.ds* os, eka.stream.format_options_t* options, sbyte value)
+    {
+        uint _Result;
+        _Result = gic(os, value);
+        return _Result;
+    }
+
+    internal static unsafe char* ReadPathPointer(char** path)
+    {
+        char* _Result;
+        _Result = *path;
+        return _Result;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.ScanContextImpl* AddressOf(Enterprise.AmPDK.Interop.ScanContextImpl* @object)
+    {
+        Enterprise.AmPDK.Interop.ScanContextImpl* _Result;
+        _Result = @object;
+        return _Result;
+    }
+
+    internal static unsafe eka.gy* InitSerObject(eka.gy* holder, ksn_threat_stat.KsnRevokedDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
+    {
+        eka.gy* _Result;
+        *(void**)holder = objectPtr;
+        *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
+        eps((eka.dr*)((byte*)holder + 8), allocator);
+        _Result = holder;
+        return _Result;
+    }
+
+    internal static unsafe eka.gy* InitSerObject(eka.gy* holder, ksn_threat_stat.KsnOasDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
+    {
+        eka.gy* _Result;
+        *(void**)holder = objectPtr;
+        *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
+        eps((eka.dr*)((byte*)holder + 8), allocator);
+        _Result = holder;
+        return _Result;
+    }
+
+    internal static unsafe eka.gy* InitSerObject(eka.gy* holder, ksn_threat_stat.KsnOdsDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
+    {
+        eka.gy* _Result;
+        *(void**)holder = objectPtr;
+        *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
+        eps((eka.dr*)((byte*)holder + 8), allocator);
+        _Result = holder;
+        return _Result;
+    }
+
+    internal static unsafe eka.gy* InitSerObject(eka.gy* holder, ksn_threat_stat.KsnMavDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
+    {
+        eka.gy* _Result;
+        *(void**)holder = objectPtr;
+        *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
+        eps((eka.dr*)((byte*)holder + 8), allocator);
+        _Result = holder;
+        return _Result;
+    }
+
+    internal static unsafe char* GetPathChars(g.fp* path)
+    {
+        char* _Result;
+        _Result = (char*)path;
+        return _Result;
+    }
+
+    internal static unsafe char* GetPathChars(g.fr* path)
+    {
+        char* _Result;
+        _Result = (char*)path;
+        return _Result;
+    }
+
+    internal static unsafe void InitEmptyRange(eka.ahc* range)
+    {
+        *(int*)range = 0;
+    }
+
+    internal static unsafe void DestroyRangeHolder(eka.ahc* range)
+    {
+    }
+
+    internal static unsafe eka.ahc* InitRange(eka.ahc* range, uint* begin, uint* end)
+    {
+        eka.ahc* _Result;
+        *(uint**)range = begin;
+        *(uint**)((byte*)range + 4) = end;
+        _Result = range;
+        return _Result;
+    }
+
+    internal static unsafe bool HasBuffer(eka.ahd* buffer)
+    {
+        bool _Result;
+        // A buffer counts as present when its begin pointer, at offset 0, is non-null.
+        _Result = *(int*)buffer != 0;
+        return _Result;
+    }
+
+    internal static unsafe void FreeBuffer(eka.ahd* buffer)
+    {
+        uint* begin = *(uint**)buffer;
+        // A holder whose begin is null owns nothing, so the allocator is never called for it.
+        if (begin != null)
+        {
+            uint* end = *(uint**)((byte*)buffer + 4);
+            // The byte span from begin to end is shifted right by 2 to get the element count
+            // handed back to the allocator stored at offset 8. For example, a 40-byte span frees
+            // 10 elements. This must stay in step with AllocateBuffer, which sets end to begin +
+            // count.
+            iqb(*(eka.abi_v1_allocator**)((byte*)buffer + 8), begin, (uint)((int)((byte*)end - (byte*)begin) >> 2));
+        }
+    }
+
+    internal static unsafe eka.ahd* AllocateBuffer(eka.ahd* buffer, eka.abi_v1_allocator* allocator, uint count)
+    {
+        eka.ahd* _Result;
+        // The layout written here is begin at offset 0, end at offset 4 and allocator at offset 8.
+        // FreeBuffer and HasBuffer read those same offsets, so they must change together.
+        uint* begin = ipz(allocator, count);
+        *(uint**)buffer = begin;
+        *(uint**)((byte*)buffer + 4) = begin + count;
+        *(eka.abi_v1_allocator**)((byte*)buffer + 8) = allocator;
+        _Result = buffer;
+        return _Result;
+    }
+
+    internal static unsafe eka.SerVectorHelper* GetVectorHelper1()
+    {
+        eka.SerVectorHelper* _Result;
+        _Result = null;
+        return _Result;
+    }
+
+    internal static uint GetVectorFlags1()
+    {
+        uint _Result;
+        _Result = 0u;
+        return _Result;
+    }
+
+    internal static uint GetValueTypeId1()
+    {
+        uint _Result;
+        _Result = 16384u;
+        return _Result;
+    }
+
+    internal static uint GetValueTypeId2()
+    {
+        uint _Result;
+        _Result = 16384u;
+        return _Result;
+    }
+
+    internal static unsafe eka.SerVectorHelper* GetVectorHelper2()
+    {
+        eka.SerVectorHelper* _Result;
+        _Result = null;
+        return _Result;
+    }
+
+    internal static uint GetVectorFlags2()
+    {
+        uint _Result;
+        _Result = 0u;
+        return _Result;
+    }
+
+    internal static unsafe eka.SerVectorHelper* GetVectorHelper3()
+    {
+        eka.SerVectorHelper* _Result;
+        _Result = null;
+        return _Result;
+    }
+
+    internal static uint GetVectorFlags3()
+    {
+        uint _Result;
+        _Result = 0u;
+        return _Result;
+    }
+
+    internal static uint GetValueTypeId3()
+    {
+        uint _Result;
+        _Result = 16384u;
+        return _Result;
+    }
+
+    internal static uint GetArrayTypeId1()
+    {
+        uint _Result;
+        _Result = 536936448u;
+        return _Result;
+    }
+
+    internal static unsafe eka.SerVectorHelper* GetVectorHelper4()
+    {
+        eka.SerVectorHelper* _Result;
+        _Result = null;
+        return _Result;
+    }
+
+    internal static uint GetVectorFlags4()
+    {
+        uint _Result;
+        _Result = 0u;
+        return _Result;
+    }
+
+    internal static uint GetArrayTypeId2()
+    {
+        uint _Result;
+        _Result = 536936448u;
+        return _Result;
+    }
+
+    internal static unsafe eka.SerVectorHelper* GetVectorHelper5()
+    {
+        eka.SerVectorHelper* _Result;
+        _Result = null;
+        return _Result;
+    }
+
+    internal static uint GetVectorFlags5()
+    {
+        uint _Result;
+        _Result = 0u;
+        return _Result;
+    }
+
+    internal static unsafe eka.SerVectorHelper* GetVectorHelper6()
+    {
+        eka.SerVectorHelper* _Result;
+        _Result = null;
+        return _Result;
+    }
+
+    internal static uint GetVectorFlags6()
+    {
+        uint _Result;
+        _Result = 0u;
+        return _Result;
+    }
+
+    internal static unsafe eka.SerVectorHelper* GetVectorHelper7()
+    {
+        eka.SerVectorHelper* _Result;
+        _Result = null;
+        return _Result;
+    }
+
+    internal static uint GetVectorFlags7()
+    {
+        uint _Result;
+        _Result = 0u;
+        return _Result;
+    }
+
+    internal static unsafe eka.SerVectorHelper* GetVectorHelper8()
+    {
+        eka.SerVectorHelper* _Result;
+        _Result = null;
+        return _Result;
+    }
+
+    internal static uint GetVectorFlags8()
+    {
+        uint _Result;
+        _Result = 0u;
+        return _Result;
+    }
+
+    internal static unsafe int CompareString(eka.types.ds* str, char* other)
+    {
+        int _Result;
+        _Result = ghk(str, other);
+        return _Result;
+    }
+
+    internal static unsafe uint GetLength(eka.cz* array)
+    {
+        uint _Result;
+        // The length is at offset 4 and the data is at offset 0, as written by InitFromString.
+        _Result = *(uint*)((byte*)array + 4);
+        return _Result;
+    }
+
+    internal static unsafe char* GetData(eka.cz* array)
+    {
+        char* _Result;
+        _Result = *(char**)array;
+        return _Result;
+    }
+
+    internal static unsafe int GetDimensionCount(eka.ahr* helper, uint* size)
+    {
+        int _Result;
+        // size must be non-null. On success, one dimension is always reported.
+        if (size == null)
+        {
+            _Result = -2147483578;
+        }
+        else
+        {
+            *size = 1;
+            _Result = 0;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int GetElementDescriptor(eka.ahr* helper, eka.SerObjDescriptor** descr)
+    {
+        int _Result;
+        // The result of ghw is passed through unchanged, and the helper itself is not read.
+        _Result = ghw(descr);
+        return _Result;
+    }
+
+    internal static unsafe int GetItem(eka.ahr* helper, void* vecPtr, uint idx, void** item)
+    {
+        int _Result;
+        if (vecPtr == null)
+        {
+            _Result = -2147483578;
+        }
+        else if (item == null)
+        {
+            _Result = -2147483578;
+        }
+        else if (idx >= 16u)
+        {
+            _Result = -2147483578;
+        }
+        else
+        {
+            *item = (byte*)vecPtr + idx;
+            _Result = 0;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int GetSize(eka.ahr* helper, void* vecPtr, uint* size)
+    {
+        int _Result;
+        // vecPtr is checked only for null. It is never read, because the size is fixed at 16.
+        if (vecPtr == null)
+        {
+            _Result = -2147483578;
+        }
+        else if (size == null)
+        {
+            _Result = -2147483578;
+        }
+        else
+        {
+            *size = 16;
+            _Result = 0;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int Resize(eka.ahr* helper, void* vecPtr, uint size)
+    {
+        int _Result;
+        if (vecPtr == null)
+        {
+            _Result = -2147483578;
+        }
+        else if (size == 16u)
+        {
+            _Result = 0;
+        }
+        else
+        {
+            // The array has a fixed length of 16. Resizing to 16 is accepted as a no-op, and any
+            // other size gets a distinct failure code while the array is left unchanged.
+            _Result = -2147483584;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int GetDimensionCount(eka.ahs* helper, uint* size)
+    {
+        int _Result;
+        if (size == null)
+        {
+            _Result = -2147483578;
+        }
+        else
+        {
+            *size = 1;
+            _Result = 0;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int GetElementDescriptor(eka.ahs* helper, eka.SerObjDescriptor** descr)
+    {
+        int _Result;
+        _Result = ghr(descr);
+        return _Result;
+    }
+
+    internal static unsafe int GetItem(eka.ahs* helper, void* vecPtr, uint idx, void** item)
+    {
+        int _Result;
+        if (vecPtr == null)
+        {
+            _Result = -2147483578;
+        }
+        else if (item == null)
+        {
+            _Result = -2147483578;
+        }
+        else if (idx >= 32u)
+        {
+            _Result = -2147483578;
+        }
+        else
+        {
+            *item = (byte*)vecPtr + idx;
+            _Result = 0;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int GetSize(eka.ahs* helper, void* vecPtr, uint* size)
+    {
+        int _Result;
+        if (vecPtr == null)
+        {
+            _Result = -2147483578;
+        }
+        else if (size == null)
+        {
+            _Result = -2147483578;
+        }
+        else
+        {
+            *size = 32;
+            _Result = 0;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int Resize(eka.ahs* helper, void* vecPtr, uint size)
+    {
+        int _Result;
+        if (vecPtr == null)
+        {
+            _Result = -2147483578;
+        }
+        else if (size == 32u)
+        {
+            _Result = 0;
+        }
+        else
+        {
+            _Result = -2147483584;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int GetDimensionCount(eka.aht* helper, uint* size)
+    {
+        int _Result;
+        if (size == null)
+        {
+            _Result = -2147483578;
+        }
+        else
+        {
+            *size = 1;
+            _Result = 0;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int GetElementDescriptor(eka.aht* helper, eka.SerObjDescriptor** descr)
+    {
+        int _Result;
+        _Result = ghm(descr);
+        return _Result;
+    }
+
+    internal static unsafe int GetItem(eka.aht* helper, void* vecPtr, uint idx, void** item)
+    {
+        int _Result;
+        if (vecPtr == null)
+        {
+            _Result = -2147483578;
+        }
+        else if (item == null)
+        {
+            _Result = -2147483578;
+        }
+        else if (idx >= 8u)
+        {
+            _Result = -2147483578;
+        }
+        else
+        {
+            *item = (byte*)vecPtr + idx;
+            _Result = 0;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int GetSize(eka.aht* helper, void* vecPtr, uint* size)
+    {
+        int _Result;
+        if (vecPtr == null)
+        {
+            _Result = -2147483578;
+        }
+        else if (size == null)
+        {
+            _Result = -2147483578;
+        }
+        else
+        {
+            *size = 8;
+            _Result = 0;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int Resize(eka.aht* helper, void* vecPtr, uint size)
+    {
+        int _Result;
+        if (vecPtr == null)
+        {
+            _Result = -2147483578;
+        }
+        else if (size == 8u)
+        {
+            _Result = 0;
+        }
+        else
+        {
+            _Result = -2147483584;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int GetDimensionCountFor8(uint* size)
+    {
+        if (size == null)
+        {
+            return -2147483578;
+        }
+        *size = 1;
+        return 0;
+    }
+
+    internal static unsafe int GetItemFor8(void* vec, uint idx, void** item)
+    {
+        if (vec == null)
+        {
+            return -2147483578;
+        }
+        if (item == null)
+        {
+            return -2147483578;
+        }
+        if (idx >= 8u)
+        {
+            return -2147483578;
+        }
+        *item = (byte*)vec + idx;
+        return 0;
+    }
+
+    internal static unsafe int GetSizeFor8(void* vec, uint* size)
+    {
+        if (vec == null)
+        {
+            return -2147483578;
+        }
+        if (size == null)
+        {
+            return -2147483578;
+        }
+        *size = 8;
+        return 0;
+    }
+
+    /// <summary>
+    /// Fixed 8-length array: only size 8 succeeds, and nothing is ever reallocated.
+    /// </summary>
+    internal static unsafe int ResizeFor8(void* vec, uint size)
+    {
+        if (vec == null)
+        {
+            return -2147483578;
+        }
+        int _Result;
+        if (size == 8u)
+        {
+            _Result = 0;
+        }
+        else
+        {
+            _Result = -2147483584;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int GetDimensionCountFor32(uint* size)
+    {
+        if (size == null)
+        {
+            return -2147483578;
+        }
+        *size = 1;
+        return 0;
+    }
+
+    internal static unsafe int GetItemFor32(void* vec, uint idx, void** item)
+    {
+        if (vec == null)
+        {
+            return -2147483578;
+        }
+        if (item == null)
+        {
+            return -2147483578;
+        }
+        if (idx >= 32u)
+        {
+            return -2147483578;
+        }
+        *item = (byte*)vec + idx;
+        return 0;
+    }
+
+    internal static unsafe int GetSizeFor32(void* vec, uint* size)
+    {
+        if (vec == null)
+        {
+            return -2147483578;
+        }
+        if (size == null)
+        {
+            return -2147483578;
+        }
+        *size = 32;
+        return 0;
+    }
+
+    internal static unsafe int ResizeFor32(void* vec, uint size)
+    {
+        if (vec == null)
+        {
+            return -2147483578;
+        }
+        int _Result;
+        if (size == 32u)
+        {
+            _Result = 0;
+        }
+        else
+        {
+            _Result = -2147483584;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int GetDimensionCountFor16(uint* size)
+    {
+        if (size == null)
+        {
+            return -2147483578;
+        }
+        *size = 1;
+        return 0;
+    }
+
+    internal static unsafe int GetItemFor16(void* vec, uint idx, void** item)
+    {
+        if (vec == null)
+        {
+            return -2147483578;
+        }
+        if (item == null)
+        {
+            return -2147483578;
+        }
+        if (idx >= 16u)
+        {
+            return -2147483578;
+        }
+        *item = (byte*)vec + idx;
+        return 0;
+    }
+
+    internal static unsafe int GetSizeFor16(void* vec, uint* size)
+    {
+        if (vec == null)
+        {
+            return -2147483578;
+        }
+        if (size == null)
+        {
+            return -2147483578;
+        }
+        *size = 16;
+        return 0;
+    }
+
+    internal static unsafe int ResizeFor16(void* vec, uint size)
+    {
+        if (vec == null)
+        {
+            return -2147483578;
+        }
+        int _Result;
+        if (size == 16u)
+        {
+            _Result = 0;
+        }
+        else
+        {
+            _Result = -2147483584;
+        }
+        return _Result;
+    }
+
+    internal static unsafe eka.cz* InitFromString(eka.cz* array, char* data)
+    {
+        eka.cz* _Result;
+        // The length is taken once, here. Later changes to the text at data are not reflected in
+        // the stored length, and the text itself is not copied.
+        uint length = eoe(data);
+        *(char**)array = data;
+        *(int*)((byte*)array + 4) = (int)length;
+        _Result = array;
+        return _Result;
+    }
+
+    internal static unsafe eka.SerObjDescriptor* GetDescriptor()
+    {
+        eka.SerObjDescriptor* _Result;
+        // Returns the shared static descriptor. Every call gives the same pointer.
+        _Result = ckh;
+        return _Result;
+    }
+
+    internal static unsafe char* ReadPathValue(char** path)
+    {
+        char* _Result;
+        _Result = *path;
+        return _Result;
+    }
+
+    internal static unsafe Enterprise.AmPDK.Interop.ScanContextImpl* PassObject(std.bq tag, Enterprise.AmPDK.Interop.ScanContextImpl* @object, eka.mpl_v2.aej traits)
+    {
+        Enterprise.AmPDK.Interop.ScanContextImpl* _Result;
+        _Result = @object;
+        return _Result;
+    }
+
+    internal static unsafe char* GetPathText(g.fp* path)
+    {
+        char* _Result;
+        _Result = (char*)path;
+        return _Result;
+    }
+
+    internal static unsafe char* GetPathText(g.fr* path)
+    {
+        char* _Result;
+        _Result = (char*)path;
+        return _Result;
+    }
+
+    /// <summary>
+    /// The elements need no cleanup, so destroying a range does nothing.
+    /// </summary>
+    internal static unsafe void DestroyRange(uint* begin, uint* end)
+    {
+    }
+
+    internal static unsafe uint* MinOf(uint* left, uint* right)
+    {
+        uint* _Result;
+        // On a tie, right is returned. Values are compared, and the pointer itself is returned,
+        // not a copy.
+        if (*left >= *right)
+        {
+            _Result = right;
+        }
+        else
+        {
+            _Result = left;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int GetContainerSize(g.aia* container, uint* sizeOut)
+    {
+        int _Result;
+        *sizeOut = 8;
+        _Result = 0;
+        return _Result;
+    }
+
+    internal static unsafe int GetContainerItem(g.aib* container, uint index, void** item)
+    {
+        int _Result;
+        *item = (byte*)container + index;
+        _Result = 0;
+        return _Result;
+    }
+
+    internal static unsafe int ResizeContainer(g.aib* container, uint newSize)
+    {
+        int _Result;
+        // Only the fixed length is accepted. Any other size returns the resize failure code.
+        if (newSize == 8u)
+        {
+            _Result = 0;
+        }
+        else
+        {
+            _Result = -2147483584;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int GetContainerSize(g.aic* container, uint* sizeOut)
+    {
+        int _Result;
+        *sizeOut = 32;
+        _Result = 0;
+        return _Result;
+    }
+
+    internal static unsafe int GetContainerItem(g.aid* container, uint index, void** item)
+    {
+        int _Result;
+        *item = (byte*)container + index;
+        _Result = 0;
+        return _Result;
+    }
+
+    internal static unsafe int ResizeContainer(g.aid* container, uint newSize)
+    {
+        int _Result;
+        if (newSize == 32u)
+        {
+            _Result = 0;
+        }
+        else
+        {
+            _Result = -2147483584;
+        }
+        return _Result;
+    }
+
+    internal static unsafe int GetContainerSize(g.hu* container, uint* sizeOut)
+    {
+        int _Result;
+        *sizeOut = 16;
+        _Result = 0;
+        return _Result;
+    }
+
+    internal static unsafe int GetContainerItem(g.aie* container, uint index, void** item)
+    {
+        int _Result;
+        *item = (byte*)container + index;
+        _Result = 0;
+        return _Result;
+    }
+
+    internal static unsafe int ResizeContainer(g.aie* container, uint newSize)
+    {
+        int _Result;
+        if (newSize == 16u)
+        {
+            _Result = 0;
+        }
+        else
+        {
+            _Result = -2147483584;
+        }
+        return _Result;
+    }
+
+    internal static unsafe char* ReadRangePointer(char** range)
+    {
+        char* _Result;
+        _Result = *range;
+        return _Result;
+    }
+
+    internal static unsafe char* GetRangeBegin(g.fp* range)
+    {
+        char* _Result;
+        _Result = (char*)range;
+        return _Result;
+    }
+
+    internal static unsafe char* GetRangeBegin(g.fr* range)
+    {
+        char* _Result;
+        _Result = (char*)range;
+        return _Result;
+    }
+
+    internal static unsafe void DestroyElements(uint* begin, uint* end)
+    {
+    }
+
+    internal static unsafe char* ReadPointer(char** pointer)
+    {
+        char* _Result;
+        _Result = *pointer;
+        return _Result;
+    }
+
+    internal static unsafe char* GetRangeData(g.fp* range)
+    {
+        char* _Result;
+        _Result = (char*)range;
+        return _Result;
+    }
+
+    internal static unsafe char* GetRangeData(g.fr* range)
+    {
+        char* _Result;
+        _Result = (char*)range;
+        return _Result;
+    }
+
+    internal static unsafe void DestroyValues(uint* begin, uint* end)
+    {
+    }
+
+    internal static unsafe char* PassChars(char* text)
+    {
+        char* _Result;
+        _Result = text;
+        return _Result;
+    }
+
+    internal static unsafe char* ToCharPointer(g.fp* text)
+    {
+        char* _Result;
+        _Result = (char*)text;
+        return _Result;
+    }
+
+    internal static unsafe char* ToCharPointer(g.fr* text)
+    {
+        char* _Result;
+        _Result = (char*)text;
+        return _Result;
+    }
+
+    internal static unsafe eka.ais* InitStatSenderPtr(eka.ais* holder)
+    {
+        eka.ais* _Result;
+        *(int*)holder = 0;
+        _Result = holder;
+        return _Result;
+    }
+
+    internal static unsafe ksn.IKsnStatSenderEx** GetStatSenderAddress(eka.ais* holder)
+    {
+        ksn.IKsnStatSenderEx** _Result;
+        // Returns the address of the slot itself, so callers can store into it.
+        _Result = (ksn.IKsnStatSenderEx**)holder;
+        return _Result;
+    }
+
+    internal static unsafe eka.ait* InitInfoUpdaterPtr(eka.ait* holder)
+    {
+        eka.ait* _Result;
+        *(int*)holder = 0;
+        _Result = holder;
+        return _Result;
+    }
+
+    internal static unsafe ksn.IKsnSendInfoUpdater** GetInfoUpdaterAddress(eka.ait* holder)
+    {
+        ksn.IKsnSendInfoUpdater** _Result;
+        _Result = (ksn.IKsnSendInfoUpdater**)holder;
+        return _Result;
+    }
+
+    internal static unsafe ksn.IKsnStatSenderEx* GetStatSender(eka.ais* holder)
+    {
+        ksn.IKsnStatSenderEx* _Result;
+        // Reads the stored pointer as it is. After InitStatSenderPtr alone, this is null.
+        _Result = *(ksn.IKsnStatSenderEx**)holder;
+        return _Result;
+    }
+
+    internal static unsafe ksn.IKsnStatSenderEx* AccessStatSender(eka.ais* holder)
+    {
+        ksn.IKsnStatSenderEx* _Result;
+        _Result = *(ksn.IKsnStatSenderEx**)holder;
+        return _Result;
+    }
+
+    internal static unsafe ksn.IKsnStatSenderEx* DereferenceStatSender(eka.ais* holder)
+    {
+        ksn.IKsnStatSenderEx* _Result;
+        _Result = *(ksn.IKsnStatSenderEx**)holder;
+        return _Result;
+    }
+}
