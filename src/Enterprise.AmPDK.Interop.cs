@@ -5,9 +5,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 
-using Enterprise.AI.Interfaces;
-using Enterprise.AI.Interop;
-
 using Enterprise.AmPDK.Interfaces;
 
 using Enterprise.Common.Interop;

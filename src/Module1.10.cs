@@ -95,7 +95,7 @@ internal partial class Module1
     /// show up in the result.
     /// </summary>
     internal static unsafe eka.result_code.RtlSuccessCode InvokeClosure(Enterprise.AmPDK.Interop.k.__l2.akx* closure) {
-        grb(closure->callback);
+        grb((std.all*)closure->callback);
         return eka.result_code.RtlSuccessCode.Success;
     }
 
@@ -431,7 +431,7 @@ internal partial class Module1
 
     internal static unsafe eka.detail.TraceStream2* Write(eka.detail.TraceStream2* os, eka.types.ds* str) {
         // The size is cut to 32 bits before it is passed to the trace output.
-        ezt(os, 0, 0u, str->data, (uint)str->size);
+        ezt(os, 0, 0u, str->_Myptr, (uint)str->_M_size);
         return os;
     }
 
@@ -445,7 +445,7 @@ internal partial class Module1
         if (8u <= (uint)str->_Myres) {
             text = str->_Bx._Ptr;
         }
-        hgw(os, 0, 0u, text, size);
+        ezt(os, 0, 0u, text, size);
         return os;
     }
 
@@ -599,7 +599,7 @@ internal partial class Module1
     /// Runs the stored callback and always returns 0, ignoring what the callback yields.
     /// </summary>
     internal static unsafe int DoCall(std.aly* impl) {
-        grb(impl->_Callee.callback);
+        grb((std.all*)impl->_Callee.callback);
         return 0;
     }
 

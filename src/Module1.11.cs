@@ -135,7 +135,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DisposeAld(Enterprise.AmPDK.Interop.m.__l2.ald* value)
     {
-        gqe(*(int*)value);
+        gqe(value->_This);
     }
     internal static unsafe Enterprise.AmPDK.Interop.l.__l2.alc* AddressOfAlc(Enterprise.AmPDK.Interop.l.__l2.alc* value)
     {
@@ -159,9 +159,8 @@ internal unsafe partial class Module1
     }
     internal static unsafe int DisposeAkx(Enterprise.AmPDK.Interop.k.__l2.akx* value)
     {
-        // Passes only the first 32-bit field to grb and always returns 0, so no failure from grb
-        // can reach the caller.
-        grb(*(int*)value);
+        // Runs the stored callback through grb and always returns 0, whatever the callback does.
+        grb((std.all*)value->callback);
         return 0;
     }
     internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.akw* AddressOfAkw(Enterprise.AmPDK.Interop.ah.__l2.akw* value)
@@ -202,7 +201,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DisposeAks(Enterprise.AmPDK.Interop.q.__l2.aks* value)
     {
-        gpa(value);
+        InvokeClosure(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.z.__l2.akr* AddressOfAkr(Enterprise.AmPDK.Interop.z.__l2.akr* value)
     {
@@ -356,7 +355,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyAks(Enterprise.AmPDK.Interop.q.__l2.aks* value)
     {
-        gpa(value);
+        InvokeClosure(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.akt* ConstructAkt(Enterprise.AmPDK.Interop.ag.__l2.akt* value)
     {
@@ -399,7 +398,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe eka.result_code.RtlSuccessCode DestroyAkx(Enterprise.AmPDK.Interop.k.__l2.akx* value)
     {
-        grb(*(int*)value);
+        grb((std.all*)value->callback);
         return default(eka.result_code.RtlSuccessCode);
     }
     internal static unsafe Enterprise.AmPDK.Interop.j.__l2.ala* ConstructAla(Enterprise.AmPDK.Interop.j.__l2.ala* value)
@@ -427,7 +426,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyAld(Enterprise.AmPDK.Interop.m.__l2.ald* value)
     {
-        gqe(*(int*)value);
+        gqe(value->_This);
     }
     internal static unsafe Enterprise.AmPDK.Interop.m.__l2.ald* AllocatorAddressAld(Enterprise.AmPDK.Interop.m.__l2.ald* value)
     {
@@ -531,7 +530,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyObjectAks(Enterprise.AmPDK.Interop.q.__l2.aks* value)
     {
-        gpa(value);
+        InvokeClosure(value);
     }
     internal static unsafe ContentFilteringDetectAction DestroyObjectAkt(Enterprise.AmPDK.Interop.ag.__l2.akt* value)
     {
@@ -551,7 +550,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe eka.result_code.RtlSuccessCode DestroyObjectAkx(Enterprise.AmPDK.Interop.k.__l2.akx* value)
     {
-        grb(*(int*)value);
+        grb((std.all*)value->callback);
         return default(eka.result_code.RtlSuccessCode);
     }
     internal static unsafe int DestroyObjectAla(Enterprise.AmPDK.Interop.j.__l2.ala* value)
@@ -564,7 +563,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyObjectAld(Enterprise.AmPDK.Interop.m.__l2.ald* value)
     {
-        gqe(*(int*)value);
+        gqe(value->_This);
     }
     internal static unsafe char* GetStringBuffer(std.du* it)
     {
@@ -590,32 +589,9 @@ internal unsafe partial class Module1
     {
         return (int)(_Last - _First);
     }
-    internal static unsafe uint DecodeUtf16(char* s, char* e, uint* wc)
-    {
-        ushort high = *(ushort*)s;
-        if (high >= 0xD800 && high <= 0xDBFF)
-        {
-            char* next = s + 1;
-            if (next < e)
-            {
-                ushort low = *(ushort*)next;
-                // A pair is combined only when a high surrogate in D800..DBFF is directly followed
-                // by a low surrogate in DC00..DFFF. For example, D83D followed by DE00 gives (0x3D
-                // * 0x400) + 0x200 + 0x10000 = 0x1F600, and the result always lies in
-                // 0x10000..0x10FFFF.
-                if (low >= 0xDC00 && low <= 0xDFFF)
-                {
-                    *wc = (uint)((high - 0xD800) * 0x400 + (low - 0xDC00) + 0x10000);
-                    return 2U;
-                }
-            }
-        }
-        *wc = high;
-        return 1U;
-    }
     internal static unsafe void WriteTraceString(eka.detail.TraceStream2* os, char* str, uint n)
     {
-        hgw(os, 0, 0U, str, n);
+        ezt(os, 0, 0U, str, n);
     }
     internal static unsafe uint TagStringLength(eka.mpl_v2.bk tag, char* p)
     {
@@ -801,11 +777,11 @@ internal unsafe partial class Module1
     }
     internal static unsafe antimalware.MailPrefixes* CopyMailPrefixes(antimalware.MailPrefixes* basedir, antimalware.MailPrefixes* value)
     {
-        glj((eka.types.ds*)basedir, (eka.types.ds*)value);
-        glj((eka.types.ds*)((byte*)basedir + 32), (eka.types.ds*)((byte*)value + 32));
-        glj((eka.types.ds*)((byte*)basedir + 64), (eka.types.ds*)((byte*)value + 64));
-        glj((eka.types.ds*)((byte*)basedir + 96), (eka.types.ds*)((byte*)value + 96));
-        glj((eka.types.ds*)((byte*)basedir + 128), (eka.types.ds*)((byte*)value + 128));
+        AssignCopy((eka.types.ds*)basedir, (eka.types.ds*)value);
+        AssignCopy((eka.types.ds*)((byte*)basedir + 32), (eka.types.ds*)((byte*)value + 32));
+        AssignCopy((eka.types.ds*)((byte*)basedir + 64), (eka.types.ds*)((byte*)value + 64));
+        AssignCopy((eka.types.ds*)((byte*)basedir + 96), (eka.types.ds*)((byte*)value + 96));
+        AssignCopy((eka.types.ds*)((byte*)basedir + 128), (eka.types.ds*)((byte*)value + 128));
         return basedir;
     }
     internal static unsafe antimalware.facade.server.IAvScannerSettings* GetAvScannerSettings(eka.any* it)

@@ -62,7 +62,7 @@ partial class Module1
 
     internal static unsafe eka.stream.pu* WriteText(eka.stream.pu* os, g.dv* arg)
     {
-        emr(*(eka.types.ds**)os, (eka.stream.format_options_t*)((byte*)os + 4), (sbyte*)arg);
+        WriteStringFormatted(*(eka.types.ds**)os, (eka.stream.format_options_t*)((byte*)os + 4), (sbyte*)arg);
         return os;
     }
 
@@ -133,7 +133,7 @@ partial class Module1
         {
             // The fill character is read only once padding is actually needed.
             uint fill = (uint)(*(int*)((byte*)options + 16));
-            written = emn(os, padding, fill, default(eka.mpl_v2.ct));
+            written = AppendFill(os, padding, (char)fill);
         }
         if (prefix_len != 0u)
         {
@@ -143,14 +143,14 @@ partial class Module1
         if (padInside && padding != 0u)
         {
             uint fill = (uint)(*(int*)((byte*)options + 16));
-            written = emn(os, padding, fill, default(eka.mpl_v2.ct)) + written;
+            written = AppendFill(os, padding, (char)fill) + written;
         }
         AppendRange(os, str, str + n, default(std.forward_iterator_tag));
         written = n + written;
         if (padAfter && padding != 0u)
         {
             uint fill = (uint)(*(int*)((byte*)options + 16));
-            written = emn(os, padding, fill, default(eka.mpl_v2.ct)) + written;
+            written = AppendFill(os, padding, (char)fill) + written;
         }
         // The count includes prefix, text and any fill written by emn.
         return written;

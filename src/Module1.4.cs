@@ -6,7 +6,7 @@ partial class Module1
     /// Bit 1 clear sets 4 and bit 2 clear sets 2; bit 8 maps to 8 and bit 4 to 16. Example: mode 3
     /// gives 0.
     /// </summary>
-    private static int OpenModeFlags(int _Mode)
+    internal static int OpenModeFlags(int _Mode)
     {
         int flags = 0;
         if ((_Mode & 1) != 0)
@@ -242,7 +242,7 @@ partial class Module1
     {
         *(antimalware.facade.server.AvScannerSettings**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
-        eps((eka.dr*)((byte*)holder + 8), allocator);
+        AttachAllocator((eka.dr*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
         return holder;
     }
 
@@ -250,7 +250,7 @@ partial class Module1
     {
         *(antimalware.EngineFacadeSettings**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
-        eps((eka.dr*)((byte*)holder + 8), allocator);
+        AttachAllocator((eka.dr*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
         return holder;
     }
 

@@ -7,7 +7,7 @@ internal partial class Module1
     /// only after emk, so they reflect any change it made. The buffer must hold n + 1 chars,
     /// because a terminator is always written at data[n].
     /// </summary>
-    internal static unsafe void SetLengthFill(eka.types.DataSlot* a, uint n, char c)
+    internal static unsafe void SetLengthFill(eka.types.ds* a, uint n, char c)
     {
         emk(a, n);
         uint size = a->_M_size;
@@ -32,7 +32,7 @@ internal partial class Module1
     /// Zero leaves the buffer untouched. The return is always n, whether or not anything was
     /// written.
     /// </summary>
-    internal static unsafe uint AppendFill(eka.types.DataSlot* stream, uint n, char ch)
+    internal static unsafe uint AppendFill(eka.types.ds* stream, uint n, char ch)
     {
         if (n > 0)
         {
@@ -42,9 +42,9 @@ internal partial class Module1
         return n;
     }
 
-    internal static unsafe uint WriteFiller(eka.types.DataSlot* stream, uint n, uint ch)
+    internal static unsafe uint WriteFiller(eka.types.ds* stream, uint n, uint ch)
     {
-        return emn(stream, n, ch, default(eka.mpl_v2.CharTraitsValue));
+        return AppendFill(stream, n, (char)ch);
     }
 
     internal static unsafe uint GetFillChar(eka.stream.format_options_t* a)
@@ -58,7 +58,7 @@ internal partial class Module1
     /// exceed text plus prefix, no fill is written. The result is the total count reported by each
     /// write.
     /// </summary>
-    internal static unsafe uint WriteFormatted(eka.types.DataSlot* os, eka.stream.format_options_t* options, sbyte* str, uint n, char* prefix,
+    internal static unsafe uint WriteFormatted(eka.types.ds* os, eka.stream.format_options_t* options, sbyte* str, uint n, char* prefix,
         uint prefix_len)
     {
         int alignment = options->alignf;
@@ -72,26 +72,26 @@ internal partial class Module1
 
         if (padBefore && pad != 0)
         {
-            ret = emn(os, pad, (uint)options->fill_char, default(eka.mpl_v2.CharTraitsValue));
+            ret = AppendFill(os, pad, (char)options->fill_char);
         }
 
         if (prefix_len != 0)
         {
-            elv(os, prefix, prefix + prefix_len, default(std.forward_iterator_tag));
+            AppendRange(os, prefix, prefix + prefix_len, default(std.forward_iterator_tag));
             // The prefix adds its own length to the total, not a count returned by the write.
             ret = prefix_len + ret;
         }
 
         if (padInternal && pad != 0)
         {
-            ret = emn(os, pad, (uint)options->fill_char, default(eka.mpl_v2.CharTraitsValue)) + ret;
+            ret = AppendFill(os, pad, (char)options->fill_char) + ret;
         }
 
         ret = emd(os, str, n, default(eka.mpl_v2.CharTraitsValue)) + ret;
 
         if (padAfter && pad != 0)
         {
-            ret = emn(os, pad, (uint)options->fill_char, default(eka.mpl_v2.CharTraitsValue)) + ret;
+            ret = AppendFill(os, pad, (char)options->fill_char) + ret;
         }
 
         return ret;
@@ -101,7 +101,7 @@ internal partial class Module1
     /// Negative precision writes the whole NUL-terminated string. Otherwise at most precision bytes
     /// are written, stopping early at a NUL. Precision 5 gives 3 for "abc" and 5 for "abcdefg".
     /// </summary>
-    internal static unsafe uint WriteStringFormatted(eka.types.DataSlot* os, eka.stream.format_options_t* options, sbyte* str)
+    internal static unsafe uint WriteStringFormatted(eka.types.ds* os, eka.stream.format_options_t* options, sbyte* str)
     {
         int precision = options->precision;
         uint len = (uint)precision;
@@ -129,7 +129,7 @@ internal partial class Module1
         return WriteFormatted(os, options, str, len, null, 0);
     }
 
-    internal static unsafe uint WriteString(eka.types.DataSlot* os, eka.stream.format_options_t* options, sbyte* str)
+    internal static unsafe uint WriteString(eka.types.ds* os, eka.stream.format_options_t* options, sbyte* str)
     {
         return WriteStringFormatted(os, options, str);
     }
@@ -144,7 +144,7 @@ internal partial class Module1
         return &a->options;
     }
 
-    internal static unsafe eka.types.DataSlot* WriteQt(eka.types.DataSlot* output, eka.stream.QuotedText* fmt)
+    internal static unsafe eka.types.ds* WriteQt(eka.types.ds* output, eka.stream.QuotedText* fmt)
     {
         WriteStringFormatted(output, &fmt->options, fmt->value);
         return output;
@@ -179,7 +179,7 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe eka.types.DataSlot* AssignFrom(eka.types.DataSlot* a, eka.types.DataSlot* str)
+    internal static unsafe eka.types.ds* AssignFrom(eka.types.ds* a, eka.types.ds* str)
     {
         duw(a, str->_Myptr, str->_M_size);
         return a;
@@ -199,7 +199,7 @@ internal partial class Module1
         return a->result_code;
     }
 
-    internal static unsafe eka.types.DataSlot* AssignString(eka.types.DataSlot* a, char* s)
+    internal static unsafe eka.types.ds* AssignString(eka.types.ds* a, char* s)
     {
         duw(a, s, WideStringLength(s));
         return a;
@@ -267,13 +267,13 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe eka.types.DataSlot* AssignCopy(eka.types.DataSlot* a, eka.types.DataSlot* other)
+    internal static unsafe eka.types.ds* AssignCopy(eka.types.ds* a, eka.types.ds* other)
     {
         dtc((eka.types.PointerWrapper*)a, (eka.types.PointerWrapper*)other);
         return a;
     }
 
-    internal static unsafe eka.types.DataSlot* GetExceptionBuffer(eka.Exception* a)
+    internal static unsafe eka.types.ds* GetExceptionBuffer(eka.Exception* a)
     {
         return &a->reason;
     }
@@ -465,7 +465,7 @@ internal partial class Module1
         return a->_tracer;
     }
 
-    internal static unsafe eka.AllocatorHolder* AttachAllocator(eka.AllocatorHolder* a, eka.attach_ref_t __unnamed000, eka.IAllocator* p)
+    internal static unsafe eka.dr* AttachAllocator(eka.dr* a, eka.attach_ref_t __unnamed000, eka.IAllocator* p)
     {
         a->_allocator = p;
         return a;
@@ -484,7 +484,7 @@ internal partial class Module1
         return ret;
     }
 
-    internal static unsafe eka.IAllocator* ReleaseAllocator(eka.AllocatorHolder* a)
+    internal static unsafe eka.IAllocator* ReleaseAllocator(eka.dr* a)
     {
         return ExchangeAllocator(&a->_allocator, null);
     }
@@ -493,24 +493,24 @@ internal partial class Module1
     /// Takes the allocator from p and leaves p holding null, so only a keeps it. No reference count
     /// changes here.
     /// </summary>
-    internal static unsafe eka.AllocatorHolder* MoveAllocator(eka.AllocatorHolder* a, eka.AllocatorHolder* p)
+    internal static unsafe eka.dr* MoveAllocator(eka.dr* a, eka.dr* p)
     {
         a->_allocator = ReleaseAllocator(p);
         return a;
     }
 
-    internal static unsafe eka.AllocatorHolder* ForwardDr(eka.AllocatorHolder* _Arg)
+    internal static unsafe eka.dr* ForwardDr(eka.dr* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe eka.AllocatorHolder* ResetAllocatorNull(eka.AllocatorHolder* a, void* A_0)
+    internal static unsafe eka.dr* ResetAllocatorNull(eka.dr* a, void* A_0)
     {
         a->_allocator = null;
         return a;
     }
 
-    internal static unsafe eka.DescriptorHolder* InitTriple(eka.DescriptorHolder* a)
+    internal static unsafe eka.dm* InitTriple(eka.dm* a)
     {
         a->last = null;
         a->first = null;
@@ -532,13 +532,13 @@ internal partial class Module1
         *_Right = _Tmp;
     }
 
-    internal static unsafe void SwapAllocators(eka.AllocatorHolder* a, eka.AllocatorHolder* other)
+    internal static unsafe void SwapAllocators(eka.dr* a, eka.dr* other)
     {
         SwapAllocatorPointers(ForwardAllocatorPtr(&a->_allocator), ForwardAllocatorPtr(&other->_allocator));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool HasItems(eka.DescriptorHolder* a)
+    internal static unsafe bool HasItems(eka.dm* a)
     {
         return a->last != null;
     }
@@ -547,16 +547,16 @@ internal partial class Module1
     /// epp runs only when the holder's last pointer is set, so an initialised but empty holder is
     /// left alone.
     /// </summary>
-    internal static unsafe void ReleaseIfSet(eka.DataMarker* a)
+    internal static unsafe void ReleaseIfSet(eka.dm* a)
     {
-        if (HasItems((eka.DescriptorHolder*)a))
+        if (HasItems((eka.dm*)a))
         {
-            epp((eka.DescriptorHolder*)a);
+            epp((eka.dm*)a);
         }
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsEmpty(eka.types.DataSlot* a)
+    internal static unsafe bool IsEmpty(eka.types.ds* a)
     {
         return a->_M_size == 0;
     }
@@ -575,16 +575,16 @@ internal partial class Module1
     /// means a separate block that must be released.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsHeapAllocated(eka.types.BufferRef* a)
+    internal static unsafe bool IsHeapAllocated(eka.types.il* a)
     {
-        return a->_capacity > 0 && (nint)a->_ptr != (nint)a + 16;
+        return a->_capacity > 0 && (nint)a->_begin != (nint)a + 16;
     }
 
     /// <summary>
     /// Releases only when both data and allocator are set. A block with no allocator is never
     /// released here.
     /// </summary>
-    internal static unsafe void ReleaseBuffer(eka.types.BufferDeleter* a)
+    internal static unsafe void ReleaseBuffer(eka.types.rv* a)
     {
         if (a->_data != null)
         {
@@ -598,7 +598,7 @@ internal partial class Module1
     /// <summary>
     /// Any block already held is released before the new one is stored.
     /// </summary>
-    internal static unsafe void AssignBuffer(eka.types.BufferDeleter* a, sbyte* data, eka.abi_v1_allocator* alloc, uint size)
+    internal static unsafe void AssignBuffer(eka.types.rv* a, sbyte* data, eka.abi_v1_allocator* alloc, uint size)
     {
         if (a->_data != null)
         {
@@ -613,7 +613,7 @@ internal partial class Module1
         a->_size = size;
     }
 
-    internal static unsafe uint GetSize(eka.types.BufferView* a)
+    internal static unsafe uint GetSize(eka.types.qe* a)
     {
         return a->_size;
     }
@@ -623,23 +623,23 @@ internal partial class Module1
     /// bytes into the object. With a deleter, the block is handed to it instead of being released
     /// now.
     /// </summary>
-    internal static unsafe void GrowBuffer(eka.types.BufferRef* a, eka.types.BufferDeleter* deleter)
+    internal static unsafe void GrowBuffer(eka.types.il* a, eka.types.rv* deleter)
     {
         uint capacity = a->_capacity;
         if (IsHeapAllocated(a))
         {
             if (deleter != null)
             {
-                AssignBuffer(deleter, a->_ptr, (eka.abi_v1_allocator*)((nint)a + 12), capacity + 1);
+                AssignBuffer(deleter, a->_begin, (eka.abi_v1_allocator*)((nint)a + 12), capacity + 1);
             }
             else
             {
-                ReleaseBlock((eka.abi_v1_allocator*)((nint)a + 12), a->_ptr, capacity + 1);
+                ReleaseBlock((eka.abi_v1_allocator*)((nint)a + 12), a->_begin, capacity + 1);
             }
         }
     }
 
-    internal static unsafe eka.AllocatorHolder* ClearAllocator(eka.AllocatorHolder* a)
+    internal static unsafe eka.dr* ClearAllocator(eka.dr* a)
     {
         a->_allocator = null;
         return a;
@@ -744,7 +744,7 @@ internal partial class Module1
         return mode;
     }
 
-    internal static unsafe std.OutputStream* WriteRange(std.OutputStream* os, eka.types.IndexList* str)
+    internal static unsafe std.mo* WriteRange(std.mo* os, eka.types.il* str)
     {
         erv(os, str);
         return os;
@@ -771,7 +771,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsSentryOk(std.OutputStream.sentry* a)
+    internal static unsafe bool IsSentryOk(std.mo.sentry* a)
     {
         return a->_Ok;
     }
@@ -790,20 +790,20 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe eka.types.CharView* AsView(eka.types.CharBuffer* a)
+    internal static unsafe eka.types.hh* AsView(eka.types.CharBuffer* a)
     {
-        return (eka.types.CharView*)a;
+        return (eka.types.hh*)a;
     }
 
-    internal static unsafe eka.types.CharView* AsViewAlt(eka.types.CharBuffer* a)
+    internal static unsafe eka.types.hh* AsViewAlt(eka.types.CharBuffer* a)
     {
-        return (eka.types.CharView*)a;
+        return (eka.types.hh*)a;
     }
 
     /// <summary>
     /// The end pointer is begin + size, one past the last element.
     /// </summary>
-    internal static unsafe eka.types.RangePointers* SetRangeFrom(eka.types.RangePointers* a, eka.types.IndexList* r)
+    internal static unsafe eka.types.RangePointers* SetRangeFrom(eka.types.RangePointers* a, eka.types.il* r)
     {
         a->_curr_pos = r->_begin;
         a->_end_pos = r->_begin + r->_size;
@@ -826,7 +826,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ResizeBufferFill(eka.types.CharBuffer* a, uint n, [MarshalAs(UnmanagedType.U2)] char c)
     {
-        esk(a, n);
+        emk((eka.types.ds*)a, n);
         uint size = a->_size;
         char* data = a->_begin;
         if (n > size)
@@ -869,7 +869,7 @@ internal partial class Module1
             allocator = (eka.abi_v1_allocator*)((nint)a + 12);
         }
 
-        return AllocateCharBlock(allocator, capacity + 1);
+        return ino(allocator, capacity + 1);
     }
 
     internal static unsafe eka.abi_v1_allocator* GetAllocator(eka.types.CharBuffer* a)
@@ -885,7 +885,7 @@ internal partial class Module1
         return allocator;
     }
 
-    internal static unsafe eka.types.RangePointers* SetRangeCopy(eka.types.RangePointers* a, eka.types.IndexList* r)
+    internal static unsafe eka.types.RangePointers* SetRangeCopy(eka.types.RangePointers* a, eka.types.il* r)
     {
         a->_curr_pos = r->_begin;
         a->_end_pos = r->_begin + r->_size;
@@ -929,39 +929,39 @@ internal partial class Module1
                 : 2U;
     }
 
-    internal static unsafe eka.types.RangePointers* SetRangeBounds(eka.types.RangePointers* a, eka.types.IndexList* r)
+    internal static unsafe eka.types.RangePointers* SetRangeBounds(eka.types.RangePointers* a, eka.types.il* r)
     {
         a->_curr_pos = r->_begin;
         a->_end_pos = r->_begin + r->_size;
         return a;
     }
 
-    internal static unsafe sbyte* GetRangeBegin(eka.types.IndexList* r)
+    internal static unsafe sbyte* GetRangeBegin(eka.types.il* r)
     {
         return r->_begin;
     }
 
-    internal static unsafe sbyte* GetRangeEnd(eka.types.IndexList* r)
+    internal static unsafe sbyte* GetRangeEnd(eka.types.il* r)
     {
         return r->_begin + r->_size;
     }
 
-    internal static unsafe sbyte* GetRangeStart(eka.types.IndexList* r)
+    internal static unsafe sbyte* GetRangeStart(eka.types.il* r)
     {
         return r->_begin;
     }
 
-    internal static unsafe sbyte* GetRangeLimit(eka.types.IndexList* r)
+    internal static unsafe sbyte* GetRangeLimit(eka.types.il* r)
     {
         return r->_begin + r->_size;
     }
 
-    internal static unsafe sbyte* GetHeadPointer(eka.types.IndexList* c)
+    internal static unsafe sbyte* GetHeadPointer(eka.types.il* c)
     {
         return c->_begin;
     }
 
-    internal static unsafe sbyte* GetTailPointer(eka.types.IndexList* c)
+    internal static unsafe sbyte* GetTailPointer(eka.types.il* c)
     {
         return c->_begin + c->_size;
     }
@@ -969,19 +969,19 @@ internal partial class Module1
     /// <summary>
     /// Returns begin + size, one past the last element, not the first.
     /// </summary>
-    internal static unsafe sbyte* GetStartPointer(eka.types.IndexList* a)
+    internal static unsafe sbyte* GetStartPointer(eka.types.il* a)
     {
         return a->_begin + a->_size;
     }
 
-    internal static unsafe sbyte* GetBasePointer(eka.types.IndexList* a)
+    internal static unsafe sbyte* GetBasePointer(eka.types.il* a)
     {
         return a->_begin;
     }
 
-    internal static unsafe eka.types.BufferView* AsQe(eka.types.IndexList* a)
+    internal static unsafe eka.types.qe* AsQe(eka.types.il* a)
     {
-        return (eka.types.BufferView*)a;
+        return (eka.types.qe*)a;
     }
 
     internal static unsafe sbyte* GetIteratorValue(eka.CursorPointer __unnamed000, sbyte** it)
@@ -1054,14 +1054,14 @@ internal partial class Module1
         return r->_curr_pos;
     }
 
-    internal static unsafe void InitTeView(eka.types.CharView* a, char* first, uint n)
+    internal static unsafe void InitTeView(eka.types.hh* a, char* first, uint n)
     {
         a->_begin = first;
         a->_offset = 0;
         a->_size = n;
     }
 
-    internal static unsafe char* GetInlineBuffer(eka.types.InlineCharBuffer* a)
+    internal static unsafe char* GetInlineBuffer(eka.types.hj* a)
     {
         return (char*)((nint)a + 16);
     }
@@ -1069,7 +1069,7 @@ internal partial class Module1
     /// <summary>
     /// The inline area starts at offset 16. Capacity 7 leaves room for 7 chars plus the terminator.
     /// </summary>
-    internal static unsafe void InitInlineBuffer(eka.types.InlineCharBuffer* a)
+    internal static unsafe void InitInlineBuffer(eka.types.hj* a)
     {
         a->_ptr = (char*)((nint)a + 16);
         a->_size = 0;
@@ -1081,7 +1081,7 @@ internal partial class Module1
         eka.abi_v1_allocator* holder;
 
         holder = (eka.abi_v1_allocator*)((nint)b + 12);
-        ResetAllocatorNull((eka.AllocatorHolder*)holder, (eka.AllocatorHolder*)a);
+        ResetAllocatorNull((eka.dr*)holder, (eka.dr*)a);
         return b;
     }
 
@@ -1090,29 +1090,29 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsHeapBuffer(eka.types.InlineCharBuffer* a)
+    internal static unsafe bool IsHeapBuffer(eka.types.hj* a)
     {
         return a->_capacity > 0 && (nint)a->_ptr != (nint)a + 16;
     }
 
-    internal static unsafe void ReleaseDeleter(eka.types.CharDeleter* a)
+    internal static unsafe void ReleaseDeleter(eka.types.hk* a)
     {
         if (a->_data != null)
         {
             if (a->_alloc != null)
             {
-                ReleaseCharBlock(a->_alloc, a->_data, a->_size);
+                inq(a->_alloc, a->_data, a->_size);
             }
         }
     }
 
-    internal static unsafe void AssignDeleter(eka.types.CharDeleter* a, char* data, eka.abi_v1_allocator* alloc, uint size)
+    internal static unsafe void AssignDeleter(eka.types.hk* a, char* data, eka.abi_v1_allocator* alloc, uint size)
     {
         if (a->_data != null)
         {
             if (a->_alloc != null)
             {
-                ReleaseCharBlock(a->_alloc, a->_data, a->_size);
+                inq(a->_alloc, a->_data, a->_size);
             }
         }
 
@@ -1121,7 +1121,7 @@ internal partial class Module1
         a->_size = size;
     }
 
-    internal static unsafe uint GetViewSize(eka.types.CharView* a)
+    internal static unsafe uint GetViewSize(eka.types.hh* a)
     {
         return a->_size;
     }
@@ -1130,7 +1130,7 @@ internal partial class Module1
     /// Same ownership rule as GrowBuffer: the block is passed to the deleter when one is given,
     /// otherwise released now with size capacity + 1.
     /// </summary>
-    internal static unsafe void GrowInlineBuffer(eka.types.InlineCharBuffer* a, eka.types.CharDeleter* deleter)
+    internal static unsafe void GrowInlineBuffer(eka.types.hj* a, eka.types.hk* deleter)
     {
         uint capacity = a->_capacity;
         if (IsHeapBuffer(a))
@@ -1141,7 +1141,7 @@ internal partial class Module1
             }
             else
             {
-                ReleaseCharBlock((eka.abi_v1_allocator*)((nint)a + 12), a->_ptr, capacity + 1);
+                inq((eka.abi_v1_allocator*)((nint)a + 12), a->_ptr, capacity + 1);
             }
         }
     }
@@ -1150,7 +1150,7 @@ internal partial class Module1
     /// _Myres of 8 or more means the chars are behind _Bx._Ptr. Below that they sit at the start of
     /// the object itself.
     /// </summary>
-    internal static unsafe char* GetStringData(std.StringView* a)
+    internal static unsafe char* GetStringData(std.go* a)
     {
         char* data;
 
@@ -1167,7 +1167,7 @@ internal partial class Module1
     /// Picks inline or pointed-to data by the same _Myres rule as GetStringData, then copies
     /// _Mysize chars through erc.
     /// </summary>
-    internal static unsafe std.StringRefView* CopyStringFrom(std.StringRefView* a, std.StringRefView* _Right)
+    internal static unsafe std.du* CopyStringFrom(std.du* a, std.du* _Right)
     {
         char* data;
 
@@ -1180,7 +1180,7 @@ internal partial class Module1
         return erc(a, data, _Right->_Mysize);
     }
 
-    internal static unsafe std.StringRefView* AssignStringFrom(std.StringRefView* a, std.StringRefView* _Right)
+    internal static unsafe std.du* AssignStringFrom(std.du* a, std.du* _Right)
     {
         char* data;
 
@@ -1193,7 +1193,7 @@ internal partial class Module1
         return erc(a, data, _Right->_Mysize);
     }
 
-    internal static unsafe uint GetStringLength(std.StringRefView* a)
+    internal static unsafe uint GetStringLength(std.du* a)
     {
         return a->_Mysize;
     }
@@ -1244,7 +1244,7 @@ internal partial class Module1
         return _RNext;
     }
 
-    internal static unsafe std.AllocatorRef* ForwardGq(std.AllocatorRef* _Arg)
+    internal static unsafe std.gq* ForwardGq(std.gq* _Arg)
     {
         return _Arg;
     }

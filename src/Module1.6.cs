@@ -86,7 +86,7 @@ internal partial class Module1
       uint num = _Count * 2U;
       void* argument;
       if (4096U <= num)
-        argument = Module1.dri(num);
+        argument = Module1.AllocateAligned(num);
       else
         argument = num == 0U ? null : Module1.@new(num);
       return (char*) argument;
@@ -276,7 +276,7 @@ internal partial class Module1
 
     internal static unsafe eka.jm* InitializeLocatorStrategy(eka.jm* self, eka.IServiceLocator* @sl)
     {
-      Module1.ejz((eka.qc*) self, sl);
+      Module1.ObjPtrAttach((eka.qc*) self, default(eka.attach_ref_t), sl);
       return self;
     }
 
@@ -289,13 +289,13 @@ internal partial class Module1
       string s = @string == null ? string.Empty : @string;
       char* source = (char*) (void*) (IntPtr) Marshal.StringToHGlobalUni(s);
       uint length = (uint) s.Length;
-      Module1.ewz(outputString, source, length);
+      Module1.duw(outputString, source, length);
       Marshal.FreeHGlobal((IntPtr) (void*) source);
     }
 
     internal static unsafe eka.types.ds* ConstructEkaString(eka.types.ds* self, char* s, uint n)
     {
-      Module1.ewz(self, s, n);
+      Module1.duw(self, s, n);
       return self;
     }
 
@@ -328,7 +328,7 @@ internal partial class Module1
 
     internal static unsafe eka.DirectServiceStrategy* InitializeDirectServiceStrategy(eka.DirectServiceStrategy* self, eka.IServiceLocator* pLocator)
     {
-      Module1.ejz((eka.qc*) self, pLocator);
+      Module1.ObjPtrAttach((eka.qc*) self, default(eka.attach_ref_t), pLocator);
       return self;
     }
 
@@ -498,7 +498,7 @@ internal partial class Module1
 
     internal static unsafe void ResizeEkaString(eka.types.ds* self, uint n)
     {
-      Module1.emm(self, n, '\0');
+      Module1.SetLengthFill(self, n, '\0');
     }
 
     internal static unsafe char* GetEkaStringBuffer(eka.types.ds* self)
@@ -532,48 +532,48 @@ internal partial class Module1
     /// </summary>
     internal static unsafe sbyte* EndOfNarrowString(sbyte* str)
     {
-      return str + (str != null ? Module1.eov(str) : 0U);
+      return str + (str != null ? Module1.CStringLength(str) : 0U);
     }
 
     internal static unsafe sbyte* GetNarrowPointerEnd(sbyte** p)
     {
       sbyte* @in = *p;
-      return @in + (@in != null ? Module1.eov(@in) : 0U);
+      return @in + (@in != null ? Module1.CStringLength(@in) : 0U);
     }
 
     internal static unsafe sbyte* EndOfConstNarrowPointer(sbyte** p)
     {
       sbyte* @in = *p;
-      return @in + (@in != null ? Module1.eov(@in) : 0U);
+      return @in + (@in != null ? Module1.CStringLength(@in) : 0U);
     }
 
     internal static unsafe sbyte* EndOfNarrowPointer(sbyte** p)
     {
       sbyte* @in = *p;
-      return @in + (@in != null ? Module1.eov(@in) : 0U);
+      return @in + (@in != null ? Module1.CStringLength(@in) : 0U);
     }
 
-    internal static unsafe eka.types.tg* ConstructNarrowRange(eka.types.tg* self, sbyte** p)
+    internal static unsafe eka.types.RangePointers* ConstructNarrowRange(eka.types.RangePointers* self, sbyte** p)
     {
       sbyte* nullable = *p;
       *(sbyte**) self = nullable;
-      *(sbyte**) ((byte*) self + 4) = nullable + (nullable != null ? Module1.eov(nullable) : 0U);
+      *(sbyte**) ((byte*) self + 4) = nullable + (nullable != null ? Module1.CStringLength(nullable) : 0U);
       return self;
     }
 
-    internal static unsafe eka.types.tg* ConstructConstNarrowRange(eka.types.tg* self, sbyte** p)
+    internal static unsafe eka.types.RangePointers* ConstructConstNarrowRange(eka.types.RangePointers* self, sbyte** p)
     {
       sbyte* nullable = *p;
       *(sbyte**) self = nullable;
-      *(sbyte**) ((byte*) self + 4) = nullable + (nullable != null ? Module1.eov(nullable) : 0U);
+      *(sbyte**) ((byte*) self + 4) = nullable + (nullable != null ? Module1.CStringLength(nullable) : 0U);
       return self;
     }
 
-    internal static unsafe eka.types.tg* ConstructMutableNarrowRange(eka.types.tg* self, sbyte** p)
+    internal static unsafe eka.types.RangePointers* ConstructMutableNarrowRange(eka.types.RangePointers* self, sbyte** p)
     {
       sbyte* nullable = *p;
       *(sbyte**) self = nullable;
-      *(sbyte**) ((byte*) self + 4) = nullable + (nullable != null ? Module1.eov(nullable) : 0U);
+      *(sbyte**) ((byte*) self + 4) = nullable + (nullable != null ? Module1.CStringLength(nullable) : 0U);
       return self;
     }
 
@@ -746,7 +746,7 @@ internal partial class Module1
       *(int*) ((byte*) self + 8) = (int) n;
     }
 
-    internal static unsafe sbyte* GetInlineStorage(eka.types.ru* self)
+    internal static unsafe sbyte* GetInlineStorage(eka.types.il* self)
     {
       return (sbyte*) ((byte*) self + 16);
     }
@@ -755,7 +755,7 @@ internal partial class Module1
     /// Points the data pointer at the 16-byte inline area at offset 16, with size 0 and capacity
     /// 15, which leaves one byte for the terminator.
     /// </summary>
-    internal static unsafe void InitializeInlineNarrowString(eka.types.ru* self)
+    internal static unsafe void InitializeInlineNarrowString(eka.types.il* self)
     {
       *(byte**) self = (byte*) self + 16;
       *(int*) ((byte*) self + 4) = 0;
@@ -912,7 +912,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyRecognitionParams(format_recognizer.RecognitionParams* self)
     {
-      Module1.fnl((eka.types.rq*) self);
+      Module1.fnk((eka.types.rs*) self);
     }
 
     internal static unsafe format_recognizer.IIoRecognizer* GetIoRecognizer(eka.uu* self)
@@ -1015,7 +1015,7 @@ internal partial class Module1
         num = (byte*) self + 12;
       else
         num = null;
-      Module1.fnd((eka.abi_v1_allocator*) num, (eka.abi_v1_allocator*) rq);
+      Module1.SwapAllocators((eka.dr*) num, (eka.dr*) rq);
       uint* numPtr = *(uint**) self;
       *(uint**) self = *(uint**) other;
       *(uint**) other = numPtr;

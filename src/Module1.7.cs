@@ -923,7 +923,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* fli(eka.types.hb* a, uint A_0)
     {
-        flh(a);
+        flg((eka.types.hc*)a);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)a, 16u);
@@ -933,22 +933,22 @@ internal partial class Module1
 
     internal static unsafe void flj(eka.types.hb* p)
     {
-        flh(p);
+        flg((eka.types.hc*)p);
     }
 
     internal static unsafe void flk(eka.types.hb* p)
     {
-        flh(p);
+        flg((eka.types.hc*)p);
     }
 
     internal static unsafe void fll(eka.types.hb* p)
     {
-        flh(p);
+        flg((eka.types.hc*)p);
     }
 
     internal static unsafe void flm(eka.types.variant_t.clear_visitor* a, eka.types.hb* t)
     {
-        flh(t);
+        flg((eka.types.hc*)t);
     }
 
     internal static unsafe eka.types.hb* fln(eka.types.variant_t* v)
@@ -1044,7 +1044,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* fmh(eka.dm* a, uint A_0)
     {
-        epr(a);
+        ReleaseIfSet(a);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)a, 12u);
@@ -1054,22 +1054,22 @@ internal partial class Module1
 
     internal static unsafe void fmi(eka.dm* p)
     {
-        epr(p);
+        ReleaseIfSet(p);
     }
 
     internal static unsafe void fmj(eka.dm* p)
     {
-        epr(p);
+        ReleaseIfSet(p);
     }
 
     internal static unsafe void fmk(eka.dm* p)
     {
-        epr(p);
+        ReleaseIfSet(p);
     }
 
     internal static unsafe void fml(eka.types.variant_t.clear_visitor* a, eka.dm* t)
     {
-        epr(t);
+        ReleaseIfSet(t);
     }
 
     internal static unsafe eka.dm* fmm(eka.types.variant_t* v)
@@ -1138,14 +1138,14 @@ internal partial class Module1
         }
         case 17u:
         {
-            epr((eka.dm*)((nint)value + 8));
+            ReleaseIfSet((eka.dm*)((nint)value + 8));
             break;
         }
         // This tag is far outside the small consecutive range of the others, so it cannot be
         // folded into a dense range check.
         case 4103u:
         {
-            flh((eka.types.hb*)((nint)value + 8));
+            flg((eka.types.hc*)((nint)value + 8));
             break;
         }
         }
@@ -1295,7 +1295,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ios_base* fnt(std.ios_base* _Iosbase)
     {
-        iqc(_Iosbase, 2048, 3584);
+        fnx((eka.detail.TraceStream2*)_Iosbase, 2048u, 3584u);
         return _Iosbase;
     }
 
@@ -1304,7 +1304,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ios_base* fnu(std.ios_base* _Iosbase)
     {
-        iqc(_Iosbase, 1024, 3584);
+        fnx((eka.detail.TraceStream2*)_Iosbase, 1024u, 3584u);
         return _Iosbase;
     }
 
@@ -1313,7 +1313,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ios_base* fnv(std.ios_base* _Iosbase)
     {
-        iqc(_Iosbase, 512, 3584);
+        fnx((eka.detail.TraceStream2*)_Iosbase, 512u, 3584u);
         return _Iosbase;
     }
 
@@ -1321,7 +1321,7 @@ internal partial class Module1
     {
         // This setter has no mask, so it ORs bit 8 into the flags and leaves every other flag as
         // it was.
-        iqc(_Iosbase, 8);
+        fnx((eka.detail.TraceStream2*)_Iosbase, 8u);
         return _Iosbase;
     }
 
@@ -1342,19 +1342,19 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ios_base* fny(std.ios_base* _Iosbase)
     {
-        iqc(_Iosbase, 64, 448);
+        fnx((eka.detail.TraceStream2*)_Iosbase, 64u, 448u);
         return _Iosbase;
     }
 
     internal static unsafe std.ios_base* fnz(std.ios_base* _Iosbase)
     {
-        iqc(_Iosbase, 128, 448);
+        fnx((eka.detail.TraceStream2*)_Iosbase, 128u, 448u);
         return _Iosbase;
     }
 
     internal static unsafe std.ios_base* foa(std.ios_base* _Iosbase)
     {
-        iqc(_Iosbase, 256, 448);
+        fnx((eka.detail.TraceStream2*)_Iosbase, 256u, 448u);
         return _Iosbase;
     }
 
@@ -1364,13 +1364,13 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ios_base* fob(std.ios_base* _Iosbase)
     {
-        iqc(_Iosbase, 8192, 12288);
+        fnx((eka.detail.TraceStream2*)_Iosbase, 8192u, 12288u);
         return _Iosbase;
     }
 
     internal static unsafe std.ios_base* foc(std.ios_base* _Iosbase)
     {
-        iqc(_Iosbase, 4096, 12288);
+        fnx((eka.detail.TraceStream2*)_Iosbase, 4096u, 12288u);
         return _Iosbase;
     }
 

@@ -146,7 +146,7 @@ internal partial class Module1
         // the same header.
         if (target != source)
         {
-            gkw((eka.types.ru*)target, (eka.types.ru*)source);
+            gkw((eka.types.il*)target, (eka.types.il*)source);
         }
         return _Result;
     }
@@ -203,7 +203,7 @@ internal partial class Module1
         eka.types.il* targetList = (eka.types.il*)((byte*)target + 32);
         if (targetList != sourceList)
         {
-            gkw((eka.types.ru*)targetList, (eka.types.ru*)sourceList);
+            gkw((eka.types.il*)targetList, (eka.types.il*)sourceList);
         }
         return _Result;
     }
@@ -255,7 +255,7 @@ internal partial class Module1
         // The width field sits 4 bytes into the options. It is passed on as unsigned, so a
         // negative stored width arrives as a large value.
         int width = *(int*)((byte*)options + 4);
-        _Result = gbi(os, options, value, (uint)width, 0, 0u);
+        _Result = ein(os, options, value, (uint)width, 0, 0u);
         return _Result;
     }
 
@@ -265,14 +265,14 @@ internal partial class Module1
         // Same width read as in FormatUnsignedInt. The value is the same 32-bit uint, so the
         // output matches that overload.
         int width = *(int*)((byte*)options + 4);
-        _Result = gbi(os, options, value, (uint)width, 0, 0u);
+        _Result = ein(os, options, value, (uint)width, 0, 0u);
         return _Result;
     }
 
     internal static unsafe uint FormatChar(eka.types.ds* os, eka.stream.format_options_t* options, sbyte value)
     {
         uint _Result;
-        _Result = gic(os, value);
+        _Result = AppendFill(os, 1u, (char)value);
         return _Result;
     }
 
@@ -548,14 +548,14 @@ internal partial class Module1
         uint _Result;
         // Same width read and call as in the other unsigned formatters.
         int width = *(int*)((byte*)options + 4);
-        _Result = gbi(os, options, value, (uint)width, 0, 0u);
+        _Result = ein(os, options, value, (uint)width, 0, 0u);
         return _Result;
     }
 
     internal static unsafe uint FormatCharValue(eka.types.ds* os, eka.stream.format_options_t* options, sbyte value)
     {
         uint _Result;
-        _Result = gic(os, value);
+        _Result = AppendFill(os, 1u, (char)value);
         return _Result;
     }
 
@@ -578,7 +578,7 @@ internal partial class Module1
         eka.gy* _Result;
         *(void**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
-        eps((eka.dr*)((byte*)holder + 8), allocator);
+        AttachAllocator((eka.dr*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
         _Result = holder;
         return _Result;
     }
@@ -588,7 +588,7 @@ internal partial class Module1
         eka.gy* _Result;
         *(void**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
-        eps((eka.dr*)((byte*)holder + 8), allocator);
+        AttachAllocator((eka.dr*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
         _Result = holder;
         return _Result;
     }
@@ -598,7 +598,7 @@ internal partial class Module1
         eka.gy* _Result;
         *(void**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
-        eps((eka.dr*)((byte*)holder + 8), allocator);
+        AttachAllocator((eka.dr*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
         _Result = holder;
         return _Result;
     }
@@ -608,7 +608,7 @@ internal partial class Module1
         eka.gy* _Result;
         *(void**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
-        eps((eka.dr*)((byte*)holder + 8), allocator);
+        AttachAllocator((eka.dr*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
         _Result = holder;
         return _Result;
     }
@@ -1289,7 +1289,7 @@ internal partial class Module1
         eka.cz* _Result;
         // The length is taken once, here. Later changes to the text at data are not reflected in
         // the stored length, and the text itself is not copied.
-        uint length = eoe(data);
+        uint length = WideStringLength(data);
         *(char**)array = data;
         *(int*)((byte*)array + 4) = (int)length;
         _Result = array;
@@ -1339,7 +1339,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe uint* MinOf(uint* left, uint* right)
+    internal static unsafe uint* MinOfPreferSecond(uint* left, uint* right)
     {
         uint* _Result;
         // On a tie, right is returned. Values are compared, and the pointer itself is returned,

@@ -69,15 +69,15 @@ internal static sbyte*  gku (
 	 { uint n = (uint)(end - begin);
 if (((uint)n) != 0) { memmove(@out, begin, n); }
 return(((int)n) + @out); }
-internal static eka.types.ru*  gkx ( eka.types.ru* _Arg ) { return (_Arg); }
+internal static eka.types.il*  gkx ( eka.types.il* _Arg ) { return (_Arg); }
 /// <summary>
 /// The self-assignment guard keeps gkw from copying a string onto itself.
 /// </summary>
 internal static eka.types.il*  gky ( eka.types.il* self, eka.types.il* other )
-	{ if ((self) != (other)) { gkw((eka.types.ru*)(self), (eka.types.ru*)(other)); }
+	{ if ((self) != (other)) { gkw((eka.types.il*)(self), (eka.types.il*)(other)); }
 return(self); }
 internal static eka.types.il*  gkz ( eka.types.il* self, eka.types.il* other )
-	{ if ((self) != (other)) { gkw((eka.types.ru*)(self), (eka.types.ru*)(other)); }
+	{ if ((self) != (other)) { gkw((eka.types.il*)(self), (eka.types.il*)(other)); }
 return(self); }
 internal static eka.ajh*  gla ( eka.ajh* self ) { *((int*)(self)) = 0;
 return(self); }
@@ -109,7 +109,7 @@ return(self); }
 /// </summary>
 internal static void glq ( eka.types.rv* self ) { uint n = (uint)(*((eka.ry**)(self)));
 if (((uint)n) != 0) { uint n_1 = (uint)(*(((eka.ry**)(self)) + 1));
-if (n_1 != 0) { iov(n_1, n, (uint)(*(((eka.ry**)(self)) + 2))); } } }
+if (n_1 != 0) { ReleaseBlock((eka.abi_v1_allocator*)n_1, (sbyte*)n, (uint)(*(((eka.ry**)(self)) + 2))); } } }
 internal static sbyte*  glr (
 	sbyte* s, sbyte* p, uint n)
 	 { memmove(s, p, n);
@@ -133,7 +133,7 @@ uint n_1 = (uint)(*(((int*)(other)) + 1));
 sbyte* buffer_source = (sbyte*)((byte*)(other) + 16);
 // The allocators are swapped first, so each heap block moves together with the allocator that will
 // later free it.
-fnd((eka.abi_v1_allocator*)((byte*)(self) + 12), (eka.abi_v1_allocator*)((byte*)(other) + 12));
+SwapAllocators((eka.dr*)((byte*)(self) + 12), (eka.dr*)((byte*)(other) + 12));
 uint capacity = (uint)(*(((int*)(self)) + 2));
 *(((int*)(self)) + 2) = *(((int*)(other)) + 2);
 *(((int*)(other)) + 2) = (int)(capacity);
@@ -214,10 +214,10 @@ internal static void gma (
 	 { }
 internal static eka.types.ds*  gmc ( eka.types.ds* _Arg ) { return (_Arg); }
 internal static eka.types.ds*  gme ( eka.types.ds* self, eka.types.ds* other )
-	{ if ((self) != (other)) { gmd((eka.types.hj*)(self), (eka.types.hj*)(other)); }
+	{ if ((self) != (other)) { AssignFrom((eka.types.ds*)(self), (eka.types.ds*)(other)); }
 return(self); }
 internal static eka.types.ds*  ixt ( eka.types.ds* self, eka.types.ds* other )
-	{ if ((self) != (other)) { gmd((eka.types.hj*)(self), (eka.types.hj*)(other)); }
+	{ if ((self) != (other)) { AssignFrom((eka.types.ds*)(self), (eka.types.ds*)(other)); }
 return(self); }
 internal static uint*  gmf ( uint* _Left, uint* _Right ) { uint* result;
 if ((*_Right) < (*_Left)) { result = _Right; }
@@ -347,7 +347,7 @@ char* buffer_target = (char*)((byte*)(self) + 16);
 char* begin_source = *((char**)(other));
 uint n_1 = (uint)(*(((int*)(other)) + 1));
 char* buffer_source = (char*)((byte*)(other) + 16);
-fnd((eka.abi_v1_allocator*)((byte*)(self) + 12), (eka.abi_v1_allocator*)((byte*)(other) + 12));
+SwapAllocators((eka.dr*)((byte*)(self) + 12), (eka.dr*)((byte*)(other) + 12));
 uint capacity = (uint)(*(((int*)(self)) + 2));
 *(((int*)(self)) + 2) = *(((int*)(other)) + 2);
 *(((int*)(other)) + 2) = (int)(capacity);
@@ -418,7 +418,7 @@ internal static antimalware.avs.IDetectByMetaActionResponse*  gnl ( antimalware.
 /// atomic at offset 0 accepts the value 0, its companion release call runs before the throw, and
 /// the exception is raised on every path through the check.
 /// </summary>
-internal static void gno ( ConcurrencyGuard* self ) { if ((*((byte*)(self) + 44)) == (0)) { if (gss((std.ale*)(self), 0)) { grb((std.all*)(self)); }
+internal static void gno ( ConcurrencyGuard* self ) { if ((*((byte*)(self) + 44)) == (0)) { if (IsNotNull((std.ale*)(self), null)) { grb((std.all*)(self)); }
 throw new InvalidOperationException("Concurrent execution of the code is not expected."); } }
 internal static void gnp ( std.ale* self ) { gse((std.all*)(self)); }
 internal static antimalware.facade.server.IProcessingNotifications*  gnr ( antimalware.facade.server.IProcessingNotifications* self ) { return (self); }
@@ -429,10 +429,10 @@ internal static antimalware.avs.IDetectByMetaActionRequest*  gnu ( antimalware.a
 /// Stores the tracer, result builder, format set and object id into managed-handle fields at
 /// offsets 36, 24, 28 and 32.
 /// </summary>
-internal static void gnv ( Enterprise.AmPDK.Interop.NotificationsHandler* self, IEkaTracer tracer, IAntivirusEngineResultBuilder engineResultBuilder, ICollection<uint> formatsToDetect, string objectId ) { ewn((msclr.kl*)((byte*)(self) + 36), tracer);
-grm((msclr.alo*)((byte*)(self) + 24), engineResultBuilder);
-gri((msclr.aln*)((byte*)(self) + 28), formatsToDetect);
-gre((msclr.alm*)((byte*)(self) + 32), objectId); }
+internal static void gnv ( Enterprise.AmPDK.Interop.NotificationsHandler* self, IEkaTracer tracer, IAntivirusEngineResultBuilder engineResultBuilder, ICollection<uint> formatsToDetect, string objectId ) { SetTracerRoot((msclr.kl*)((byte*)(self) + 36), tracer);
+SetTarget((msclr.alo*)((byte*)(self) + 24), engineResultBuilder);
+SetTarget((msclr.aln*)((byte*)(self) + 28), formatsToDetect);
+SetTarget((msclr.alm*)((byte*)(self) + 32), objectId); }
 internal static void gnx ( std.alf* self ) { gry((std.alk*)(self)); }
 /// <summary>
 /// Captures the handler, the object info and the text by pointer, not by copy. The pointed-to data
@@ -490,12 +490,12 @@ return(self); }
 /// Forwards a timeout for the captured object to the result builder held at offset 24 of the
 /// handler.
 /// </summary>
-internal static void gou ( Enterprise.AmPDK.Interop.ad.__l2.akq* self ) { grl((msclr.alo*)((byte*)(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self))) + 24)).OnTimeout(gqc(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)), *(((antimalware.ObjectInfo**)(self)) + 1))); }
+internal static void gou ( Enterprise.AmPDK.Interop.ad.__l2.akq* self ) { Dereference((msclr.alo*)((byte*)(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self))) + 24)).OnTimeout(GetObjectPath(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)), *(((antimalware.ObjectInfo**)(self)) + 1))); }
 internal static Enterprise.AmPDK.Interop.ad.__l2.akq*  gov (
 	Enterprise.AmPDK.Interop.ad.__l2.akq* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo)
 	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 return(self); }
-internal static void gox ( Enterprise.AmPDK.Interop.z.__l2.akr* self ) { grl((msclr.alo*)((byte*)(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self))) + 24)).OnDisinfected(gqc(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)), *(((antimalware.ObjectInfo**)(self)) + 1))); }
+internal static void gox ( Enterprise.AmPDK.Interop.z.__l2.akr* self ) { Dereference((msclr.alo*)((byte*)(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self))) + 24)).OnDisinfected(GetObjectPath(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)), *(((antimalware.ObjectInfo**)(self)) + 1))); }
 }

@@ -47,7 +47,7 @@ partial class Module1
         return null;
     }
 
-    internal static unsafe int Distance(char* _First, char* _Last)
+    internal static unsafe int ElementDistance(char* _First, char* _Last)
     {
         return (int)(_Last - _First);
     }
@@ -100,7 +100,7 @@ partial class Module1
 
     internal static unsafe uint WriteChars(eka.types.ds* stream, sbyte* str, uint n)
     {
-        return emd(stream, str, n, default(eka.mpl_v2.ct));
+        return emd(stream, str, n, default(eka.mpl_v2.CharTraitsValue));
     }
 
     /// <summary>
@@ -127,29 +127,6 @@ partial class Module1
             return 0u;
         }
         return 2u;
-    }
-
-    /// <summary>
-    /// Writes one unit for the BMP or a surrogate pair above it; returns the units written, or 0
-    /// with nothing written for values above 0x10FFFF.
-    /// </summary>
-    internal static unsafe uint EncodeUtf16(uint wc, char* s)
-    {
-        if (wc <= 65535u)
-        {
-            *(short*)s = (short)wc;
-            return 1u;
-        }
-        if (wc <= 1114111u)
-        {
-            // Example: 0x1F600 minus 0x10000 gives 0xF600, so the high unit is 0x3D + 0xD800 =
-            // 0xD83D and the low unit is 0x200 + 0xDC00 = 0xDE00.
-            wc = wc - 65536u;
-            *(short*)s = (short)((wc >> 10) + 55296u);
-            *(short*)(s + 1) = (short)((wc & 1023u) + 56320u);
-            return 2u;
-        }
-        return 0u;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]

@@ -2,7 +2,6 @@ using System.Security;
 using System.Runtime.InteropServices;
 using System;
 using System.Runtime.ExceptionServices;
-using Enterprise.AI.Interfaces;
 using Enterprise.AmPDK.Interfaces;
 using Enterprise.Common.Interop.Interfaces;
 using Enterprise.Eka.Interfaces;

@@ -5,7 +5,7 @@ namespace Enterprise.AmPDK.Interop
 {
 	internal static class ScanningParametersConverter
 	{
-		private static uint GetScanFormats(AntivirusScanningParameters scanningParameters)
+		internal static uint GetScanFormats(AntivirusScanningParameters scanningParameters)
 		{
 			// Without archive scanning, only these four formats are scanned. With ScanArchives
 			// set, ALL is used.
@@ -16,7 +16,7 @@ namespace Enterprise.AmPDK.Interop
 				: scanFormatsExclArc;
 		}
 
-		private static uint GetDetectActions(AntivirusScanningParameters scanningParameters)
+		internal static uint GetDetectActions(AntivirusScanningParameters scanningParameters)
 		{
 			// CleanAndDelete maps to the same actions as CleanAndRename. Any other mode throws.
 			switch (scanningParameters.CleaningMode)
@@ -40,7 +40,7 @@ namespace Enterprise.AmPDK.Interop
 		/// Option block layout: an int value at offset 0, then a byte at offset 4 that marks the
 		/// value as set. With UseMaxDepth false, both are 0.
 		/// </summary>
-		private static unsafe eka.ScanOptionBlock* GetMaxArchiveDepth(eka.ScanOptionBlock* a, AntivirusScanningParameters scanningParameters)
+		internal static unsafe eka.ScanOptionBlock* GetMaxArchiveDepth(eka.ScanOptionBlock* a, AntivirusScanningParameters scanningParameters)
 		{
 			if (scanningParameters.UseMaxDepth)
 			{
@@ -59,7 +59,7 @@ namespace Enterprise.AmPDK.Interop
 		/// <summary>
 		/// The size is always written as unset (0, flag 0).
 		/// </summary>
-		private static unsafe eka.ScanOptionBlock* GetMaxArchiveSize(eka.ScanOptionBlock* a)
+		internal static unsafe eka.ScanOptionBlock* GetMaxArchiveSize(eka.ScanOptionBlock* a)
 		{
 			*((int*)(a)) = 0;
 			*((sbyte*)((long)a + 4)) = 0;
@@ -71,7 +71,7 @@ namespace Enterprise.AmPDK.Interop
 		/// The timeout is truncated to whole milliseconds and always marked as set. For example,
 		/// 2.5 s gives 2500.
 		/// </summary>
-		private static unsafe eka.ScanOptionBlock* GetTimeoutMs(eka.ScanOptionBlock* a, AntivirusScanningParameters scanningParameters)
+		internal static unsafe eka.ScanOptionBlock* GetTimeoutMs(eka.ScanOptionBlock* a, AntivirusScanningParameters scanningParameters)
 		{
 			TimeSpan timeSpan = scanningParameters.TimeOut;
 			*((uint*)(a)) = (uint)timeSpan.TotalMilliseconds;
@@ -83,7 +83,7 @@ namespace Enterprise.AmPDK.Interop
 		/// <summary>
 		/// The flag is 0 only for EL_NONE.
 		/// </summary>
-		private static unsafe eka.ScanOptionBlock* GetEmulationSettings(eka.ScanOptionBlock* a, uint emulationLevel)
+		internal static unsafe eka.ScanOptionBlock* GetEmulationSettings(eka.ScanOptionBlock* a, uint emulationLevel)
 		{
 			var isEmulation = (byte)(emulationLevel == (uint)EmulationLevel.EL_NONE ? 0 : 1);
 

@@ -1,0 +1,293 @@
+using System;
+using System.Runtime.InteropServices;
+using Enterprise.AmPDK.Interfaces;
+using Enterprise.AmPDK.Interop;
+
+internal partial class Module1
+{
+    // The notification closures: each reports its event for the captured object to the result
+    // builder, with the object's path first, then the captured data in managed form.
+    internal static unsafe void goa(Enterprise.AmPDK.Interop.o.__l2.akg* __closure) {
+        NotificationsHandler* _This = __closure->_This;
+        Dereference(&_This->__m_detectionProvider).OnObjectText(GetObjectPath(_This, __closure->objectInfo), ToClrString(__closure->text));
+    }
+
+    internal static unsafe void gof(Enterprise.AmPDK.Interop.ab.__l2.aki* __closure) {
+        NotificationsHandler* _This = __closure->_This;
+        Dereference(&_This->__m_detectionProvider).OnObjectRenamed(GetObjectPath(_This, __closure->objectInfo), ToClrString(__closure->text));
+    }
+
+    internal static unsafe void goi(Enterprise.AmPDK.Interop.ac.__l2.akk* __closure) {
+        NotificationsHandler* _This = __closure->_This;
+        Dereference(&_This->__m_detectionProvider).OnObjectData(GetObjectPath(_This, __closure->objectInfo), (IntPtr)__closure->data);
+    }
+
+    internal static unsafe void gol(Enterprise.AmPDK.Interop.u.__l2.akm* __closure) {
+        NotificationsHandler* _This = __closure->_This;
+        Dereference(&_This->__m_detectionProvider).OnDetected(GetObjectPath(_This, __closure->objectInfo), (IntPtr)__closure->verdictInfo);
+    }
+
+    internal static unsafe void goo(Enterprise.AmPDK.Interop.y.__l2.ako* __closure) {
+        NotificationsHandler* _This = __closure->_This;
+        Dereference(&_This->__m_detectionProvider).OnSuspicious(GetObjectPath(_This, __closure->objectInfo), (IntPtr)__closure->verdictInfo);
+    }
+
+    internal static unsafe void gor(Enterprise.AmPDK.Interop.aa.__l2.akp* __closure) {
+        NotificationsHandler* _This = __closure->_This;
+        Dereference(&_This->__m_detectionProvider).OnProcessingError(GetObjectPath(_This, __closure->objectInfo), (IntPtr)__closure->errorInfo);
+    }
+
+    /// <summary>
+    /// The content-filtering closures return the builder's answer. A captured IIO is read through
+    /// an adapter that lives for the call.
+    /// </summary>
+    internal static unsafe ContentFilteringDetectAction gpk(Enterprise.AmPDK.Interop.ag.__l2.akt* __closure) {
+        NotificationsHandler* _This = __closure->_This;
+        using (ReadOnlyIioToManagedStreamAdapter stream = new ReadOnlyIioToManagedStreamAdapter(*__closure->stream)) {
+            return Dereference(&_This->__m_detectionProvider).CheckNamedContent(GetObjectPath(_This, __closure->objectInfo), InteropConvert(*__closure->path), stream);
+        }
+    }
+
+    internal static unsafe ContentFilteringDetectAction gpo(Enterprise.AmPDK.Interop.af.__l2.aku* __closure) {
+        NotificationsHandler* _This = __closure->_This;
+        return Dereference(&_This->__m_detectionProvider).CheckFormat(GetObjectPath(_This, __closure->objectInfo), *__closure->result);
+    }
+
+    internal static unsafe ContentFilteringDetectAction gpr(Enterprise.AmPDK.Interop.ae.__l2.akv* __closure) {
+        NotificationsHandler* _This = __closure->_This;
+        using (ReadOnlyIioToManagedStreamAdapter stream = new ReadOnlyIioToManagedStreamAdapter(*__closure->stream)) {
+            return Dereference(&_This->__m_detectionProvider).CheckContent(GetObjectPath(_This, __closure->objectInfo), stream);
+        }
+    }
+
+    internal static unsafe ContentFilteringDetectAction gpu(Enterprise.AmPDK.Interop.ah.__l2.akw* __closure) {
+        NotificationsHandler* _This = __closure->_This;
+        using (ReadOnlyIioToManagedStreamAdapter stream = new ReadOnlyIioToManagedStreamAdapter(*__closure->stream)) {
+            return Dereference(&_This->__m_detectionProvider).CheckEmbeddedContent(GetObjectPath(_This, __closure->objectInfo), stream);
+        }
+    }
+
+    /// <summary>
+    /// Runs the stored content-filtering function and stores its answer as the action of the
+    /// response the engine passed in.
+    /// </summary>
+    internal static unsafe int gqa(Enterprise.AmPDK.Interop.j.__l2.ala* __closure) {
+        std.alp* impl = (std.alp*)CheckedImpl(((std.alj*)__closure->callback)->_Impl);
+        ContentFilteringDetectAction action = ((delegate*<std.alp*, ContentFilteringDetectAction>)impl->_vfptr->_Do_call)(impl);
+        StoreAction((eka.akz*)**__closure->response, (antimalware.avs.DetectByMetaActionResponse.ActionEnum)action);
+        return 0;
+    }
+
+    /// <summary>
+    /// The closure captures only the handler and carries no event data, so it has nothing to
+    /// report.
+    /// </summary>
+    internal static unsafe void gqe(NotificationsHandler* _This) {
+    }
+
+    /// <summary>
+    /// An empty std::function throws bad_function_call when called.
+    /// </summary>
+    internal static unsafe void* CheckedImpl(void* impl) {
+        if (impl == null) {
+            throw new InvalidOperationException("bad function call");
+        }
+        return impl;
+    }
+
+    /// <summary>
+    /// std::function&lt;void()&gt;::operator(): calls the stored callable through its table.
+    /// </summary>
+    internal static unsafe void grb(std.all* function) {
+        std.alr* impl = (std.alr*)CheckedImpl(function->_Impl);
+        ((delegate*<std.alr*, void>)impl->_vfptr->_Do_call)(impl);
+    }
+
+    /// <summary>
+    /// The std::function destructors: the callable is torn down through its table, which frees
+    /// its block only when it is not stored inside the function. The three function types share
+    /// this layout.
+    /// </summary>
+    internal static unsafe void gse(std.all* function) {
+        std.alr* impl = function->_Impl;
+        if (impl != null) {
+            ((delegate*<std.alr*, bool, void>)impl->_vfptr->_Delete_this)(impl, !IsLocal(function));
+            function->_Impl = null;
+        }
+    }
+
+    internal static unsafe void grt(std.alj* function) {
+        gse((std.all*)function);
+    }
+
+    internal static unsafe void gry(std.alk* function) {
+        gse((std.all*)function);
+    }
+
+    /// <summary>
+    /// Swaps two functions. A callable stored inside its function moves with the bytes, and its
+    /// pointer is set to its new place.
+    /// </summary>
+    internal static unsafe void gsp(std.all* function, std.all* _Right) {
+        bool local = IsLocal(function);
+        bool rightLocal = IsLocal(_Right);
+        std.all saved = *function;
+        *function = *_Right;
+        *_Right = saved;
+        if (rightLocal) {
+            function->_Impl = (std.alr*)function;
+        }
+        if (local) {
+            _Right->_Impl = (std.alr*)_Right;
+        }
+    }
+
+    // Stand-ins for engine and framework code that the host owns.
+
+    /// <summary>
+    /// The locator base keeps nothing here: the services are reached through the locator holders.
+    /// </summary>
+    internal static unsafe void ead(eka.jr* a, eka.IServiceLocator* sl) {
+    }
+
+    /// <summary>
+    /// Empties a descriptor holder: the object is freed through the allocator at 8, then the
+    /// object and descriptor are cleared. The object's own destructor is the engine's.
+    /// </summary>
+    internal static unsafe void epp(eka.dm* a) {
+        AbiFree((eka.abi_v1_allocator*)((byte*)a + 8), a->last);
+        a->last = null;
+        a->first = null;
+    }
+
+    /// <summary>
+    /// Releases the object reference a variant holds by clearing its slot.
+    /// </summary>
+    internal static unsafe void fko(eka.zz* a) {
+        *(int*)a = 0;
+    }
+
+    /// <summary>
+    /// Constructs an empty vector of uints with no allocator.
+    /// </summary>
+    internal static unsafe void fck(eka.types.rq* a) {
+        fnp((eka.types.rs*)a);
+        ClearAllocator((eka.dr*)((byte*)a + 12));
+    }
+
+    /// <summary>
+    /// Recognition hints hold nothing this port owns, so destroying a range frees nothing.
+    /// </summary>
+    internal static unsafe void fde(format_recognizer.RecognitionHint* _First, format_recognizer.RecognitionHint* _Last) {
+    }
+
+    /// <summary>
+    /// The element descriptor of a fixed byte array: bytes have none, so null is given.
+    /// </summary>
+    internal static unsafe int ghm(eka.SerObjDescriptor** descr) {
+        if (descr == null) {
+            return -2147483578;
+        }
+        *descr = null;
+        return 0;
+    }
+
+    internal static unsafe int ghr(eka.SerObjDescriptor** descr) {
+        return ghm(descr);
+    }
+
+    internal static unsafe int ghw(eka.SerObjDescriptor** descr) {
+        return ghm(descr);
+    }
+
+    /// <summary>
+    /// The shared descriptor GetDescriptor gives out; the engine registers none in this port.
+    /// </summary>
+    internal static unsafe eka.SerObjDescriptor* ckh;
+
+    /// <summary>
+    /// The shared word atomic_thread_fence exchanges to make a full fence.
+    /// </summary>
+    internal static int cqf;
+
+    // The assignments of the statistics records: each record begins with the common header, the
+    // only part this assembly knows.
+    internal static unsafe ksn_threat_stat.KsnAmsiDetectInfo* ixc(ksn_threat_stat.KsnAmsiDetectInfo* to, ksn_threat_stat.KsnAmsiDetectInfo* from) {
+        Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
+        return to;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnRevokedDetectInfo* ixd(ksn_threat_stat.KsnRevokedDetectInfo* to, ksn_threat_stat.KsnRevokedDetectInfo* from) {
+        Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
+        return to;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnIdsEventInfo* ixe(ksn_threat_stat.KsnIdsEventInfo* to, ksn_threat_stat.KsnIdsEventInfo* from) {
+        Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
+        return to;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnPdmDetectInfo* ixg(ksn_threat_stat.KsnPdmDetectInfo* to, ksn_threat_stat.KsnPdmDetectInfo* from) {
+        Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
+        return to;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnScDetectInfo* ixh(ksn_threat_stat.KsnScDetectInfo* to, ksn_threat_stat.KsnScDetectInfo* from) {
+        Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
+        return to;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnWavDetectInfo* ixj(ksn_threat_stat.KsnWavDetectInfo* to, ksn_threat_stat.KsnWavDetectInfo* from) {
+        Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
+        return to;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnMavDetectInfo* ixl(ksn_threat_stat.KsnMavDetectInfo* to, ksn_threat_stat.KsnMavDetectInfo* from) {
+        Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
+        return to;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnOdsDetectInfo* ixn(ksn_threat_stat.KsnOdsDetectInfo* to, ksn_threat_stat.KsnOdsDetectInfo* from) {
+        Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
+        return to;
+    }
+
+    internal static unsafe ksn_threat_stat.KsnOasDetectInfo* ixp(ksn_threat_stat.KsnOasDetectInfo* to, ksn_threat_stat.KsnOasDetectInfo* from) {
+        Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
+        return to;
+    }
+
+    /// <summary>
+    /// The engine settings own nothing in this port, so destroying them frees nothing and copying
+    /// them copies their bytes.
+    /// </summary>
+    internal static unsafe void dwg(avengine.EngineSettings* a) {
+    }
+
+    internal static unsafe avengine.EngineSettings* ecc(avengine.EngineSettings* to, avengine.EngineSettings* from) {
+        *to = *from;
+        return to;
+    }
+
+    /// <summary>
+    /// Describes the operating system from its own version data. Returns 0.
+    /// </summary>
+    internal static unsafe int fox(eka.types.ds* vendor, eka.types.ds* name, eka.types.ds* version, eka.types.ds* edition, eka.types.ds* platform, eka.types.ds* servicePack) {
+        OperatingSystem os = Environment.OSVersion;
+        CopyToEkaString(string.Empty, vendor);
+        CopyToEkaString(os.Platform.ToString(), name);
+        CopyToEkaString(os.Version.ToString(), version);
+        CopyToEkaString(string.Empty, edition);
+        CopyToEkaString(Environment.Is64BitOperatingSystem ? "x64" : "x86", platform);
+        CopyToEkaString(os.ServicePack, servicePack);
+        return 0;
+    }
+
+    /// <summary>
+    /// Lets go of a module handle. The host loads and unloads modules, so the handle is only
+    /// cleared.
+    /// </summary>
+    internal static unsafe void fuu(eka.detail.afj* a) {
+        SetInstanceHandle(a, null);
+    }
+}
