@@ -414,9 +414,9 @@ return(result); }
 internal static void gng ( CriticalSection* self ) { LeaveCriticalSection((_RTL_CRITICAL_SECTION*)(self)); }
 internal static antimalware.avs.IDetectByMetaActionResponse*  gnl ( antimalware.avs.IDetectByMetaActionResponse* self ) { return (self); }
 /// <summary>
-/// Fails fast on re-entry. The check runs only when the flag byte at offset 44 is clear. If the
-/// atomic at offset 0 accepts the value 0, its companion release call runs before the throw, and
-/// the exception is raised on every path through the check.
+/// Fails fast on re-entry. The check runs only when the flag byte at offset 44 is clear. If a
+/// function is stored at offset 0, it runs before the throw, and the exception is raised on every
+/// path through the check.
 /// </summary>
 internal static void gno ( ConcurrencyGuard* self ) { if ((*((byte*)(self) + 44)) == (0)) { if (IsNotNull((std.ale*)(self), null)) { grb((std.all*)(self)); }
 throw new InvalidOperationException("Concurrent execution of the code is not expected."); } }

@@ -1,21 +1,10 @@
 // Stand-in declarations of the engine framework's eka interfaces. Each object starts with a pointer
-// to its table of functions, and each table begins with AddRef and Release; only the calls this
-// assembly makes are declared. The engine hands the objects in; memory_io.cs holds the one working
-// object this project supplies.
+// to its table of functions; only the calls this assembly makes are declared. The engine hands the
+// objects in; MemoryIo.cs holds the one working object this project supplies.
 namespace eka
 {
-    public unsafe struct IObject
+    public struct IObject
     {
-        internal ObjectTable* vtbl;
-    }
-
-    /// <summary>
-    /// AddRef and Release take the object and return the new count.
-    /// </summary>
-    internal unsafe struct ObjectTable
-    {
-        internal void* AddRef;
-        internal void* Release;
     }
 
     internal unsafe struct IAllocator
@@ -24,11 +13,10 @@ namespace eka
     }
 
     /// <summary>
-    /// Alloc(allocator, bytes) returns the block or null; Free(allocator, block) releases it.
+    /// Alloc(allocator, uint bytes) returns the block or null; Free(allocator, block) releases it.
     /// </summary>
     internal unsafe struct AllocatorTable
     {
-        internal ObjectTable @object;
         internal void* Alloc;
         internal void* Free;
     }
@@ -44,7 +32,6 @@ namespace eka
     /// </summary>
     internal unsafe struct IoTable
     {
-        internal ObjectTable @object;
         internal void* GetSize;
         internal void* ReadAt;
     }
@@ -63,7 +50,6 @@ namespace eka
     /// </summary>
     internal unsafe struct TracerTable
     {
-        internal ObjectTable @object;
         internal void* Trace;
     }
 
