@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Builds the library and its tests (net48, x86) and runs the tests in a 32-bit Mono under
-# qemu-i386, fetched by setup-mono32.sh into .mono32. Prints "N passed, N failed, N skipped";
-# extra arguments go to the xunit runner (e.g. -class Name). The exit code is the runner's: 0 all passed, 1 a test failed, 134/139 a crash, 124 a timeout.
+# qemu-i386, fetched by setup-mono32.sh into .mono32. Prints "N passed, N failed, N skipped".
+# Extra arguments go to the xunit runner (e.g. -class Name). The exit code is the runner's: 0 all
+# passed, 1 a test failed, 134/139 a crash, 124 a timeout.
 set -euo pipefail
 cd "$(dirname "$(readlink -f "$0")")/.."
 ROOT=${MONO32_ROOT:-$PWD/.mono32}
