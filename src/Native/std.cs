@@ -160,8 +160,7 @@ namespace std
     }
 
     /// <summary>
-    /// std::basic_ostream&lt;char&gt;: its stream buffer pointer sits at 4 of the basic_ios reached
-    /// through the virtual base pointer at 0.
+    /// std::basic_ostream&lt;char&gt;: the virtual base table at 0 gives the offset of its basic_ios.
     /// </summary>
     internal struct mo
     {
