@@ -1,0 +1,186 @@
+using System;
+using System.Text;
+using Enterprise.AmPDK.Interfaces;
+using Enterprise.AmPDK.Interop;
+using Xunit;
+using Ala = Enterprise.AmPDK.Interop.j.__l2.ala;
+
+public unsafe class NotificationTests
+{
+    private const string Directory = "C:\\AV\\";
+
+    [Fact]
+    public void ReportsDeletedTimeoutAndDisinfectedRelativeToTheEngineDirectory()
+    {
+        var builder = new RecordingBuilder();
+        NotificationsHandler* handler = Handler(builder);
+        antimalware.ObjectInfo* info = Info("C:\\AV\\q\\x.bin");
+        byte* deleted = Function(std.amd.vftable);
+        Module1.InitClosure(&((std.amd*)deleted)->_Callee, handler, info);
+        byte* timeout = Function(std.amf.vftable);
+        Module1.gov(&((std.amf*)timeout)->_Callee, handler, info);
+        byte* disinfected = Function(std.ame.vftable);
+        Module1.InitClosure(&((std.ame*)disinfected)->_Callee, handler, info);
+
+        Module1.grb((std.all*)deleted);
+        Module1.grb((std.all*)timeout);
+        Module1.grb((std.all*)disinfected);
+
+        Assert.Equal(new[] { "OnDeleted q\\x.bin", "OnTimeout q\\x.bin", "OnDisinfected q\\x.bin" }, builder.Calls);
+    }
+
+    [Fact]
+    public void RunsEveryOtherClosureKindThroughItsFunction()
+    {
+        var builder = new RecordingBuilder();
+        NotificationsHandler* handler = Handler(builder);
+        antimalware.ObjectInfo* info = Info("C:\\AV\\q\\x.bin");
+        byte* data = Native.Alloc(4);
+        string at = ((IntPtr)data).ToString();
+
+        byte* text = Function(std.aml.vftable);
+        Module1.gob(&((std.aml*)text)->_Callee, handler, info, Native.NewWide("a text"));
+        byte* renamed = Function(std.amk.vftable);
+        Module1.gog(&((std.amk*)renamed)->_Callee, handler, info, Native.NewWide("y.bin"));
+        byte* objectData = Function(std.amj.vftable);
+        Module1.goj(&((std.amj*)objectData)->_Callee, handler, info, (eka.ry*)data);
+        byte* detected = Function(std.ami.vftable);
+        Module1.gom(&((std.ami*)detected)->_Callee, handler, info, (antimalware.facade.server.VerdictInfo*)data);
+        byte* suspicious = Function(std.amh.vftable);
+        Module1.gop(&((std.amh*)suspicious)->_Callee, handler, info, (antimalware.facade.server.VerdictInfo*)data);
+        byte* error = Function(std.amg.vftable);
+        Module1.gos(&((std.amg*)error)->_Callee, handler, info, (antimalware.ProcessingErrorInfo*)data);
+        byte* nothing = Function(std.alv.vftable);
+        Module1.InitClosure(&((std.alv*)nothing)->_Callee, handler);
+        foreach (byte* function in new[] { text, renamed, objectData, detected, suspicious, error, nothing })
+            Module1.grb((std.all*)function);
+
+        // k.__l2.akx runs the void function it wraps and gives 0; l.__l2.alc only gives 0.
+        byte* wrapper = Function(std.aly.vftable);
+        Module1.InitClosure(&((std.aly*)wrapper)->_Callee, (std.ale*)text);
+        Assert.Equal(0, CallInt(wrapper));
+        Assert.Equal(0, CallInt(Function(std.alw.vftable)));
+
+        using (var io = new eka.MemoryIo(Encoding.ASCII.GetBytes("abc")))
+        {
+            eka.IIO* stream = io.Io;
+            char* name = Native.Wide("part.txt");
+            uint format = 7;
+            byte* named = Function(std.amc.vftable);
+            Module1.InitClosure(&((std.amc*)named)->_Callee, handler, info, &name, &stream);
+            byte* checkFormat = Function(std.amb.vftable);
+            Module1.InitClosure(&((std.amb*)checkFormat)->_Callee, handler, info, &format);
+            byte* content = Function(std.ama.vftable);
+            Module1.InitClosure(&((std.ama*)content)->_Callee, handler, info, &stream);
+            byte* embedded = Function(std.alz.vftable);
+            Module1.InitClosure(&((std.alz*)embedded)->_Callee, handler, info, &stream);
+            int answer = 10;
+            foreach (byte* function in new[] { named, checkFormat, content, embedded })
+            {
+                builder.Answer = (ContentFilteringDetectAction)answer;
+                Assert.Equal(answer++, Answer(handler, function));
+            }
+        }
+
+        Assert.Equal(new[]
+        {
+            "OnObjectText q\\x.bin a text",
+            "OnObjectRenamed q\\x.bin y.bin",
+            "OnObjectData q\\x.bin " + at,
+            "OnDetected q\\x.bin " + at,
+            "OnSuspicious q\\x.bin " + at,
+            "OnProcessingError q\\x.bin " + at,
+            "OnObjectText q\\x.bin a text",
+            "CheckNamedContent q\\x.bin part.txt abc",
+            "CheckFormat q\\x.bin 7",
+            "CheckContent q\\x.bin abc",
+            "CheckEmbeddedContent q\\x.bin abc",
+        }, builder.Calls);
+    }
+
+    [Fact]
+    public void ShortensOnlyPathsInsideTheEngineDirectory()
+    {
+        // Inside, the directory itself, another drive, and a sibling whose name begins with the
+        // directory's name without its separator.
+        NotificationsHandler* handler = Handler(new RecordingBuilder());
+        Assert.Equal("q\\x.bin", Module1.GetObjectPath(handler, Info("C:\\AV\\q\\x.bin")));
+        Assert.Equal("", Module1.GetObjectPath(handler, Info("C:\\AV\\")));
+        Assert.Equal("D:\\AV\\q\\x.bin", Module1.GetObjectPath(handler, Info("D:\\AV\\q\\x.bin")));
+        Assert.Equal("C:\\AVX\\x.bin", Module1.GetObjectPath(handler, Info("C:\\AVX\\x.bin")));
+    }
+
+    [Fact]
+    public void EmptyFunctionThrowsWhenCalled()
+    {
+        NotificationsHandler* handler = Handler(new RecordingBuilder());
+        byte* empty = Native.Alloc(40);
+        Assert.Throws<InvalidOperationException>(() => Module1.grb((std.all*)empty));
+
+        int* response = (int*)Native.Alloc(4);
+        *response = -1;
+        Assert.Throws<InvalidOperationException>(() => Answer(handler, empty, response));
+        Assert.Equal(-1, *response);
+    }
+
+    private static NotificationsHandler* Handler(RecordingBuilder builder)
+    {
+        var handler = (NotificationsHandler*)Native.Alloc(40);
+        Module1.AllocHandle((msclr.alo*)((byte*)handler + 24));
+        Module1.AllocHandle((msclr.aln*)((byte*)handler + 28));
+        Module1.AllocHandle((msclr.alm*)((byte*)handler + 32));
+        Module1.InitializeTracerRoot((msclr.kl*)((byte*)handler + 36));
+        Module1.gnv(handler, null, builder, null, Directory);
+        return handler;
+    }
+
+    private static antimalware.ObjectInfo* Info(string fileName)
+    {
+        var info = (antimalware.ObjectInfo*)Native.Alloc(4);
+        info->fileName = Native.Wide(fileName);
+        return info;
+    }
+
+    /// <summary>
+    /// A std::function holding its callable inline: the implementation's table pointer at 0, its
+    /// closure at 4 (built by the caller) and _Impl pointing back at the function.
+    /// </summary>
+    private static byte* Function(std.FuncImplTable* vftable)
+    {
+        var function = (std.ale*)Native.Alloc(40);
+        *(std.FuncImplTable**)function = vftable;
+        function->_Impl = (std.alr*)function;
+        return (byte*)function;
+    }
+
+    /// <summary>
+    /// std::function&lt;int()&gt;::operator(), as grb is for the void functions.
+    /// </summary>
+    private static int CallInt(byte* function)
+    {
+        std.alq* impl = ((std.alk*)function)->_Impl;
+        return ((delegate*<std.alq*, int>)impl->_vfptr->_Do_call)(impl);
+    }
+
+    /// <summary>
+    /// Runs a content-filtering function the way the handler does: a j.__l2.ala closure in its
+    /// std::function, whose gqa stores the builder's answer into the response object.
+    /// </summary>
+    private static int Answer(NotificationsHandler* handler, byte* callback, int* response = null)
+    {
+        if (response == null)
+        {
+            response = (int*)Native.Alloc(4);
+            *response = -1;
+        }
+        var inner = (int**)Native.Alloc(4);
+        *inner = response;
+        var outer = (int***)Native.Alloc(4);
+        *outer = inner;
+        byte* function = Function(std.alx.vftable);
+        Ala* closure = &((std.alx*)function)->_Callee;
+        Module1.InitClosure(closure, handler, (std.alg*)callback, (antimalware.avs.IDetectByMetaActionResponse***)outer);
+        Assert.Equal(0, CallInt(function));
+        return *response;
+    }
+}
