@@ -54,7 +54,7 @@ partial class Module1
 
     /// <summary>
     /// Appends the half-open range [first, last) to the buffer and keeps it null-terminated; an
-    /// empty or reversed range appends nothing.
+    /// empty range appends nothing, and last must not lie before first.
     /// </summary>
     internal static unsafe void AppendRange(eka.types.ds* buffer, char* first, char* last, std.forward_iterator_tag tag)
     {

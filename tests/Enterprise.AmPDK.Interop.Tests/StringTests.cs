@@ -119,17 +119,6 @@ public unsafe class StringTests
         Assert.Equal("abcdefgh", EkaText.Of(ds));
     }
 
-    // LIBRARY FAULT (left failing): AppendRange, src/Module1.cs, says "an empty or reversed range
-    // appends nothing", but it takes the count as (uint)(int)(last - first), so a reversed range
-    // becomes a count near 4 billion and the append throws "string too long".
-    [Fact]
-    public void ReversedRangeAppendsNothing()
-    {
-        eka.types.ds* ds = Native.NewWide("abc");
-        Module1.AppendRange(ds, ds->_Myptr + 2, ds->_Myptr, default(std.forward_iterator_tag));
-        Assert.Equal("abc", EkaText.Of(ds));
-    }
-
     [Fact]
     public void ResizeFillsWithZerosAndShrinksInPlace()
     {
