@@ -54,16 +54,16 @@ partial class Module1
 
     /// <summary>
     /// Appends the half-open range [first, last) to the buffer and keeps it null-terminated; an
-    /// empty range appends nothing, and last must not lie before first.
+    /// empty or reversed range appends nothing.
     /// </summary>
     internal static unsafe void AppendRange(eka.types.ds* buffer, char* first, char* last, std.forward_iterator_tag tag)
     {
-        uint count = (uint)(int)(last - first);
-        if (count > 0u)
+        int count = (int)(last - first);
+        if (count > 0)
         {
             // Space for count more characters is requested from dus before anything is written,
             // because the copy goes straight past the current length.
-            dus(buffer, 0, count);
+            dus(buffer, 0, (uint)count);
             // The buffer holds its data pointer at offset 0 and its length at offset 4, so writing
             // starts at the old end.
             char* dest = *(char**)buffer + *(int*)((byte*)buffer + 4);

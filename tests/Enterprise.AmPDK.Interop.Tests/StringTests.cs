@@ -120,6 +120,17 @@ public unsafe class StringTests
     }
 
     [Fact]
+    public void ReversedRangeAppendsNothing()
+    {
+        eka.types.ds* ds = Native.NewWide("keep");
+        Module1.AppendRange(ds, ds->_Myptr + 3, ds->_Myptr + 1, default(std.forward_iterator_tag));
+        Assert.Equal("keep", EkaText.Of(ds));
+        char* more = Native.Wide("er");
+        Module1.AppendRange(ds, more, more + 2, default(std.forward_iterator_tag));
+        Assert.Equal("keeper", EkaText.Of(ds));
+    }
+
+    [Fact]
     public void ResizeFillsWithZerosAndShrinksInPlace()
     {
         eka.types.ds* wide = Native.NewWide("ab");
