@@ -314,8 +314,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Growing appends new_size - size elements through ewx, while shrinking only lowers the size
-    /// field at offset 4, keeping the buffer and its capacity.
+    /// Growing appends new_size - size elements through ewx, while shrinking lowers the size field
+    /// at offset 4 and ends the text there, keeping the buffer and its capacity.
     /// </summary>
     internal static unsafe void SetEkaStringSize(eka.types.ds* self, uint @new_size)
     {
@@ -323,7 +323,10 @@ internal partial class Module1
       if (@new_size > num)
         Module1.ewx(self, 0, @new_size - num, 0U, num);
       else
+      {
         *(int*) ((byte*) self + 4) = (int) @new_size;
+        (*(char**) self)[@new_size] = '\0';
+      }
     }
 
     internal static unsafe eka.DirectServiceStrategy* InitializeDirectServiceStrategy(eka.DirectServiceStrategy* self, eka.IServiceLocator* pLocator)

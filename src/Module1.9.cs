@@ -89,11 +89,12 @@ internal static eka.IAllocator*  glk (
 	 { return (eka.IAllocator*)(*((int*)(self))); }
 /// <summary>
 /// Growing calls gll to extend the string by the difference in length. Shrinking or an equal size
-/// only rewrites the stored size, leaving the buffer and its terminator untouched.
+/// rewrites the stored size and the terminator at the new end, leaving the buffer in place.
 /// </summary>
 internal static void glm ( eka.types.il* self, uint new_size ) { uint n = (uint)(*(((int*)(self)) + 1));
 if ((new_size) > (n)) { gll(self, 0, (uint)((new_size) - (n)), 0U, n); }
-else { *(((int*)(self)) + 1) = (int)(new_size); } }
+else { *(((int*)(self)) + 1) = (int)(new_size);
+*(*((sbyte**)(self)) + new_size) = 0; } }
 /// <summary>
 /// The allocator lives at offset 12. A null string yields a null allocator instead of the address
 /// 12.

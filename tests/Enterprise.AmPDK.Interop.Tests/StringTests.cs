@@ -139,6 +139,7 @@ public unsafe class StringTests
         char* block = wide->_Myptr;
         Module1.SetEkaStringSize(wide, 1);
         Assert.Equal(1u, wide->_M_size);
+        Assert.Equal("a", new string(wide->_Myptr));
         Assert.True(block == wide->_Myptr);
         Module1.ResizeEkaString(wide, 12);
         Assert.Equal("a" + new string('\0', 11), EkaText.Of(wide));
@@ -151,6 +152,7 @@ public unsafe class StringTests
         sbyte* bytes = narrow->_begin;
         Module1.glm(narrow, 1);
         Assert.Equal(1u, narrow->_size);
+        Assert.Equal("a", new string(narrow->_begin));
         Assert.True(bytes == narrow->_begin);
         Module1.ResizeNarrowString(narrow, 20);
         Assert.Equal("a" + new string('\0', 19), EkaText.Of(narrow));
