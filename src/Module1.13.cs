@@ -127,7 +127,7 @@ internal partial class Module1
     internal static unsafe void fof(eka.detail.TraceStream2* os, int value)
     {
         int flags = os->_count;
-        uint radix = fod(os);
+        uint radix = GetTraceStreamRadix(os);
         sbyte* prefix = stackalloc sbyte[2];
         uint prefix_len = 0;
         uint magnitude = (uint)value;

@@ -171,7 +171,7 @@ internal partial class Module1
     /// Constructs an empty vector of uints with no allocator.
     /// </summary>
     internal static unsafe void fck(eka.types.rq* a) {
-        fnp((eka.types.rs*)a);
+        InitializeEmptyParams((eka.types.rs*)a);
         ClearAllocator((eka.dr*)((byte*)a + 12));
     }
 

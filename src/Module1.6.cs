@@ -915,7 +915,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyRecognitionParams(format_recognizer.RecognitionParams* self)
     {
-      Module1.fnk((eka.types.rs*) self);
+      Module1.DeallocateParams((eka.types.rs*) self);
     }
 
     internal static unsafe format_recognizer.IIoRecognizer* GetIoRecognizer(eka.uu* self)

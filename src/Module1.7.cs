@@ -21,11 +21,11 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fdp(eka.types.variant_t.clear_visitor* a, eka.types.null_t* t)
+    internal static unsafe void VariantClearNull(eka.types.variant_t.clear_visitor* a, eka.types.null_t* t)
     {
     }
 
-    internal static unsafe eka.types.null_t* fdq(eka.types.variant_t* v)
+    internal static unsafe eka.types.null_t* VariantGetNull(eka.types.variant_t* v)
     {
         // Every typed accessor in this file assumes the payload starts 8 bytes past the variant's
         // start, after the 4-byte tag and its padding. A change to the variant layout must be made
@@ -33,7 +33,7 @@ internal partial class Module1
         return (eka.types.null_t*)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.null_t* fdr(eka.types.variant_t* a)
+    internal static unsafe eka.types.null_t* VariantPayloadNull(eka.types.variant_t* a)
     {
         return (eka.types.null_t*)((nint)a + 8);
     }
@@ -50,16 +50,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fdv(eka.types.variant_t.clear_visitor* a, eka.types.null_t** t)
+    internal static unsafe void VariantClearNullPtr(eka.types.variant_t.clear_visitor* a, eka.types.null_t** t)
     {
     }
 
-    internal static unsafe eka.types.null_t** fdw(eka.types.variant_t* v)
+    internal static unsafe eka.types.null_t** VariantGetNullPtr(eka.types.variant_t* v)
     {
         return (eka.types.null_t**)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.null_t** fdx(eka.types.variant_t* a)
+    internal static unsafe eka.types.null_t** VariantPayloadNullPtr(eka.types.variant_t* a)
     {
         return (eka.types.null_t**)((nint)a + 8);
     }
@@ -76,16 +76,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void feb(eka.types.variant_t.clear_visitor* a, eka.types.empty_t* t)
+    internal static unsafe void VariantClearEmpty(eka.types.variant_t.clear_visitor* a, eka.types.empty_t* t)
     {
     }
 
-    internal static unsafe eka.types.empty_t* fec(eka.types.variant_t* v)
+    internal static unsafe eka.types.empty_t* VariantGetEmpty(eka.types.variant_t* v)
     {
         return (eka.types.empty_t*)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.empty_t* fed(eka.types.variant_t* a)
+    internal static unsafe eka.types.empty_t* VariantPayloadEmpty(eka.types.variant_t* a)
     {
         return (eka.types.empty_t*)((nint)a + 8);
     }
@@ -102,16 +102,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void feh(eka.types.variant_t.clear_visitor* a, eka.types.empty_t** t)
+    internal static unsafe void VariantClearEmptyPtr(eka.types.variant_t.clear_visitor* a, eka.types.empty_t** t)
     {
     }
 
-    internal static unsafe eka.types.empty_t** fei(eka.types.variant_t* v)
+    internal static unsafe eka.types.empty_t** VariantGetEmptyPtr(eka.types.variant_t* v)
     {
         return (eka.types.empty_t**)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.empty_t** fej(eka.types.variant_t* a)
+    internal static unsafe eka.types.empty_t** VariantPayloadEmptyPtr(eka.types.variant_t* a)
     {
         return (eka.types.empty_t**)((nint)a + 8);
     }
@@ -128,16 +128,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fen(eka.types.variant_t.clear_visitor* a, bool* t)
+    internal static unsafe void VariantClearBool(eka.types.variant_t.clear_visitor* a, bool* t)
     {
     }
 
-    internal static unsafe bool* feo(eka.types.variant_t* v)
+    internal static unsafe bool* VariantGetBool(eka.types.variant_t* v)
     {
         return (bool*)((nint)v + 8);
     }
 
-    internal static unsafe bool* fep(eka.types.variant_t* a)
+    internal static unsafe bool* VariantPayloadBool(eka.types.variant_t* a)
     {
         return (bool*)((nint)a + 8);
     }
@@ -154,16 +154,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fet(eka.types.variant_t.clear_visitor* a, bool** t)
+    internal static unsafe void VariantClearBoolPtr(eka.types.variant_t.clear_visitor* a, bool** t)
     {
     }
 
-    internal static unsafe bool** feu(eka.types.variant_t* v)
+    internal static unsafe bool** VariantGetBoolPtr(eka.types.variant_t* v)
     {
         return (bool**)((nint)v + 8);
     }
 
-    internal static unsafe bool** fev(eka.types.variant_t* a)
+    internal static unsafe bool** VariantPayloadBoolPtr(eka.types.variant_t* a)
     {
         return (bool**)((nint)a + 8);
     }
@@ -180,16 +180,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fez(eka.types.variant_t.clear_visitor* a, sbyte* t)
+    internal static unsafe void VariantClearSByte(eka.types.variant_t.clear_visitor* a, sbyte* t)
     {
     }
 
-    internal static unsafe sbyte* ffa(eka.types.variant_t* v)
+    internal static unsafe sbyte* VariantGetSByte(eka.types.variant_t* v)
     {
         return (sbyte*)((nint)v + 8);
     }
 
-    internal static unsafe sbyte* ffb(eka.types.variant_t* a)
+    internal static unsafe sbyte* VariantPayloadSByte(eka.types.variant_t* a)
     {
         return (sbyte*)((nint)a + 8);
     }
@@ -206,16 +206,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fff(eka.types.variant_t.clear_visitor* a, sbyte** t)
+    internal static unsafe void VariantClearSBytePtr(eka.types.variant_t.clear_visitor* a, sbyte** t)
     {
     }
 
-    internal static unsafe sbyte** ffg(eka.types.variant_t* v)
+    internal static unsafe sbyte** VariantGetSBytePtr(eka.types.variant_t* v)
     {
         return (sbyte**)((nint)v + 8);
     }
 
-    internal static unsafe sbyte** ffh(eka.types.variant_t* a)
+    internal static unsafe sbyte** VariantPayloadSBytePtr(eka.types.variant_t* a)
     {
         return (sbyte**)((nint)a + 8);
     }
@@ -232,16 +232,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void ffl(eka.types.variant_t.clear_visitor* a, short* t)
+    internal static unsafe void VariantClearShort(eka.types.variant_t.clear_visitor* a, short* t)
     {
     }
 
-    internal static unsafe short* ffm(eka.types.variant_t* v)
+    internal static unsafe short* VariantGetShort(eka.types.variant_t* v)
     {
         return (short*)((nint)v + 8);
     }
 
-    internal static unsafe short* ffn(eka.types.variant_t* a)
+    internal static unsafe short* VariantPayloadShort(eka.types.variant_t* a)
     {
         return (short*)((nint)a + 8);
     }
@@ -258,16 +258,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void ffr(eka.types.variant_t.clear_visitor* a, short** t)
+    internal static unsafe void VariantClearShortPtr(eka.types.variant_t.clear_visitor* a, short** t)
     {
     }
 
-    internal static unsafe short** ffs(eka.types.variant_t* v)
+    internal static unsafe short** VariantGetShortPtr(eka.types.variant_t* v)
     {
         return (short**)((nint)v + 8);
     }
 
-    internal static unsafe short** fft(eka.types.variant_t* a)
+    internal static unsafe short** VariantPayloadShortPtr(eka.types.variant_t* a)
     {
         return (short**)((nint)a + 8);
     }
@@ -284,16 +284,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void ffx(eka.types.variant_t.clear_visitor* a, int* t)
+    internal static unsafe void VariantClearInt(eka.types.variant_t.clear_visitor* a, int* t)
     {
     }
 
-    internal static unsafe int* ffy(eka.types.variant_t* v)
+    internal static unsafe int* VariantGetInt(eka.types.variant_t* v)
     {
         return (int*)((nint)v + 8);
     }
 
-    internal static unsafe int* ffz(eka.types.variant_t* a)
+    internal static unsafe int* VariantPayloadInt(eka.types.variant_t* a)
     {
         return (int*)((nint)a + 8);
     }
@@ -310,16 +310,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fgd(eka.types.variant_t.clear_visitor* a, int** t)
+    internal static unsafe void VariantClearIntPtr(eka.types.variant_t.clear_visitor* a, int** t)
     {
     }
 
-    internal static unsafe int** fge(eka.types.variant_t* v)
+    internal static unsafe int** VariantGetIntPtr(eka.types.variant_t* v)
     {
         return (int**)((nint)v + 8);
     }
 
-    internal static unsafe int** fgf(eka.types.variant_t* a)
+    internal static unsafe int** VariantPayloadIntPtr(eka.types.variant_t* a)
     {
         return (int**)((nint)a + 8);
     }
@@ -336,16 +336,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fgj(eka.types.variant_t.clear_visitor* a, long* t)
+    internal static unsafe void VariantClearLong(eka.types.variant_t.clear_visitor* a, long* t)
     {
     }
 
-    internal static unsafe long* fgk(eka.types.variant_t* v)
+    internal static unsafe long* VariantGetLong(eka.types.variant_t* v)
     {
         return (long*)((nint)v + 8);
     }
 
-    internal static unsafe long* fgl(eka.types.variant_t* a)
+    internal static unsafe long* VariantPayloadLong(eka.types.variant_t* a)
     {
         return (long*)((nint)a + 8);
     }
@@ -362,16 +362,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fgp(eka.types.variant_t.clear_visitor* a, long** t)
+    internal static unsafe void VariantClearLongPtr(eka.types.variant_t.clear_visitor* a, long** t)
     {
     }
 
-    internal static unsafe long** fgq(eka.types.variant_t* v)
+    internal static unsafe long** VariantGetLongPtr(eka.types.variant_t* v)
     {
         return (long**)((nint)v + 8);
     }
 
-    internal static unsafe long** fgr(eka.types.variant_t* a)
+    internal static unsafe long** VariantPayloadLongPtr(eka.types.variant_t* a)
     {
         return (long**)((nint)a + 8);
     }
@@ -388,16 +388,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fgv(eka.types.variant_t.clear_visitor* a, byte* t)
+    internal static unsafe void VariantClearByte(eka.types.variant_t.clear_visitor* a, byte* t)
     {
     }
 
-    internal static unsafe byte* fgw(eka.types.variant_t* v)
+    internal static unsafe byte* VariantGetByte(eka.types.variant_t* v)
     {
         return (byte*)((nint)v + 8);
     }
 
-    internal static unsafe byte* fgx(eka.types.variant_t* a)
+    internal static unsafe byte* VariantPayloadByte(eka.types.variant_t* a)
     {
         return (byte*)((nint)a + 8);
     }
@@ -414,16 +414,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fhb(eka.types.variant_t.clear_visitor* a, byte** t)
+    internal static unsafe void VariantClearBytePtr(eka.types.variant_t.clear_visitor* a, byte** t)
     {
     }
 
-    internal static unsafe byte** fhc(eka.types.variant_t* v)
+    internal static unsafe byte** VariantGetBytePtr(eka.types.variant_t* v)
     {
         return (byte**)((nint)v + 8);
     }
 
-    internal static unsafe byte** fhd(eka.types.variant_t* a)
+    internal static unsafe byte** VariantPayloadBytePtr(eka.types.variant_t* a)
     {
         return (byte**)((nint)a + 8);
     }
@@ -440,16 +440,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fhh(eka.types.variant_t.clear_visitor* a, ushort* t)
+    internal static unsafe void VariantClearUShort(eka.types.variant_t.clear_visitor* a, ushort* t)
     {
     }
 
-    internal static unsafe ushort* fhi(eka.types.variant_t* v)
+    internal static unsafe ushort* VariantGetUShort(eka.types.variant_t* v)
     {
         return (ushort*)((nint)v + 8);
     }
 
-    internal static unsafe ushort* fhj(eka.types.variant_t* a)
+    internal static unsafe ushort* VariantPayloadUShort(eka.types.variant_t* a)
     {
         return (ushort*)((nint)a + 8);
     }
@@ -466,16 +466,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fhn(eka.types.variant_t.clear_visitor* a, ushort** t)
+    internal static unsafe void VariantClearUShortPtr(eka.types.variant_t.clear_visitor* a, ushort** t)
     {
     }
 
-    internal static unsafe ushort** fho(eka.types.variant_t* v)
+    internal static unsafe ushort** VariantGetUShortPtr(eka.types.variant_t* v)
     {
         return (ushort**)((nint)v + 8);
     }
 
-    internal static unsafe ushort** fhp(eka.types.variant_t* a)
+    internal static unsafe ushort** VariantPayloadUShortPtr(eka.types.variant_t* a)
     {
         return (ushort**)((nint)a + 8);
     }
@@ -492,16 +492,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fht(eka.types.variant_t.clear_visitor* a, uint* t)
+    internal static unsafe void VariantClearUInt(eka.types.variant_t.clear_visitor* a, uint* t)
     {
     }
 
-    internal static unsafe uint* fhu(eka.types.variant_t* v)
+    internal static unsafe uint* VariantGetUInt(eka.types.variant_t* v)
     {
         return (uint*)((nint)v + 8);
     }
 
-    internal static unsafe uint* fhv(eka.types.variant_t* a)
+    internal static unsafe uint* VariantPayloadUInt(eka.types.variant_t* a)
     {
         return (uint*)((nint)a + 8);
     }
@@ -518,16 +518,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fhz(eka.types.variant_t.clear_visitor* a, uint** t)
+    internal static unsafe void VariantClearUIntPtr(eka.types.variant_t.clear_visitor* a, uint** t)
     {
     }
 
-    internal static unsafe uint** fia(eka.types.variant_t* v)
+    internal static unsafe uint** VariantGetUIntPtr(eka.types.variant_t* v)
     {
         return (uint**)((nint)v + 8);
     }
 
-    internal static unsafe uint** fib(eka.types.variant_t* a)
+    internal static unsafe uint** VariantPayloadUIntPtr(eka.types.variant_t* a)
     {
         return (uint**)((nint)a + 8);
     }
@@ -544,16 +544,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fif(eka.types.variant_t.clear_visitor* a, ulong* t)
+    internal static unsafe void VariantClearULong(eka.types.variant_t.clear_visitor* a, ulong* t)
     {
     }
 
-    internal static unsafe ulong* fig(eka.types.variant_t* v)
+    internal static unsafe ulong* VariantGetULong(eka.types.variant_t* v)
     {
         return (ulong*)((nint)v + 8);
     }
 
-    internal static unsafe ulong* fih(eka.types.variant_t* a)
+    internal static unsafe ulong* VariantPayloadULong(eka.types.variant_t* a)
     {
         return (ulong*)((nint)a + 8);
     }
@@ -570,16 +570,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fil(eka.types.variant_t.clear_visitor* a, ulong** t)
+    internal static unsafe void VariantClearULongPtr(eka.types.variant_t.clear_visitor* a, ulong** t)
     {
     }
 
-    internal static unsafe ulong** fim(eka.types.variant_t* v)
+    internal static unsafe ulong** VariantGetULongPtr(eka.types.variant_t* v)
     {
         return (ulong**)((nint)v + 8);
     }
 
-    internal static unsafe ulong** fin(eka.types.variant_t* a)
+    internal static unsafe ulong** VariantPayloadULongPtr(eka.types.variant_t* a)
     {
         return (ulong**)((nint)a + 8);
     }
@@ -596,16 +596,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fir(eka.types.variant_t.clear_visitor* a, double* t)
+    internal static unsafe void VariantClearDouble(eka.types.variant_t.clear_visitor* a, double* t)
     {
     }
 
-    internal static unsafe double* fis(eka.types.variant_t* v)
+    internal static unsafe double* VariantGetDouble(eka.types.variant_t* v)
     {
         return (double*)((nint)v + 8);
     }
 
-    internal static unsafe double* fit(eka.types.variant_t* a)
+    internal static unsafe double* VariantPayloadDouble(eka.types.variant_t* a)
     {
         return (double*)((nint)a + 8);
     }
@@ -622,16 +622,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fix(eka.types.variant_t.clear_visitor* a, double** t)
+    internal static unsafe void VariantClearDoublePtr(eka.types.variant_t.clear_visitor* a, double** t)
     {
     }
 
-    internal static unsafe double** fiy(eka.types.variant_t* v)
+    internal static unsafe double** VariantGetDoublePtr(eka.types.variant_t* v)
     {
         return (double**)((nint)v + 8);
     }
 
-    internal static unsafe double** fiz(eka.types.variant_t* a)
+    internal static unsafe double** VariantPayloadDoublePtr(eka.types.variant_t* a)
     {
         return (double**)((nint)a + 8);
     }
@@ -648,16 +648,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fjd(eka.types.variant_t.clear_visitor* a, datetime_t* t)
+    internal static unsafe void VariantClearDateTime(eka.types.variant_t.clear_visitor* a, datetime_t* t)
     {
     }
 
-    internal static unsafe datetime_t* fje(eka.types.variant_t* v)
+    internal static unsafe datetime_t* VariantGetDateTime(eka.types.variant_t* v)
     {
         return (datetime_t*)((nint)v + 8);
     }
 
-    internal static unsafe datetime_t* fjf(eka.types.variant_t* a)
+    internal static unsafe datetime_t* VariantPayloadDateTime(eka.types.variant_t* a)
     {
         return (datetime_t*)((nint)a + 8);
     }
@@ -674,16 +674,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fjj(eka.types.variant_t.clear_visitor* a, datetime_t** t)
+    internal static unsafe void VariantClearDateTimePtr(eka.types.variant_t.clear_visitor* a, datetime_t** t)
     {
     }
 
-    internal static unsafe datetime_t** fjk(eka.types.variant_t* v)
+    internal static unsafe datetime_t** VariantGetDateTimePtr(eka.types.variant_t* v)
     {
         return (datetime_t**)((nint)v + 8);
     }
 
-    internal static unsafe datetime_t** fjl(eka.types.variant_t* a)
+    internal static unsafe datetime_t** VariantPayloadDateTimePtr(eka.types.variant_t* a)
     {
         return (datetime_t**)((nint)a + 8);
     }
@@ -703,17 +703,17 @@ internal partial class Module1
         eqf(p);
     }
 
-    internal static unsafe void fjp(eka.types.variant_t.clear_visitor* a, eka.types.il* t)
+    internal static unsafe void VariantClearNarrowString(eka.types.variant_t.clear_visitor* a, eka.types.il* t)
     {
         eqf(t);
     }
 
-    internal static unsafe eka.types.il* fjq(eka.types.variant_t* v)
+    internal static unsafe eka.types.il* VariantGetNarrowString(eka.types.variant_t* v)
     {
         return (eka.types.il*)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.il* fjr(eka.types.variant_t* a)
+    internal static unsafe eka.types.il* VariantPayloadNarrowString(eka.types.variant_t* a)
     {
         return (eka.types.il*)((nint)a + 8);
     }
@@ -730,16 +730,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fjv(eka.types.variant_t.clear_visitor* a, eka.types.il** t)
+    internal static unsafe void VariantClearNarrowStringPtr(eka.types.variant_t.clear_visitor* a, eka.types.il** t)
     {
     }
 
-    internal static unsafe eka.types.il** fjw(eka.types.variant_t* v)
+    internal static unsafe eka.types.il** VariantGetNarrowStringPtr(eka.types.variant_t* v)
     {
         return (eka.types.il**)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.il** fjx(eka.types.variant_t* a)
+    internal static unsafe eka.types.il** VariantPayloadNarrowStringPtr(eka.types.variant_t* a)
     {
         return (eka.types.il**)((nint)a + 8);
     }
@@ -749,7 +749,7 @@ internal partial class Module1
     /// only when bit 0 of the flags is set. It returns the same pointer either way, which may then
     /// be dangling.
     /// </summary>
-    internal static unsafe void* fjy(eka.types.ds* a, uint A_0)
+    internal static unsafe void* DeletingDestructor(eka.types.ds* a, uint A_0)
     {
         epz(a);
         if ((A_0 & 1u) != 0u)
@@ -774,17 +774,17 @@ internal partial class Module1
         epz(p);
     }
 
-    internal static unsafe void fkc(eka.types.variant_t.clear_visitor* a, eka.types.ds* t)
+    internal static unsafe void VariantClearWideString(eka.types.variant_t.clear_visitor* a, eka.types.ds* t)
     {
         epz(t);
     }
 
-    internal static unsafe eka.types.ds* fkd(eka.types.variant_t* v)
+    internal static unsafe eka.types.ds* VariantGetWideString(eka.types.variant_t* v)
     {
         return (eka.types.ds*)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.ds* fke(eka.types.variant_t* a)
+    internal static unsafe eka.types.ds* VariantPayloadWideString(eka.types.variant_t* a)
     {
         return (eka.types.ds*)((nint)a + 8);
     }
@@ -801,16 +801,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fki(eka.types.variant_t.clear_visitor* a, eka.types.ds** t)
+    internal static unsafe void VariantClearWideStringPtr(eka.types.variant_t.clear_visitor* a, eka.types.ds** t)
     {
     }
 
-    internal static unsafe eka.types.ds** fkj(eka.types.variant_t* v)
+    internal static unsafe eka.types.ds** VariantGetWideStringPtr(eka.types.variant_t* v)
     {
         return (eka.types.ds**)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.ds** fkk(eka.types.variant_t* a)
+    internal static unsafe eka.types.ds** VariantPayloadWideStringPtr(eka.types.variant_t* a)
     {
         return (eka.types.ds**)((nint)a + 8);
     }
@@ -825,17 +825,17 @@ internal partial class Module1
         fko(p);
     }
 
-    internal static unsafe void fkr(eka.types.variant_t.clear_visitor* a, eka.zz* t)
+    internal static unsafe void VariantClearObject(eka.types.variant_t.clear_visitor* a, eka.zz* t)
     {
         fko(t);
     }
 
-    internal static unsafe eka.zz* fks(eka.types.variant_t* v)
+    internal static unsafe eka.zz* VariantGetObject(eka.types.variant_t* v)
     {
         return (eka.zz*)((nint)v + 8);
     }
 
-    internal static unsafe eka.zz* fkt(eka.types.variant_t* a)
+    internal static unsafe eka.zz* VariantPayloadObject(eka.types.variant_t* a)
     {
         return (eka.zz*)((nint)a + 8);
     }
@@ -852,16 +852,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fkx(eka.types.variant_t.clear_visitor* a, eka.zz** t)
+    internal static unsafe void VariantClearObjectPtr(eka.types.variant_t.clear_visitor* a, eka.zz** t)
     {
     }
 
-    internal static unsafe eka.zz** fky(eka.types.variant_t* v)
+    internal static unsafe eka.zz** VariantGetObjectPtr(eka.types.variant_t* v)
     {
         return (eka.zz**)((nint)v + 8);
     }
 
-    internal static unsafe eka.zz** fkz(eka.types.variant_t* a)
+    internal static unsafe eka.zz** VariantPayloadObjectPtr(eka.types.variant_t* a)
     {
         return (eka.zz**)((nint)a + 8);
     }
@@ -882,20 +882,20 @@ internal partial class Module1
     /// Makes the buffer empty by moving the end pointer at offset 4 back to the begin pointer at
     /// offset 0. Capacity and storage are kept, and no element destructors run.
     /// </summary>
-    internal static unsafe void fld(eka.types.hb* a)
+    internal static unsafe void BufferClear(eka.types.hb* a)
     {
         *(int*)((nint)a + 4) = *(int*)a;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fle(eka.types.hc* a)
+    internal static unsafe bool RangeIsAllocated(eka.types.hc* a)
     {
         // A buffer counts as allocated only when the begin pointer is non-null. An empty but
         // allocated buffer still returns true.
         return (byte)((0 != *(int*)a) ? 1 : 0) != 0;
     }
 
-    internal static unsafe uint flf(eka.types.hd* a)
+    internal static unsafe uint BufferCapacity(eka.types.hd* a)
     {
         // The capacity in bytes is the capacity-end pointer at offset 8 minus the begin pointer.
         // For example, begin 0x1000 and capacity-end 0x1040 give 64.
@@ -908,7 +908,7 @@ internal partial class Module1
     /// storage. A null begin pointer skips the call, so an unallocated buffer can be released
     /// safely.
     /// </summary>
-    internal static unsafe void flg(eka.types.hc* a)
+    internal static unsafe void RangeDeallocate(eka.types.hc* a)
     {
         uint num = (uint)(*(int*)a);
         if ((byte)((num != 0) ? 1 : 0) != 0)
@@ -919,11 +919,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// This follows the same deleting pattern as fjy, but the object size here is 16 bytes.
+    /// This follows the same deleting pattern as DeletingDestructor, but the object size here is 16 bytes.
     /// </summary>
-    internal static unsafe void* fli(eka.types.hb* a, uint A_0)
+    internal static unsafe void* DeletingDestructor(eka.types.hb* a, uint A_0)
     {
-        flg((eka.types.hc*)a);
+        RangeDeallocate((eka.types.hc*)a);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)a, 16u);
@@ -933,30 +933,30 @@ internal partial class Module1
 
     internal static unsafe void flj(eka.types.hb* p)
     {
-        flg((eka.types.hc*)p);
+        RangeDeallocate((eka.types.hc*)p);
     }
 
     internal static unsafe void flk(eka.types.hb* p)
     {
-        flg((eka.types.hc*)p);
+        RangeDeallocate((eka.types.hc*)p);
     }
 
     internal static unsafe void fll(eka.types.hb* p)
     {
-        flg((eka.types.hc*)p);
+        RangeDeallocate((eka.types.hc*)p);
     }
 
-    internal static unsafe void flm(eka.types.variant_t.clear_visitor* a, eka.types.hb* t)
+    internal static unsafe void VariantClearByteBuffer(eka.types.variant_t.clear_visitor* a, eka.types.hb* t)
     {
-        flg((eka.types.hc*)t);
+        RangeDeallocate((eka.types.hc*)t);
     }
 
-    internal static unsafe eka.types.hb* fln(eka.types.variant_t* v)
+    internal static unsafe eka.types.hb* VariantGetByteBuffer(eka.types.variant_t* v)
     {
         return (eka.types.hb*)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.hb* flo(eka.types.variant_t* a)
+    internal static unsafe eka.types.hb* VariantPayloadByteBuffer(eka.types.variant_t* a)
     {
         return (eka.types.hb*)((nint)a + 8);
     }
@@ -973,16 +973,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fls(eka.types.variant_t.clear_visitor* a, eka.types.hb** t)
+    internal static unsafe void VariantClearByteBufferPtr(eka.types.variant_t.clear_visitor* a, eka.types.hb** t)
     {
     }
 
-    internal static unsafe eka.types.hb** flt(eka.types.variant_t* v)
+    internal static unsafe eka.types.hb** VariantGetByteBufferPtr(eka.types.variant_t* v)
     {
         return (eka.types.hb**)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.hb** flu(eka.types.variant_t* a)
+    internal static unsafe eka.types.hb** VariantPayloadByteBufferPtr(eka.types.variant_t* a)
     {
         return (eka.types.hb**)((nint)a + 8);
     }
@@ -1040,9 +1040,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// This follows the same deleting pattern as fjy, but the object size here is 12 bytes.
+    /// This follows the same deleting pattern as DeletingDestructor, but the object size here is 12 bytes.
     /// </summary>
-    internal static unsafe void* fmh(eka.dm* a, uint A_0)
+    internal static unsafe void* DeletingDestructor(eka.dm* a, uint A_0)
     {
         ReleaseIfSet(a);
         if ((A_0 & 1u) != 0u)
@@ -1067,17 +1067,17 @@ internal partial class Module1
         ReleaseIfSet(p);
     }
 
-    internal static unsafe void fml(eka.types.variant_t.clear_visitor* a, eka.dm* t)
+    internal static unsafe void VariantClearDescriptorHolder(eka.types.variant_t.clear_visitor* a, eka.dm* t)
     {
         ReleaseIfSet(t);
     }
 
-    internal static unsafe eka.dm* fmm(eka.types.variant_t* v)
+    internal static unsafe eka.dm* VariantGetDescriptorHolder(eka.types.variant_t* v)
     {
         return (eka.dm*)((nint)v + 8);
     }
 
-    internal static unsafe eka.dm* fmn(eka.types.variant_t* a)
+    internal static unsafe eka.dm* VariantPayloadDescriptorHolder(eka.types.variant_t* a)
     {
         return (eka.dm*)((nint)a + 8);
     }
@@ -1094,16 +1094,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void fmr(eka.types.variant_t.clear_visitor* a, eka.dm** t)
+    internal static unsafe void VariantClearDescriptorHolderPtr(eka.types.variant_t.clear_visitor* a, eka.dm** t)
     {
     }
 
-    internal static unsafe eka.dm** fms(eka.types.variant_t* v)
+    internal static unsafe eka.dm** VariantGetDescriptorHolderPtr(eka.types.variant_t* v)
     {
         return (eka.dm**)((nint)v + 8);
     }
 
-    internal static unsafe eka.dm** fmu(eka.types.variant_t* a)
+    internal static unsafe eka.dm** VariantPayloadDescriptorHolderPtr(eka.types.variant_t* a)
     {
         return (eka.dm**)((nint)a + 8);
     }
@@ -1115,7 +1115,7 @@ internal partial class Module1
     /// owning type is added to the variant, a case must be added here, or its payload is never
     /// released.
     /// </summary>
-    internal static unsafe void fmv(eka.types.variant_t.clear_visitor* visitor, eka.types.variant_t* value)
+    internal static unsafe void VariantClearByTag(eka.types.variant_t.clear_visitor* visitor, eka.types.variant_t* value)
     {
         // The tag is read as unsigned, so a negative stored value can never match a case and
         // clears nothing.
@@ -1145,22 +1145,22 @@ internal partial class Module1
         // folded into a dense range check.
         case 4103u:
         {
-            flg((eka.types.hc*)((nint)value + 8));
+            RangeDeallocate((eka.types.hc*)((nint)value + 8));
             break;
         }
         }
     }
 
     /// <summary>
-    /// The argument order is swapped relative to fmv, with the variant first and the visitor
-    /// second. Callers must not pass them in fmv's order.
+    /// The argument order is swapped relative to VariantClearByTag, with the variant first and the visitor
+    /// second. Callers must not pass them in VariantClearByTag's order.
     /// </summary>
-    internal static unsafe void fmw(eka.types.variant_t* a, eka.types.variant_t.clear_visitor* visitor)
+    internal static unsafe void VariantApplyClearVisitor(eka.types.variant_t* a, eka.types.variant_t.clear_visitor* visitor)
     {
-        fmv(visitor, a);
+        VariantClearByTag(visitor, a);
     }
 
-    internal static unsafe uint** fmz(uint** _Arg)
+    internal static unsafe uint** Forward(uint** _Arg)
     {
         return _Arg;
     }
@@ -1170,7 +1170,7 @@ internal partial class Module1
     /// only one owner releases it, and then stores it in the destination. The read happens before
     /// the source is cleared, so the call works even when both arguments are the same object.
     /// </summary>
-    internal static unsafe eka.abi_v1_allocator* itm(eka.abi_v1_allocator* a, eka.abi_v1_allocator* A_0)
+    internal static unsafe eka.abi_v1_allocator* MoveAllocator(eka.abi_v1_allocator* a, eka.abi_v1_allocator* A_0)
     {
         eka.IAllocator* result = (eka.IAllocator*)(*(int*)A_0);
         *(int*)A_0 = 0;
@@ -1178,13 +1178,13 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe eka.abi_v1_allocator* fnb(eka.abi_v1_allocator* a, eka.abi_v1_allocator* A_0)
+    internal static unsafe eka.abi_v1_allocator* AssignAbiAllocator(eka.abi_v1_allocator* a, eka.abi_v1_allocator* A_0)
     {
         fna((eka.dr*)a, (eka.dr*)A_0);
         return a;
     }
 
-    internal static unsafe eka.abi_v1_allocator* fnc(eka.abi_v1_allocator* _Arg)
+    internal static unsafe eka.abi_v1_allocator* ForwardAllocator(eka.abi_v1_allocator* _Arg)
     {
         return _Arg;
     }
@@ -1207,20 +1207,20 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Clears the element range in the same way as fld. The uint contents are left in place.
+    /// Clears the element range in the same way as BufferClear. The uint contents are left in place.
     /// </summary>
-    internal static unsafe void fnh(eka.types.rq* a)
+    internal static unsafe void ClearParams(eka.types.rq* a)
     {
         *(int*)((nint)a + 4) = *(int*)a;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fni(eka.types.rs* a)
+    internal static unsafe bool HasParamsStorage(eka.types.rs* a)
     {
         return (byte)((0 != *(int*)a) ? 1 : 0) != 0;
     }
 
-    internal static unsafe uint fnj(eka.types.rr* a)
+    internal static unsafe uint GetParamsCapacity(eka.types.rr* a)
     {
         // The capacity is counted in uint elements, so the byte span is shifted right by 2. For
         // example, a 40-byte span gives 10. The subtraction is done as int, so a span of 2 GiB or
@@ -1228,22 +1228,22 @@ internal partial class Module1
         return (uint)(*(int*)((nint)a + 8) - *(int*)a >> 2);
     }
 
-    internal static unsafe void fnk(eka.types.rs* a)
+    internal static unsafe void DeallocateParams(eka.types.rs* a)
     {
         uint num = (uint)(*(int*)a);
         if ((byte)((num != 0) ? 1 : 0) != 0)
         {
             // The size passed to the allocator is an element count, derived as (capacity-end minus
-            // begin) / 4. This differs from flg, which passes bytes.
+            // begin) / 4. This differs from RangeDeallocate, which passes bytes.
             iqb((eka.abi_v1_allocator*)((nint)a + 12), num, (uint)((int)((uint)(*(int*)((nint)a + 8)) - num) >> 2));
         }
     }
 
     /// <summary>
-    /// Copies or moves the allocator into the field at offset 12, which is the same field that fnk
+    /// Copies or moves the allocator into the field at offset 12, which is the same field that DeallocateParams
     /// later uses to free the storage.
     /// </summary>
-    internal static unsafe eka.types.rt* fnm(eka.types.rt* b, eka.abi_v1_allocator* a)
+    internal static unsafe eka.types.rt* InitializeParamsAllocatorHolder(eka.types.rt* b, eka.abi_v1_allocator* a)
     {
         eka.abi_v1_allocator* a2 = (eka.abi_v1_allocator*)((nint)b + 12);
         dsv((eka.dr*)a2, (eka.dr*)a);
@@ -1255,7 +1255,7 @@ internal partial class Module1
     /// storage 0x2000, size 3 and capacity 8 give an end of 0x200C and a capacity-end of 0x2020.
     /// The caller must ensure size ≤ capacity. That is not checked here.
     /// </summary>
-    internal static unsafe void fnn(eka.types.rr* a, uint* storage, uint size, uint capacity)
+    internal static unsafe void AssignParamsStorage(eka.types.rr* a, uint* storage, uint size, uint capacity)
     {
         *(int*)a = (int)storage;
         *(int*)((nint)a + 4) = (int)((int)size * 4 + (nint)storage);
@@ -1266,7 +1266,7 @@ internal partial class Module1
     /// Sets the range empty (end equals begin) with room for n elements. Pass n = 0 to get a
     /// zero-capacity view.
     /// </summary>
-    internal static unsafe void fno(eka.types.rr* a, uint* storage, uint n)
+    internal static unsafe void InitializeParamsStorage(eka.types.rr* a, uint* storage, uint n)
     {
         *(int*)a = (int)storage;
         *(int*)((nint)a + 4) = (int)storage;
@@ -1274,10 +1274,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Zeroes all three pointers without freeing anything. Call fnk first if storage is held, or it
+    /// Zeroes all three pointers without freeing anything. Call DeallocateParams first if storage is held, or it
     /// leaks.
     /// </summary>
-    internal static unsafe void fnp(eka.types.rs* a)
+    internal static unsafe void InitializeEmptyParams(eka.types.rs* a)
     {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
@@ -1293,35 +1293,35 @@ internal partial class Module1
     /// setting. Because the mask clears the other base bits, hex, oct and dec stay mutually
     /// exclusive.
     /// </summary>
-    internal static unsafe std.ios_base* fnt(std.ios_base* _Iosbase)
+    internal static unsafe std.ios_base* SetHexBase(std.ios_base* _Iosbase)
     {
-        fnx((eka.detail.TraceStream2*)_Iosbase, 2048u, 3584u);
+        SetTraceStreamFlags((eka.detail.TraceStream2*)_Iosbase, 2048u, 3584u);
         return _Iosbase;
     }
 
     /// <summary>
     /// Selects octal within the same base-field mask.
     /// </summary>
-    internal static unsafe std.ios_base* fnu(std.ios_base* _Iosbase)
+    internal static unsafe std.ios_base* SetOctalBase(std.ios_base* _Iosbase)
     {
-        fnx((eka.detail.TraceStream2*)_Iosbase, 1024u, 3584u);
+        SetTraceStreamFlags((eka.detail.TraceStream2*)_Iosbase, 1024u, 3584u);
         return _Iosbase;
     }
 
     /// <summary>
     /// Selects decimal within the same base-field mask.
     /// </summary>
-    internal static unsafe std.ios_base* fnv(std.ios_base* _Iosbase)
+    internal static unsafe std.ios_base* SetDecimalBase(std.ios_base* _Iosbase)
     {
-        fnx((eka.detail.TraceStream2*)_Iosbase, 512u, 3584u);
+        SetTraceStreamFlags((eka.detail.TraceStream2*)_Iosbase, 512u, 3584u);
         return _Iosbase;
     }
 
-    internal static unsafe std.ios_base* fnw(std.ios_base* _Iosbase)
+    internal static unsafe std.ios_base* SetShowBase(std.ios_base* _Iosbase)
     {
         // This setter has no mask, so it ORs bit 8 into the flags and leaves every other flag as
         // it was.
-        fnx((eka.detail.TraceStream2*)_Iosbase, 8u);
+        SetTraceStreamFlags((eka.detail.TraceStream2*)_Iosbase, 8u);
         return _Iosbase;
     }
 
@@ -1329,7 +1329,7 @@ internal partial class Module1
     /// ORs the new bits into the trace stream's flag word at offset 16 and returns the previous
     /// flags, so the caller can restore them later.
     /// </summary>
-    internal static unsafe uint fnx(eka.detail.TraceStream2* a, uint flag)
+    internal static unsafe uint SetTraceStreamFlags(eka.detail.TraceStream2* a, uint flag)
     {
         uint num = (uint)(*(int*)((nint)a + 16));
         *(int*)((nint)a + 16) = (int)(num | flag);
@@ -1340,21 +1340,21 @@ internal partial class Module1
     /// The 448 mask covers the adjustfield group. Here 64 is left-aligned, 128 is right-aligned and
     /// 256 is internal, and setting one clears the others.
     /// </summary>
-    internal static unsafe std.ios_base* fny(std.ios_base* _Iosbase)
+    internal static unsafe std.ios_base* SetLeftAlign(std.ios_base* _Iosbase)
     {
-        fnx((eka.detail.TraceStream2*)_Iosbase, 64u, 448u);
+        SetTraceStreamFlags((eka.detail.TraceStream2*)_Iosbase, 64u, 448u);
         return _Iosbase;
     }
 
-    internal static unsafe std.ios_base* fnz(std.ios_base* _Iosbase)
+    internal static unsafe std.ios_base* SetRightAlign(std.ios_base* _Iosbase)
     {
-        fnx((eka.detail.TraceStream2*)_Iosbase, 128u, 448u);
+        SetTraceStreamFlags((eka.detail.TraceStream2*)_Iosbase, 128u, 448u);
         return _Iosbase;
     }
 
-    internal static unsafe std.ios_base* foa(std.ios_base* _Iosbase)
+    internal static unsafe std.ios_base* SetInternalAlign(std.ios_base* _Iosbase)
     {
-        fnx((eka.detail.TraceStream2*)_Iosbase, 256u, 448u);
+        SetTraceStreamFlags((eka.detail.TraceStream2*)_Iosbase, 256u, 448u);
         return _Iosbase;
     }
 
@@ -1362,15 +1362,15 @@ internal partial class Module1
     /// The 12288 mask covers the floatfield group. Here 8192 gives fixed notation and 4096 gives
     /// scientific notation.
     /// </summary>
-    internal static unsafe std.ios_base* fob(std.ios_base* _Iosbase)
+    internal static unsafe std.ios_base* SetFixedNotation(std.ios_base* _Iosbase)
     {
-        fnx((eka.detail.TraceStream2*)_Iosbase, 8192u, 12288u);
+        SetTraceStreamFlags((eka.detail.TraceStream2*)_Iosbase, 8192u, 12288u);
         return _Iosbase;
     }
 
-    internal static unsafe std.ios_base* foc(std.ios_base* _Iosbase)
+    internal static unsafe std.ios_base* SetScientificNotation(std.ios_base* _Iosbase)
     {
-        fnx((eka.detail.TraceStream2*)_Iosbase, 4096u, 12288u);
+        SetTraceStreamFlags((eka.detail.TraceStream2*)_Iosbase, 4096u, 12288u);
         return _Iosbase;
     }
 
@@ -1379,14 +1379,14 @@ internal partial class Module1
     /// and a mask of 0x0E00 give 0x0408. Flag bits outside the mask are dropped. The old value is
     /// returned.
     /// </summary>
-    internal static unsafe uint fnx(eka.detail.TraceStream2* a, uint flag, uint mask)
+    internal static unsafe uint SetTraceStreamFlags(eka.detail.TraceStream2* a, uint flag, uint mask)
     {
         uint num = (uint)(*(int*)((nint)a + 16));
         *(int*)((nint)a + 16) = ~(int)mask & (int)num | (int)(flag & mask);
         return num;
     }
 
-    internal static unsafe byte fod(eka.detail.TraceStream2* a)
+    internal static unsafe byte GetTraceStreamRadix(eka.detail.TraceStream2* a)
     {
         // Maps the base-field bits to a numeric radix. Oct gives 8 and hex gives 16. Dec, no base
         // bits, or several base bits all give 10.
@@ -1413,29 +1413,29 @@ internal partial class Module1
     /// <summary>
     /// Writes the integer and returns the same stream, so calls can be chained.
     /// </summary>
-    internal static unsafe eka.detail.TraceStream2* eow(eka.detail.TraceStream2* os, int n)
+    internal static unsafe eka.detail.TraceStream2* Write(eka.detail.TraceStream2* os, int n)
     {
         fof(os, n);
         return os;
     }
 
-    internal static unsafe eka.windows.system_result_t* fog(eka.windows.system_result_t* a, uint resultCode)
+    internal static unsafe eka.windows.system_result_t* InitSystemResult(eka.windows.system_result_t* a, uint resultCode)
     {
         *(int*)a = (int)resultCode;
         return a;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool foh(eka.windows.system_result_t* a)
+    internal static unsafe bool IsSystemResultSuccess(eka.windows.system_result_t* a)
     {
         // A system result counts as success only when the stored code is exactly zero. Any
         // non-zero code is a failure, including informational codes.
         return (byte)((0 == *(int*)a) ? 1 : 0) != 0;
     }
 
-    internal static unsafe int foi(eka.windows.system_result_t* a)
+    internal static unsafe int ConvertSystemResult(eka.windows.system_result_t* a)
     {
-        // Converts the raw stored code through gml. foi and foj give the same result.
+        // Converts the raw stored code through gml. ConvertSystemResult and foj give the same result.
         return gml((uint)(*(int*)a));
     }
 
@@ -1453,14 +1453,14 @@ internal partial class Module1
     /// <summary>
     /// The default constructor stores zero, so a newly made result reads as success.
     /// </summary>
-    internal static unsafe eka.windows.system_result_t* fog(eka.windows.system_result_t* a)
+    internal static unsafe eka.windows.system_result_t* InitSystemResult(eka.windows.system_result_t* a)
     {
         *(int*)a = 0;
         return a;
     }
 
     [SpecialName]
-    internal static unsafe eka.windows.system_result_t* fog(eka.windows.system_result_t* a,
+    internal static unsafe eka.windows.system_result_t* InitSystemResult(eka.windows.system_result_t* a,
         eka.windows.system_result_t* A_0)
     {
         *(int*)a = *(int*)A_0;
@@ -1468,22 +1468,22 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The handle starts as zero, so foq's release call receives a zeroed value if nothing was ever
+    /// The handle starts as zero, so DestroyModuleHandle's release call receives a zeroed value if nothing was ever
     /// assigned.
     /// </summary>
-    internal static unsafe eka.windows.aeo* fop(eka.windows.aeo* a)
+    internal static unsafe eka.windows.aeo* InitModuleHandle(eka.windows.aeo* a)
     {
         *(int*)a = 0;
         return a;
     }
 
-    internal static unsafe void foq(eka.windows.aeo* a)
+    internal static unsafe void DestroyModuleHandle(eka.windows.aeo* a)
     {
         fuu((eka.detail.afj*)a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fou(_OSVERSIONINFOEXW* oi)
+    internal static unsafe bool HasSmallBusinessRestrictedSuite(_OSVERSIONINFOEXW* oi)
     {
         // The test requires both bits of the 33 mask to be set in the 16-bit field at offset 280
         // of the version structure. Having just one of the two bits gives false.
@@ -1493,13 +1493,13 @@ internal partial class Module1
     /// <summary>
     /// This is a thin forwarder to fox. Its result code is passed through unchanged.
     /// </summary>
-    internal static unsafe int foy(eka.types.ds* vendor, eka.types.ds* name, eka.types.ds* version,
+    internal static unsafe int QueryOperatingSystemInfo(eka.types.ds* vendor, eka.types.ds* name, eka.types.ds* version,
         eka.types.ds* edition, eka.types.ds* platform, eka.types.ds* servicePack)
     {
         return fox(vendor, name, version, edition, platform, servicePack);
     }
 
-    internal static unsafe ScanContextImpl* fqw(eka.aes* a)
+    internal static unsafe ScanContextImpl* ScanContextPtrGet(eka.aes* a)
     {
         // The first 4-byte field holds the context pointer. The value is returned as is and may be
         // null.

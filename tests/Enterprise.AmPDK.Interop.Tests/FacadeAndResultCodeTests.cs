@@ -138,12 +138,12 @@ public unsafe class FacadeAndResultCodeTests
     {
         var a = (eka.windows.system_result_t*)Native.Alloc(4);
         var b = (eka.windows.system_result_t*)Native.Alloc(4);
-        Module1.fog(b, 1234);
-        Assert.False(Module1.foh(Module1.fog(a, b)));
-        Assert.Equal(unchecked((int)0x800704D2), Module1.foi(a));
-        Module1.fog(a);
-        Assert.True(Module1.foh(a));
-        Assert.Equal(0, Module1.foi(a));
+        Module1.InitSystemResult(b, 1234);
+        Assert.False(Module1.IsSystemResultSuccess(Module1.InitSystemResult(a, b)));
+        Assert.Equal(unchecked((int)0x800704D2), Module1.ConvertSystemResult(a));
+        Module1.InitSystemResult(a);
+        Assert.True(Module1.IsSystemResultSuccess(a));
+        Assert.Equal(0, Module1.ConvertSystemResult(a));
     }
 
     [Fact]

@@ -42,7 +42,7 @@ public unsafe class TraceTests
         Assert.Equal(0, os->width);
         Assert.Equal((sbyte)' ', os->fill_char);
         Put(os, "scanned ");
-        Module1.eow(os, 42);
+        Module1.Write(os, 42);
         Put(os, " objects");
         Module1.SubmitTrace(null, os);
         Assert.Equal(new[] { new KeyValuePair<int, string>(700, "scanned 42 objects") }, tracer.Messages);
@@ -55,22 +55,22 @@ public unsafe class TraceTests
         // skipws, uppercase and showpos, with dec, right and scientific.
         os->_count = 0x1 | 0x4 | 0x20 | 0x200 | 0x80 | 0x1000;
         int expected = os->_count;
-        Expect(os, Module1.fnt, 0x800, 0xE00, ref expected);
-        Assert.Equal(16, Module1.fod(os));
-        Expect(os, Module1.fnu, 0x400, 0xE00, ref expected);
-        Assert.Equal(8, Module1.fod(os));
-        Expect(os, Module1.fnv, 0x200, 0xE00, ref expected);
-        Assert.Equal(10, Module1.fod(os));
-        Expect(os, Module1.fny, 0x40, 0x1C0, ref expected);
-        Expect(os, Module1.fnz, 0x80, 0x1C0, ref expected);
-        Expect(os, Module1.foa, 0x100, 0x1C0, ref expected);
-        Expect(os, Module1.fob, 0x2000, 0x3000, ref expected);
-        Expect(os, Module1.foc, 0x1000, 0x3000, ref expected);
-        Expect(os, Module1.fnw, 0x8, 0, ref expected);
+        Expect(os, Module1.SetHexBase, 0x800, 0xE00, ref expected);
+        Assert.Equal(16, Module1.GetTraceStreamRadix(os));
+        Expect(os, Module1.SetOctalBase, 0x400, 0xE00, ref expected);
+        Assert.Equal(8, Module1.GetTraceStreamRadix(os));
+        Expect(os, Module1.SetDecimalBase, 0x200, 0xE00, ref expected);
+        Assert.Equal(10, Module1.GetTraceStreamRadix(os));
+        Expect(os, Module1.SetLeftAlign, 0x40, 0x1C0, ref expected);
+        Expect(os, Module1.SetRightAlign, 0x80, 0x1C0, ref expected);
+        Expect(os, Module1.SetInternalAlign, 0x100, 0x1C0, ref expected);
+        Expect(os, Module1.SetFixedNotation, 0x2000, 0x3000, ref expected);
+        Expect(os, Module1.SetScientificNotation, 0x1000, 0x3000, ref expected);
+        Expect(os, Module1.SetShowBase, 0x8, 0, ref expected);
         os->_count |= 0xC00;
-        Assert.Equal(10, Module1.fod(os));
+        Assert.Equal(10, Module1.GetTraceStreamRadix(os));
         os->_count &= ~0xE00;
-        Assert.Equal(10, Module1.fod(os));
+        Assert.Equal(10, Module1.GetTraceStreamRadix(os));
     }
 
     private static void Expect(D.TraceStream2* os, Setter set, int bit, int mask, ref int expected)
@@ -102,7 +102,7 @@ public unsafe class TraceTests
         foreach (var c in cases)
         {
             os->_count = c.flags;
-            Assert.True(Module1.eow(os, c.value) == os);
+            Assert.True(Module1.Write(os, c.value) == os);
             Assert.Equal(c.text, Take(os));
         }
     }
@@ -136,7 +136,7 @@ public unsafe class TraceTests
             if (c.put != null)
                 Put(os, c.put);
             else
-                Module1.eow(os, c.value);
+                Module1.Write(os, c.value);
             Assert.Equal(c.text, Take(os));
         }
 
@@ -191,7 +191,7 @@ public unsafe class TraceTests
         Module1.SetTraceWidth(os, 400);
         Put(os, "b");
         Module1.WriteWideString(os, Native.Wide("cc"), 2);
-        Module1.eow(os, 7);
+        Module1.Write(os, 7);
         Module1.SubmitTrace(null, os);
 
         Assert.Equal(new[]

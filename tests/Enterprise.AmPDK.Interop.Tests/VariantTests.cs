@@ -33,12 +33,12 @@ public unsafe class VariantTests
     {
         var alloc = new RecordingAllocator();
         T.variant_t* v = NewVariant(15);
-        T.ds* str = Module1.fkd(v);
+        T.ds* str = Module1.VariantGetWideString(v);
         Module1.WideStringInit((T.hj*)str);
         *(eka.IAllocator**)((byte*)str + 12) = alloc.Allocator;
         Module1.CopyToEkaString("a wide text too long for the inline area", str);
         IntPtr block = Assert.Single(alloc.Live);
-        Module1.fmw(v, null);
+        Module1.VariantApplyClearVisitor(v, null);
         Assert.Empty(alloc.Live);
         Assert.Equal(new[] { block }, alloc.Freed);
     }
@@ -48,19 +48,19 @@ public unsafe class VariantTests
     {
         var alloc = new RecordingAllocator();
         T.variant_t* narrow = NewVariant(14);
-        T.il* il = Module1.fjq(narrow);
+        T.il* il = Module1.VariantGetNarrowString(narrow);
         Module1.InitializeInlineNarrowString(il);
         *(eka.IAllocator**)((byte*)il + 12) = alloc.Allocator;
         SetNarrow(il, "a narrow text too long for the inline area");
 
         T.variant_t* holder = NewVariant(17);
-        eka.dm* dm = Module1.fmm(holder);
+        eka.dm* dm = Module1.VariantGetDescriptorHolder(holder);
         *(eka.IAllocator**)((byte*)dm + 8) = alloc.Allocator;
         dm->last = Module1.AbiAllocate((eka.abi_v1_allocator*)((byte*)dm + 8), 1, 24);
         dm->first = (eka.SerObjDescriptor*)0x1000;
 
         T.variant_t* bytes = NewVariant(4103);
-        byte* hb = (byte*)Module1.fln(bytes);
+        byte* hb = (byte*)Module1.VariantGetByteBuffer(bytes);
         *(eka.IAllocator**)(hb + 12) = alloc.Allocator;
         byte* storage = (byte*)Module1.AbiAllocate((eka.abi_v1_allocator*)(hb + 12), 32, 1);
         *(byte**)hb = storage;
@@ -68,18 +68,18 @@ public unsafe class VariantTests
         *(byte**)(hb + 8) = storage + 32;
 
         T.variant_t* obj = NewVariant(13);
-        *(int*)Module1.fks(obj) = 0x1234;
+        *(int*)Module1.VariantGetObject(obj) = 0x1234;
 
         IntPtr[] blocks = alloc.Live.ToArray();
         Assert.Equal(3, blocks.Length);
-        Module1.fmv(null, narrow);
-        Module1.fmv(null, holder);
-        Module1.fmv(null, bytes);
-        Module1.fmv(null, obj);
+        Module1.VariantClearByTag(null, narrow);
+        Module1.VariantClearByTag(null, holder);
+        Module1.VariantClearByTag(null, bytes);
+        Module1.VariantClearByTag(null, obj);
         Assert.Empty(alloc.Live);
         Assert.Equal(blocks, alloc.Freed);
         Assert.True(dm->last == null && dm->first == null);
-        Assert.Equal(0, *(int*)Module1.fks(obj));
+        Assert.Equal(0, *(int*)Module1.VariantGetObject(obj));
     }
 
     [Fact]
@@ -88,18 +88,18 @@ public unsafe class VariantTests
         // The recording allocator throws on a block it does not hold.
         var alloc = new RecordingAllocator();
         T.variant_t* narrow = NewVariant(14);
-        Module1.InitializeInlineNarrowString(Module1.fjq(narrow));
-        SetNarrow(Module1.fjq(narrow), "inline");
+        Module1.InitializeInlineNarrowString(Module1.VariantGetNarrowString(narrow));
+        SetNarrow(Module1.VariantGetNarrowString(narrow), "inline");
         T.variant_t* wide = NewVariant(15);
-        Module1.WideStringInit((T.hj*)Module1.fkd(wide));
-        Module1.CopyToEkaString("inline", Module1.fkd(wide));
+        Module1.WideStringInit((T.hj*)Module1.VariantGetWideString(wide));
+        Module1.CopyToEkaString("inline", Module1.VariantGetWideString(wide));
         T.variant_t* holder = NewVariant(17);
         T.variant_t* bytes = NewVariant(4103);
         foreach (IntPtr v in new[] { (IntPtr)narrow, (IntPtr)wide, (IntPtr)holder, (IntPtr)bytes })
         {
             byte* payload = (byte*)v + 8;
             *(eka.IAllocator**)(payload + (*(int*)v == 17 ? 8 : 12)) = alloc.Allocator;
-            Module1.fmv(null, (T.variant_t*)v);
+            Module1.VariantClearByTag(null, (T.variant_t*)v);
         }
 
         Assert.Empty(alloc.Freed);
@@ -119,7 +119,7 @@ public unsafe class VariantTests
             payload[1] = 5;
             payload[2] = (int)alloc.Allocator;
             int[] before = { payload[0], payload[1], payload[2], payload[3] };
-            Module1.fmv(null, v);
+            Module1.VariantClearByTag(null, v);
             Assert.Equal(before, new[] { payload[0], payload[1], payload[2], payload[3] });
         }
 
