@@ -684,7 +684,7 @@ internal partial class Module1
     }
 
     internal static unsafe void DoCall(std.ame* impl) {
-        gox(&impl->_Callee);
+        InvokeClosure(&impl->_Callee);
     }
 
     internal static unsafe void DeleteImpl(std.amf* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
@@ -698,7 +698,7 @@ internal partial class Module1
     }
 
     internal static unsafe void DoCall(std.amf* impl) {
-        gou(&impl->_Callee);
+        InvokeClosure(&impl->_Callee);
     }
 
     internal static unsafe void DeleteImpl(std.amg* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {

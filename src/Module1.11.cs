@@ -209,7 +209,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DisposeAkr(Enterprise.AmPDK.Interop.z.__l2.akr* value)
     {
-        gox(value);
+        InvokeClosure(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.akq* AddressOfAkq(Enterprise.AmPDK.Interop.ad.__l2.akq* value)
     {
@@ -217,7 +217,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DisposeAkq(Enterprise.AmPDK.Interop.ad.__l2.akq* value)
     {
-        gou(value);
+        InvokeClosure(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.akp* AddressOfAkp(Enterprise.AmPDK.Interop.aa.__l2.akp* value)
     {
@@ -339,7 +339,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyAkq(Enterprise.AmPDK.Interop.ad.__l2.akq* value)
     {
-        gou(value);
+        InvokeClosure(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.z.__l2.akr* ConstructAkr(Enterprise.AmPDK.Interop.z.__l2.akr* value)
     {
@@ -347,7 +347,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyAkr(Enterprise.AmPDK.Interop.z.__l2.akr* value)
     {
-        gox(value);
+        InvokeClosure(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.q.__l2.aks* ConstructAks(Enterprise.AmPDK.Interop.q.__l2.aks* value)
     {
@@ -522,11 +522,11 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyObjectAkq(Enterprise.AmPDK.Interop.ad.__l2.akq* value)
     {
-        gou(value);
+        InvokeClosure(value);
     }
     internal static unsafe void DestroyObjectAkr(Enterprise.AmPDK.Interop.z.__l2.akr* value)
     {
-        gox(value);
+        InvokeClosure(value);
     }
     internal static unsafe void DestroyObjectAks(Enterprise.AmPDK.Interop.q.__l2.aks* value)
     {

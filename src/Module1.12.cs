@@ -261,7 +261,7 @@ internal partial class Module1
         uint common = length < otherLength ? length : otherLength;
         for (uint i = 0; i < common; i++)
         {
-            int result = gms(null, a->_Myptr[i], other[i]);
+            int result = CompareCharsThreeWay(null, a->_Myptr[i], other[i]);
             if (result != 0)
             {
                 return result;

@@ -1435,13 +1435,13 @@ internal partial class Module1
 
     internal static unsafe int ConvertSystemResult(eka.windows.system_result_t* a)
     {
-        // Converts the raw stored code through gml. ConvertSystemResult and foj give the same result.
-        return gml((uint)(*(int*)a));
+        // Converts the raw stored code through ConvertWin32ErrorToEkaResult. ConvertSystemResult and foj give the same result.
+        return ConvertWin32ErrorToEkaResult((uint)(*(int*)a));
     }
 
     internal static unsafe int foj(eka.windows.system_result_t* a)
     {
-        return gml((uint)(*(int*)a));
+        return ConvertWin32ErrorToEkaResult((uint)(*(int*)a));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]

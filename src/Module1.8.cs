@@ -137,9 +137,9 @@ internal partial class Module1
     {
         bool _Result;
         _Result = true;
-        gky((eka.types.il*)to, (eka.types.il*)from);
+        AssignNarrowString((eka.types.il*)to, (eka.types.il*)from);
         // The second part of the header lives 32 bytes in. It is copied separately from the first
-        // part, which gky handles.
+        // part, which AssignNarrowString handles.
         eka.types.il* source = (eka.types.il*)((byte*)from + 32);
         eka.types.il* target = (eka.types.il*)((byte*)to + 32);
         // Copying a list onto itself is skipped. The addresses are equal only when from and to are
@@ -196,7 +196,7 @@ internal partial class Module1
     {
         ksn_threat_stat.CommonHeader* _Result;
         _Result = target;
-        gky((eka.types.il*)target, (eka.types.il*)source);
+        AssignNarrowString((eka.types.il*)target, (eka.types.il*)source);
         // As in Clone, the part at offset 32 is copied separately, and self-assignment is skipped
         // by comparing the two addresses.
         eka.types.il* sourceList = (eka.types.il*)((byte*)source + 32);

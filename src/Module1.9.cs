@@ -7,13 +7,13 @@ using Enterprise.Eka.Interfaces;
 using Enterprise.Common.Interop;
 
 internal unsafe partial class Module1 {
-internal static eka.aiu*  gjz ( eka.aiu* self ) { *((int*)(self)) = 0;
+internal static eka.aiu*  ObjPtrInit ( eka.aiu* self ) { *((int*)(self)) = 0;
 return(self); }
-internal static ksn.IKsnStatSender**  gkd ( eka.aiu* self ) { return (ksn.IKsnStatSender**)(self); }
+internal static ksn.IKsnStatSender**  ObjPtrAddress ( eka.aiu* self ) { return (ksn.IKsnStatSender**)(self); }
 internal static ksn.IKsnStatSender*  gke ( eka.aiu* self ) { return (ksn.IKsnStatSender*)(*((int*)(self))); }
 internal static ksn.IKsnStatSender*  gkf ( eka.aiu* self ) { return (ksn.IKsnStatSender*)(*((int*)(self))); }
 	[global::System.Runtime.CompilerServices.SpecialName]
-	internal static eka.gy*  epi (
+	internal static eka.gy*  CopySerObject (
 	eka.gy* self, eka.gy* other)
 	{ int value;
 	value = *((int*)(other));
@@ -24,14 +24,14 @@ internal static ksn.IKsnStatSender*  gkf ( eka.aiu* self ) { return (ksn.IKsnSta
 	return(self); }
 internal static ksn.IKsnSendInfoUpdater*  gkg ( eka.ait* self ) { return (ksn.IKsnSendInfoUpdater*)(*((int*)(self))); }
 internal static ksn.IKsnSendInfoUpdater*  gkh ( eka.ait* self ) { return (ksn.IKsnSendInfoUpdater*)(*((int*)(self))); }
-internal static eka.IMetaInfoProvider**  gkj ( eka.agk* self ) { return (eka.IMetaInfoProvider**)(self); }
-internal static eka.agk*  gkm ( eka.agk* self ) { *((int*)(self)) = 0;
+internal static eka.IMetaInfoProvider**  ObjPtrAddress ( eka.agk* self ) { return (eka.IMetaInfoProvider**)(self); }
+internal static eka.agk*  ObjPtrInit ( eka.agk* self ) { *((int*)(self)) = 0;
 return(self); }
 /// <summary>
 /// Sets the fields in order. Field 2 first gets 0x0A and is then overwritten with 0x10 before
 /// returning, so only the second value remains.
 /// </summary>
-internal static eka.stream.pt*  gkn ( eka.stream.pt* self, uint value ) { *((int*)(self)) = (int)(value);
+internal static eka.stream.pt*  InitWithHexRadix ( eka.stream.pt* self, uint value ) { *((int*)(self)) = (int)(value);
 *(((int*)(self)) + 1) = 0;
 *(((int*)(self)) + 2) = 0x0A;
 *(((int*)(self)) + 3) = -1;
@@ -44,7 +44,7 @@ return(self); }
 /// Returns the byte distance between the two pointers. The caller must keep end at or after begin,
 /// or the unsigned result wraps.
 /// </summary>
-internal static uint  gkq ( sbyte* begin, sbyte* end ) { return (uint)(end - begin); }
+internal static uint  GetByteDistance ( sbyte* begin, sbyte* end ) { return (uint)(end - begin); }
 /// <summary>
 /// Copies the range [begin, end) to out and returns the position just past the copied bytes, for
 /// chaining. An empty range skips memmove. memmove tolerates overlapping ranges.
@@ -69,19 +69,19 @@ internal static sbyte*  gku (
 	 { uint n = (uint)(end - begin);
 if (((uint)n) != 0) { memmove(@out, begin, n); }
 return(((int)n) + @out); }
-internal static eka.types.il*  gkx ( eka.types.il* _Arg ) { return (_Arg); }
+internal static eka.types.il*  Forward ( eka.types.il* _Arg ) { return (_Arg); }
 /// <summary>
 /// The self-assignment guard keeps gkw from copying a string onto itself.
 /// </summary>
-internal static eka.types.il*  gky ( eka.types.il* self, eka.types.il* other )
+internal static eka.types.il*  AssignNarrowString ( eka.types.il* self, eka.types.il* other )
 	{ if ((self) != (other)) { gkw((eka.types.il*)(self), (eka.types.il*)(other)); }
 return(self); }
 internal static eka.types.il*  gkz ( eka.types.il* self, eka.types.il* other )
 	{ if ((self) != (other)) { gkw((eka.types.il*)(self), (eka.types.il*)(other)); }
 return(self); }
-internal static eka.ajh*  gla ( eka.ajh* self ) { *((int*)(self)) = 0;
+internal static eka.ajh*  ObjPtrInit ( eka.ajh* self ) { *((int*)(self)) = 0;
 return(self); }
-internal static ksn.IKsnChecker**  gle ( eka.ajh* self ) { return (ksn.IKsnChecker**)(self); }
+internal static ksn.IKsnChecker**  ObjPtrAddress ( eka.ajh* self ) { return (ksn.IKsnChecker**)(self); }
 internal static ksn.IKsnChecker*  glf ( eka.ajh* self ) { return (ksn.IKsnChecker*)(*((int*)(self))); }
 internal static ksn.IKsnChecker*  glg ( eka.ajh* self ) { return (ksn.IKsnChecker*)(*((int*)(self))); }
 internal static eka.IAllocator*  glk (
@@ -91,7 +91,7 @@ internal static eka.IAllocator*  glk (
 /// Growing calls gll to extend the string by the difference in length. Shrinking or an equal size
 /// rewrites the stored size and the terminator at the new end, leaving the buffer in place.
 /// </summary>
-internal static void glm ( eka.types.il* self, uint new_size ) { uint n = (uint)(*(((int*)(self)) + 1));
+internal static void SetNarrowStringSize ( eka.types.il* self, uint new_size ) { uint n = (uint)(*(((int*)(self)) + 1));
 if ((new_size) > (n)) { gll(self, 0, (uint)((new_size) - (n)), 0U, n); }
 else { *(((int*)(self)) + 1) = (int)(new_size);
 *(*((sbyte**)(self)) + new_size) = 0; } }
@@ -100,7 +100,7 @@ else { *(((int*)(self)) + 1) = (int)(new_size);
 /// 12.
 /// </summary>
 internal static eka.abi_v1_allocator*  glo ( eka.types.il* self ) { return (eka.abi_v1_allocator*)(self != null ? ((byte*)(self) + 12) : null); }
-internal static eka.types.rv*  glp ( eka.types.rv* self ) { *((eka.ry**)(self)) = null;
+internal static eka.types.rv*  DeleterInit ( eka.types.rv* self ) { *((eka.ry**)(self)) = null;
 *(((eka.ry**)(self)) + 1) = null;
 *(((eka.ry**)(self)) + 2) = null;
 return(self); }
@@ -108,15 +108,15 @@ return(self); }
 /// Releases the block only when both the first and second pointers are non-null. The third pointer
 /// is passed along as the end of the range.
 /// </summary>
-internal static void glq ( eka.types.rv* self ) { uint n = (uint)(*((eka.ry**)(self)));
+internal static void DeleterRun ( eka.types.rv* self ) { uint n = (uint)(*((eka.ry**)(self)));
 if (((uint)n) != 0) { uint n_1 = (uint)(*(((eka.ry**)(self)) + 1));
 if (n_1 != 0) { ReleaseBlock((eka.abi_v1_allocator*)n_1, (sbyte*)n, (uint)(*(((eka.ry**)(self)) + 2))); } } }
-internal static sbyte*  glr (
+internal static sbyte*  NarrowCharMove (
 	sbyte* s, sbyte* p, uint n)
 	 { memmove(s, p, n);
 return(s); }
 internal static sbyte*  glt ( sbyte* _Arg ) { return (_Arg); }
-internal static void glu ( sbyte* _Left, sbyte* _Right ) { sbyte tmp;
+internal static void SwapNarrowChars ( sbyte* _Left, sbyte* _Right ) { sbyte tmp;
 tmp = *_Left;
 *_Left = *_Right;
 *_Right = tmp; }
@@ -125,7 +125,7 @@ tmp = *_Left;
 /// capacity at 8, allocator at 12 and inline buffer at 16. A pointer equal to its own inline buffer
 /// means the text is stored inline.
 /// </summary>
-internal static void glv ( eka.types.il* self, eka.types.il* other ) {
+internal static void SwapNarrowStrings ( eka.types.il* self, eka.types.il* other ) {
 sbyte* begin_target = *((sbyte**)(self));
 uint n = (uint)(*(((int*)(self)) + 1));
 sbyte* buffer_target = (sbyte*)((byte*)(self) + 16);
@@ -193,28 +193,28 @@ n_1 = n_1 - 1; }
 *begin_target = 0; }
 else { *begin_target = 0;
 *begin_source = 0; } } }
-internal static void glw (
+internal static void IgnoreException (
 	eka.detail.VoidExceptionProcessor* self,
 	eka.ResultCodeException* exception)
 	 { }
-internal static void glx (
+internal static void IgnoreException (
 	eka.detail.VoidExceptionProcessor* self,
 	eka.Exception* exception)
 	 { }
-internal static void gly (
+internal static void IgnoreException (
 	eka.detail.VoidExceptionProcessor* self,
 	std.bad_alloc* exception)
 	 { }
-internal static void glz (
+internal static void IgnoreException (
 	eka.detail.VoidExceptionProcessor* self,
 	std.length_error* exception)
 	 { }
-internal static void gma (
+internal static void IgnoreException (
 	eka.detail.VoidExceptionProcessor* self,
 	std.exception* exception)
 	 { }
 internal static eka.types.ds*  gmc ( eka.types.ds* _Arg ) { return (_Arg); }
-internal static eka.types.ds*  gme ( eka.types.ds* self, eka.types.ds* other )
+internal static eka.types.ds*  AssignEkaString ( eka.types.ds* self, eka.types.ds* other )
 	{ if ((self) != (other)) { AssignFrom((eka.types.ds*)(self), (eka.types.ds*)(other)); }
 return(self); }
 internal static eka.types.ds*  ixt ( eka.types.ds* self, eka.types.ds* other )
@@ -235,24 +235,24 @@ return(self); }
 /// <summary>
 /// Extracts the 12-bit facility field, bits 16 to 27, of an HRESULT. For 0x80070005 this yields 7.
 /// </summary>
-internal static int  gmi ( int x ) { return ((((x) >> 16) & 4095)); }
-internal static uint  gmj ( int x ) { return ((uint)((x) & 65535)); }
+internal static int  GetHResultFacility ( int x ) { return ((((x) >> 16) & 4095)); }
+internal static uint  GetHResultCode ( int x ) { return ((uint)((x) & 65535)); }
 /// <summary>
 /// This unwraps an HRESULT that carries a Win32 code. A negative value whose facility bits equal 7
 /// (0x70000) is FACILITY_WIN32, and its low 16 bits are mapped back through the table. Any other
 /// failure value becomes one fixed code. Zero or positive input returns 0.
 /// </summary>
-internal static int  gmk ( int hr )
+internal static int  ConvertHResultToEkaResult ( int hr )
 	{ int result = 0;
-if ((hr) < 0) { if (((((uint)(hr)) & 268369920U) == 458752U)) { result = (gml(((uint)(hr)) & 65535U)); }
+if ((hr) < 0) { if (((((uint)(hr)) & 268369920U) == 458752U)) { result = (ConvertWin32ErrorToEkaResult(((uint)(hr)) & 65535U)); }
 else { result = -2147417856; } }
 return(result); }
 /// <summary>
 /// Maps a Windows error code to a COM result code. A code with no table entry and only 16 bits is
 /// wrapped as HRESULT_FROM_WIN32, so 5 would become 0x80070005 if it were not listed. Wider values
-/// are treated as existing HRESULTs and go through gmk.
+/// are treated as existing HRESULTs and go through ConvertHResultToEkaResult.
 /// </summary>
-internal static int  gml ( uint value )
+internal static int  ConvertWin32ErrorToEkaResult ( uint value )
 	{ int result;
 switch (value) {
 case 0U: result = 0; break;
@@ -296,22 +296,22 @@ case 14001U: result = -2147417848; break;
 default:
 // Non-zero upper bits mean the value is already an HRESULT, so wrapping it again would corrupt the
 // facility field.
-if (((value) & 4294901760U) != 0U) { result = gmk((int)(value)); }
+if (((value) & 4294901760U) != 0U) { result = ConvertHResultToEkaResult((int)(value)); }
 else { result = ((int)(value) | (-2147024896)); }
 break; }
 return(result); }
-internal static char*  gmm ( eka.cz* self ) { return *((char**)(self)); }
-internal static char*  gmn ( eka.cz* _Cont ) { return *((char**)(_Cont)); }
-internal static char*  gmo ( eka.cz* self ) { return *((char**)(self)) + *(((uint*)(self)) + 1); }
-internal static char*  gmp ( eka.cz* _Cont ) { return *((char**)(_Cont)) + *(((uint*)(_Cont)) + 1); }
+internal static char*  GetWideStringRefBegin ( eka.cz* self ) { return *((char**)(self)); }
+internal static char*  BeginOfWideStringRef ( eka.cz* _Cont ) { return *((char**)(_Cont)); }
+internal static char*  GetWideStringRefEnd ( eka.cz* self ) { return *((char**)(self)) + *(((uint*)(self)) + 1); }
+internal static char*  EndOfWideStringRef ( eka.cz* _Cont ) { return *((char**)(_Cont)) + *(((uint*)(_Cont)) + 1); }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static bool  gmq ( char c, char d ) { return ((c) == (d)); }
+internal static bool  CharEquals ( char c, char d ) { return ((c) == (d)); }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static bool  gmr ( char c, char d ) { return ((c) < (d)); }
+internal static bool  CharLess ( char c, char d ) { return ((c) < (d)); }
 /// <summary>
 /// A three-way character comparison that returns -1, 0 or 1. The comparer argument is never read.
 /// </summary>
-internal static int  gms ( eka.cz.compare_chars_3way* comparer, char left, char right ) { int result;
+internal static int  CompareCharsThreeWay ( eka.cz.compare_chars_3way* comparer, char left, char right ) { int result;
 if ((left) == (right)) { result = 0; }
 else { int isLess = (left) < (right) ? 1 : 0;
 int sign = -1;
@@ -323,7 +323,7 @@ internal static eka.cz*  gia ( eka.cz* self, char* data, uint size )
 *(((uint*)(self)) + 1) = size;
 return(self); }
 internal static char*  gmv ( eka.types.ds* self ) { return *((char**)(self)); }
-internal static eka.cz*  gmw ( eka.types.ds* self, eka.cz* result )
+internal static eka.cz*  ToWideStringRef ( eka.types.ds* self, eka.cz* result )
 	{ *((char**)(result)) = *((char**)(self));
 *(((uint*)(result)) + 1) = *(((uint*)(self)) + 1);
 return(result); }
@@ -332,7 +332,7 @@ internal static char*  gmx ( char* _Arg ) { return (_Arg); }
 /// Swaps two characters through 16-bit reads and writes. Both pointers must be valid and aligned
 /// for a char.
 /// </summary>
-internal static void gmy ( char* _Left, char* _Right ) { char tmp;
+internal static void SwapWideChars ( char* _Left, char* _Right ) { char tmp;
 tmp = (char)(*((ushort*)(_Left)));
 *((ushort*)(_Left)) = *((ushort*)(_Right));
 *((char*)(_Right)) = tmp; }
@@ -341,7 +341,7 @@ tmp = (char)(*((ushort*)(_Left)));
 /// The field offsets and the inline buffer at byte 16 are identical, and the terminators are '\0'
 /// characters.
 /// </summary>
-internal static void gmz ( eka.types.ds* self, eka.types.ds* other ) {
+internal static void SwapEkaStrings ( eka.types.ds* self, eka.types.ds* other ) {
 char* begin_target = *((char**)(self));
 uint n = (uint)(*(((int*)(self)) + 1));
 char* buffer_target = (char*)((byte*)(self) + 16);
@@ -397,49 +397,49 @@ n_1 = n_1 - 1; }
 *begin_target = '\0'; }
 else { *begin_target = '\0';
 *begin_source = '\0'; } } }
-internal static uint*  gna ( uint* _Arg ) { return (_Arg); }
-internal static void gnb ( uint* _Left, uint* _Right ) { uint tmp;
+internal static uint*  Forward ( uint* _Arg ) { return (_Arg); }
+internal static void SwapUInts ( uint* _Left, uint* _Right ) { uint tmp;
 tmp = (uint)(*((int*)(_Left)));
 *((int*)(_Left)) = *((int*)(_Right));
 *((int*)(_Right)) = (int)(tmp);  }
-internal static NonCopyable*  gnc ( NonCopyable* self ) { return (self); }
-internal static CriticalSection*  gnd ( CriticalSection* self ) { InitializeCriticalSection((_RTL_CRITICAL_SECTION*)(self));
+internal static NonCopyable*  AsNonCopyable ( NonCopyable* self ) { return (self); }
+internal static CriticalSection*  ConstructCriticalSection ( CriticalSection* self ) { InitializeCriticalSection((_RTL_CRITICAL_SECTION*)(self));
 return(self); }
-internal static void gne ( CriticalSection* self ) { DeleteCriticalSection((_RTL_CRITICAL_SECTION*)(self)); }
+internal static void DestroyCriticalSection ( CriticalSection* self ) { DeleteCriticalSection((_RTL_CRITICAL_SECTION*)(self)); }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static bool  gnf ( CriticalSection* self )
+internal static bool  TryLockCriticalSection ( CriticalSection* self )
 	{ bool result;
 if ((TryEnterCriticalSection((_RTL_CRITICAL_SECTION*)(self))) == (0)) { result = ((bool)(false)); }
 else { result = ((bool)(true)); }
 return(result); }
-internal static void gng ( CriticalSection* self ) { LeaveCriticalSection((_RTL_CRITICAL_SECTION*)(self)); }
-internal static antimalware.avs.IDetectByMetaActionResponse*  gnl ( antimalware.avs.IDetectByMetaActionResponse* self ) { return (self); }
+internal static void UnlockCriticalSection ( CriticalSection* self ) { LeaveCriticalSection((_RTL_CRITICAL_SECTION*)(self)); }
+internal static antimalware.avs.IDetectByMetaActionResponse*  AsDetectByMetaActionResponse ( antimalware.avs.IDetectByMetaActionResponse* self ) { return (self); }
 /// <summary>
 /// Fails fast on re-entry. The check runs only when the flag byte at offset 44 is clear. If a
 /// function is stored at offset 0, it runs before the throw, and the exception is raised on every
 /// path through the check.
 /// </summary>
-internal static void gno ( ConcurrencyGuard* self ) { if ((*((byte*)(self) + 44)) == (0)) { if (IsNotNull((std.ale*)(self), null)) { grb((std.all*)(self)); }
+internal static void CheckConcurrentExecution ( ConcurrencyGuard* self ) { if ((*((byte*)(self) + 44)) == (0)) { if (IsNotNull((std.ale*)(self), null)) { grb((std.all*)(self)); }
 throw new InvalidOperationException("Concurrent execution of the code is not expected."); } }
-internal static void gnp ( std.ale* self ) { gse((std.all*)(self)); }
-internal static antimalware.facade.server.IProcessingNotifications*  gnr ( antimalware.facade.server.IProcessingNotifications* self ) { return (self); }
-internal static antimalware.facade.server.IDetectByMetaInfoNotifications2*  gns ( antimalware.facade.server.IDetectByMetaInfoNotifications2* self ) { return (self); }
-internal static antimalware.facade.server.IDetectByMetaInfoNotifications*  gnt ( antimalware.facade.server.IDetectByMetaInfoNotifications* self ) { return (self); }
-internal static antimalware.avs.IDetectByMetaActionRequest*  gnu ( antimalware.avs.IDetectByMetaActionRequest* self ) { return (self); }
+internal static void DestroyFunction ( std.ale* self ) { gse((std.all*)(self)); }
+internal static antimalware.facade.server.IProcessingNotifications*  AsProcessingNotifications ( antimalware.facade.server.IProcessingNotifications* self ) { return (self); }
+internal static antimalware.facade.server.IDetectByMetaInfoNotifications2*  AsDetectByMetaInfoNotifications2 ( antimalware.facade.server.IDetectByMetaInfoNotifications2* self ) { return (self); }
+internal static antimalware.facade.server.IDetectByMetaInfoNotifications*  AsDetectByMetaInfoNotifications ( antimalware.facade.server.IDetectByMetaInfoNotifications* self ) { return (self); }
+internal static antimalware.avs.IDetectByMetaActionRequest*  AsDetectByMetaActionRequest ( antimalware.avs.IDetectByMetaActionRequest* self ) { return (self); }
 /// <summary>
 /// Stores the tracer, result builder, format set and object id into managed-handle fields at
 /// offsets 36, 24, 28 and 32.
 /// </summary>
-internal static void gnv ( Enterprise.AmPDK.Interop.NotificationsHandler* self, IEkaTracer tracer, IAntivirusEngineResultBuilder engineResultBuilder, ICollection<uint> formatsToDetect, string objectId ) { SetTracerRoot((msclr.kl*)((byte*)(self) + 36), tracer);
+internal static void InitializeNotificationsHandler ( Enterprise.AmPDK.Interop.NotificationsHandler* self, IEkaTracer tracer, IAntivirusEngineResultBuilder engineResultBuilder, ICollection<uint> formatsToDetect, string objectId ) { SetTracerRoot((msclr.kl*)((byte*)(self) + 36), tracer);
 SetTarget((msclr.alo*)((byte*)(self) + 24), engineResultBuilder);
 SetTarget((msclr.aln*)((byte*)(self) + 28), formatsToDetect);
 SetTarget((msclr.alm*)((byte*)(self) + 32), objectId); }
-internal static void gnx ( std.alf* self ) { gry((std.alk*)(self)); }
+internal static void DestroyFunction ( std.alf* self ) { gry((std.alk*)(self)); }
 /// <summary>
 /// Captures the handler, the object info and the text by pointer, not by copy. The pointed-to data
 /// must outlive the callback that reads it.
 /// </summary>
-internal static Enterprise.AmPDK.Interop.o.__l2.akg*  gob (
+internal static Enterprise.AmPDK.Interop.o.__l2.akg*  InitClosure (
 	Enterprise.AmPDK.Interop.o.__l2.akg* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	eka.types.ds* text)
@@ -447,7 +447,7 @@ internal static Enterprise.AmPDK.Interop.o.__l2.akg*  gob (
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(text);
 return(self); }
-internal static Enterprise.AmPDK.Interop.ab.__l2.aki*  gog (
+internal static Enterprise.AmPDK.Interop.ab.__l2.aki*  InitClosure (
 	Enterprise.AmPDK.Interop.ab.__l2.aki* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	eka.types.ds* text)
@@ -455,7 +455,7 @@ internal static Enterprise.AmPDK.Interop.ab.__l2.aki*  gog (
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(text);
 return(self); }
-internal static Enterprise.AmPDK.Interop.ac.__l2.akk*  goj (
+internal static Enterprise.AmPDK.Interop.ac.__l2.akk*  InitClosure (
 	Enterprise.AmPDK.Interop.ac.__l2.akk* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	eka.ry* data)
@@ -463,7 +463,7 @@ internal static Enterprise.AmPDK.Interop.ac.__l2.akk*  goj (
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(data);
 return(self); }
-internal static Enterprise.AmPDK.Interop.u.__l2.akm*  gom (
+internal static Enterprise.AmPDK.Interop.u.__l2.akm*  InitClosure (
 	Enterprise.AmPDK.Interop.u.__l2.akm* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	antimalware.facade.server.VerdictInfo* verdictInfo)
@@ -471,7 +471,7 @@ internal static Enterprise.AmPDK.Interop.u.__l2.akm*  gom (
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(verdictInfo);
 return(self); }
-internal static Enterprise.AmPDK.Interop.y.__l2.ako*  gop (
+internal static Enterprise.AmPDK.Interop.y.__l2.ako*  InitClosure (
 	Enterprise.AmPDK.Interop.y.__l2.ako* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	antimalware.facade.server.VerdictInfo* verdictInfo)
@@ -479,7 +479,7 @@ internal static Enterprise.AmPDK.Interop.y.__l2.ako*  gop (
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(verdictInfo);
 return(self); }
-internal static Enterprise.AmPDK.Interop.aa.__l2.akp*  gos (
+internal static Enterprise.AmPDK.Interop.aa.__l2.akp*  InitClosure (
 	Enterprise.AmPDK.Interop.aa.__l2.akp* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	antimalware.ProcessingErrorInfo* errorInfo)
@@ -491,12 +491,12 @@ return(self); }
 /// Forwards a timeout for the captured object to the result builder held at offset 24 of the
 /// handler.
 /// </summary>
-internal static void gou ( Enterprise.AmPDK.Interop.ad.__l2.akq* self ) { Dereference((msclr.alo*)((byte*)(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self))) + 24)).OnTimeout(GetObjectPath(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)), *(((antimalware.ObjectInfo**)(self)) + 1))); }
-internal static Enterprise.AmPDK.Interop.ad.__l2.akq*  gov (
+internal static void InvokeClosure ( Enterprise.AmPDK.Interop.ad.__l2.akq* self ) { Dereference((msclr.alo*)((byte*)(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self))) + 24)).OnTimeout(GetObjectPath(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)), *(((antimalware.ObjectInfo**)(self)) + 1))); }
+internal static Enterprise.AmPDK.Interop.ad.__l2.akq*  InitClosure (
 	Enterprise.AmPDK.Interop.ad.__l2.akq* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo)
 	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 return(self); }
-internal static void gox ( Enterprise.AmPDK.Interop.z.__l2.akr* self ) { Dereference((msclr.alo*)((byte*)(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self))) + 24)).OnDisinfected(GetObjectPath(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)), *(((antimalware.ObjectInfo**)(self)) + 1))); }
+internal static void InvokeClosure ( Enterprise.AmPDK.Interop.z.__l2.akr* self ) { Dereference((msclr.alo*)((byte*)(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self))) + 24)).OnDisinfected(GetObjectPath(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)), *(((antimalware.ObjectInfo**)(self)) + 1))); }
 }

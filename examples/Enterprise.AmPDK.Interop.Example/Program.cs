@@ -28,13 +28,13 @@ internal static unsafe class Program
         Console.WriteLine("sha256(\"abc\"): " + Hex(sha256, 32));
         Console.WriteLine("md5(\"abc\"): " + Hex(md5, 16));
 
-        // The handler's gcroot slots, filled as its constructor and gnv do.
+        // The handler's gcroot slots, filled as its constructor and InitializeNotificationsHandler do.
         var handler = (NotificationsHandler*)Marshal.AllocHGlobal(sizeof(NotificationsHandler));
         Module1.AllocHandle((msclr.alo*)((byte*)handler + 24));
         Module1.AllocHandle((msclr.aln*)((byte*)handler + 28));
         Module1.AllocHandle((msclr.alm*)((byte*)handler + 32));
         Module1.InitializeTracerRoot((msclr.kl*)((byte*)handler + 36));
-        Module1.gnv(handler, null, new PrintingResultBuilder(), null, @"C:\AV\");
+        Module1.InitializeNotificationsHandler(handler, null, new PrintingResultBuilder(), null, @"C:\AV\");
 
         // The engine reports a deleted object: its closure is stored in a std::function and called.
         antimalware.ObjectInfo info;

@@ -121,16 +121,16 @@ public unsafe class FacadeAndResultCodeTests
     [InlineData(0x00010000u, 0u)]
     public void WindowsCode_MapsToEkaResult(uint code, uint result)
     {
-        Assert.Equal(unchecked((int)result), Module1.gml(code));
+        Assert.Equal(unchecked((int)result), Module1.ConvertWin32ErrorToEkaResult(code));
     }
 
     [Fact]
     public void Win32Result_UnwrapsOnlyFacilityWin32()
     {
-        Assert.Equal(unchecked((int)0x80000045), Module1.gmk(unchecked((int)0x80070005)));
-        Assert.Equal(unchecked((int)0x800704D2), Module1.gmk(unchecked((int)0x800704D2)));
-        Assert.Equal(unchecked((int)0x80010100), Module1.gmk(unchecked((int)0x80170005)));
-        Assert.Equal(0, Module1.gmk(0x00070005));
+        Assert.Equal(unchecked((int)0x80000045), Module1.ConvertHResultToEkaResult(unchecked((int)0x80070005)));
+        Assert.Equal(unchecked((int)0x800704D2), Module1.ConvertHResultToEkaResult(unchecked((int)0x800704D2)));
+        Assert.Equal(unchecked((int)0x80010100), Module1.ConvertHResultToEkaResult(unchecked((int)0x80170005)));
+        Assert.Equal(0, Module1.ConvertHResultToEkaResult(0x00070005));
     }
 
     [Fact]

@@ -84,14 +84,14 @@ public unsafe class MemoryTests
     public void CriticalSection_IsReentrantForItsOwnerOnly()
     {
         var cs = (CriticalSection*)Native.Alloc(24);
-        Module1.gnd(cs);
-        Assert.True(Module1.gnf(cs));
-        Assert.True(Module1.gnf(cs));
-        Module1.gng(cs);
+        Module1.ConstructCriticalSection(cs);
+        Assert.True(Module1.TryLockCriticalSection(cs));
+        Assert.True(Module1.TryLockCriticalSection(cs));
+        Module1.UnlockCriticalSection(cs);
         Assert.False(EnterOnOtherThread((IntPtr)cs));
-        Module1.gng(cs);
+        Module1.UnlockCriticalSection(cs);
         Assert.True(EnterOnOtherThread((IntPtr)cs));
-        Module1.gne(cs);
+        Module1.DestroyCriticalSection(cs);
     }
 
     /// <summary>
@@ -105,9 +105,9 @@ public unsafe class MemoryTests
         {
             try
             {
-                entered = Module1.gnf((CriticalSection*)cs);
+                entered = Module1.TryLockCriticalSection((CriticalSection*)cs);
                 if (entered)
-                    Module1.gng((CriticalSection*)cs);
+                    Module1.UnlockCriticalSection((CriticalSection*)cs);
             }
             catch (Exception e)
             {
@@ -129,18 +129,18 @@ public unsafe class MemoryTests
     public void ConcurrencyGuard_RunsItsFunctionAndThrowsUnlessFlagged()
     {
         var guard = (IntPtr)Native.Alloc(48);
-        var empty = Assert.Throws<InvalidOperationException>(() => Module1.gno((ConcurrencyGuard*)guard));
+        var empty = Assert.Throws<InvalidOperationException>(() => Module1.CheckConcurrentExecution((ConcurrencyGuard*)guard));
         Assert.Contains("Concurrent", empty.Message);
 
         var impl = (std.alr*)Native.Alloc(8);
         impl->_vfptr = std.FuncImplTable.Make((void*)(delegate*<std.alr*, void>)&Called, null, null);
         ((std.ale*)guard)->_Impl = impl;
         calls = 0;
-        Assert.Throws<InvalidOperationException>(() => Module1.gno((ConcurrencyGuard*)guard));
+        Assert.Throws<InvalidOperationException>(() => Module1.CheckConcurrentExecution((ConcurrencyGuard*)guard));
         Assert.Equal(1, calls);
 
         ((byte*)guard)[44] = 1;
-        Module1.gno((ConcurrencyGuard*)guard);
+        Module1.CheckConcurrentExecution((ConcurrencyGuard*)guard);
         Assert.Equal(1, calls);
     }
 }

@@ -18,7 +18,7 @@ public unsafe class NotificationTests
         byte* deleted = Function(std.amd.vftable);
         Module1.InitClosure(&((std.amd*)deleted)->_Callee, handler, info);
         byte* timeout = Function(std.amf.vftable);
-        Module1.gov(&((std.amf*)timeout)->_Callee, handler, info);
+        Module1.InitClosure(&((std.amf*)timeout)->_Callee, handler, info);
         byte* disinfected = Function(std.ame.vftable);
         Module1.InitClosure(&((std.ame*)disinfected)->_Callee, handler, info);
 
@@ -39,17 +39,17 @@ public unsafe class NotificationTests
         string at = ((IntPtr)data).ToString();
 
         byte* text = Function(std.aml.vftable);
-        Module1.gob(&((std.aml*)text)->_Callee, handler, info, Native.NewWide("a text"));
+        Module1.InitClosure(&((std.aml*)text)->_Callee, handler, info, Native.NewWide("a text"));
         byte* renamed = Function(std.amk.vftable);
-        Module1.gog(&((std.amk*)renamed)->_Callee, handler, info, Native.NewWide("y.bin"));
+        Module1.InitClosure(&((std.amk*)renamed)->_Callee, handler, info, Native.NewWide("y.bin"));
         byte* objectData = Function(std.amj.vftable);
-        Module1.goj(&((std.amj*)objectData)->_Callee, handler, info, (eka.ry*)data);
+        Module1.InitClosure(&((std.amj*)objectData)->_Callee, handler, info, (eka.ry*)data);
         byte* detected = Function(std.ami.vftable);
-        Module1.gom(&((std.ami*)detected)->_Callee, handler, info, (antimalware.facade.server.VerdictInfo*)data);
+        Module1.InitClosure(&((std.ami*)detected)->_Callee, handler, info, (antimalware.facade.server.VerdictInfo*)data);
         byte* suspicious = Function(std.amh.vftable);
-        Module1.gop(&((std.amh*)suspicious)->_Callee, handler, info, (antimalware.facade.server.VerdictInfo*)data);
+        Module1.InitClosure(&((std.amh*)suspicious)->_Callee, handler, info, (antimalware.facade.server.VerdictInfo*)data);
         byte* error = Function(std.amg.vftable);
-        Module1.gos(&((std.amg*)error)->_Callee, handler, info, (antimalware.ProcessingErrorInfo*)data);
+        Module1.InitClosure(&((std.amg*)error)->_Callee, handler, info, (antimalware.ProcessingErrorInfo*)data);
         byte* nothing = Function(std.alv.vftable);
         Module1.InitClosure(&((std.alv*)nothing)->_Callee, handler);
         foreach (byte* function in new[] { text, renamed, objectData, detected, suspicious, error, nothing })
@@ -130,7 +130,7 @@ public unsafe class NotificationTests
         Module1.AllocHandle((msclr.aln*)((byte*)handler + 28));
         Module1.AllocHandle((msclr.alm*)((byte*)handler + 32));
         Module1.InitializeTracerRoot((msclr.kl*)((byte*)handler + 36));
-        Module1.gnv(handler, null, builder, null, Directory);
+        Module1.InitializeNotificationsHandler(handler, null, builder, null, Directory);
         return handler;
     }
 

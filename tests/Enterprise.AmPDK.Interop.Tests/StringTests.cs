@@ -41,7 +41,7 @@ internal static unsafe class EkaText
         view._begin = Native.Ascii(text);
         view._size = (uint)text.Length;
         view._capacity = 0;
-        Module1.gky(s, &view);
+        Module1.AssignNarrowString(s, &view);
         return s;
     }
 }
@@ -62,11 +62,11 @@ public unsafe class StringTests
         var alloc = new RecordingAllocator();
         eka.types.ds* path = Native.NewWide(alloc);
         eka.types.ds* name = Native.NewWide("x.bin", alloc);
-        Module1.gme(path, Native.NewWide("C:\\AV\\"));
+        Module1.AssignEkaString(path, Native.NewWide("C:\\AV\\"));
         Module1.AppendChars(path, name->_Myptr, name->_M_size);
         Assert.True(Module1.StringEquals(path, Literal("C:\\AV\\x.bin")));
         Assert.Equal(-1, Module1.CompareString(name, Literal("y")));
-        Module1.gmz(path, name);
+        Module1.SwapEkaStrings(path, name);
         Assert.Equal("x.bin", EkaText.Of(path));
         Assert.Equal("C:\\AV\\x.bin", EkaText.Of(name));
         Module1.epz(path);
@@ -80,24 +80,24 @@ public unsafe class StringTests
     {
         var alloc = new RecordingAllocator();
         eka.types.ds* wide = Native.NewWide(alloc);
-        Module1.gme(wide, Native.NewWide("1234567"));
+        Module1.AssignEkaString(wide, Native.NewWide("1234567"));
         Assert.True(EkaText.Inline(wide));
-        Module1.gme(wide, Native.NewWide("12345678"));
+        Module1.AssignEkaString(wide, Native.NewWide("12345678"));
         Assert.False(EkaText.Inline(wide));
         Assert.Equal("12345678", EkaText.Of(wide));
         char* block = wide->_Myptr;
-        Module1.gme(wide, Native.NewWide("ab"));
+        Module1.AssignEkaString(wide, Native.NewWide("ab"));
         Assert.Equal("ab", EkaText.Of(wide));
         Assert.True(block == wide->_Myptr);
 
         eka.types.il* narrow = Native.NewNarrow(alloc);
-        Module1.gky(narrow, EkaText.NewNarrow("123456789012345"));
+        Module1.AssignNarrowString(narrow, EkaText.NewNarrow("123456789012345"));
         Assert.True(EkaText.Inline(narrow));
-        Module1.gky(narrow, EkaText.NewNarrow("1234567890123456"));
+        Module1.AssignNarrowString(narrow, EkaText.NewNarrow("1234567890123456"));
         Assert.False(EkaText.Inline(narrow));
         Assert.Equal("1234567890123456", EkaText.Of(narrow));
         sbyte* bytes = narrow->_begin;
-        Module1.gky(narrow, EkaText.NewNarrow("ab"));
+        Module1.AssignNarrowString(narrow, EkaText.NewNarrow("ab"));
         Assert.Equal("ab", EkaText.Of(narrow));
         Assert.True(bytes == narrow->_begin);
 
@@ -147,10 +147,10 @@ public unsafe class StringTests
         Assert.Equal("a", EkaText.Of(wide));
 
         eka.types.il* narrow = EkaText.NewNarrow("ab");
-        Module1.glm(narrow, 17);
+        Module1.SetNarrowStringSize(narrow, 17);
         Assert.Equal("ab" + new string('\0', 15), EkaText.Of(narrow));
         sbyte* bytes = narrow->_begin;
-        Module1.glm(narrow, 1);
+        Module1.SetNarrowStringSize(narrow, 1);
         Assert.Equal(1u, narrow->_size);
         Assert.Equal("a", new string(narrow->_begin));
         Assert.True(bytes == narrow->_begin);
@@ -173,7 +173,7 @@ public unsafe class StringTests
         var right = new RecordingAllocator();
         eka.types.ds* wa = Native.NewWide(a, left);
         eka.types.ds* wb = Native.NewWide(b, right);
-        Module1.gmz(wa, wb);
+        Module1.SwapEkaStrings(wa, wb);
         Assert.Equal(b, EkaText.Of(wa));
         Assert.Equal(a, EkaText.Of(wb));
         Assert.Equal(b.Length <= 7, EkaText.Inline(wa));
@@ -181,7 +181,7 @@ public unsafe class StringTests
 
         eka.types.il* na = EkaText.NewNarrow(a, left);
         eka.types.il* nb = EkaText.NewNarrow(b, right);
-        Module1.glv(na, nb);
+        Module1.SwapNarrowStrings(na, nb);
         Assert.Equal(b, EkaText.Of(na));
         Assert.Equal(a, EkaText.Of(nb));
         Assert.Equal(b.Length <= 15, EkaText.Inline(na));
