@@ -164,7 +164,7 @@ internal partial class Module1
                 ++end;
             while (*end != 0);
         }
-        return dqh(str, _Ptr, (uint)(end - _Ptr));
+        return StringAssignChars(str, _Ptr, (uint)(end - _Ptr));
     }
 
     internal static unsafe void ReleaseFakeProxy(std._Fake_proxy_ptr_impl* proxy)
@@ -289,7 +289,7 @@ internal partial class Module1
                 ++end;
             while (*end != 0);
         }
-        return drc(str, _Ptr, (uint)(end - _Ptr));
+        return StringAppendChars(str, _Ptr, (uint)(end - _Ptr));
     }
 
     internal static unsafe uint* MaxOf(uint* _Left, uint* _Right)
@@ -329,11 +329,11 @@ internal partial class Module1
 
         // Pads the request by 35 bytes: 31 of slack to reach a 32-byte boundary, plus 4 to hold
         // the original pointer just below the aligned block. If adding the padding wraps around
-        // uint, size is no larger than _Bytes, and drp() is called before any allocation is made.
+        // uint, size is no larger than _Bytes, and ThrowBadArrayNewLength() is called before any allocation is made.
         size = _Bytes + 35;
         if (size <= _Bytes)
         {
-            drp();
+            ThrowBadArrayNewLength();
         }
         raw = @new(size);
         if (raw != null)
@@ -415,13 +415,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The allocator is copied into offset 12 of the holder with dsv. InitViewAllocator uses the
+    /// The allocator is copied into offset 12 of the holder with CopyConstructAllocator. InitViewAllocator uses the
     /// same offset.
     /// </summary>
     internal static unsafe eka.types.he* InitHolderAllocator(eka.types.he* holder, eka.abi_v1_allocator* allocator)
     {
         eka.abi_v1_allocator* target = (eka.abi_v1_allocator*)((byte*)holder + 12);
-        dsv((eka.dr*)target, (eka.dr*)allocator);
+        CopyConstructAllocator((eka.dr*)target, (eka.dr*)allocator);
         return holder;
     }
 
@@ -557,14 +557,14 @@ internal partial class Module1
 
     internal static unsafe eka.abi_v1_allocator* CopyAbiAllocator(eka.abi_v1_allocator* target, eka.abi_v1_allocator* source)
     {
-        dsv((eka.dr*)target, (eka.dr*)source);
+        CopyConstructAllocator((eka.dr*)target, (eka.dr*)source);
         return target;
     }
 
     internal static unsafe eka.types.hg* InitViewAllocator(eka.types.hg* holder, eka.abi_v1_allocator* allocator)
     {
         eka.abi_v1_allocator* target = (eka.abi_v1_allocator*)((byte*)holder + 12);
-        dsv((eka.dr*)target, (eka.dr*)allocator);
+        CopyConstructAllocator((eka.dr*)target, (eka.dr*)allocator);
         return holder;
     }
 
@@ -637,7 +637,7 @@ internal partial class Module1
         {
             allocator = *(eka.abi_v1_allocator**)((byte*)deleter + 4);
             if (allocator != null)
-                inq(allocator, data, *(uint*)((byte*)deleter + 8));
+                AbiFreeWideChars(allocator, data, *(uint*)((byte*)deleter + 8));
         }
     }
 
@@ -693,8 +693,8 @@ internal partial class Module1
         else
             allocator = null;
         // One extra character is reserved for the terminator, and release sizes must use the same
-        // capacity + 1. A null str passes a null allocator on to ino.
-        return ino((eka.abi_v1_allocator*)allocator, capacity + 1);
+        // capacity + 1. A null str passes a null allocator on to AbiAllocateWideChars.
+        return AbiAllocateWideChars((eka.abi_v1_allocator*)allocator, capacity + 1);
     }
 
     internal static unsafe void* StorageAddressConst(eka.types.hi* storage)
@@ -727,7 +727,7 @@ internal partial class Module1
         {
             oldAllocator = *(eka.abi_v1_allocator**)((byte*)deleter + 4);
             if (oldAllocator != null)
-                inq(oldAllocator, oldData, *(uint*)((byte*)deleter + 8));
+                AbiFreeWideChars(oldAllocator, oldData, *(uint*)((byte*)deleter + 8));
         }
         *(char**)deleter = data;
         *(eka.abi_v1_allocator**)((byte*)deleter + 4) = alloc;
@@ -793,7 +793,7 @@ internal partial class Module1
                 *(uint*)((byte*)deleter + 8) = capacity + 1;
             }
             else
-                inq((eka.abi_v1_allocator*)((byte*)str + 12), *(char**)str, capacity + 1);
+                AbiFreeWideChars((eka.abi_v1_allocator*)((byte*)str + 12), *(char**)str, capacity + 1);
         }
     }
 
@@ -895,7 +895,7 @@ internal partial class Module1
     {
         // The engine settings are embedded at offset 4 of the facade settings and are destroyed in
         // place.
-        dwg((avengine.EngineSettings*)((byte*)settings + 4));
+        DestroyEngineSettings((avengine.EngineSettings*)((byte*)settings + 4));
     }
 
     internal static unsafe app_core.service_manager.IDataStorageHandler* DataStorageHandlerPtrGet(eka.jx* holder)
@@ -1004,7 +1004,7 @@ internal partial class Module1
 
     internal static unsafe eka.jp* ConstructServiceProvider(eka.jp* provider, eka.IServiceLocator* sl)
     {
-        ead((eka.jr*)provider, sl);
+        InitServiceLocatorBase((eka.jr*)provider, sl);
         return provider;
     }
 
@@ -1038,7 +1038,7 @@ internal partial class Module1
     {
         if (ptr != null)
         {
-            eqf(ptr);
+            FreeNarrowStringBlock(ptr);
             @delete((void*)ptr, 32);
         }
     }
@@ -1088,7 +1088,7 @@ internal partial class Module1
 
     internal static unsafe eka.jq* ConstructServiceConsumer(eka.jq* consumer, eka.IServiceLocator* locator)
     {
-        ead((eka.jr*)consumer, locator);
+        InitServiceLocatorBase((eka.jr*)consumer, locator);
         return consumer;
     }
 

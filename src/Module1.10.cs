@@ -66,7 +66,7 @@ internal partial class Module1
     }
 
     internal static unsafe void DestroyFunction(std.alg* function) {
-        grt((std.alj*)function);
+        TidyFunction((std.alj*)function);
     }
 
     internal static unsafe Enterprise.AmPDK.Interop.af.__l2.aku* InitClosure(Enterprise.AmPDK.Interop.af.__l2.aku* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo, uint* result) {
@@ -95,7 +95,7 @@ internal partial class Module1
     /// show up in the result.
     /// </summary>
     internal static unsafe eka.result_code.RtlSuccessCode InvokeClosure(Enterprise.AmPDK.Interop.k.__l2.akx* closure) {
-        grb((std.all*)closure->callback);
+        InvokeFunction((std.all*)closure->callback);
         return eka.result_code.RtlSuccessCode.Success;
     }
 
@@ -138,7 +138,7 @@ internal partial class Module1
     }
 
     internal static unsafe void InvokeClosure(Enterprise.AmPDK.Interop.m.__l2.ald* closure) {
-        gqe(closure->_This);
+        NoopHandlerClosure(closure->_This);
     }
 
     internal static unsafe Enterprise.AmPDK.Interop.m.__l2.ald* InitClosure(Enterprise.AmPDK.Interop.m.__l2.ald* closure, NotificationsHandler* _This) {
@@ -177,11 +177,11 @@ internal partial class Module1
     }
 
     internal static unsafe void DestroyFunction(std.alj* function) {
-        grt(function);
+        TidyFunction(function);
     }
 
     internal static unsafe void DestroyFunction(std.alk* function) {
-        gry(function);
+        TidyFunction(function);
     }
 
     /// <summary>
@@ -193,7 +193,7 @@ internal partial class Module1
     }
 
     internal static unsafe void DestroyFunction(std.all* function) {
-        gse(function);
+        TidyFunction(function);
     }
 
     [SecuritySafeCritical]
@@ -359,7 +359,7 @@ internal partial class Module1
     /// that layout.
     /// </summary>
     internal static unsafe void Swap(std.ale* function, std.ale* _Right) {
-        gsp((std.all*)function, (std.all*)_Right);
+        SwapFunctions((std.all*)function, (std.all*)_Right);
     }
 
     internal static unsafe std.alr* GetImpl(std.all* function) {
@@ -431,7 +431,7 @@ internal partial class Module1
 
     internal static unsafe eka.detail.TraceStream2* Write(eka.detail.TraceStream2* os, eka.types.ds* str) {
         // The size is cut to 32 bits before it is passed to the trace output.
-        ezt(os, 0, 0u, str->_Myptr, (uint)str->_M_size);
+        TraceWritePaddedWide(os, 0, 0u, str->_Myptr, (uint)str->_M_size);
         return os;
     }
 
@@ -445,7 +445,7 @@ internal partial class Module1
         if (8u <= (uint)str->_Myres) {
             text = str->_Bx._Ptr;
         }
-        ezt(os, 0, 0u, text, size);
+        TraceWritePaddedWide(os, 0, 0u, text, size);
         return os;
     }
 
@@ -551,7 +551,7 @@ internal partial class Module1
     }
 
     internal static unsafe void DoCall(std.alv* impl) {
-        gqe(impl->_Callee._This);
+        NoopHandlerClosure(impl->_Callee._This);
     }
 
     internal static unsafe void DeleteImpl(std.alw* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
@@ -582,7 +582,7 @@ internal partial class Module1
     }
 
     internal static unsafe int DoCall(std.alx* impl) {
-        return gqa(&impl->_Callee);
+        return RespondDetectByMetaAction(&impl->_Callee);
     }
 
     internal static unsafe void DeleteImpl(std.aly* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
@@ -599,7 +599,7 @@ internal partial class Module1
     /// Runs the stored callback and always returns 0, ignoring what the callback yields.
     /// </summary>
     internal static unsafe int DoCall(std.aly* impl) {
-        grb((std.all*)impl->_Callee.callback);
+        InvokeFunction((std.all*)impl->_Callee.callback);
         return 0;
     }
 
@@ -614,7 +614,7 @@ internal partial class Module1
     }
 
     internal static unsafe ContentFilteringDetectAction DoCall(std.alz* impl) {
-        return gpu(&impl->_Callee);
+        return InvokeCheckEmbeddedContent(&impl->_Callee);
     }
 
     internal static unsafe void DeleteImpl(std.ama* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
@@ -628,7 +628,7 @@ internal partial class Module1
     }
 
     internal static unsafe ContentFilteringDetectAction DoCall(std.ama* impl) {
-        return gpr(&impl->_Callee);
+        return InvokeCheckContent(&impl->_Callee);
     }
 
     internal static unsafe void DeleteImpl(std.amb* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
@@ -642,7 +642,7 @@ internal partial class Module1
     }
 
     internal static unsafe ContentFilteringDetectAction DoCall(std.amb* impl) {
-        return gpo(&impl->_Callee);
+        return InvokeCheckFormat(&impl->_Callee);
     }
 
     internal static unsafe void DeleteImpl(std.amc* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
@@ -656,7 +656,7 @@ internal partial class Module1
     }
 
     internal static unsafe ContentFilteringDetectAction DoCall(std.amc* impl) {
-        return gpk(&impl->_Callee);
+        return InvokeCheckNamedContent(&impl->_Callee);
     }
 
     internal static unsafe void DeleteImpl(std.amd* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
@@ -712,7 +712,7 @@ internal partial class Module1
     }
 
     internal static unsafe void DoCall(std.amg* impl) {
-        gor(&impl->_Callee);
+        InvokeOnProcessingError(&impl->_Callee);
     }
 
     internal static unsafe void DeleteImpl(std.amh* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
@@ -726,7 +726,7 @@ internal partial class Module1
     }
 
     internal static unsafe void DoCall(std.amh* impl) {
-        goo(&impl->_Callee);
+        InvokeOnSuspicious(&impl->_Callee);
     }
 
     internal static unsafe void DeleteImpl(std.ami* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
@@ -740,7 +740,7 @@ internal partial class Module1
     }
 
     internal static unsafe void DoCall(std.ami* impl) {
-        gol(&impl->_Callee);
+        InvokeOnDetected(&impl->_Callee);
     }
 
     internal static unsafe void DeleteImpl(std.amj* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
@@ -754,7 +754,7 @@ internal partial class Module1
     }
 
     internal static unsafe void DoCall(std.amj* impl) {
-        goi(&impl->_Callee);
+        InvokeOnObjectData(&impl->_Callee);
     }
 
     internal static unsafe void DeleteImpl(std.amk* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
@@ -768,7 +768,7 @@ internal partial class Module1
     }
 
     internal static unsafe void DoCall(std.amk* impl) {
-        gof(&impl->_Callee);
+        InvokeOnObjectRenamed(&impl->_Callee);
     }
 
     internal static unsafe void DeleteImpl(std.aml* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
@@ -782,7 +782,7 @@ internal partial class Module1
     }
 
     internal static unsafe void DoCall(std.aml* impl) {
-        goa(&impl->_Callee);
+        InvokeOnObjectText(&impl->_Callee);
     }
 
     /// <summary>

@@ -135,7 +135,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DisposeAld(Enterprise.AmPDK.Interop.m.__l2.ald* value)
     {
-        gqe(value->_This);
+        NoopHandlerClosure(value->_This);
     }
     internal static unsafe Enterprise.AmPDK.Interop.l.__l2.alc* AddressOfAlc(Enterprise.AmPDK.Interop.l.__l2.alc* value)
     {
@@ -151,7 +151,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe int DisposeAla(Enterprise.AmPDK.Interop.j.__l2.ala* value)
     {
-        return gqa(value);
+        return RespondDetectByMetaAction(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.k.__l2.akx* AddressOfAkx(Enterprise.AmPDK.Interop.k.__l2.akx* value)
     {
@@ -159,8 +159,8 @@ internal unsafe partial class Module1
     }
     internal static unsafe int DisposeAkx(Enterprise.AmPDK.Interop.k.__l2.akx* value)
     {
-        // Runs the stored callback through grb and always returns 0, whatever the callback does.
-        grb((std.all*)value->callback);
+        // Runs the stored callback through InvokeFunction and always returns 0, whatever the callback does.
+        InvokeFunction((std.all*)value->callback);
         return 0;
     }
     internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.akw* AddressOfAkw(Enterprise.AmPDK.Interop.ah.__l2.akw* value)
@@ -169,7 +169,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe ContentFilteringDetectAction DisposeAkw(Enterprise.AmPDK.Interop.ah.__l2.akw* value)
     {
-        return gpu(value);
+        return InvokeCheckEmbeddedContent(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.akv* AddressOfAkv(Enterprise.AmPDK.Interop.ae.__l2.akv* value)
     {
@@ -177,7 +177,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe ContentFilteringDetectAction DisposeAkv(Enterprise.AmPDK.Interop.ae.__l2.akv* value)
     {
-        return gpr(value);
+        return InvokeCheckContent(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.af.__l2.aku* AddressOfAku(Enterprise.AmPDK.Interop.af.__l2.aku* value)
     {
@@ -185,7 +185,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe ContentFilteringDetectAction DisposeAku(Enterprise.AmPDK.Interop.af.__l2.aku* value)
     {
-        return gpo(value);
+        return InvokeCheckFormat(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.akt* AddressOfAkt(Enterprise.AmPDK.Interop.ag.__l2.akt* value)
     {
@@ -193,7 +193,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe ContentFilteringDetectAction DisposeAkt(Enterprise.AmPDK.Interop.ag.__l2.akt* value)
     {
-        return gpk(value);
+        return InvokeCheckNamedContent(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.q.__l2.aks* AddressOfAks(Enterprise.AmPDK.Interop.q.__l2.aks* value)
     {
@@ -225,7 +225,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DisposeAkp(Enterprise.AmPDK.Interop.aa.__l2.akp* value)
     {
-        gor(value);
+        InvokeOnProcessingError(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.y.__l2.ako* AddressOfAko(Enterprise.AmPDK.Interop.y.__l2.ako* value)
     {
@@ -233,7 +233,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DisposeAko(Enterprise.AmPDK.Interop.y.__l2.ako* value)
     {
-        goo(value);
+        InvokeOnSuspicious(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.u.__l2.akm* AddressOfAkm(Enterprise.AmPDK.Interop.u.__l2.akm* value)
     {
@@ -241,7 +241,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DisposeAkm(Enterprise.AmPDK.Interop.u.__l2.akm* value)
     {
-        gol(value);
+        InvokeOnDetected(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.akk* AddressOfAkk(Enterprise.AmPDK.Interop.ac.__l2.akk* value)
     {
@@ -249,7 +249,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DisposeAkk(Enterprise.AmPDK.Interop.ac.__l2.akk* value)
     {
-        goi(value);
+        InvokeOnObjectData(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.aki* AddressOfAki(Enterprise.AmPDK.Interop.ab.__l2.aki* value)
     {
@@ -257,7 +257,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DisposeAki(Enterprise.AmPDK.Interop.ab.__l2.aki* value)
     {
-        gof(value);
+        InvokeOnObjectRenamed(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.o.__l2.akg* AddressOfAkg(Enterprise.AmPDK.Interop.o.__l2.akg* value)
     {
@@ -265,7 +265,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DisposeAkg(Enterprise.AmPDK.Interop.o.__l2.akg* value)
     {
-        goa(value);
+        InvokeOnObjectText(value);
     }
     internal static unsafe std.alr* ForwardStdAlr(std.alr* value)
     {
@@ -291,7 +291,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyAkg(Enterprise.AmPDK.Interop.o.__l2.akg* value)
     {
-        goa(value);
+        InvokeOnObjectText(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.aki* ConstructAki(Enterprise.AmPDK.Interop.ab.__l2.aki* value)
     {
@@ -299,7 +299,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyAki(Enterprise.AmPDK.Interop.ab.__l2.aki* value)
     {
-        gof(value);
+        InvokeOnObjectRenamed(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.akk* ConstructAkk(Enterprise.AmPDK.Interop.ac.__l2.akk* value)
     {
@@ -307,7 +307,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyAkk(Enterprise.AmPDK.Interop.ac.__l2.akk* value)
     {
-        goi(value);
+        InvokeOnObjectData(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.u.__l2.akm* ConstructAkm(Enterprise.AmPDK.Interop.u.__l2.akm* value)
     {
@@ -315,7 +315,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyAkm(Enterprise.AmPDK.Interop.u.__l2.akm* value)
     {
-        gol(value);
+        InvokeOnDetected(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.y.__l2.ako* ConstructAko(Enterprise.AmPDK.Interop.y.__l2.ako* value)
     {
@@ -323,7 +323,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyAko(Enterprise.AmPDK.Interop.y.__l2.ako* value)
     {
-        goo(value);
+        InvokeOnSuspicious(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.akp* ConstructAkp(Enterprise.AmPDK.Interop.aa.__l2.akp* value)
     {
@@ -331,7 +331,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyAkp(Enterprise.AmPDK.Interop.aa.__l2.akp* value)
     {
-        gor(value);
+        InvokeOnProcessingError(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.akq* ConstructAkq(Enterprise.AmPDK.Interop.ad.__l2.akq* value)
     {
@@ -363,7 +363,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe ContentFilteringDetectAction DestroyAkt(Enterprise.AmPDK.Interop.ag.__l2.akt* value)
     {
-        return gpk(value);
+        return InvokeCheckNamedContent(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.af.__l2.aku* ConstructAku(Enterprise.AmPDK.Interop.af.__l2.aku* value)
     {
@@ -371,7 +371,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe ContentFilteringDetectAction DestroyAku(Enterprise.AmPDK.Interop.af.__l2.aku* value)
     {
-        return gpo(value);
+        return InvokeCheckFormat(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.akv* ConstructAkv(Enterprise.AmPDK.Interop.ae.__l2.akv* value)
     {
@@ -379,7 +379,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe ContentFilteringDetectAction DestroyAkv(Enterprise.AmPDK.Interop.ae.__l2.akv* value)
     {
-        return gpr(value);
+        return InvokeCheckContent(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.akw* ConstructAkw(Enterprise.AmPDK.Interop.ah.__l2.akw* value)
     {
@@ -387,7 +387,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe ContentFilteringDetectAction DestroyAkw(Enterprise.AmPDK.Interop.ah.__l2.akw* value)
     {
-        return gpu(value);
+        return InvokeCheckEmbeddedContent(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.k.__l2.akx* ConstructAkx(Enterprise.AmPDK.Interop.k.__l2.akx* value)
     {
@@ -398,7 +398,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe eka.result_code.RtlSuccessCode DestroyAkx(Enterprise.AmPDK.Interop.k.__l2.akx* value)
     {
-        grb((std.all*)value->callback);
+        InvokeFunction((std.all*)value->callback);
         return default(eka.result_code.RtlSuccessCode);
     }
     internal static unsafe Enterprise.AmPDK.Interop.j.__l2.ala* ConstructAla(Enterprise.AmPDK.Interop.j.__l2.ala* value)
@@ -407,7 +407,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe int DestroyAla(Enterprise.AmPDK.Interop.j.__l2.ala* value)
     {
-        return gqa(value);
+        return RespondDetectByMetaAction(value);
     }
     internal static unsafe Enterprise.AmPDK.Interop.l.__l2.alc* ConstructAlc(Enterprise.AmPDK.Interop.l.__l2.alc* value)
     {
@@ -426,7 +426,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyAld(Enterprise.AmPDK.Interop.m.__l2.ald* value)
     {
-        gqe(value->_This);
+        NoopHandlerClosure(value->_This);
     }
     internal static unsafe Enterprise.AmPDK.Interop.m.__l2.ald* AllocatorAddressAld(Enterprise.AmPDK.Interop.m.__l2.ald* value)
     {
@@ -498,27 +498,27 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyObjectAkg(Enterprise.AmPDK.Interop.o.__l2.akg* value)
     {
-        goa(value);
+        InvokeOnObjectText(value);
     }
     internal static unsafe void DestroyObjectAki(Enterprise.AmPDK.Interop.ab.__l2.aki* value)
     {
-        gof(value);
+        InvokeOnObjectRenamed(value);
     }
     internal static unsafe void DestroyObjectAkk(Enterprise.AmPDK.Interop.ac.__l2.akk* value)
     {
-        goi(value);
+        InvokeOnObjectData(value);
     }
     internal static unsafe void DestroyObjectAkm(Enterprise.AmPDK.Interop.u.__l2.akm* value)
     {
-        gol(value);
+        InvokeOnDetected(value);
     }
     internal static unsafe void DestroyObjectAko(Enterprise.AmPDK.Interop.y.__l2.ako* value)
     {
-        goo(value);
+        InvokeOnSuspicious(value);
     }
     internal static unsafe void DestroyObjectAkp(Enterprise.AmPDK.Interop.aa.__l2.akp* value)
     {
-        gor(value);
+        InvokeOnProcessingError(value);
     }
     internal static unsafe void DestroyObjectAkq(Enterprise.AmPDK.Interop.ad.__l2.akq* value)
     {
@@ -534,28 +534,28 @@ internal unsafe partial class Module1
     }
     internal static unsafe ContentFilteringDetectAction DestroyObjectAkt(Enterprise.AmPDK.Interop.ag.__l2.akt* value)
     {
-        return gpk(value);
+        return InvokeCheckNamedContent(value);
     }
     internal static unsafe ContentFilteringDetectAction DestroyObjectAku(Enterprise.AmPDK.Interop.af.__l2.aku* value)
     {
-        return gpo(value);
+        return InvokeCheckFormat(value);
     }
     internal static unsafe ContentFilteringDetectAction DestroyObjectAkv(Enterprise.AmPDK.Interop.ae.__l2.akv* value)
     {
-        return gpr(value);
+        return InvokeCheckContent(value);
     }
     internal static unsafe ContentFilteringDetectAction DestroyObjectAkw(Enterprise.AmPDK.Interop.ah.__l2.akw* value)
     {
-        return gpu(value);
+        return InvokeCheckEmbeddedContent(value);
     }
     internal static unsafe eka.result_code.RtlSuccessCode DestroyObjectAkx(Enterprise.AmPDK.Interop.k.__l2.akx* value)
     {
-        grb((std.all*)value->callback);
+        InvokeFunction((std.all*)value->callback);
         return default(eka.result_code.RtlSuccessCode);
     }
     internal static unsafe int DestroyObjectAla(Enterprise.AmPDK.Interop.j.__l2.ala* value)
     {
-        return gqa(value);
+        return RespondDetectByMetaAction(value);
     }
     internal static unsafe eka.result_code.RtlSuccessCode DestroyObjectAlc(Enterprise.AmPDK.Interop.l.__l2.alc* value)
     {
@@ -563,7 +563,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyObjectAld(Enterprise.AmPDK.Interop.m.__l2.ald* value)
     {
-        gqe(value->_This);
+        NoopHandlerClosure(value->_This);
     }
     internal static unsafe char* GetStringBuffer(std.du* it)
     {
@@ -591,7 +591,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void WriteTraceString(eka.detail.TraceStream2* os, char* str, uint n)
     {
-        ezt(os, 0, 0U, str, n);
+        TraceWritePaddedWide(os, 0, 0U, str, n);
     }
     internal static unsafe uint TagStringLength(eka.mpl_v2.bk tag, char* p)
     {
@@ -768,7 +768,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyScanContext(antimalware.facade.server.ScanContext* a)
     {
-        epz((eka.types.ds*)a);
+        FreeWideStringBlock((eka.types.ds*)a);
     }
     internal static unsafe eka.MemoryCacheSettings* ResetMemoryCacheSettings(eka.MemoryCacheSettings* a)
     {

@@ -11,7 +11,7 @@ internal partial class Module1
     {
         if (count > uint.MaxValue / elementSize)
         {
-            drp();
+            ThrowBadArrayNewLength();
         }
 
         eka.IAllocator* allocator = ((eka.dr*)a)->_allocator;
@@ -49,22 +49,22 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe char* ino(eka.abi_v1_allocator* a, uint n)
+    internal static unsafe char* AbiAllocateWideChars(eka.abi_v1_allocator* a, uint n)
     {
         return (char*)AbiAllocate(a, n, 2);
     }
 
-    internal static unsafe sbyte* ipx(eka.abi_v1_allocator* a, uint n)
+    internal static unsafe sbyte* AbiAllocateNarrowChars(eka.abi_v1_allocator* a, uint n)
     {
         return (sbyte*)AbiAllocate(a, n, 1);
     }
 
-    internal static unsafe uint* ipz(eka.abi_v1_allocator* a, uint n)
+    internal static unsafe uint* AbiAllocateUInts(eka.abi_v1_allocator* a, uint n)
     {
         return (uint*)AbiAllocate(a, n, 4);
     }
 
-    internal static unsafe void inq(eka.abi_v1_allocator* a, char* p, uint n)
+    internal static unsafe void AbiFreeWideChars(eka.abi_v1_allocator* a, char* p, uint n)
     {
         AbiFree(a, p);
     }
@@ -74,22 +74,22 @@ internal partial class Module1
         AbiFree(a, p);
     }
 
-    internal static unsafe void ipy(eka.abi_v1_allocator* a, void* p, uint n)
+    internal static unsafe void AbiFreeHints(eka.abi_v1_allocator* a, void* p, uint n)
     {
         AbiFree(a, p);
     }
 
-    internal static unsafe void iqa(eka.abi_v1_allocator* a, uint p, uint bytes)
+    internal static unsafe void AbiFreeBytes(eka.abi_v1_allocator* a, uint p, uint bytes)
     {
         AbiFree(a, (void*)p);
     }
 
-    internal static unsafe void iqb(eka.abi_v1_allocator* a, uint p, uint n)
+    internal static unsafe void AbiFreeUInts(eka.abi_v1_allocator* a, uint p, uint n)
     {
         AbiFree(a, (void*)p);
     }
 
-    internal static unsafe void iqb(eka.abi_v1_allocator* a, uint* p, uint n)
+    internal static unsafe void AbiFreeUInts(eka.abi_v1_allocator* a, uint* p, uint n)
     {
         AbiFree(a, p);
     }
@@ -97,7 +97,7 @@ internal partial class Module1
     /// <summary>
     /// Copies the allocator pointer into a holder that is being constructed.
     /// </summary>
-    internal static unsafe void dsv(eka.dr* a, eka.dr* other)
+    internal static unsafe void CopyConstructAllocator(eka.dr* a, eka.dr* other)
     {
         a->_allocator = other->_allocator;
     }
@@ -105,15 +105,15 @@ internal partial class Module1
     /// <summary>
     /// Copies the allocator pointer over the one a holder has.
     /// </summary>
-    internal static unsafe void fna(eka.dr* a, eka.dr* other)
+    internal static unsafe void CopyAssignAllocator(eka.dr* a, eka.dr* other)
     {
-        dsv(a, other);
+        CopyConstructAllocator(a, other);
     }
 
     /// <summary>
     /// std::bad_array_new_length: a requested size does not fit.
     /// </summary>
-    internal static void drp()
+    internal static void ThrowBadArrayNewLength()
     {
         throw new OutOfMemoryException("bad array new length");
     }
@@ -130,7 +130,7 @@ internal partial class Module1
     /// Makes room for n characters plus the terminator. The text moves to a new block of exactly
     /// n + 1 characters, and the old heap block is freed; the inline buffer is never freed.
     /// </summary>
-    internal static unsafe void emk(eka.types.ds* a, uint n)
+    internal static unsafe void ReserveWideString(eka.types.ds* a, uint n)
     {
         if (n <= Capacity(a))
         {
@@ -153,7 +153,7 @@ internal partial class Module1
     /// Makes room for count more characters. The second argument, a deleter for the old block,
     /// is always null, so the old block is freed at once.
     /// </summary>
-    internal static unsafe void dus(eka.types.ds* a, int deleter, uint count)
+    internal static unsafe void ReserveWideStringExtra(eka.types.ds* a, int deleter, uint count)
     {
         uint size = a->_M_size;
         if (size + count < size)
@@ -161,14 +161,14 @@ internal partial class Module1
             ThrowLengthError();
         }
 
-        emk(a, size + count);
+        ReserveWideString(a, size + count);
     }
 
     /// <summary>
     /// Replaces the text with n characters from s. s may lie inside the string's own block, so a
     /// new block is filled before the old one is freed.
     /// </summary>
-    internal static unsafe void duw(eka.types.ds* a, char* s, uint n)
+    internal static unsafe void AssignWideChars(eka.types.ds* a, char* s, uint n)
     {
         if (n > Capacity(a))
         {
@@ -196,9 +196,9 @@ internal partial class Module1
     /// Inserts count zero characters at pos, moving the rest of the text up. The deleter and the
     /// count of characters replaced are always 0 here.
     /// </summary>
-    internal static unsafe void ewx(eka.types.ds* a, int deleter, uint count, uint replaced, uint pos)
+    internal static unsafe void InsertWideStringZeros(eka.types.ds* a, int deleter, uint count, uint replaced, uint pos)
     {
-        dus(a, 0, count);
+        ReserveWideStringExtra(a, 0, count);
         char* data = a->_Myptr;
         MoveChars(data + pos + count, data + pos, a->_M_size - pos);
         FillChars(data + pos, count, '\0');
@@ -210,9 +210,9 @@ internal partial class Module1
     /// Appends n narrow characters, each widened on its own as a C++ char converts to wchar_t, and
     /// returns n.
     /// </summary>
-    internal static unsafe uint emd(eka.types.ds* os, sbyte* str, uint n, eka.mpl_v2.CharTraitsValue tag)
+    internal static unsafe uint AppendWidenedChars(eka.types.ds* os, sbyte* str, uint n, eka.mpl_v2.CharTraitsValue tag)
     {
-        dus(os, 0, n);
+        ReserveWideStringExtra(os, 0, n);
         char* dest = os->_Myptr + os->_M_size;
         for (uint i = 0; i < n; i++)
         {
@@ -227,17 +227,17 @@ internal partial class Module1
     /// <summary>
     /// Constructs a copy of other in a: the same allocator, then the text.
     /// </summary>
-    internal static unsafe void dtc(eka.types.PointerWrapper* a, eka.types.PointerWrapper* other)
+    internal static unsafe void CopyConstructWideString(eka.types.PointerWrapper* a, eka.types.PointerWrapper* other)
     {
-        dsv((eka.dr*)((byte*)a + 12), (eka.dr*)((byte*)other + 12));
+        CopyConstructAllocator((eka.dr*)((byte*)a + 12), (eka.dr*)((byte*)other + 12));
         WideStringInit((eka.types.hj*)a);
-        duw((eka.types.ds*)a, ((eka.types.ds*)other)->_Myptr, ((eka.types.ds*)other)->_M_size);
+        AssignWideChars((eka.types.ds*)a, ((eka.types.ds*)other)->_Myptr, ((eka.types.ds*)other)->_M_size);
     }
 
     /// <summary>
     /// Destroys a wide string: its heap block is freed through its allocator.
     /// </summary>
-    internal static unsafe void epz(eka.types.ds* a)
+    internal static unsafe void FreeWideStringBlock(eka.types.ds* a)
     {
         WideStringDetach((eka.types.hj*)a, null);
     }
@@ -245,7 +245,7 @@ internal partial class Module1
     /// <summary>
     /// Destroys a narrow string: its heap block is freed through its allocator.
     /// </summary>
-    internal static unsafe void eqf(eka.types.il* a)
+    internal static unsafe void FreeNarrowStringBlock(eka.types.il* a)
     {
         GrowBuffer(a, null);
     }
@@ -254,7 +254,7 @@ internal partial class Module1
     /// Compares the string with a NUL-terminated text: the first differing character decides,
     /// then the shorter text comes first. Returns -1, 0 or 1.
     /// </summary>
-    internal static unsafe int ghk(eka.types.ds* a, char* other)
+    internal static unsafe int CompareWideString(eka.types.ds* a, char* other)
     {
         uint otherLength = WideStringLength(other);
         uint length = a->_M_size;
@@ -277,7 +277,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Makes room for n bytes plus the terminator in a narrow string, as emk does for a wide one.
+    /// Makes room for n bytes plus the terminator in a narrow string, as ReserveWideString does for a wide one.
     /// </summary>
     internal static unsafe void ReserveNarrowString(eka.types.il* a, uint n)
     {
@@ -301,7 +301,7 @@ internal partial class Module1
     /// <summary>
     /// Resizes a narrow string to n, filling new positions with c.
     /// </summary>
-    internal static unsafe void exq(eka.types.il* a, uint n, sbyte c)
+    internal static unsafe void ResizeNarrowStringFill(eka.types.il* a, uint n, sbyte c)
     {
         ReserveNarrowString(a, n);
         for (uint i = a->_size; i < n; i++)
@@ -314,9 +314,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Inserts count zero bytes at pos of a narrow string, as ewx does for a wide one.
+    /// Inserts count zero bytes at pos of a narrow string, as InsertWideStringZeros does for a wide one.
     /// </summary>
-    internal static unsafe void gll(eka.types.il* a, int deleter, uint count, uint replaced, uint pos)
+    internal static unsafe void InsertNarrowStringZeros(eka.types.il* a, int deleter, uint count, uint replaced, uint pos)
     {
         if (a->_size + count < a->_size)
         {
@@ -338,7 +338,7 @@ internal partial class Module1
     /// <summary>
     /// Replaces the text of a narrow string with that of another one.
     /// </summary>
-    internal static unsafe void gkw(eka.types.il* a, eka.types.il* other)
+    internal static unsafe void AssignFrom(eka.types.il* a, eka.types.il* other)
     {
         uint n = other->_size;
         ReserveNarrowString(a, n);
@@ -394,7 +394,7 @@ internal partial class Module1
     /// Writes the UTF-8 text at *in, up to its terminator, as UTF-16 at outOffset of out, which is
     /// resized to end with it. Returns 0.
     /// </summary>
-    internal static unsafe int eyy(sbyte** @in, eka.types.ds* @out, uint outOffset)
+    internal static unsafe int DecodeUtf8IntoEkaString(sbyte** @in, eka.types.ds* @out, uint outOffset)
     {
         sbyte* begin = *@in;
         sbyte* end = EndOfNarrowString(begin);
@@ -422,9 +422,9 @@ internal partial class Module1
     /// eka::Exception's destructor: frees the reason text, then the std::exception message when it
     /// owns it (the flag at 8).
     /// </summary>
-    internal static unsafe void enu(eka.Exception* e)
+    internal static unsafe void DestroyExceptionBase(eka.Exception* e)
     {
-        epz(&e->reason);
+        FreeWideStringBlock(&e->reason);
         if (*((byte*)e + 8) != 0)
         {
             delete(*(void**)((byte*)e + 4), 0);

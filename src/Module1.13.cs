@@ -5,7 +5,7 @@ internal partial class Module1
     /// at 20 is set, then pads it as WritePadded does. The last two arguments are the prefix and
     /// its length, always 0 here.
     /// </summary>
-    internal static unsafe uint ein(eka.types.ds* os, eka.stream.format_options_t* options, uint value, uint radix, int prefix, uint prefix_len)
+    internal static unsafe uint WriteUnsignedInRadix(eka.types.ds* os, eka.stream.format_options_t* options, uint value, uint radix, int prefix, uint prefix_len)
     {
         char* digits = stackalloc char[32];
         char* end = digits + 32;
@@ -25,7 +25,7 @@ internal partial class Module1
     /// <summary>
     /// Writes an interface id as 8 hexadecimal digits.
     /// </summary>
-    internal static unsafe eka.stream.pu* eiy(eka.stream.pu* os, eka.format_iid* value)
+    internal static unsafe eka.stream.pu* WriteIidHex(eka.stream.pu* os, eka.format_iid* value)
     {
         eka.stream.format_options_t options;
         InitFormatOptions(&options);
@@ -39,14 +39,14 @@ internal partial class Module1
     /// <summary>
     /// Writes a wide string reference, padded as WritePadded does.
     /// </summary>
-    internal static unsafe uint gev(eka.types.ds* os, eka.stream.format_options_t* options, eka.cz* arg)
+    internal static unsafe uint WriteWideStringRefFormatted(eka.types.ds* os, eka.stream.format_options_t* options, eka.cz* arg)
     {
         return WritePadded(os, options, GetData(arg), GetLength(arg), null, 0);
     }
 
     /// <summary>
     /// Appends n bytes to the trace text. One byte of the buffer is kept for the terminator that
-    /// eoy writes; what does not fit is dropped.
+    /// FinishTraceStatement writes; what does not fit is dropped.
     /// </summary>
     internal static unsafe void TracePut(eka.detail.TraceStream2* os, sbyte* str, uint n)
     {
@@ -76,7 +76,7 @@ internal partial class Module1
     /// prefix and text for internal (0x100), before both otherwise. The width then goes back to 0.
     /// The prefix is passed as a 32-bit address, 0 for none.
     /// </summary>
-    internal static unsafe void eot(eka.detail.TraceStream2* os, int prefix, uint prefix_len, sbyte* str, uint n)
+    internal static unsafe void TraceWritePadded(eka.detail.TraceStream2* os, int prefix, uint prefix_len, sbyte* str, uint n)
     {
         uint width = (uint)os->width;
         uint pad = width > prefix_len + n ? width - prefix_len - n : 0;
@@ -102,9 +102,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Writes UTF-16 text to the trace stream as UTF-8, as eot writes narrow text.
+    /// Writes UTF-16 text to the trace stream as UTF-8, as TraceWritePadded writes narrow text.
     /// </summary>
-    internal static unsafe void ezt(eka.detail.TraceStream2* os, int prefix, uint prefix_len, char* str, uint n)
+    internal static unsafe void TraceWritePaddedWide(eka.detail.TraceStream2* os, int prefix, uint prefix_len, char* str, uint n)
     {
         sbyte* utf8 = stackalloc sbyte[(int)os->_capacity + 4];
         uint length = 0;
@@ -116,7 +116,7 @@ internal partial class Module1
             length += EncodeUtf8OrReplacement(wc, utf8 + length);
         }
 
-        eot(os, prefix, prefix_len, utf8, length);
+        TraceWritePadded(os, prefix, prefix_len, utf8, length);
     }
 
     /// <summary>
@@ -124,7 +124,7 @@ internal partial class Module1
     /// Octal and hexadecimal show the 32-bit pattern, with a "0" or "0x" prefix for showbase (0x8)
     /// and a non-zero value; uppercase (0x4) gives "0X" and upper-case digits.
     /// </summary>
-    internal static unsafe void fof(eka.detail.TraceStream2* os, int value)
+    internal static unsafe void TraceWriteInt(eka.detail.TraceStream2* os, int value)
     {
         int flags = os->_count;
         uint radix = GetTraceStreamRadix(os);
@@ -164,14 +164,14 @@ internal partial class Module1
             magnitude = magnitude / radix;
         } while (magnitude != 0);
 
-        eot(os, (int)prefix, prefix_len, p, (uint)(end - p));
+        TraceWritePadded(os, (int)prefix, prefix_len, p, (uint)(end - p));
     }
 
     /// <summary>
     /// Ends a trace statement: terminates the text and hands it to the tracer of the statement's
     /// buffer holder at its level, when there is a tracer.
     /// </summary>
-    internal static unsafe void eoy(eka.detail.TraceStream2* os)
+    internal static unsafe void FinishTraceStatement(eka.detail.TraceStream2* os)
     {
         os->_begin[os->_size] = 0;
         TraceText(os->_holder->_tracer, os->_holder->_level, os->_begin);
@@ -190,7 +190,7 @@ internal partial class Module1
     /// the generic failure code. No native exception object reaches this port, so the header is
     /// the whole message.
     /// </summary>
-    internal static unsafe int ezj(eka.ITracer* tracer, eka.ITracer.TraceLevel level, sbyte* header)
+    internal static unsafe int TraceCaughtFailure(eka.ITracer* tracer, eka.ITracer.TraceLevel level, sbyte* header)
     {
         TraceText(tracer, level, header);
         return -2147483647;

@@ -35,17 +35,17 @@ internal partial class Module1
     /// std::string::assign(ptr, n): appends to an emptied string, which keeps its block when the
     /// text fits.
     /// </summary>
-    internal static unsafe std.dn* dqh(std.dn* str, sbyte* ptr, uint n)
+    internal static unsafe std.dn* StringAssignChars(std.dn* str, sbyte* ptr, uint n)
     {
         *(uint*)((byte*)str + 16) = 0;
-        return drc(str, ptr, n);
+        return StringAppendChars(str, ptr, n);
     }
 
     /// <summary>
     /// std::string::append(ptr, n). ptr may lie inside the string, so a new block is filled before
     /// the old one is freed.
     /// </summary>
-    internal static unsafe std.dn* drc(std.dn* str, sbyte* ptr, uint n)
+    internal static unsafe std.dn* StringAppendChars(std.dn* str, sbyte* ptr, uint n)
     {
         uint size = *(uint*)((byte*)str + 16);
         uint capacity = *(uint*)((byte*)str + 20);
@@ -86,7 +86,7 @@ internal partial class Module1
     /// heap block past that. ptr may lie inside the string, so a new block is filled before the
     /// old one is freed.
     /// </summary>
-    internal static unsafe std.du* erc(std.du* a, char* ptr, uint n)
+    internal static unsafe std.du* AssignWideStdStringChars(std.du* a, char* ptr, uint n)
     {
         uint capacity = a->_Myres;
         if (n <= capacity)
@@ -121,33 +121,33 @@ internal partial class Module1
 
     // A std stream buffer reaches its get area through pointers that point back into it: the
     // first element at 12, the next element at 28 and the count left at 44. gptr, eback and gbump:
-    internal static unsafe sbyte* ios(std.ml* a)
+    internal static unsafe sbyte* NarrowStreamBufferGetNext(std.ml* a)
     {
         return **(sbyte***)((byte*)a + 28);
     }
 
-    internal static unsafe sbyte* iny(std.ml* a)
+    internal static unsafe sbyte* NarrowStreamBufferGetFirst(std.ml* a)
     {
         return **(sbyte***)((byte*)a + 12);
     }
 
-    internal static unsafe void ioq(std.ml* a, int off)
+    internal static unsafe void NarrowStreamBufferBumpGet(std.ml* a, int off)
     {
         **(int**)((byte*)a + 44) -= off;
         **(sbyte***)((byte*)a + 28) += off;
     }
 
-    internal static unsafe char* GetCharBufferBegin(std.CharBuffer* a)
+    internal static unsafe char* WideStreamBufferGetNext(std.CharBuffer* a)
     {
         return **(char***)((byte*)a + 28);
     }
 
-    internal static unsafe char* GetCharCursor(std.CharBuffer* a)
+    internal static unsafe char* WideStreamBufferGetFirst(std.CharBuffer* a)
     {
         return **(char***)((byte*)a + 12);
     }
 
-    internal static unsafe void SetCharBufferSize(std.CharBuffer* a, int off)
+    internal static unsafe void WideStreamBufferBumpGet(std.CharBuffer* a, int off)
     {
         **(int**)((byte*)a + 44) -= off;
         **(char***)((byte*)a + 28) += off;
@@ -183,12 +183,12 @@ internal partial class Module1
         *(int*)(buffer + 60) &= ~1;
     }
 
-    internal static unsafe void ecm(std.mc* a)
+    internal static unsafe void TidyNarrowStringBuffer(std.mc* a)
     {
         TidyStringBuffer((byte*)a, 1);
     }
 
-    internal static unsafe void eqr(std.StateHolder* a)
+    internal static unsafe void TidyWideStringBuffer(std.StateHolder* a)
     {
         TidyStringBuffer((byte*)a, 2);
     }
@@ -197,11 +197,11 @@ internal partial class Module1
     /// std::basic_ios destructor. The iword and callback lists and the locale belong to the C++
     /// runtime's stream state, which no code in this port creates, so nothing is left to free.
     /// </summary>
-    internal static unsafe void iot(std.mm* a)
+    internal static unsafe void DestroyNarrowIos(std.mm* a)
     {
     }
 
-    internal static unsafe void CloseCharStream(std.CharStream* a)
+    internal static unsafe void DestroyWideIos(std.CharStream* a)
     {
     }
 
@@ -211,7 +211,7 @@ internal partial class Module1
     /// stream buffer's put area. Nothing is written when the stream is not good; a write that
     /// does not fit sets badbit. The width then goes back to 0.
     /// </summary>
-    internal static unsafe void erv(std.mo* os, eka.types.il* str)
+    internal static unsafe void WriteNarrowStringToStdStream(std.mo* os, eka.types.il* str)
     {
         // The basic_ios is the virtual base found through the table at 0; its stream buffer is at
         // 56 and its fill character at 64.

@@ -7,32 +7,32 @@ internal partial class Module1
 {
     // The notification closures: each reports its event for the captured object to the result
     // builder, with the object's path first, then the captured data in managed form.
-    internal static unsafe void goa(Enterprise.AmPDK.Interop.o.__l2.akg* __closure) {
+    internal static unsafe void InvokeOnObjectText(Enterprise.AmPDK.Interop.o.__l2.akg* __closure) {
         NotificationsHandler* _This = __closure->_This;
         Dereference(&_This->__m_detectionProvider).OnObjectText(GetObjectPath(_This, __closure->objectInfo), ToClrString(__closure->text));
     }
 
-    internal static unsafe void gof(Enterprise.AmPDK.Interop.ab.__l2.aki* __closure) {
+    internal static unsafe void InvokeOnObjectRenamed(Enterprise.AmPDK.Interop.ab.__l2.aki* __closure) {
         NotificationsHandler* _This = __closure->_This;
         Dereference(&_This->__m_detectionProvider).OnObjectRenamed(GetObjectPath(_This, __closure->objectInfo), ToClrString(__closure->text));
     }
 
-    internal static unsafe void goi(Enterprise.AmPDK.Interop.ac.__l2.akk* __closure) {
+    internal static unsafe void InvokeOnObjectData(Enterprise.AmPDK.Interop.ac.__l2.akk* __closure) {
         NotificationsHandler* _This = __closure->_This;
         Dereference(&_This->__m_detectionProvider).OnObjectData(GetObjectPath(_This, __closure->objectInfo), (IntPtr)__closure->data);
     }
 
-    internal static unsafe void gol(Enterprise.AmPDK.Interop.u.__l2.akm* __closure) {
+    internal static unsafe void InvokeOnDetected(Enterprise.AmPDK.Interop.u.__l2.akm* __closure) {
         NotificationsHandler* _This = __closure->_This;
         Dereference(&_This->__m_detectionProvider).OnDetected(GetObjectPath(_This, __closure->objectInfo), (IntPtr)__closure->verdictInfo);
     }
 
-    internal static unsafe void goo(Enterprise.AmPDK.Interop.y.__l2.ako* __closure) {
+    internal static unsafe void InvokeOnSuspicious(Enterprise.AmPDK.Interop.y.__l2.ako* __closure) {
         NotificationsHandler* _This = __closure->_This;
         Dereference(&_This->__m_detectionProvider).OnSuspicious(GetObjectPath(_This, __closure->objectInfo), (IntPtr)__closure->verdictInfo);
     }
 
-    internal static unsafe void gor(Enterprise.AmPDK.Interop.aa.__l2.akp* __closure) {
+    internal static unsafe void InvokeOnProcessingError(Enterprise.AmPDK.Interop.aa.__l2.akp* __closure) {
         NotificationsHandler* _This = __closure->_This;
         Dereference(&_This->__m_detectionProvider).OnProcessingError(GetObjectPath(_This, __closure->objectInfo), (IntPtr)__closure->errorInfo);
     }
@@ -41,26 +41,26 @@ internal partial class Module1
     /// The content-filtering closures return the builder's answer. A captured IIO is read through
     /// an adapter that lives for the call.
     /// </summary>
-    internal static unsafe ContentFilteringDetectAction gpk(Enterprise.AmPDK.Interop.ag.__l2.akt* __closure) {
+    internal static unsafe ContentFilteringDetectAction InvokeCheckNamedContent(Enterprise.AmPDK.Interop.ag.__l2.akt* __closure) {
         NotificationsHandler* _This = __closure->_This;
         using (ReadOnlyIioToManagedStreamAdapter stream = new ReadOnlyIioToManagedStreamAdapter(*__closure->stream)) {
             return Dereference(&_This->__m_detectionProvider).CheckNamedContent(GetObjectPath(_This, __closure->objectInfo), InteropConvert(*__closure->path), stream);
         }
     }
 
-    internal static unsafe ContentFilteringDetectAction gpo(Enterprise.AmPDK.Interop.af.__l2.aku* __closure) {
+    internal static unsafe ContentFilteringDetectAction InvokeCheckFormat(Enterprise.AmPDK.Interop.af.__l2.aku* __closure) {
         NotificationsHandler* _This = __closure->_This;
         return Dereference(&_This->__m_detectionProvider).CheckFormat(GetObjectPath(_This, __closure->objectInfo), *__closure->result);
     }
 
-    internal static unsafe ContentFilteringDetectAction gpr(Enterprise.AmPDK.Interop.ae.__l2.akv* __closure) {
+    internal static unsafe ContentFilteringDetectAction InvokeCheckContent(Enterprise.AmPDK.Interop.ae.__l2.akv* __closure) {
         NotificationsHandler* _This = __closure->_This;
         using (ReadOnlyIioToManagedStreamAdapter stream = new ReadOnlyIioToManagedStreamAdapter(*__closure->stream)) {
             return Dereference(&_This->__m_detectionProvider).CheckContent(GetObjectPath(_This, __closure->objectInfo), stream);
         }
     }
 
-    internal static unsafe ContentFilteringDetectAction gpu(Enterprise.AmPDK.Interop.ah.__l2.akw* __closure) {
+    internal static unsafe ContentFilteringDetectAction InvokeCheckEmbeddedContent(Enterprise.AmPDK.Interop.ah.__l2.akw* __closure) {
         NotificationsHandler* _This = __closure->_This;
         using (ReadOnlyIioToManagedStreamAdapter stream = new ReadOnlyIioToManagedStreamAdapter(*__closure->stream)) {
             return Dereference(&_This->__m_detectionProvider).CheckEmbeddedContent(GetObjectPath(_This, __closure->objectInfo), stream);
@@ -71,7 +71,7 @@ internal partial class Module1
     /// Runs the stored content-filtering function and stores its answer as the action of the
     /// response the engine passed in.
     /// </summary>
-    internal static unsafe int gqa(Enterprise.AmPDK.Interop.j.__l2.ala* __closure) {
+    internal static unsafe int RespondDetectByMetaAction(Enterprise.AmPDK.Interop.j.__l2.ala* __closure) {
         std.alp* impl = (std.alp*)CheckedImpl(((std.alj*)__closure->callback)->_Impl);
         ContentFilteringDetectAction action = ((delegate*<std.alp*, ContentFilteringDetectAction>)impl->_vfptr->_Do_call)(impl);
         StoreAction((eka.akz*)**__closure->response, (antimalware.avs.DetectByMetaActionResponse.ActionEnum)action);
@@ -82,7 +82,7 @@ internal partial class Module1
     /// The closure captures only the handler and carries no event data, so it has nothing to
     /// report.
     /// </summary>
-    internal static unsafe void gqe(NotificationsHandler* _This) {
+    internal static unsafe void NoopHandlerClosure(NotificationsHandler* _This) {
     }
 
     /// <summary>
@@ -98,7 +98,7 @@ internal partial class Module1
     /// <summary>
     /// std::function&lt;void()&gt;::operator(): calls the stored callable through its table.
     /// </summary>
-    internal static unsafe void grb(std.all* function) {
+    internal static unsafe void InvokeFunction(std.all* function) {
         std.alr* impl = (std.alr*)CheckedImpl(function->_Impl);
         ((delegate*<std.alr*, void>)impl->_vfptr->_Do_call)(impl);
     }
@@ -108,7 +108,7 @@ internal partial class Module1
     /// its block only when it is not stored inside the function. The three function types share
     /// this layout.
     /// </summary>
-    internal static unsafe void gse(std.all* function) {
+    internal static unsafe void TidyFunction(std.all* function) {
         std.alr* impl = function->_Impl;
         if (impl != null) {
             ((delegate*<std.alr*, bool, void>)impl->_vfptr->_Delete_this)(impl, !IsLocal(function));
@@ -116,19 +116,19 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void grt(std.alj* function) {
-        gse((std.all*)function);
+    internal static unsafe void TidyFunction(std.alj* function) {
+        TidyFunction((std.all*)function);
     }
 
-    internal static unsafe void gry(std.alk* function) {
-        gse((std.all*)function);
+    internal static unsafe void TidyFunction(std.alk* function) {
+        TidyFunction((std.all*)function);
     }
 
     /// <summary>
     /// Swaps two functions. A callable stored inside its function moves with the bytes, and its
     /// pointer is set to its new place.
     /// </summary>
-    internal static unsafe void gsp(std.all* function, std.all* _Right) {
+    internal static unsafe void SwapFunctions(std.all* function, std.all* _Right) {
         bool local = IsLocal(function);
         bool rightLocal = IsLocal(_Right);
         std.all saved = *function;
@@ -147,14 +147,14 @@ internal partial class Module1
     /// <summary>
     /// The locator base keeps nothing here: the services are reached through the locator holders.
     /// </summary>
-    internal static unsafe void ead(eka.jr* a, eka.IServiceLocator* sl) {
+    internal static unsafe void InitServiceLocatorBase(eka.jr* a, eka.IServiceLocator* sl) {
     }
 
     /// <summary>
     /// Empties a descriptor holder: the object is freed through the allocator at 8, then the
     /// object and descriptor are cleared. The object's own destructor is the engine's.
     /// </summary>
-    internal static unsafe void epp(eka.dm* a) {
+    internal static unsafe void ReleaseDescriptorHolder(eka.dm* a) {
         AbiFree((eka.abi_v1_allocator*)((byte*)a + 8), a->last);
         a->last = null;
         a->first = null;
@@ -163,14 +163,14 @@ internal partial class Module1
     /// <summary>
     /// Releases the object reference a variant holds by clearing its slot.
     /// </summary>
-    internal static unsafe void fko(eka.zz* a) {
+    internal static unsafe void ReleaseVariantObject(eka.zz* a) {
         *(int*)a = 0;
     }
 
     /// <summary>
     /// Constructs an empty vector of uints with no allocator.
     /// </summary>
-    internal static unsafe void fck(eka.types.rq* a) {
+    internal static unsafe void InitEmptyUIntVector(eka.types.rq* a) {
         InitializeEmptyParams((eka.types.rs*)a);
         ClearAllocator((eka.dr*)((byte*)a + 12));
     }
@@ -178,13 +178,13 @@ internal partial class Module1
     /// <summary>
     /// Recognition hints hold nothing this port owns, so destroying a range frees nothing.
     /// </summary>
-    internal static unsafe void fde(format_recognizer.RecognitionHint* _First, format_recognizer.RecognitionHint* _Last) {
+    internal static unsafe void DestroyRecognitionHintRange(format_recognizer.RecognitionHint* _First, format_recognizer.RecognitionHint* _Last) {
     }
 
     /// <summary>
     /// The element descriptor of a fixed byte array: bytes have none, so null is given.
     /// </summary>
-    internal static unsafe int ghm(eka.SerObjDescriptor** descr) {
+    internal static unsafe int GetElementDescriptorFor8(eka.SerObjDescriptor** descr) {
         if (descr == null) {
             return -2147483578;
         }
@@ -192,67 +192,67 @@ internal partial class Module1
         return 0;
     }
 
-    internal static unsafe int ghr(eka.SerObjDescriptor** descr) {
-        return ghm(descr);
+    internal static unsafe int GetElementDescriptorFor32(eka.SerObjDescriptor** descr) {
+        return GetElementDescriptorFor8(descr);
     }
 
-    internal static unsafe int ghw(eka.SerObjDescriptor** descr) {
-        return ghm(descr);
+    internal static unsafe int GetElementDescriptorFor16(eka.SerObjDescriptor** descr) {
+        return GetElementDescriptorFor8(descr);
     }
 
     /// <summary>
     /// The shared descriptor GetDescriptor gives out; the engine registers none in this port.
     /// </summary>
-    internal static unsafe eka.SerObjDescriptor* ckh;
+    internal static unsafe eka.SerObjDescriptor* SharedSerObjDescriptor;
 
     /// <summary>
     /// The shared word atomic_thread_fence exchanges to make a full fence.
     /// </summary>
-    internal static int cqf;
+    internal static int FenceWord;
 
     // The assignments of the statistics records: each record begins with the common header, the
     // only part this assembly knows.
-    internal static unsafe ksn_threat_stat.KsnAmsiDetectInfo* ixc(ksn_threat_stat.KsnAmsiDetectInfo* to, ksn_threat_stat.KsnAmsiDetectInfo* from) {
+    internal static unsafe ksn_threat_stat.KsnAmsiDetectInfo* Assign(ksn_threat_stat.KsnAmsiDetectInfo* to, ksn_threat_stat.KsnAmsiDetectInfo* from) {
         Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
         return to;
     }
 
-    internal static unsafe ksn_threat_stat.KsnRevokedDetectInfo* ixd(ksn_threat_stat.KsnRevokedDetectInfo* to, ksn_threat_stat.KsnRevokedDetectInfo* from) {
+    internal static unsafe ksn_threat_stat.KsnRevokedDetectInfo* Assign(ksn_threat_stat.KsnRevokedDetectInfo* to, ksn_threat_stat.KsnRevokedDetectInfo* from) {
         Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
         return to;
     }
 
-    internal static unsafe ksn_threat_stat.KsnIdsEventInfo* ixe(ksn_threat_stat.KsnIdsEventInfo* to, ksn_threat_stat.KsnIdsEventInfo* from) {
+    internal static unsafe ksn_threat_stat.KsnIdsEventInfo* Assign(ksn_threat_stat.KsnIdsEventInfo* to, ksn_threat_stat.KsnIdsEventInfo* from) {
         Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
         return to;
     }
 
-    internal static unsafe ksn_threat_stat.KsnPdmDetectInfo* ixg(ksn_threat_stat.KsnPdmDetectInfo* to, ksn_threat_stat.KsnPdmDetectInfo* from) {
+    internal static unsafe ksn_threat_stat.KsnPdmDetectInfo* Assign(ksn_threat_stat.KsnPdmDetectInfo* to, ksn_threat_stat.KsnPdmDetectInfo* from) {
         Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
         return to;
     }
 
-    internal static unsafe ksn_threat_stat.KsnScDetectInfo* ixh(ksn_threat_stat.KsnScDetectInfo* to, ksn_threat_stat.KsnScDetectInfo* from) {
+    internal static unsafe ksn_threat_stat.KsnScDetectInfo* Assign(ksn_threat_stat.KsnScDetectInfo* to, ksn_threat_stat.KsnScDetectInfo* from) {
         Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
         return to;
     }
 
-    internal static unsafe ksn_threat_stat.KsnWavDetectInfo* ixj(ksn_threat_stat.KsnWavDetectInfo* to, ksn_threat_stat.KsnWavDetectInfo* from) {
+    internal static unsafe ksn_threat_stat.KsnWavDetectInfo* Assign(ksn_threat_stat.KsnWavDetectInfo* to, ksn_threat_stat.KsnWavDetectInfo* from) {
         Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
         return to;
     }
 
-    internal static unsafe ksn_threat_stat.KsnMavDetectInfo* ixl(ksn_threat_stat.KsnMavDetectInfo* to, ksn_threat_stat.KsnMavDetectInfo* from) {
+    internal static unsafe ksn_threat_stat.KsnMavDetectInfo* Assign(ksn_threat_stat.KsnMavDetectInfo* to, ksn_threat_stat.KsnMavDetectInfo* from) {
         Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
         return to;
     }
 
-    internal static unsafe ksn_threat_stat.KsnOdsDetectInfo* ixn(ksn_threat_stat.KsnOdsDetectInfo* to, ksn_threat_stat.KsnOdsDetectInfo* from) {
+    internal static unsafe ksn_threat_stat.KsnOdsDetectInfo* Assign(ksn_threat_stat.KsnOdsDetectInfo* to, ksn_threat_stat.KsnOdsDetectInfo* from) {
         Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
         return to;
     }
 
-    internal static unsafe ksn_threat_stat.KsnOasDetectInfo* ixp(ksn_threat_stat.KsnOasDetectInfo* to, ksn_threat_stat.KsnOasDetectInfo* from) {
+    internal static unsafe ksn_threat_stat.KsnOasDetectInfo* Assign(ksn_threat_stat.KsnOasDetectInfo* to, ksn_threat_stat.KsnOasDetectInfo* from) {
         Assign((ksn_threat_stat.CommonHeader*)to, (ksn_threat_stat.CommonHeader*)from);
         return to;
     }
@@ -261,10 +261,10 @@ internal partial class Module1
     /// The engine settings own nothing in this port, so destroying them frees nothing and copying
     /// them copies their bytes.
     /// </summary>
-    internal static unsafe void dwg(avengine.EngineSettings* a) {
+    internal static unsafe void DestroyEngineSettings(avengine.EngineSettings* a) {
     }
 
-    internal static unsafe avengine.EngineSettings* ecc(avengine.EngineSettings* to, avengine.EngineSettings* from) {
+    internal static unsafe avengine.EngineSettings* CopyEngineSettings(avengine.EngineSettings* to, avengine.EngineSettings* from) {
         *to = *from;
         return to;
     }
@@ -272,7 +272,7 @@ internal partial class Module1
     /// <summary>
     /// Describes the operating system from its own version data. Returns 0.
     /// </summary>
-    internal static unsafe int fox(eka.types.ds* vendor, eka.types.ds* name, eka.types.ds* version, eka.types.ds* edition, eka.types.ds* platform, eka.types.ds* servicePack) {
+    internal static unsafe int DescribeOperatingSystem(eka.types.ds* vendor, eka.types.ds* name, eka.types.ds* version, eka.types.ds* edition, eka.types.ds* platform, eka.types.ds* servicePack) {
         OperatingSystem os = Environment.OSVersion;
         CopyToEkaString(string.Empty, vendor);
         CopyToEkaString(os.Platform.ToString(), name);
@@ -287,7 +287,7 @@ internal partial class Module1
     /// Lets go of a module handle. The host loads and unloads modules, so the handle is only
     /// cleared.
     /// </summary>
-    internal static unsafe void fuu(eka.detail.afj* a) {
+    internal static unsafe void ReleaseInstanceHandle(eka.detail.afj* a) {
         SetInstanceHandle(a, null);
     }
 }

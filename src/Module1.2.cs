@@ -3,14 +3,14 @@ using System.Runtime.InteropServices;
 partial class Module1
 {
     /// <summary>
-    /// The buffer sits 104 bytes into the stream; ecm runs on it first and then iot runs on the
+    /// The buffer sits 104 bytes into the stream; TidyNarrowStringBuffer runs on it first and then DestroyNarrowIos runs on the
     /// same address.
     /// </summary>
     internal static unsafe void DestroyStringStream(std.mc* stream)
     {
         std.mc* buffer = (std.mc*)((byte*)stream + 104);
-        ecm(buffer);
-        iot((std.mm*)buffer);
+        TidyNarrowStringBuffer(buffer);
+        DestroyNarrowIos((std.mm*)buffer);
     }
 
     /// <summary>
@@ -19,17 +19,17 @@ partial class Module1
     /// </summary>
     internal static unsafe int PutBackFail(std.md* buffer, int _Meta)
     {
-        sbyte* next = ios((std.ml*)buffer);
-        if (next != null && next > iny((std.ml*)buffer))
+        sbyte* next = NarrowStreamBufferGetNext((std.ml*)buffer);
+        if (next != null && next > NarrowStreamBufferGetFirst((std.ml*)buffer))
         {
             // A real character may be stored in place only if it matches the previous byte, or if
             // bit 2 of the mode word at offset 60 is clear.
             if (_Meta == -1 || (sbyte)_Meta == *(next - 1) || (*(int*)((byte*)buffer + 60) & 2) == 0)
             {
-                ioq((std.ml*)buffer, -1);
+                NarrowStreamBufferBumpGet((std.ml*)buffer, -1);
                 if (_Meta != -1)
                 {
-                    *ios((std.ml*)buffer) = (sbyte)_Meta;
+                    *NarrowStreamBufferGetNext((std.ml*)buffer) = (sbyte)_Meta;
                 }
                 if (_Meta == -1)
                 {

@@ -14,7 +14,7 @@ partial class Module1
     internal static unsafe uint WriteNumber(eka.types.ds* os, eka.stream.format_options_t* options, uint value)
     {
         int radix = *(int*)((byte*)options + 4);
-        return ein(os, options, value, (uint)radix, 0, 0u);
+        return WriteUnsignedInRadix(os, options, value, (uint)radix, 0, 0u);
     }
 
     internal static unsafe eka.stream.format_options_t* GetOptions(eka.stream.pt* formatted)
@@ -73,7 +73,7 @@ partial class Module1
 
     internal static unsafe eka.stream.pu* WriteIid(eka.stream.detail.pv* os, eka.format_iid* value)
     {
-        return eiy((eka.stream.pu*)os, value);
+        return WriteIidHex((eka.stream.pu*)os, value);
     }
 
     internal static unsafe eka.format_iid* InitIid(eka.format_iid* iid, uint id)

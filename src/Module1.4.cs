@@ -26,12 +26,12 @@ partial class Module1
 
     /// <summary>
     /// The first field is copied as a plain integer; the engine settings at offset 4 are copied by
-    /// ecc.
+    /// CopyEngineSettings.
     /// </summary>
     internal static unsafe antimalware.EngineFacadeSettings* CopyEngineFacadeSettings(antimalware.EngineFacadeSettings* target, antimalware.EngineFacadeSettings* source)
     {
         *(int*)target = *(int*)source;
-        ecc((avengine.EngineSettings*)((byte*)target + 4), (avengine.EngineSettings*)((byte*)source + 4));
+        CopyEngineSettings((avengine.EngineSettings*)((byte*)target + 4), (avengine.EngineSettings*)((byte*)source + 4));
         return target;
     }
 
@@ -579,12 +579,12 @@ partial class Module1
 
     internal static unsafe void DestroyException(eka.GetInterfaceException* exception)
     {
-        enu((eka.Exception*)exception);
+        DestroyExceptionBase((eka.Exception*)exception);
     }
 
     internal static unsafe void DestroyException(eka.ps* exception)
     {
-        enu((eka.Exception*)exception);
+        DestroyExceptionBase((eka.Exception*)exception);
     }
 
     internal static unsafe eka.ITracer** ObjPtrAddress(eka.lz* holder)
@@ -655,12 +655,12 @@ partial class Module1
     }
 
     /// <summary>
-    /// Runs eqf first; the 32-byte block is freed only when bit 0 of flags is set. The returned
+    /// Runs FreeNarrowStringBlock first; the 32-byte block is freed only when bit 0 of flags is set. The returned
     /// pointer must not be used after a freeing call.
     /// </summary>
     internal static unsafe void* DeletingDestructor(eka.types.il* instance, uint flags)
     {
-        eqf(instance);
+        FreeNarrowStringBlock(instance);
         if ((flags & 1u) != 0u)
         {
             delete((void*)instance, 32u);
@@ -684,6 +684,6 @@ partial class Module1
 
     internal static unsafe void DestroyException(eka.SystemException* exception)
     {
-        enu((eka.Exception*)exception);
+        DestroyExceptionBase((eka.Exception*)exception);
     }
 }

@@ -4,12 +4,12 @@ internal partial class Module1
 {
     /// <summary>
     /// Resizes to n, filling new positions with c; a smaller n truncates. Size and data are read
-    /// only after emk, so they reflect any change it made. The buffer must hold n + 1 chars,
+    /// only after ReserveWideString, so they reflect any change it made. The buffer must hold n + 1 chars,
     /// because a terminator is always written at data[n].
     /// </summary>
     internal static unsafe void SetLengthFill(eka.types.ds* a, uint n, char c)
     {
-        emk(a, n);
+        ReserveWideString(a, n);
         uint size = a->_M_size;
         char* data = a->_Myptr;
         if (n > size)
@@ -87,7 +87,7 @@ internal partial class Module1
             ret = AppendFill(os, pad, (char)options->fill_char) + ret;
         }
 
-        ret = emd(os, str, n, default(eka.mpl_v2.CharTraitsValue)) + ret;
+        ret = AppendWidenedChars(os, str, n, default(eka.mpl_v2.CharTraitsValue)) + ret;
 
         if (padAfter && pad != 0)
         {
@@ -181,7 +181,7 @@ internal partial class Module1
 
     internal static unsafe eka.types.ds* AssignFrom(eka.types.ds* a, eka.types.ds* str)
     {
-        duw(a, str->_Myptr, str->_M_size);
+        AssignWideChars(a, str->_Myptr, str->_M_size);
         return a;
     }
 
@@ -201,7 +201,7 @@ internal partial class Module1
 
     internal static unsafe eka.types.ds* AssignString(eka.types.ds* a, char* s)
     {
-        duw(a, s, WideStringLength(s));
+        AssignWideChars(a, s, WideStringLength(s));
         return a;
     }
 
@@ -269,7 +269,7 @@ internal partial class Module1
 
     internal static unsafe eka.types.ds* AssignCopy(eka.types.ds* a, eka.types.ds* other)
     {
-        dtc((eka.types.PointerWrapper*)a, (eka.types.PointerWrapper*)other);
+        CopyConstructWideString((eka.types.PointerWrapper*)a, (eka.types.PointerWrapper*)other);
         return a;
     }
 
@@ -280,17 +280,17 @@ internal partial class Module1
 
     internal static unsafe void ReleaseException(eka.ExceptionHolder* a)
     {
-        enu((eka.Exception*)a);
+        DestroyExceptionBase((eka.Exception*)a);
     }
 
     internal static unsafe void ReleaseResultException(eka.ResultCodeException* a)
     {
-        enu((eka.Exception*)a);
+        DestroyExceptionBase((eka.Exception*)a);
     }
 
     internal static unsafe void ReleaseGroupException(eka.GroupExceptionHolder* a)
     {
-        enu((eka.Exception*)a);
+        DestroyExceptionBase((eka.Exception*)a);
     }
 
     /// <summary>
@@ -404,7 +404,7 @@ internal partial class Module1
 
     internal static unsafe void WriteTrace(eka.detail.TraceStream2* os, sbyte* str, uint n)
     {
-        eot(os, 0, 0, str, n);
+        TraceWritePadded(os, 0, 0, str, n);
     }
 
     /// <summary>
@@ -445,7 +445,7 @@ internal partial class Module1
 
     internal static unsafe eka.detail.TraceStream2* SubmitTrace(eka.detail.TraceSubmitter* a, eka.detail.TraceStream2* traceStream)
     {
-        eoy(traceStream);
+        FinishTraceStatement(traceStream);
         return traceStream;
     }
 
@@ -544,14 +544,14 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// epp runs only when the holder's last pointer is set, so an initialised but empty holder is
+    /// ReleaseDescriptorHolder runs only when the holder's last pointer is set, so an initialised but empty holder is
     /// left alone.
     /// </summary>
     internal static unsafe void ReleaseIfSet(eka.dm* a)
     {
         if (HasItems((eka.dm*)a))
         {
-            epp((eka.dm*)a);
+            ReleaseDescriptorHolder((eka.dm*)a);
         }
     }
 
@@ -650,8 +650,8 @@ internal partial class Module1
         std.StateHolder* p;
 
         p = (std.StateHolder*)((nint)a + 104);
-        eqr(p);
-        CloseCharStream((std.CharStream*)p);
+        TidyWideStringBuffer(p);
+        DestroyWideIos((std.CharStream*)p);
     }
 
     internal static unsafe uint GetFirstValue(eka.FirstValueHolder* a)
@@ -666,16 +666,16 @@ internal partial class Module1
     /// </summary>
     internal static unsafe ushort TryPopChar(std.SafeUnicodeStream* a, ushort _Meta)
     {
-        char* next = GetCharBufferBegin((std.CharBuffer*)a);
-        if (next != null && (nuint)next > (nuint)GetCharCursor((std.CharBuffer*)a))
+        char* next = WideStreamBufferGetNext((std.CharBuffer*)a);
+        if (next != null && (nuint)next > (nuint)WideStreamBufferGetFirst((std.CharBuffer*)a))
         {
             if (0xffff == _Meta || _Meta == *(ushort*)((nint)next - 2) || (*(int*)((nint)a + 60) & 2) == 0)
             {
-                SetCharBufferSize((std.CharBuffer*)a, -1);
+                WideStreamBufferBumpGet((std.CharBuffer*)a, -1);
                 // The marker itself is never written into the buffer.
                 if (_Meta != 0xffff)
                 {
-                    *(ushort*)GetCharBufferBegin((std.CharBuffer*)a) = _Meta;
+                    *(ushort*)WideStreamBufferGetNext((std.CharBuffer*)a) = _Meta;
                 }
 
                 return (ushort)(_Meta == 0xffff ? 0 : _Meta);
@@ -746,7 +746,7 @@ internal partial class Module1
 
     internal static unsafe std.mo* WriteRange(std.mo* os, eka.types.il* str)
     {
-        erv(os, str);
+        WriteNarrowStringToStdStream(os, str);
         return os;
     }
 
@@ -826,7 +826,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ResizeBufferFill(eka.types.CharBuffer* a, uint n, [MarshalAs(UnmanagedType.U2)] char c)
     {
-        emk((eka.types.ds*)a, n);
+        ReserveWideString((eka.types.ds*)a, n);
         uint size = a->_size;
         char* data = a->_begin;
         if (n > size)
@@ -869,7 +869,7 @@ internal partial class Module1
             allocator = (eka.abi_v1_allocator*)((nint)a + 12);
         }
 
-        return ino(allocator, capacity + 1);
+        return AbiAllocateWideChars(allocator, capacity + 1);
     }
 
     internal static unsafe eka.abi_v1_allocator* GetAllocator(eka.types.CharBuffer* a)
@@ -1101,7 +1101,7 @@ internal partial class Module1
         {
             if (a->_alloc != null)
             {
-                inq(a->_alloc, a->_data, a->_size);
+                AbiFreeWideChars(a->_alloc, a->_data, a->_size);
             }
         }
     }
@@ -1112,7 +1112,7 @@ internal partial class Module1
         {
             if (a->_alloc != null)
             {
-                inq(a->_alloc, a->_data, a->_size);
+                AbiFreeWideChars(a->_alloc, a->_data, a->_size);
             }
         }
 
@@ -1141,7 +1141,7 @@ internal partial class Module1
             }
             else
             {
-                inq((eka.abi_v1_allocator*)((nint)a + 12), a->_ptr, capacity + 1);
+                AbiFreeWideChars((eka.abi_v1_allocator*)((nint)a + 12), a->_ptr, capacity + 1);
             }
         }
     }
@@ -1165,7 +1165,7 @@ internal partial class Module1
 
     /// <summary>
     /// Picks inline or pointed-to data by the same _Myres rule as GetStringData, then copies
-    /// _Mysize chars through erc.
+    /// _Mysize chars through AssignWideStdStringChars.
     /// </summary>
     internal static unsafe std.du* CopyStringFrom(std.du* a, std.du* _Right)
     {
@@ -1177,7 +1177,7 @@ internal partial class Module1
             data = _Right->_Bx._Ptr;
         }
 
-        return erc(a, data, _Right->_Mysize);
+        return AssignWideStdStringChars(a, data, _Right->_Mysize);
     }
 
     internal static unsafe std.du* AssignStringFrom(std.du* a, std.du* _Right)
@@ -1190,7 +1190,7 @@ internal partial class Module1
             data = _Right->_Bx._Ptr;
         }
 
-        return erc(a, data, _Right->_Mysize);
+        return AssignWideStdStringChars(a, data, _Right->_Mysize);
     }
 
     internal static unsafe uint GetStringLength(std.du* a)

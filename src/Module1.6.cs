@@ -65,24 +65,24 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Converts a character count to bytes. Counts above 0x7FFFFFFF go to drp before the shift,
+    /// Converts a character count to bytes. Counts above 0x7FFFFFFF go to ThrowBadArrayNewLength before the shift,
     /// since doubling them would overflow 32 bits.
     /// </summary>
     internal static uint GetCharByteCount(uint _Count)
     {
       if (_Count > 2147483647U)
-        Module1.drp();
+        Module1.ThrowBadArrayNewLength();
       return _Count << 1;
     }
 
     /// <summary>
-    /// Requests above 0x7FFFFFFF characters go to drp first. Requests of 4096 bytes or more go
+    /// Requests above 0x7FFFFFFF characters go to ThrowBadArrayNewLength first. Requests of 4096 bytes or more go
     /// through dri, smaller ones through new, and zero characters yield null with no allocation.
     /// </summary>
     internal static unsafe char* AllocateChars(std.gq* allocator, uint _Count)
     {
       if (_Count > 2147483647U)
-        Module1.drp();
+        Module1.ThrowBadArrayNewLength();
       uint num = _Count * 2U;
       void* argument;
       if (4096U <= num)
@@ -289,13 +289,13 @@ internal partial class Module1
       string s = @string == null ? string.Empty : @string;
       char* source = (char*) (void*) (IntPtr) Marshal.StringToHGlobalUni(s);
       uint length = (uint) s.Length;
-      Module1.duw(outputString, source, length);
+      Module1.AssignWideChars(outputString, source, length);
       Marshal.FreeHGlobal((IntPtr) (void*) source);
     }
 
     internal static unsafe eka.types.ds* ConstructEkaString(eka.types.ds* self, char* s, uint n)
     {
-      Module1.duw(self, s, n);
+      Module1.AssignWideChars(self, s, n);
       return self;
     }
 
@@ -314,14 +314,14 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Growing appends new_size - size elements through ewx, while shrinking lowers the size field
+    /// Growing appends new_size - size elements through InsertWideStringZeros, while shrinking lowers the size field
     /// at offset 4 and ends the text there, keeping the buffer and its capacity.
     /// </summary>
     internal static unsafe void SetEkaStringSize(eka.types.ds* self, uint @new_size)
     {
       uint num = *(uint*) ((byte*) self + 4);
       if (@new_size > num)
-        Module1.ewx(self, 0, @new_size - num, 0U, num);
+        Module1.InsertWideStringZeros(self, 0, @new_size - num, 0U, num);
       else
       {
         *(int*) ((byte*) self + 4) = (int) @new_size;
@@ -403,12 +403,12 @@ internal partial class Module1
         num = (byte*) self + 12;
       else
         num = null;
-      return Module1.ipx((eka.abi_v1_allocator*) num, capacity + 1U);
+      return Module1.AbiAllocateNarrowChars((eka.abi_v1_allocator*) num, capacity + 1U);
     }
 
     internal static unsafe void ResizeNarrowString(eka.types.il* self, uint n)
     {
-      Module1.exq(self, n, (sbyte) 0);
+      Module1.ResizeNarrowStringFill(self, n, (sbyte) 0);
     }
 
     internal static unsafe sbyte* GetNarrowStringData(eka.types.il* self)
@@ -582,7 +582,7 @@ internal partial class Module1
 
     internal static unsafe int ConvertNarrowToEkaString(sbyte** @in, eka.types.ds* @out, uint outOffset)
     {
-      return Module1.eyy(@in, @out, outOffset);
+      return Module1.DecodeUtf8IntoEkaString(@in, @out, outOffset);
     }
 
     internal static unsafe uint GetNarrowStringSize(eka.types.il* self)
@@ -597,7 +597,7 @@ internal partial class Module1
 
     internal static unsafe eka.detail.TraceStream2* WriteNarrowString(eka.detail.TraceStream2* os, eka.types.il* str)
     {
-      Module1.eot(os, 0, 0U, *(sbyte**) str, *(uint*) ((byte*) str + 4));
+      Module1.TraceWritePadded(os, 0, 0U, *(sbyte**) str, *(uint*) ((byte*) str + 4));
       return os;
     }
 
@@ -609,7 +609,7 @@ internal partial class Module1
     internal static unsafe int TraceWithDefaultLevel(eka.ITracer* tracer, sbyte* traceHeader)
     {
       // Traces at level 300.
-      return Module1.ezj(tracer, (eka.ITracer.TraceLevel) 300, traceHeader);
+      return Module1.TraceCaughtFailure(tracer, (eka.ITracer.TraceLevel) 300, traceHeader);
     }
 
     /// <summary>
@@ -717,7 +717,7 @@ internal partial class Module1
 
     internal static unsafe void WriteWideString(eka.detail.TraceStream2* os, char* str, uint n)
     {
-      Module1.ezt(os, 0, 0U, str, n);
+      Module1.TraceWritePaddedWide(os, 0, 0U, str, n);
     }
 
     internal static unsafe eka.IServiceLocator* GetServiceLocator(eka.qc* self)
@@ -727,18 +727,18 @@ internal partial class Module1
 
     internal static unsafe void DestroyException(eka.ui* self)
     {
-      Module1.enu((eka.Exception*) self);
+      Module1.DestroyExceptionBase((eka.Exception*) self);
     }
 
     internal static unsafe void DestroyRuntimeError(eka.RuntimeError* self)
     {
-      Module1.enu((eka.Exception*) self);
+      Module1.DestroyExceptionBase((eka.Exception*) self);
     }
 
     internal static unsafe eka.types.rw* InitializeAllocatorHolder(eka.types.rw* self, eka.abi_v1_allocator* allocator)
     {
       eka.abi_v1_allocator* a1 = (eka.abi_v1_allocator*) ((byte*) self + 12);
-      Module1.dsv((eka.dr*) a1, (eka.dr*) allocator);
+      Module1.CopyConstructAllocator((eka.dr*) a1, (eka.dr*) allocator);
       return self;
     }
 
@@ -909,7 +909,7 @@ internal partial class Module1
 
     internal static unsafe format_recognizer.RecognitionParams* InitializeRecognitionParams(format_recognizer.RecognitionParams* self)
     {
-      Module1.fck((eka.types.rq*) self);
+      Module1.InitEmptyUIntVector((eka.types.rq*) self);
       return self;
     }
 
@@ -964,7 +964,7 @@ internal partial class Module1
 
     /// <summary>
     /// Offset 0 is the first element and offset 8 the end of capacity, so the difference divided by
-    /// the 48-byte hint size gives the element count passed to ipy. Storage that was never
+    /// the 48-byte hint size gives the element count passed to AbiFreeHints. Storage that was never
     /// allocated (a zero pointer) is skipped.
     /// </summary>
     internal static unsafe void DeallocateHints(eka.types.ux* self)
@@ -973,7 +973,7 @@ internal partial class Module1
       if (num1 > 0U)
       {
         uint num2 = (uint) ((*(int*) ((byte*) self + 8) - (int) num1) / 48);
-        Module1.ipy((eka.abi_v1_allocator*) ((byte*) self + 12), (void*) num1, num2);
+        Module1.AbiFreeHints((eka.abi_v1_allocator*) ((byte*) self + 12), (void*) num1, num2);
       }
     }
 
@@ -983,7 +983,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ClearHints(eka.types.ut* self)
     {
-      Module1.fde(*(format_recognizer.RecognitionHint**) self, *(format_recognizer.RecognitionHint**) ((byte*) self + 4));
+      Module1.DestroyRecognitionHintRange(*(format_recognizer.RecognitionHint**) self, *(format_recognizer.RecognitionHint**) ((byte*) self + 4));
       *(int*) ((byte*) self + 4) = *(int*) self;
     }
 
@@ -1046,7 +1046,7 @@ internal partial class Module1
     internal static unsafe eka.types.uy* InitializeHintsAllocatorHolder(eka.types.uy* self, eka.abi_v1_allocator* allocator)
     {
       eka.abi_v1_allocator* a1 = (eka.abi_v1_allocator*) ((byte*) self + 12);
-      Module1.dsv((eka.dr*) a1, (eka.dr*) allocator);
+      Module1.CopyConstructAllocator((eka.dr*) a1, (eka.dr*) allocator);
       return self;
     }
 
@@ -1111,7 +1111,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyHintRange(format_recognizer.RecognitionHint* _First, format_recognizer.RecognitionHint* _Last)
     {
-      Module1.fde(_First, _Last);
+      Module1.DestroyRecognitionHintRange(_First, _Last);
     }
 
     internal static unsafe void SwapUIntPointers(uint** _Left, uint** _Right)
@@ -1135,7 +1135,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyHints(format_recognizer.RecognitionHint* _First, format_recognizer.RecognitionHint* _Last)
     {
-      Module1.fde(_First, _Last);
+      Module1.DestroyRecognitionHintRange(_First, _Last);
     }
 
     internal static unsafe uint* CopyUIntsUnchecked(uint* begin, uint* end, uint* @out)

@@ -690,22 +690,22 @@ internal partial class Module1
 
     internal static unsafe void fjm(eka.types.il* p)
     {
-        eqf(p);
+        FreeNarrowStringBlock(p);
     }
 
     internal static unsafe void fjn(eka.types.il* p)
     {
-        eqf(p);
+        FreeNarrowStringBlock(p);
     }
 
     internal static unsafe void fjo(eka.types.il* p)
     {
-        eqf(p);
+        FreeNarrowStringBlock(p);
     }
 
     internal static unsafe void VariantClearNarrowString(eka.types.variant_t.clear_visitor* a, eka.types.il* t)
     {
-        eqf(t);
+        FreeNarrowStringBlock(t);
     }
 
     internal static unsafe eka.types.il* VariantGetNarrowString(eka.types.variant_t* v)
@@ -751,7 +751,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DeletingDestructor(eka.types.ds* a, uint A_0)
     {
-        epz(a);
+        FreeWideStringBlock(a);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)a, 32u);
@@ -761,22 +761,22 @@ internal partial class Module1
 
     internal static unsafe void fjz(eka.types.ds* p)
     {
-        epz(p);
+        FreeWideStringBlock(p);
     }
 
     internal static unsafe void fka(eka.types.ds* p)
     {
-        epz(p);
+        FreeWideStringBlock(p);
     }
 
     internal static unsafe void fkb(eka.types.ds* p)
     {
-        epz(p);
+        FreeWideStringBlock(p);
     }
 
     internal static unsafe void VariantClearWideString(eka.types.variant_t.clear_visitor* a, eka.types.ds* t)
     {
-        epz(t);
+        FreeWideStringBlock(t);
     }
 
     internal static unsafe eka.types.ds* VariantGetWideString(eka.types.variant_t* v)
@@ -817,17 +817,17 @@ internal partial class Module1
 
     internal static unsafe void fkp(eka.zz* p)
     {
-        fko(p);
+        ReleaseVariantObject(p);
     }
 
     internal static unsafe void fkq(eka.zz* p)
     {
-        fko(p);
+        ReleaseVariantObject(p);
     }
 
     internal static unsafe void VariantClearObject(eka.types.variant_t.clear_visitor* a, eka.zz* t)
     {
-        fko(t);
+        ReleaseVariantObject(t);
     }
 
     internal static unsafe eka.zz* VariantGetObject(eka.types.variant_t* v)
@@ -914,7 +914,7 @@ internal partial class Module1
         if ((byte)((num != 0) ? 1 : 0) != 0)
         {
             // These casts assume 32-bit pointers. Each pointer field is only 4 bytes wide.
-            iqa((eka.abi_v1_allocator*)((nint)a + 12), num, (uint)(*(int*)((nint)a + 8)) - num);
+            AbiFreeBytes((eka.abi_v1_allocator*)((nint)a + 12), num, (uint)(*(int*)((nint)a + 8)) - num);
         }
     }
 
@@ -1123,17 +1123,17 @@ internal partial class Module1
         {
         case 13u:
         {
-            fko((eka.zz*)((nint)value + 8));
+            ReleaseVariantObject((eka.zz*)((nint)value + 8));
             break;
         }
         case 14u:
         {
-            eqf((eka.types.il*)((nint)value + 8));
+            FreeNarrowStringBlock((eka.types.il*)((nint)value + 8));
             break;
         }
         case 15u:
         {
-            epz((eka.types.ds*)((nint)value + 8));
+            FreeWideStringBlock((eka.types.ds*)((nint)value + 8));
             break;
         }
         case 17u:
@@ -1180,7 +1180,7 @@ internal partial class Module1
 
     internal static unsafe eka.abi_v1_allocator* AssignAbiAllocator(eka.abi_v1_allocator* a, eka.abi_v1_allocator* A_0)
     {
-        fna((eka.dr*)a, (eka.dr*)A_0);
+        CopyAssignAllocator((eka.dr*)a, (eka.dr*)A_0);
         return a;
     }
 
@@ -1235,7 +1235,7 @@ internal partial class Module1
         {
             // The size passed to the allocator is an element count, derived as (capacity-end minus
             // begin) / 4. This differs from RangeDeallocate, which passes bytes.
-            iqb((eka.abi_v1_allocator*)((nint)a + 12), num, (uint)((int)((uint)(*(int*)((nint)a + 8)) - num) >> 2));
+            AbiFreeUInts((eka.abi_v1_allocator*)((nint)a + 12), num, (uint)((int)((uint)(*(int*)((nint)a + 8)) - num) >> 2));
         }
     }
 
@@ -1246,7 +1246,7 @@ internal partial class Module1
     internal static unsafe eka.types.rt* InitializeParamsAllocatorHolder(eka.types.rt* b, eka.abi_v1_allocator* a)
     {
         eka.abi_v1_allocator* a2 = (eka.abi_v1_allocator*)((nint)b + 12);
-        dsv((eka.dr*)a2, (eka.dr*)a);
+        CopyConstructAllocator((eka.dr*)a2, (eka.dr*)a);
         return b;
     }
 
@@ -1415,7 +1415,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe eka.detail.TraceStream2* Write(eka.detail.TraceStream2* os, int n)
     {
-        fof(os, n);
+        TraceWriteInt(os, n);
         return os;
     }
 
@@ -1479,7 +1479,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyModuleHandle(eka.windows.aeo* a)
     {
-        fuu((eka.detail.afj*)a);
+        ReleaseInstanceHandle((eka.detail.afj*)a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1491,12 +1491,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// This is a thin forwarder to fox. Its result code is passed through unchanged.
+    /// This is a thin forwarder to DescribeOperatingSystem. Its result code is passed through unchanged.
     /// </summary>
     internal static unsafe int QueryOperatingSystemInfo(eka.types.ds* vendor, eka.types.ds* name, eka.types.ds* version,
         eka.types.ds* edition, eka.types.ds* platform, eka.types.ds* servicePack)
     {
-        return fox(vendor, name, version, edition, platform, servicePack);
+        return DescribeOperatingSystem(vendor, name, version, edition, platform, servicePack);
     }
 
     internal static unsafe ScanContextImpl* ScanContextPtrGet(eka.aes* a)

@@ -3,9 +3,9 @@ internal partial class Module1
     internal static unsafe bool StringEquals(eka.types.ds* str, g.fa* literal)
     {
         bool _Result;
-        // Equality means ghk returned zero. Any non-zero result, of either sign, counts as not
+        // Equality means CompareWideString returned zero. Any non-zero result, of either sign, counts as not
         // equal.
-        _Result = ghk(str, (char*)literal) == 0;
+        _Result = CompareWideString(str, (char*)literal) == 0;
         return _Result;
     }
 
@@ -13,7 +13,7 @@ internal partial class Module1
     {
         bool _Result;
         // Same test as the other overload. Only the literal's pointer type differs.
-        _Result = ghk(str, (char*)literal) == 0;
+        _Result = CompareWideString(str, (char*)literal) == 0;
         return _Result;
     }
 
@@ -22,8 +22,8 @@ internal partial class Module1
         bool _Result;
         _Result = true;
         // The pool is not used, and the result is always true. Note the argument order: the target
-        // comes first for ixc.
-        ixc(to, from);
+        // comes first for Assign.
+        Assign(to, from);
         return _Result;
     }
 
@@ -31,7 +31,7 @@ internal partial class Module1
     {
         bool _Result;
         _Result = true;
-        ixd(to, from);
+        Assign(to, from);
         return _Result;
     }
 
@@ -39,7 +39,7 @@ internal partial class Module1
     {
         bool _Result;
         _Result = true;
-        ixe(to, from);
+        Assign(to, from);
         return _Result;
     }
 
@@ -49,7 +49,7 @@ internal partial class Module1
         _Result = true;
         // The FA record is treated as its plain counterpart for the copy, so both must share the
         // same leading layout.
-        ixg((ksn_threat_stat.KsnPdmDetectInfo*)to, (ksn_threat_stat.KsnPdmDetectInfo*)from);
+        Assign((ksn_threat_stat.KsnPdmDetectInfo*)to, (ksn_threat_stat.KsnPdmDetectInfo*)from);
         return _Result;
     }
 
@@ -57,7 +57,7 @@ internal partial class Module1
     {
         bool _Result;
         _Result = true;
-        ixg(to, from);
+        Assign(to, from);
         return _Result;
     }
 
@@ -65,7 +65,7 @@ internal partial class Module1
     {
         bool _Result;
         _Result = true;
-        ixh(to, from);
+        Assign(to, from);
         return _Result;
     }
 
@@ -73,7 +73,7 @@ internal partial class Module1
     {
         bool _Result;
         _Result = true;
-        ixj((ksn_threat_stat.KsnWavDetectInfo*)to, (ksn_threat_stat.KsnWavDetectInfo*)from);
+        Assign((ksn_threat_stat.KsnWavDetectInfo*)to, (ksn_threat_stat.KsnWavDetectInfo*)from);
         return _Result;
     }
 
@@ -81,7 +81,7 @@ internal partial class Module1
     {
         bool _Result;
         _Result = true;
-        ixj(to, from);
+        Assign(to, from);
         return _Result;
     }
 
@@ -89,7 +89,7 @@ internal partial class Module1
     {
         bool _Result;
         _Result = true;
-        ixl((ksn_threat_stat.KsnMavDetectInfo*)to, (ksn_threat_stat.KsnMavDetectInfo*)from);
+        Assign((ksn_threat_stat.KsnMavDetectInfo*)to, (ksn_threat_stat.KsnMavDetectInfo*)from);
         return _Result;
     }
 
@@ -97,7 +97,7 @@ internal partial class Module1
     {
         bool _Result;
         _Result = true;
-        ixl(to, from);
+        Assign(to, from);
         return _Result;
     }
 
@@ -105,7 +105,7 @@ internal partial class Module1
     {
         bool _Result;
         _Result = true;
-        ixn((ksn_threat_stat.KsnOdsDetectInfo*)to, (ksn_threat_stat.KsnOdsDetectInfo*)from);
+        Assign((ksn_threat_stat.KsnOdsDetectInfo*)to, (ksn_threat_stat.KsnOdsDetectInfo*)from);
         return _Result;
     }
 
@@ -113,7 +113,7 @@ internal partial class Module1
     {
         bool _Result;
         _Result = true;
-        ixn(to, from);
+        Assign(to, from);
         return _Result;
     }
 
@@ -121,7 +121,7 @@ internal partial class Module1
     {
         bool _Result;
         _Result = true;
-        ixp((ksn_threat_stat.KsnOasDetectInfo*)to, (ksn_threat_stat.KsnOasDetectInfo*)from);
+        Assign((ksn_threat_stat.KsnOasDetectInfo*)to, (ksn_threat_stat.KsnOasDetectInfo*)from);
         return _Result;
     }
 
@@ -129,7 +129,7 @@ internal partial class Module1
     {
         bool _Result;
         _Result = true;
-        ixp(to, from);
+        Assign(to, from);
         return _Result;
     }
 
@@ -146,7 +146,7 @@ internal partial class Module1
         // the same header.
         if (target != source)
         {
-            gkw((eka.types.il*)target, (eka.types.il*)source);
+            AssignFrom((eka.types.il*)target, (eka.types.il*)source);
         }
         return _Result;
     }
@@ -156,7 +156,7 @@ internal partial class Module1
         ksn_threat_stat.KsnPdmDetectInfoFA* _Result;
         _Result = target;
         // Same cast as in Clone. The target is returned so that assignments can be chained.
-        ixg((ksn_threat_stat.KsnPdmDetectInfo*)target, (ksn_threat_stat.KsnPdmDetectInfo*)source);
+        Assign((ksn_threat_stat.KsnPdmDetectInfo*)target, (ksn_threat_stat.KsnPdmDetectInfo*)source);
         return _Result;
     }
 
@@ -164,7 +164,7 @@ internal partial class Module1
     {
         ksn_threat_stat.KsnWavDetectInfoFA* _Result;
         _Result = target;
-        ixj((ksn_threat_stat.KsnWavDetectInfo*)target, (ksn_threat_stat.KsnWavDetectInfo*)source);
+        Assign((ksn_threat_stat.KsnWavDetectInfo*)target, (ksn_threat_stat.KsnWavDetectInfo*)source);
         return _Result;
     }
 
@@ -172,7 +172,7 @@ internal partial class Module1
     {
         ksn_threat_stat.KsnMavDetectInfoFA* _Result;
         _Result = target;
-        ixl((ksn_threat_stat.KsnMavDetectInfo*)target, (ksn_threat_stat.KsnMavDetectInfo*)source);
+        Assign((ksn_threat_stat.KsnMavDetectInfo*)target, (ksn_threat_stat.KsnMavDetectInfo*)source);
         return _Result;
     }
 
@@ -180,7 +180,7 @@ internal partial class Module1
     {
         ksn_threat_stat.KsnOdsDetectInfoFA* _Result;
         _Result = target;
-        ixn((ksn_threat_stat.KsnOdsDetectInfo*)target, (ksn_threat_stat.KsnOdsDetectInfo*)source);
+        Assign((ksn_threat_stat.KsnOdsDetectInfo*)target, (ksn_threat_stat.KsnOdsDetectInfo*)source);
         return _Result;
     }
 
@@ -188,7 +188,7 @@ internal partial class Module1
     {
         ksn_threat_stat.KsnOasDetectInfoFA* _Result;
         _Result = target;
-        ixp((ksn_threat_stat.KsnOasDetectInfo*)target, (ksn_threat_stat.KsnOasDetectInfo*)source);
+        Assign((ksn_threat_stat.KsnOasDetectInfo*)target, (ksn_threat_stat.KsnOasDetectInfo*)source);
         return _Result;
     }
 
@@ -203,7 +203,7 @@ internal partial class Module1
         eka.types.il* targetList = (eka.types.il*)((byte*)target + 32);
         if (targetList != sourceList)
         {
-            gkw((eka.types.il*)targetList, (eka.types.il*)sourceList);
+            AssignFrom((eka.types.il*)targetList, (eka.types.il*)sourceList);
         }
         return _Result;
     }
@@ -255,7 +255,7 @@ internal partial class Module1
         // The width field sits 4 bytes into the options. It is passed on as unsigned, so a
         // negative stored width arrives as a large value.
         int width = *(int*)((byte*)options + 4);
-        _Result = ein(os, options, value, (uint)width, 0, 0u);
+        _Result = WriteUnsignedInRadix(os, options, value, (uint)width, 0, 0u);
         return _Result;
     }
 
@@ -265,7 +265,7 @@ internal partial class Module1
         // Same width read as in FormatUnsignedInt. The value is the same 32-bit uint, so the
         // output matches that overload.
         int width = *(int*)((byte*)options + 4);
-        _Result = ein(os, options, value, (uint)width, 0, 0u);
+        _Result = WriteUnsignedInRadix(os, options, value, (uint)width, 0, 0u);
         return _Result;
     }
 
@@ -279,14 +279,14 @@ internal partial class Module1
     internal static unsafe int CompareString(eka.types.ds* str, g.fa* literal)
     {
         int _Result;
-        _Result = ghk(str, (char*)literal);
+        _Result = CompareWideString(str, (char*)literal);
         return _Result;
     }
 
     internal static unsafe int CompareString(eka.types.ds* str, g.aao* literal)
     {
         int _Result;
-        _Result = ghk(str, (char*)literal);
+        _Result = CompareWideString(str, (char*)literal);
         return _Result;
     }
 
@@ -319,7 +319,7 @@ internal partial class Module1
         _Result = os;
         // The stream writer is the pointer at offset 0 of os, and its format options start 4 bytes
         // in. os is returned unchanged so that calls can be chained.
-        gev(*(eka.types.ds**)os, (eka.stream.format_options_t*)((byte*)os + 4), arg);
+        WriteWideStringRefFormatted(*(eka.types.ds**)os, (eka.stream.format_options_t*)((byte*)os + 4), arg);
         return _Result;
     }
 
@@ -532,14 +532,14 @@ internal partial class Module1
     internal static unsafe int CompareString(eka.co tag, eka.types.ds* str, g.fa* literal)
     {
         int _Result;
-        _Result = ghk(str, (char*)literal);
+        _Result = CompareWideString(str, (char*)literal);
         return _Result;
     }
 
     internal static unsafe int CompareString(eka.co tag, eka.types.ds* str, g.aao* literal)
     {
         int _Result;
-        _Result = ghk(str, (char*)literal);
+        _Result = CompareWideString(str, (char*)literal);
         return _Result;
     }
 
@@ -548,7 +548,7 @@ internal partial class Module1
         uint _Result;
         // Same width read and call as in the other unsigned formatters.
         int width = *(int*)((byte*)options + 4);
-        _Result = ein(os, options, value, (uint)width, 0, 0u);
+        _Result = WriteUnsignedInRadix(os, options, value, (uint)width, 0, 0u);
         return _Result;
     }
 
@@ -664,7 +664,7 @@ internal partial class Module1
             // handed back to the allocator stored at offset 8. For example, a 40-byte span frees
             // 10 elements. This must stay in step with AllocateBuffer, which sets end to begin +
             // count.
-            iqb(*(eka.abi_v1_allocator**)((byte*)buffer + 8), begin, (uint)((int)((byte*)end - (byte*)begin) >> 2));
+            AbiFreeUInts(*(eka.abi_v1_allocator**)((byte*)buffer + 8), begin, (uint)((int)((byte*)end - (byte*)begin) >> 2));
         }
     }
 
@@ -673,7 +673,7 @@ internal partial class Module1
         eka.ahd* _Result;
         // The layout written here is begin at offset 0, end at offset 4 and allocator at offset 8.
         // FreeBuffer and HasBuffer read those same offsets, so they must change together.
-        uint* begin = ipz(allocator, count);
+        uint* begin = AbiAllocateUInts(allocator, count);
         *(uint**)buffer = begin;
         *(uint**)((byte*)buffer + 4) = begin + count;
         *(eka.abi_v1_allocator**)((byte*)buffer + 8) = allocator;
@@ -831,7 +831,7 @@ internal partial class Module1
     internal static unsafe int CompareString(eka.types.ds* str, char* other)
     {
         int _Result;
-        _Result = ghk(str, other);
+        _Result = CompareWideString(str, other);
         return _Result;
     }
 
@@ -869,8 +869,8 @@ internal partial class Module1
     internal static unsafe int GetElementDescriptor(eka.ahr* helper, eka.SerObjDescriptor** descr)
     {
         int _Result;
-        // The result of ghw is passed through unchanged, and the helper itself is not read.
-        _Result = ghw(descr);
+        // The result of GetElementDescriptorFor16 is passed through unchanged, and the helper itself is not read.
+        _Result = GetElementDescriptorFor16(descr);
         return _Result;
     }
 
@@ -955,7 +955,7 @@ internal partial class Module1
     internal static unsafe int GetElementDescriptor(eka.ahs* helper, eka.SerObjDescriptor** descr)
     {
         int _Result;
-        _Result = ghr(descr);
+        _Result = GetElementDescriptorFor32(descr);
         return _Result;
     }
 
@@ -1037,7 +1037,7 @@ internal partial class Module1
     internal static unsafe int GetElementDescriptor(eka.aht* helper, eka.SerObjDescriptor** descr)
     {
         int _Result;
-        _Result = ghm(descr);
+        _Result = GetElementDescriptorFor8(descr);
         return _Result;
     }
 
@@ -1300,7 +1300,7 @@ internal partial class Module1
     {
         eka.SerObjDescriptor* _Result;
         // Returns the shared static descriptor. Every call gives the same pointer.
-        _Result = ckh;
+        _Result = SharedSerObjDescriptor;
         return _Result;
     }
 

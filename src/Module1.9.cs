@@ -20,7 +20,7 @@ internal static ksn.IKsnStatSender*  gkf ( eka.aiu* self ) { return (ksn.IKsnSta
 	*((int*)(self)) = value;
 	value = *(((int*)(other)) + 1);
 	*(((int*)(self)) + 1) = value;
-	dsv((eka.dr*)((byte*)(self) + 8), (eka.dr*)((byte*)(other) + 8));
+	CopyConstructAllocator((eka.dr*)((byte*)(self) + 8), (eka.dr*)((byte*)(other) + 8));
 	return(self); }
 internal static ksn.IKsnSendInfoUpdater*  gkg ( eka.ait* self ) { return (ksn.IKsnSendInfoUpdater*)(*((int*)(self))); }
 internal static ksn.IKsnSendInfoUpdater*  gkh ( eka.ait* self ) { return (ksn.IKsnSendInfoUpdater*)(*((int*)(self))); }
@@ -71,13 +71,13 @@ if (((uint)n) != 0) { memmove(@out, begin, n); }
 return(((int)n) + @out); }
 internal static eka.types.il*  Forward ( eka.types.il* _Arg ) { return (_Arg); }
 /// <summary>
-/// The self-assignment guard keeps gkw from copying a string onto itself.
+/// The self-assignment guard keeps AssignFrom from copying a string onto itself.
 /// </summary>
 internal static eka.types.il*  AssignNarrowString ( eka.types.il* self, eka.types.il* other )
-	{ if ((self) != (other)) { gkw((eka.types.il*)(self), (eka.types.il*)(other)); }
+	{ if ((self) != (other)) { AssignFrom((eka.types.il*)(self), (eka.types.il*)(other)); }
 return(self); }
 internal static eka.types.il*  gkz ( eka.types.il* self, eka.types.il* other )
-	{ if ((self) != (other)) { gkw((eka.types.il*)(self), (eka.types.il*)(other)); }
+	{ if ((self) != (other)) { AssignFrom((eka.types.il*)(self), (eka.types.il*)(other)); }
 return(self); }
 internal static eka.ajh*  ObjPtrInit ( eka.ajh* self ) { *((int*)(self)) = 0;
 return(self); }
@@ -88,11 +88,11 @@ internal static eka.IAllocator*  glk (
 	eka.dr* self)
 	 { return (eka.IAllocator*)(*((int*)(self))); }
 /// <summary>
-/// Growing calls gll to extend the string by the difference in length. Shrinking or an equal size
+/// Growing calls InsertNarrowStringZeros to extend the string by the difference in length. Shrinking or an equal size
 /// rewrites the stored size and the terminator at the new end, leaving the buffer in place.
 /// </summary>
 internal static void SetNarrowStringSize ( eka.types.il* self, uint new_size ) { uint n = (uint)(*(((int*)(self)) + 1));
-if ((new_size) > (n)) { gll(self, 0, (uint)((new_size) - (n)), 0U, n); }
+if ((new_size) > (n)) { InsertNarrowStringZeros(self, 0, (uint)((new_size) - (n)), 0U, n); }
 else { *(((int*)(self)) + 1) = (int)(new_size);
 *(*((sbyte**)(self)) + new_size) = 0; } }
 /// <summary>
@@ -228,7 +228,7 @@ return(result); }
 /// A relaxed order needs no barrier. For seq_cst, a no-op CompareExchange on a shared field gives a
 /// full fence. Other orders do nothing here.
 /// </summary>
-internal static void atomic_thread_fence ( std.memory_order _Order ) { if ((_Order) != (std.memory_order.memory_order_relaxed)) { if ((_Order) == (std.memory_order.memory_order_seq_cst)) { Interlocked.CompareExchange(ref cqf, 0, 0); } } }
+internal static void atomic_thread_fence ( std.memory_order _Order ) { if ((_Order) != (std.memory_order.memory_order_relaxed)) { if ((_Order) == (std.memory_order.memory_order_seq_cst)) { Interlocked.CompareExchange(ref FenceWord, 0, 0); } } }
 internal static eka.cz*  gmh ( eka.cz* self, char* str, uint len ) { *((char**)(self)) = str;
 *(((uint*)(self)) + 1) = len;
 return(self); }
@@ -419,9 +419,9 @@ internal static antimalware.avs.IDetectByMetaActionResponse*  AsDetectByMetaActi
 /// function is stored at offset 0, it runs before the throw, and the exception is raised on every
 /// path through the check.
 /// </summary>
-internal static void CheckConcurrentExecution ( ConcurrencyGuard* self ) { if ((*((byte*)(self) + 44)) == (0)) { if (IsNotNull((std.ale*)(self), null)) { grb((std.all*)(self)); }
+internal static void CheckConcurrentExecution ( ConcurrencyGuard* self ) { if ((*((byte*)(self) + 44)) == (0)) { if (IsNotNull((std.ale*)(self), null)) { InvokeFunction((std.all*)(self)); }
 throw new InvalidOperationException("Concurrent execution of the code is not expected."); } }
-internal static void DestroyFunction ( std.ale* self ) { gse((std.all*)(self)); }
+internal static void DestroyFunction ( std.ale* self ) { TidyFunction((std.all*)(self)); }
 internal static antimalware.facade.server.IProcessingNotifications*  AsProcessingNotifications ( antimalware.facade.server.IProcessingNotifications* self ) { return (self); }
 internal static antimalware.facade.server.IDetectByMetaInfoNotifications2*  AsDetectByMetaInfoNotifications2 ( antimalware.facade.server.IDetectByMetaInfoNotifications2* self ) { return (self); }
 internal static antimalware.facade.server.IDetectByMetaInfoNotifications*  AsDetectByMetaInfoNotifications ( antimalware.facade.server.IDetectByMetaInfoNotifications* self ) { return (self); }
@@ -434,7 +434,7 @@ internal static void InitializeNotificationsHandler ( Enterprise.AmPDK.Interop.N
 SetTarget((msclr.alo*)((byte*)(self) + 24), engineResultBuilder);
 SetTarget((msclr.aln*)((byte*)(self) + 28), formatsToDetect);
 SetTarget((msclr.alm*)((byte*)(self) + 32), objectId); }
-internal static void DestroyFunction ( std.alf* self ) { gry((std.alk*)(self)); }
+internal static void DestroyFunction ( std.alf* self ) { TidyFunction((std.alk*)(self)); }
 /// <summary>
 /// Captures the handler, the object info and the text by pointer, not by copy. The pointed-to data
 /// must outlive the callback that reads it.

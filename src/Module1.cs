@@ -61,9 +61,9 @@ partial class Module1
         int count = (int)(last - first);
         if (count > 0)
         {
-            // Space for count more characters is requested from dus before anything is written,
+            // Space for count more characters is requested from ReserveWideStringExtra before anything is written,
             // because the copy goes straight past the current length.
-            dus(buffer, 0, (uint)count);
+            ReserveWideStringExtra(buffer, 0, (uint)count);
             // The buffer holds its data pointer at offset 0 and its length at offset 4, so writing
             // starts at the old end.
             char* dest = *(char**)buffer + *(int*)((byte*)buffer + 4);
@@ -100,7 +100,7 @@ partial class Module1
 
     internal static unsafe uint WriteChars(eka.types.ds* stream, sbyte* str, uint n)
     {
-        return emd(stream, str, n, default(eka.mpl_v2.CharTraitsValue));
+        return AppendWidenedChars(stream, str, n, default(eka.mpl_v2.CharTraitsValue));
     }
 
     /// <summary>

@@ -44,7 +44,7 @@ internal static unsafe class Program
         impl->_vfptr = std.amd.vftable;
         Module1.InitClosure(&impl->_Callee, handler, &info);
         function._Impl = (std.alr*)impl;
-        Module1.grb((std.all*)&function);
+        Module1.InvokeFunction((std.all*)&function);
     }
 
     private static string Hex(byte* bytes, int count)

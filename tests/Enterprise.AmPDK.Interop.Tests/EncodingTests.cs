@@ -121,7 +121,7 @@ public unsafe class EncodingTests
     {
         eka.types.ds* ds = Native.NewWide(initial);
         sbyte* text = Utf8(hex);
-        Assert.Equal(0, Module1.eyy(&text, ds, offset));
+        Assert.Equal(0, Module1.DecodeUtf8IntoEkaString(&text, ds, offset));
         Assert.Equal(expected, EkaText.Of(ds));
     }
 }

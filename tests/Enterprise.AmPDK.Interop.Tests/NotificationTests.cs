@@ -22,9 +22,9 @@ public unsafe class NotificationTests
         byte* disinfected = Function(std.ame.vftable);
         Module1.InitClosure(&((std.ame*)disinfected)->_Callee, handler, info);
 
-        Module1.grb((std.all*)deleted);
-        Module1.grb((std.all*)timeout);
-        Module1.grb((std.all*)disinfected);
+        Module1.InvokeFunction((std.all*)deleted);
+        Module1.InvokeFunction((std.all*)timeout);
+        Module1.InvokeFunction((std.all*)disinfected);
 
         Assert.Equal(new[] { "OnDeleted q\\x.bin", "OnTimeout q\\x.bin", "OnDisinfected q\\x.bin" }, builder.Calls);
     }
@@ -53,7 +53,7 @@ public unsafe class NotificationTests
         byte* nothing = Function(std.alv.vftable);
         Module1.InitClosure(&((std.alv*)nothing)->_Callee, handler);
         foreach (byte* function in new[] { text, renamed, objectData, detected, suspicious, error, nothing })
-            Module1.grb((std.all*)function);
+            Module1.InvokeFunction((std.all*)function);
 
         // k.__l2.akx runs the void function it wraps and gives 0; l.__l2.alc only gives 0.
         byte* wrapper = Function(std.aly.vftable);
@@ -115,7 +115,7 @@ public unsafe class NotificationTests
     {
         NotificationsHandler* handler = Handler(new RecordingBuilder());
         byte* empty = Native.Alloc(40);
-        Assert.Throws<InvalidOperationException>(() => Module1.grb((std.all*)empty));
+        Assert.Throws<InvalidOperationException>(() => Module1.InvokeFunction((std.all*)empty));
 
         int* response = (int*)Native.Alloc(4);
         *response = -1;
@@ -154,7 +154,7 @@ public unsafe class NotificationTests
     }
 
     /// <summary>
-    /// std::function&lt;int()&gt;::operator(), as grb is for the void functions.
+    /// std::function&lt;int()&gt;::operator(), as InvokeFunction is for the void functions.
     /// </summary>
     private static int CallInt(byte* function)
     {
@@ -164,7 +164,7 @@ public unsafe class NotificationTests
 
     /// <summary>
     /// Runs a content-filtering function the way the handler does: a j.__l2.ala closure in its
-    /// std::function, whose gqa stores the builder's answer into the response object.
+    /// std::function, whose RespondDetectByMetaAction stores the builder's answer into the response object.
     /// </summary>
     private static int Answer(NotificationsHandler* handler, byte* callback, int* response = null)
     {

@@ -69,8 +69,8 @@ public unsafe class StringTests
         Module1.SwapEkaStrings(path, name);
         Assert.Equal("x.bin", EkaText.Of(path));
         Assert.Equal("C:\\AV\\x.bin", EkaText.Of(name));
-        Module1.epz(path);
-        Module1.epz(name);
+        Module1.FreeWideStringBlock(path);
+        Module1.FreeWideStringBlock(name);
         Assert.Empty(alloc.Live);
         Assert.Single(alloc.Freed);
     }
@@ -188,10 +188,10 @@ public unsafe class StringTests
         Assert.Equal(a.Length <= 15, EkaText.Inline(nb));
 
         // Each block goes back to the allocator it came from, which throws on a stranger's block.
-        Module1.epz(wa);
-        Module1.epz(wb);
-        Module1.eqf(na);
-        Module1.eqf(nb);
+        Module1.FreeWideStringBlock(wa);
+        Module1.FreeWideStringBlock(wb);
+        Module1.FreeNarrowStringBlock(na);
+        Module1.FreeNarrowStringBlock(nb);
         Assert.Empty(left.Live);
         Assert.Empty(right.Live);
     }
@@ -234,8 +234,8 @@ public unsafe class StringTests
             var t = (eka.types.ds*)(target + 32 * i);
             Assert.Equal(texts[i], EkaText.Of(t));
             Assert.Equal(texts[i].Length <= 7, EkaText.Inline(t));
-            Module1.epz(t);
-            Module1.epz((eka.types.ds*)(source + 32 * i));
+            Module1.FreeWideStringBlock(t);
+            Module1.FreeWideStringBlock((eka.types.ds*)(source + 32 * i));
         }
 
         Assert.Equal(4, alloc.Freed.Count);
@@ -251,11 +251,11 @@ public unsafe class StringTests
         eka.types.il* inlineNarrow = EkaText.NewNarrow("123456789012345", alloc);
         eka.types.il* heapNarrow = EkaText.NewNarrow("1234567890123456", alloc);
         var blocks = new[] { (IntPtr)heapWide->_Myptr, (IntPtr)heapNarrow->_begin };
-        Module1.epz(inlineWide);
-        Module1.eqf(inlineNarrow);
+        Module1.FreeWideStringBlock(inlineWide);
+        Module1.FreeNarrowStringBlock(inlineNarrow);
         Assert.Empty(alloc.Freed);
-        Module1.epz(heapWide);
-        Module1.eqf(heapNarrow);
+        Module1.FreeWideStringBlock(heapWide);
+        Module1.FreeNarrowStringBlock(heapNarrow);
         Assert.Equal(blocks, alloc.Freed);
         Assert.Empty(alloc.Live);
     }

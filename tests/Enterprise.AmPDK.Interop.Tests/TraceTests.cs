@@ -149,7 +149,7 @@ public unsafe class TraceTests
     {
         D.TraceStream2* os = NewStream(null);
         eka.types.il* narrow = Native.NewNarrow();
-        Module1.exq(narrow, 6, (sbyte)'n');
+        Module1.ResizeNarrowStringFill(narrow, 6, (sbyte)'n');
         Module1.WriteNarrowString(os, narrow);
         Assert.Equal("nnnnnn", Take(os));
 

@@ -23,7 +23,7 @@ public unsafe class VariantTests
 
     private static void SetNarrow(T.il* str, string text)
     {
-        Module1.exq(str, (uint)text.Length, 0);
+        Module1.ResizeNarrowStringFill(str, (uint)text.Length, 0);
         for (int i = 0; i < text.Length; i++)
             str->_begin[i] = (sbyte)text[i];
     }
