@@ -27,7 +27,7 @@ internal partial class Module1
             throw new Enterprise.Eka.Interfaces.EkaException(new string(message), (uint)ekaErrorCode);
     }
 
-    internal static unsafe void check_succeeded_eka(int ekaErrorCode, std.dn* message)
+    internal static unsafe void check_succeeded_eka(int ekaErrorCode, std.basic_string_char* message)
     {
         if (ekaErrorCode < 0)
             throw new Enterprise.Eka.Interfaces.EkaException(new string(StringCStr(message)), (uint)ekaErrorCode);
@@ -112,25 +112,25 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe std.gj* CharAllocatorSelf(std.gj* allocator)
+    internal static unsafe std.allocator_char* CharAllocatorSelf(std.allocator_char* allocator)
     {
         return allocator;
     }
 
-    internal static unsafe std.gk._Bxty* StringBufferSelf(std.gk._Bxty* buffer)
+    internal static unsafe std.string_val_char._Bxty* StringBufferSelf(std.string_val_char._Bxty* buffer)
     {
         return buffer;
     }
 
-    internal static unsafe void DestroyStringBuffer(std.gk._Bxty* buffer)
+    internal static unsafe void DestroyStringBuffer(std.string_val_char._Bxty* buffer)
     {
     }
 
-    internal static unsafe void DestroyStringValue(std.gk* value)
+    internal static unsafe void DestroyStringValue(std.string_val_char* value)
     {
     }
 
-    internal static unsafe void DestroyStringAlloc(std.gl* stringAlloc)
+    internal static unsafe void DestroyStringAlloc(std.string_alloc_pair_char* stringAlloc)
     {
     }
 
@@ -144,14 +144,14 @@ internal partial class Module1
     /// terminating zero in the inline buffer. Capacity 15 keeps every reader on the inline path,
     /// because all of them switch to the heap pointer only at 16 or more.
     /// </summary>
-    internal static unsafe void StringTidyInit(std.dn* str)
+    internal static unsafe void StringTidyInit(std.basic_string_char* str)
     {
         *(uint*)((byte*)str + 16) = 0;
         *(uint*)((byte*)str + 20) = 15;
         *(sbyte*)str = 0;
     }
 
-    internal static unsafe std.dn* StringAssignCString(std.dn* str, sbyte* _Ptr)
+    internal static unsafe std.basic_string_char* StringAssignCString(std.basic_string_char* str, sbyte* _Ptr)
     {
         sbyte* end;
 
@@ -171,7 +171,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe sbyte* StringValuePtr(std.gk* value)
+    internal static unsafe sbyte* StringValuePtr(std.string_val_char* value)
     {
         sbyte* result;
 
@@ -188,34 +188,34 @@ internal partial class Module1
         return (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
     }
 
-    internal static unsafe uint CharAllocatorMaxSize(std.gj* allocator)
+    internal static unsafe uint CharAllocatorMaxSize(std.allocator_char* allocator)
     {
         return uint.MaxValue;
     }
 
-    internal static unsafe std.gj* StringAllocGetAllocator(std.gl* stringAlloc)
+    internal static unsafe std.allocator_char* StringAllocGetAllocator(std.string_alloc_pair_char* stringAlloc)
     {
-        return (std.gj*)stringAlloc;
+        return (std.allocator_char*)stringAlloc;
     }
 
-    internal static unsafe std.gj* StringGetAllocator(std.dn* str)
+    internal static unsafe std.allocator_char* StringGetAllocator(std.basic_string_char* str)
     {
-        return (std.gj*)str;
+        return (std.allocator_char*)str;
     }
 
-    internal static unsafe uint StringMaxSize(std.dn* str)
+    internal static unsafe uint StringMaxSize(std.basic_string_char* str)
     {
         return int.MaxValue;
     }
 
-    internal static unsafe std.gj* StringAllocGetAllocatorConst(std.gl* stringAlloc)
+    internal static unsafe std.allocator_char* StringAllocGetAllocatorConst(std.string_alloc_pair_char* stringAlloc)
     {
-        return (std.gj*)stringAlloc;
+        return (std.allocator_char*)stringAlloc;
     }
 
-    internal static unsafe std.gj* StringGetAllocatorConst(std.dn* str)
+    internal static unsafe std.allocator_char* StringGetAllocatorConst(std.basic_string_char* str)
     {
-        return (std.gj*)str;
+        return (std.allocator_char*)str;
     }
 
     internal static uint PassCount(uint _Count)
@@ -223,7 +223,7 @@ internal partial class Module1
         return _Count;
     }
 
-    internal static unsafe sbyte* CharAllocatorAllocate(std.gj* allocator, uint _Count)
+    internal static unsafe sbyte* CharAllocatorAllocate(std.allocator_char* allocator, uint _Count)
     {
         void* memory;
 
@@ -278,7 +278,7 @@ internal partial class Module1
         return (uint)(end - _First);
     }
 
-    internal static unsafe std.dn* StringAppendCString(std.dn* str, sbyte* _Ptr)
+    internal static unsafe std.basic_string_char* StringAppendCString(std.basic_string_char* str, sbyte* _Ptr)
     {
         sbyte* end;
 
@@ -373,7 +373,7 @@ internal partial class Module1
         return _Where;
     }
 
-    internal static unsafe bool StringValueIsLarge(std.gk* value)
+    internal static unsafe bool StringValueIsLarge(std.string_val_char* value)
     {
         return *(uint*)((byte*)value + 20) >= 16;
     }
@@ -383,7 +383,7 @@ internal partial class Module1
         return _Ptr;
     }
 
-    internal static unsafe sbyte* StringValuePtrConst(std.gk* value)
+    internal static unsafe sbyte* StringValuePtrConst(std.string_val_char* value)
     {
         sbyte* result;
 
@@ -393,7 +393,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe sbyte* StringCStr(std.dn* str)
+    internal static unsafe sbyte* StringCStr(std.basic_string_char* str)
     {
         sbyte* result;
 
@@ -1010,7 +1010,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void FreeGcRoot(msclr.kl* root)
+    internal static unsafe void FreeGcRoot(msclr.gcroot_tracer* root)
     {
         // The handle is stored as a 32-bit value in the root. It is freed, then the slot is zeroed
         // so the root no longer names it. Freeing a zeroed root again passes a zero handle to
@@ -1022,7 +1022,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void FreeGcRoot(msclr.km* root)
+    internal static unsafe void FreeGcRoot(msclr.gcroot_ksn_statistics_sender* root)
     {
         IntPtr handle = new IntPtr(*(int*)root);
         GCHandle.FromIntPtr(handle).Free();

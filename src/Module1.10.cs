@@ -13,7 +13,7 @@ internal partial class Module1
     /// Each InitClosure only copies pointers into the closure and takes no ownership, so whatever
     /// they point to must outlive every call to the closure.
     /// </summary>
-    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.akr* InitClosure(Enterprise.AmPDK.Interop.z.__l2.akr* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo) {
+    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* InitClosure(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo) {
         closure->_This = _This;
         closure->objectInfo = objectInfo;
         return closure;
@@ -24,14 +24,14 @@ internal partial class Module1
     /// builder. The handler and object info are raw pointers, so they must still be valid when this
     /// runs.
     /// </summary>
-    internal static unsafe void InvokeClosure(Enterprise.AmPDK.Interop.q.__l2.aks* __closure) {
+    internal static unsafe void InvokeClosure(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* __closure) {
         NotificationsHandler* _This = __closure->_This;
         // The builder is read through a GC handle each time, so a builder swapped in with
         // SetTarget is seen on the next call, while a freed handle makes this read fail.
         Dereference(&_This->__m_detectionProvider).OnDeleted(GetObjectPath(_This, __closure->objectInfo));
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.aks* InitClosure(Enterprise.AmPDK.Interop.q.__l2.aks* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo) {
+    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.deleted_closure* InitClosure(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo) {
         closure->_This = _This;
         closure->objectInfo = objectInfo;
         return closure;
@@ -57,7 +57,7 @@ internal partial class Module1
         return 0;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.akt* InitClosure(Enterprise.AmPDK.Interop.ag.__l2.akt* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo, char** path, eka.IIO** stream) {
+    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* InitClosure(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo, char** path, eka.IIO** stream) {
         closure->_This = _This;
         closure->objectInfo = objectInfo;
         closure->path = path;
@@ -65,25 +65,25 @@ internal partial class Module1
         return closure;
     }
 
-    internal static unsafe void DestroyFunction(std.alg* function) {
-        TidyFunction((std.alj*)function);
+    internal static unsafe void DestroyFunction(std.function_filter_action* function) {
+        TidyFunction((std.func_class_filter_action*)function);
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.aku* InitClosure(Enterprise.AmPDK.Interop.af.__l2.aku* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo, uint* result) {
+    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.check_format_closure* InitClosure(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo, uint* result) {
         closure->_This = _This;
         closure->objectInfo = objectInfo;
         closure->result = result;
         return closure;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.akv* InitClosure(Enterprise.AmPDK.Interop.ae.__l2.akv* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo, eka.IIO** stream) {
+    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* InitClosure(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo, eka.IIO** stream) {
         closure->_This = _This;
         closure->objectInfo = objectInfo;
         closure->stream = stream;
         return closure;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.akw* InitClosure(Enterprise.AmPDK.Interop.ah.__l2.akw* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo, eka.IIO** stream) {
+    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* InitClosure(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* closure, NotificationsHandler* _This, antimalware.ObjectInfo* objectInfo, eka.IIO** stream) {
         closure->_This = _This;
         closure->objectInfo = objectInfo;
         closure->stream = stream;
@@ -94,17 +94,17 @@ internal partial class Module1
     /// Runs the stored callback and always reports success; any failure from the callback does not
     /// show up in the result.
     /// </summary>
-    internal static unsafe eka.result_code.RtlSuccessCode InvokeClosure(Enterprise.AmPDK.Interop.k.__l2.akx* closure) {
-        InvokeFunction((std.all*)closure->callback);
+    internal static unsafe eka.result_code.RtlSuccessCode InvokeClosure(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* closure) {
+        InvokeFunction((std.func_class_void*)closure->callback);
         return eka.result_code.RtlSuccessCode.Success;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.akx* InitClosure(Enterprise.AmPDK.Interop.k.__l2.akx* closure, std.ale* callback) {
+    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* InitClosure(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* closure, std.function_void* callback) {
         closure->callback = callback;
         return closure;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.ala* InitClosure(Enterprise.AmPDK.Interop.j.__l2.ala* closure, NotificationsHandler* _This, std.alg* callback, antimalware.avs.IDetectByMetaActionResponse*** response) {
+    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* InitClosure(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* closure, NotificationsHandler* _This, std.function_filter_action* callback, antimalware.avs.IDetectByMetaActionResponse*** response) {
         closure->_This = _This;
         closure->callback = callback;
         closure->response = response;
@@ -133,15 +133,15 @@ internal partial class Module1
     /// <summary>
     /// Does no work and always reports success.
     /// </summary>
-    internal static unsafe eka.result_code.RtlSuccessCode InvokeClosure(Enterprise.AmPDK.Interop.l.__l2.alc* closure) {
+    internal static unsafe eka.result_code.RtlSuccessCode InvokeClosure(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* closure) {
         return eka.result_code.RtlSuccessCode.Success;
     }
 
-    internal static unsafe void InvokeClosure(Enterprise.AmPDK.Interop.m.__l2.ald* closure) {
+    internal static unsafe void InvokeClosure(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* closure) {
         NoopHandlerClosure(closure->_This);
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.ald* InitClosure(Enterprise.AmPDK.Interop.m.__l2.ald* closure, NotificationsHandler* _This) {
+    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* InitClosure(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* closure, NotificationsHandler* _This) {
         closure->_This = _This;
         return closure;
     }
@@ -176,28 +176,28 @@ internal partial class Module1
         return holder;
     }
 
-    internal static unsafe void DestroyFunction(std.alj* function) {
+    internal static unsafe void DestroyFunction(std.func_class_filter_action* function) {
         TidyFunction(function);
     }
 
-    internal static unsafe void DestroyFunction(std.alk* function) {
+    internal static unsafe void DestroyFunction(std.func_class_int* function) {
         TidyFunction(function);
     }
 
     /// <summary>
     /// A function with a null implementation is empty; IsEmpty and HasTarget test for exactly this.
     /// </summary>
-    internal static unsafe std.ale* InitFunction(std.ale* function) {
+    internal static unsafe std.function_void* InitFunction(std.function_void* function) {
         function->_Impl = null;
         return function;
     }
 
-    internal static unsafe void DestroyFunction(std.all* function) {
+    internal static unsafe void DestroyFunction(std.func_class_void* function) {
         TidyFunction(function);
     }
 
     [SecuritySafeCritical]
-    internal static unsafe string Dereference(msclr.alm* root) {
+    internal static unsafe string Dereference(msclr.gcroot_string* root) {
         // Each managed object is kept reachable from native memory through a GCHandle stored as a
         // raw pointer. The handle must have come from AllocHandle and not yet be freed, or
         // FromIntPtr fails.
@@ -206,7 +206,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe string GetTarget(msclr.alm* root) {
+    internal static unsafe string GetTarget(msclr.gcroot_string* root) {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
         // The cast to string throws if the handle was pointed at some other type; a handle that
         // was allocated but never set gives null.
@@ -215,7 +215,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe msclr.alm* SetTarget(msclr.alm* root, string value) {
+    internal static unsafe msclr.gcroot_string* SetTarget(msclr.gcroot_string* root, string value) {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
         // Only the target changes; the handle and the raw pointer stay the same, so native copies
         // of the pointer stay valid.
@@ -225,7 +225,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeHandle(msclr.alm* root) {
+    internal static unsafe void FreeHandle(msclr.gcroot_string* root) {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
         // Frees the handle and clears the stored pointer so that a second call or a later read
         // cannot reuse it; after this, FromIntPtr on the cleared pointer is an error.
@@ -235,7 +235,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe msclr.alm* AllocHandle(msclr.alm* root) {
+    internal static unsafe msclr.gcroot_string* AllocHandle(msclr.gcroot_string* root) {
         // The handle starts with a null target and must be filled with SetTarget before any
         // Dereference or GetTarget caller relies on it. Each allocation must be matched by one
         // FreeHandle, or the handle leaks.
@@ -245,7 +245,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe ICollection<uint> GetTarget(msclr.aln* root) {
+    internal static unsafe ICollection<uint> GetTarget(msclr.gcroot_uint_collection* root) {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
         // Same handle rules as the string overload; the target must be an ICollection of uint, or
         // the cast throws.
@@ -254,7 +254,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe msclr.aln* SetTarget(msclr.aln* root, ICollection<uint> value) {
+    internal static unsafe msclr.gcroot_uint_collection* SetTarget(msclr.gcroot_uint_collection* root, ICollection<uint> value) {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
         handle.Target = value;
         return root;
@@ -262,7 +262,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeHandle(msclr.aln* root) {
+    internal static unsafe void FreeHandle(msclr.gcroot_uint_collection* root) {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
         handle.Free();
         root->_handle = null;
@@ -270,14 +270,14 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe msclr.aln* AllocHandle(msclr.aln* root) {
+    internal static unsafe msclr.gcroot_uint_collection* AllocHandle(msclr.gcroot_uint_collection* root) {
         IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         root->_handle = handle.ToPointer();
         return root;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe IAntivirusEngineResultBuilder Dereference(msclr.alo* root) {
+    internal static unsafe IAntivirusEngineResultBuilder Dereference(msclr.gcroot_result_builder* root) {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
         // Same handle rules; the target must implement IAntivirusEngineResultBuilder, or the cast
         // throws.
@@ -286,7 +286,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe msclr.alo* SetTarget(msclr.alo* root, IAntivirusEngineResultBuilder value) {
+    internal static unsafe msclr.gcroot_result_builder* SetTarget(msclr.gcroot_result_builder* root, IAntivirusEngineResultBuilder value) {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
         handle.Target = value;
         return root;
@@ -294,7 +294,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeHandle(msclr.alo* root) {
+    internal static unsafe void FreeHandle(msclr.gcroot_result_builder* root) {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(root->_handle));
         handle.Free();
         root->_handle = null;
@@ -302,7 +302,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe msclr.alo* AllocHandle(msclr.alo* root) {
+    internal static unsafe msclr.gcroot_result_builder* AllocHandle(msclr.gcroot_result_builder* root) {
         IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         root->_handle = handle.ToPointer();
         return root;
@@ -326,30 +326,30 @@ internal partial class Module1
         return holder->ptr;
     }
 
-    internal static unsafe std.alp* GetImpl(std.alj* function) {
+    internal static unsafe std.func_base_filter_action* GetImpl(std.func_class_filter_action* function) {
         return function->_Impl;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsEmpty(std.alj* function) {
+    internal static unsafe bool IsEmpty(std.func_class_filter_action* function) {
         return function->_Impl == null;
     }
 
-    internal static unsafe std.alj* InitFunction(std.alj* function) {
+    internal static unsafe std.func_class_filter_action* InitFunction(std.func_class_filter_action* function) {
         function->_Impl = null;
         return function;
     }
 
-    internal static unsafe std.alq* GetImpl(std.alk* function) {
+    internal static unsafe std.func_base_int* GetImpl(std.func_class_int* function) {
         return function->_Impl;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsEmpty(std.alk* function) {
+    internal static unsafe bool IsEmpty(std.func_class_int* function) {
         return function->_Impl == null;
     }
 
-    internal static unsafe std.alk* InitFunction(std.alk* function) {
+    internal static unsafe std.func_class_int* InitFunction(std.func_class_int* function) {
         function->_Impl = null;
         return function;
     }
@@ -358,20 +358,20 @@ internal partial class Module1
     /// Swaps the contents of the two functions by way of the base function layout; both must be of
     /// that layout.
     /// </summary>
-    internal static unsafe void Swap(std.ale* function, std.ale* _Right) {
-        SwapFunctions((std.all*)function, (std.all*)_Right);
+    internal static unsafe void Swap(std.function_void* function, std.function_void* _Right) {
+        SwapFunctions((std.func_class_void*)function, (std.func_class_void*)_Right);
     }
 
-    internal static unsafe std.alr* GetImpl(std.all* function) {
+    internal static unsafe std.func_base_void* GetImpl(std.func_class_void* function) {
         return function->_Impl;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsEmpty(std.all* function) {
+    internal static unsafe bool IsEmpty(std.func_class_void* function) {
         return function->_Impl == null;
     }
 
-    internal static unsafe std.all* InitFunction(std.all* function) {
+    internal static unsafe std.func_class_void* InitFunction(std.func_class_void* function) {
         function->_Impl = null;
         return function;
     }
@@ -385,32 +385,32 @@ internal partial class Module1
         return oldVal;
     }
 
-    internal static unsafe void SetImpl(std.alj* function, std.alp* _Ptr) {
+    internal static unsafe void SetImpl(std.func_class_filter_action* function, std.func_base_filter_action* _Ptr) {
         function->_Impl = _Ptr;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsLocal(std.alj* function) {
+    internal static unsafe bool IsLocal(std.func_class_filter_action* function) {
         // The callable is held inline when its implementation pointer points back at the function
         // object itself; otherwise it is on the heap.
         return function->_Impl == (void*)function;
     }
 
-    internal static unsafe void SetImpl(std.alk* function, std.alq* _Ptr) {
+    internal static unsafe void SetImpl(std.func_class_int* function, std.func_base_int* _Ptr) {
         function->_Impl = _Ptr;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsLocal(std.alk* function) {
+    internal static unsafe bool IsLocal(std.func_class_int* function) {
         return function->_Impl == (void*)function;
     }
 
-    internal static unsafe void SetImpl(std.all* function, std.alr* _Ptr) {
+    internal static unsafe void SetImpl(std.func_class_void* function, std.func_base_void* _Ptr) {
         function->_Impl = _Ptr;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsLocal(std.all* function) {
+    internal static unsafe bool IsLocal(std.func_class_void* function) {
         return function->_Impl == (void*)function;
     }
 
@@ -425,7 +425,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsNotNull(std.ale* _Other, void* unused) {
+    internal static unsafe bool IsNotNull(std.function_void* _Other, void* unused) {
         return _Other->_Impl != null;
     }
 
@@ -435,7 +435,7 @@ internal partial class Module1
         return os;
     }
 
-    internal static unsafe eka.detail.TraceStream2* Write(eka.detail.TraceStream2* os, std.du* str) {
+    internal static unsafe eka.detail.TraceStream2* Write(eka.detail.TraceStream2* os, std.basic_string_wchar* str) {
         // The size is a count of characters, not bytes, and is cut to 32 bits.
         uint size = (uint)str->_Mysize;
         char* text = (char*)str;
@@ -456,83 +456,83 @@ internal partial class Module1
         return refs;
     }
 
-    internal static unsafe std.all* Forward(std.all* _Arg) {
+    internal static unsafe std.func_class_void* Forward(std.func_class_void* _Arg) {
         return _Arg;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool HasTarget(std.ale* function) {
+    internal static unsafe bool HasTarget(std.function_void* function) {
         return function->_Impl != null;
     }
 
     internal static unsafe void Destroy(eka.detail.alt* value) {
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.akg* Forward(Enterprise.AmPDK.Interop.o.__l2.akg* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.object_text_closure* Forward(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.aki* Forward(Enterprise.AmPDK.Interop.ab.__l2.aki* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* Forward(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.akk* Forward(Enterprise.AmPDK.Interop.ac.__l2.akk* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* Forward(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.akm* Forward(Enterprise.AmPDK.Interop.u.__l2.akm* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.detected_closure* Forward(Enterprise.AmPDK.Interop.u.__l2.detected_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.ako* Forward(Enterprise.AmPDK.Interop.y.__l2.ako* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* Forward(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.akp* Forward(Enterprise.AmPDK.Interop.aa.__l2.akp* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* Forward(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.akq* Forward(Enterprise.AmPDK.Interop.ad.__l2.akq* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* Forward(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.akr* Forward(Enterprise.AmPDK.Interop.z.__l2.akr* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* Forward(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.aks* Forward(Enterprise.AmPDK.Interop.q.__l2.aks* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.deleted_closure* Forward(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.akt* Forward(Enterprise.AmPDK.Interop.ag.__l2.akt* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* Forward(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.aku* Forward(Enterprise.AmPDK.Interop.af.__l2.aku* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.check_format_closure* Forward(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.akv* Forward(Enterprise.AmPDK.Interop.ae.__l2.akv* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* Forward(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.akw* Forward(Enterprise.AmPDK.Interop.ah.__l2.akw* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* Forward(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.akx* Forward(Enterprise.AmPDK.Interop.k.__l2.akx* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* Forward(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.ala* Forward(Enterprise.AmPDK.Interop.j.__l2.ala* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* Forward(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.alc* Forward(Enterprise.AmPDK.Interop.l.__l2.alc* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* Forward(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.ald* Forward(Enterprise.AmPDK.Interop.m.__l2.ald* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* Forward(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* _Arg) {
         return _Arg;
     }
 
@@ -540,248 +540,248 @@ internal partial class Module1
     /// The heap block is freed only when asked; an inline callable is torn down without freeing its
     /// storage. The byte count passed must match the block's size.
     /// </summary>
-    internal static unsafe void DeleteImpl(std.alv* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.handler_only_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 8u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.alv* impl) {
+    internal static unsafe void* GetCallee(std.handler_only_func_impl* impl) {
         return &impl->_Callee;
     }
 
-    internal static unsafe void DoCall(std.alv* impl) {
+    internal static unsafe void DoCall(std.handler_only_func_impl* impl) {
         NoopHandlerClosure(impl->_Callee._This);
     }
 
-    internal static unsafe void DeleteImpl(std.alw* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.noop_success_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 8u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.alw* impl) {
+    internal static unsafe void* GetCallee(std.noop_success_func_impl* impl) {
         return &impl->_Callee;
     }
 
     /// <summary>
     /// Does no work and always returns 0.
     /// </summary>
-    internal static unsafe int DoCall(std.alw* impl) {
+    internal static unsafe int DoCall(std.noop_success_func_impl* impl) {
         return 0;
     }
 
-    internal static unsafe void DeleteImpl(std.alx* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.filter_action_response_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 16u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.alx* impl) {
+    internal static unsafe void* GetCallee(std.filter_action_response_func_impl* impl) {
         return &impl->_Callee;
     }
 
-    internal static unsafe int DoCall(std.alx* impl) {
+    internal static unsafe int DoCall(std.filter_action_response_func_impl* impl) {
         return RespondDetectByMetaAction(&impl->_Callee);
     }
 
-    internal static unsafe void DeleteImpl(std.aly* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.run_callback_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 8u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.aly* impl) {
+    internal static unsafe void* GetCallee(std.run_callback_func_impl* impl) {
         return &impl->_Callee;
     }
 
     /// <summary>
     /// Runs the stored callback and always returns 0, ignoring what the callback yields.
     /// </summary>
-    internal static unsafe int DoCall(std.aly* impl) {
-        InvokeFunction((std.all*)impl->_Callee.callback);
+    internal static unsafe int DoCall(std.run_callback_func_impl* impl) {
+        InvokeFunction((std.func_class_void*)impl->_Callee.callback);
         return 0;
     }
 
-    internal static unsafe void DeleteImpl(std.alz* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.check_embedded_content_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 16u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.alz* impl) {
+    internal static unsafe void* GetCallee(std.check_embedded_content_func_impl* impl) {
         return &impl->_Callee;
     }
 
-    internal static unsafe ContentFilteringDetectAction DoCall(std.alz* impl) {
+    internal static unsafe ContentFilteringDetectAction DoCall(std.check_embedded_content_func_impl* impl) {
         return InvokeCheckEmbeddedContent(&impl->_Callee);
     }
 
-    internal static unsafe void DeleteImpl(std.ama* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.check_content_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 16u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.ama* impl) {
+    internal static unsafe void* GetCallee(std.check_content_func_impl* impl) {
         return &impl->_Callee;
     }
 
-    internal static unsafe ContentFilteringDetectAction DoCall(std.ama* impl) {
+    internal static unsafe ContentFilteringDetectAction DoCall(std.check_content_func_impl* impl) {
         return InvokeCheckContent(&impl->_Callee);
     }
 
-    internal static unsafe void DeleteImpl(std.amb* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.check_format_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 16u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.amb* impl) {
+    internal static unsafe void* GetCallee(std.check_format_func_impl* impl) {
         return &impl->_Callee;
     }
 
-    internal static unsafe ContentFilteringDetectAction DoCall(std.amb* impl) {
+    internal static unsafe ContentFilteringDetectAction DoCall(std.check_format_func_impl* impl) {
         return InvokeCheckFormat(&impl->_Callee);
     }
 
-    internal static unsafe void DeleteImpl(std.amc* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.check_named_content_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 20u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.amc* impl) {
+    internal static unsafe void* GetCallee(std.check_named_content_func_impl* impl) {
         return &impl->_Callee;
     }
 
-    internal static unsafe ContentFilteringDetectAction DoCall(std.amc* impl) {
+    internal static unsafe ContentFilteringDetectAction DoCall(std.check_named_content_func_impl* impl) {
         return InvokeCheckNamedContent(&impl->_Callee);
     }
 
-    internal static unsafe void DeleteImpl(std.amd* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.deleted_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 12u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.amd* impl) {
+    internal static unsafe void* GetCallee(std.deleted_func_impl* impl) {
         return &impl->_Callee;
     }
 
-    internal static unsafe void DoCall(std.amd* impl) {
+    internal static unsafe void DoCall(std.deleted_func_impl* impl) {
         InvokeClosure(&impl->_Callee);
     }
 
-    internal static unsafe void DeleteImpl(std.ame* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.disinfected_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 12u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.ame* impl) {
+    internal static unsafe void* GetCallee(std.disinfected_func_impl* impl) {
         return &impl->_Callee;
     }
 
-    internal static unsafe void DoCall(std.ame* impl) {
+    internal static unsafe void DoCall(std.disinfected_func_impl* impl) {
         InvokeClosure(&impl->_Callee);
     }
 
-    internal static unsafe void DeleteImpl(std.amf* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.timeout_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 12u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.amf* impl) {
+    internal static unsafe void* GetCallee(std.timeout_func_impl* impl) {
         return &impl->_Callee;
     }
 
-    internal static unsafe void DoCall(std.amf* impl) {
+    internal static unsafe void DoCall(std.timeout_func_impl* impl) {
         InvokeClosure(&impl->_Callee);
     }
 
-    internal static unsafe void DeleteImpl(std.amg* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.processing_error_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 16u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.amg* impl) {
+    internal static unsafe void* GetCallee(std.processing_error_func_impl* impl) {
         return &impl->_Callee;
     }
 
-    internal static unsafe void DoCall(std.amg* impl) {
+    internal static unsafe void DoCall(std.processing_error_func_impl* impl) {
         InvokeOnProcessingError(&impl->_Callee);
     }
 
-    internal static unsafe void DeleteImpl(std.amh* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.suspicious_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 16u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.amh* impl) {
+    internal static unsafe void* GetCallee(std.suspicious_func_impl* impl) {
         return &impl->_Callee;
     }
 
-    internal static unsafe void DoCall(std.amh* impl) {
+    internal static unsafe void DoCall(std.suspicious_func_impl* impl) {
         InvokeOnSuspicious(&impl->_Callee);
     }
 
-    internal static unsafe void DeleteImpl(std.ami* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.detected_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 16u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.ami* impl) {
+    internal static unsafe void* GetCallee(std.detected_func_impl* impl) {
         return &impl->_Callee;
     }
 
-    internal static unsafe void DoCall(std.ami* impl) {
+    internal static unsafe void DoCall(std.detected_func_impl* impl) {
         InvokeOnDetected(&impl->_Callee);
     }
 
-    internal static unsafe void DeleteImpl(std.amj* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.object_data_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 16u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.amj* impl) {
+    internal static unsafe void* GetCallee(std.object_data_func_impl* impl) {
         return &impl->_Callee;
     }
 
-    internal static unsafe void DoCall(std.amj* impl) {
+    internal static unsafe void DoCall(std.object_data_func_impl* impl) {
         InvokeOnObjectData(&impl->_Callee);
     }
 
-    internal static unsafe void DeleteImpl(std.amk* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.object_renamed_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 16u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.amk* impl) {
+    internal static unsafe void* GetCallee(std.object_renamed_func_impl* impl) {
         return &impl->_Callee;
     }
 
-    internal static unsafe void DoCall(std.amk* impl) {
+    internal static unsafe void DoCall(std.object_renamed_func_impl* impl) {
         InvokeOnObjectRenamed(&impl->_Callee);
     }
 
-    internal static unsafe void DeleteImpl(std.aml* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
+    internal static unsafe void DeleteImpl(std.object_text_func_impl* impl, [MarshalAs(UnmanagedType.U1)] bool _Dealloc) {
         if (_Dealloc) {
             delete(impl, 16u);
         }
     }
 
-    internal static unsafe void* GetCallee(std.aml* impl) {
+    internal static unsafe void* GetCallee(std.object_text_func_impl* impl) {
         return &impl->_Callee;
     }
 
-    internal static unsafe void DoCall(std.aml* impl) {
+    internal static unsafe void DoCall(std.object_text_func_impl* impl) {
         InvokeOnObjectText(&impl->_Callee);
     }
 
@@ -789,29 +789,29 @@ internal partial class Module1
     /// Any closure of this type counts as callable, so there is no empty case to check.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.o.__l2.akg* _Arg) {
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* _Arg) {
         return true;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.akg* GetCallable(Enterprise.AmPDK.Interop.o.__l2.akg* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.object_text_closure* GetCallable(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* _Arg) {
         return _Arg;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.ab.__l2.aki* _Arg) {
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* _Arg) {
         return true;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.aki* GetCallable(Enterprise.AmPDK.Interop.ab.__l2.aki* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* GetCallable(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* _Arg) {
         return _Arg;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.ac.__l2.akk* _Arg) {
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* _Arg) {
         return true;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.akk* GetCallable(Enterprise.AmPDK.Interop.ac.__l2.akk* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* GetCallable(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* _Arg) {
         return _Arg;
     }
 
@@ -825,11 +825,11 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.u.__l2.akm* _Arg) {
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.u.__l2.detected_closure* _Arg) {
         return true;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.akm* GetCallable(Enterprise.AmPDK.Interop.u.__l2.akm* _Arg) {
+    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.detected_closure* GetCallable(Enterprise.AmPDK.Interop.u.__l2.detected_closure* _Arg) {
         return _Arg;
     }
 }

@@ -9,119 +9,119 @@ using Enterprise.AmPDK.Interop;
 internal unsafe partial class Module1
 {
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAko(Enterprise.AmPDK.Interop.y.__l2.ako* key)
+    internal static unsafe bool IsValidAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.ako* ForwardAko(Enterprise.AmPDK.Interop.y.__l2.ako* value)
+    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* ForwardAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAkp(Enterprise.AmPDK.Interop.aa.__l2.akp* key)
+    internal static unsafe bool IsValidAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.akp* ForwardAkp(Enterprise.AmPDK.Interop.aa.__l2.akp* value)
+    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* ForwardAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAkq(Enterprise.AmPDK.Interop.ad.__l2.akq* key)
+    internal static unsafe bool IsValidAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.akq* ForwardAkq(Enterprise.AmPDK.Interop.ad.__l2.akq* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* ForwardAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAkr(Enterprise.AmPDK.Interop.z.__l2.akr* key)
+    internal static unsafe bool IsValidAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.akr* ForwardAkr(Enterprise.AmPDK.Interop.z.__l2.akr* value)
+    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* ForwardAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAks(Enterprise.AmPDK.Interop.q.__l2.aks* key)
+    internal static unsafe bool IsValidAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.aks* ForwardAks(Enterprise.AmPDK.Interop.q.__l2.aks* value)
+    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.deleted_closure* ForwardAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAkt(Enterprise.AmPDK.Interop.ag.__l2.akt* key)
+    internal static unsafe bool IsValidAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.akt* ForwardAkt(Enterprise.AmPDK.Interop.ag.__l2.akt* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* ForwardAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAku(Enterprise.AmPDK.Interop.af.__l2.aku* key)
+    internal static unsafe bool IsValidAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.aku* ForwardAku(Enterprise.AmPDK.Interop.af.__l2.aku* value)
+    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.check_format_closure* ForwardAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAkv(Enterprise.AmPDK.Interop.ae.__l2.akv* key)
+    internal static unsafe bool IsValidAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.akv* ForwardAkv(Enterprise.AmPDK.Interop.ae.__l2.akv* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* ForwardAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAkw(Enterprise.AmPDK.Interop.ah.__l2.akw* key)
+    internal static unsafe bool IsValidAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.akw* ForwardAkw(Enterprise.AmPDK.Interop.ah.__l2.akw* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* ForwardAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAkx(Enterprise.AmPDK.Interop.k.__l2.akx* key)
+    internal static unsafe bool IsValidAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.akx* ForwardAkx(Enterprise.AmPDK.Interop.k.__l2.akx* value)
+    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* ForwardAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAla(Enterprise.AmPDK.Interop.j.__l2.ala* key)
+    internal static unsafe bool IsValidAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.ala* ForwardAla(Enterprise.AmPDK.Interop.j.__l2.ala* value)
+    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* ForwardAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAlc(Enterprise.AmPDK.Interop.l.__l2.alc* key)
+    internal static unsafe bool IsValidAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.alc* ForwardAlc(Enterprise.AmPDK.Interop.l.__l2.alc* value)
+    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* ForwardAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAld(Enterprise.AmPDK.Interop.m.__l2.ald* key)
+    internal static unsafe bool IsValidAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.ald* ForwardAld(Enterprise.AmPDK.Interop.m.__l2.ald* value)
+    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* ForwardAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
     {
         return value;
     }
@@ -129,153 +129,153 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.ald* AddressOfAld(Enterprise.AmPDK.Interop.m.__l2.ald* value)
+    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* AddressOfAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
     {
         return value;
     }
-    internal static unsafe void DisposeAld(Enterprise.AmPDK.Interop.m.__l2.ald* value)
+    internal static unsafe void DisposeAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
     {
         NoopHandlerClosure(value->_This);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.alc* AddressOfAlc(Enterprise.AmPDK.Interop.l.__l2.alc* value)
+    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* AddressOfAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
     {
         return value;
     }
-    internal static unsafe int DisposeAlc(Enterprise.AmPDK.Interop.l.__l2.alc* value)
+    internal static unsafe int DisposeAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
     {
         return 0;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.ala* AddressOfAla(Enterprise.AmPDK.Interop.j.__l2.ala* value)
+    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* AddressOfAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
     {
         return value;
     }
-    internal static unsafe int DisposeAla(Enterprise.AmPDK.Interop.j.__l2.ala* value)
+    internal static unsafe int DisposeAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
     {
         return RespondDetectByMetaAction(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.akx* AddressOfAkx(Enterprise.AmPDK.Interop.k.__l2.akx* value)
+    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* AddressOfAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
     {
         return value;
     }
-    internal static unsafe int DisposeAkx(Enterprise.AmPDK.Interop.k.__l2.akx* value)
+    internal static unsafe int DisposeAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
     {
         // Runs the stored callback through InvokeFunction and always returns 0, whatever the callback does.
-        InvokeFunction((std.all*)value->callback);
+        InvokeFunction((std.func_class_void*)value->callback);
         return 0;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.akw* AddressOfAkw(Enterprise.AmPDK.Interop.ah.__l2.akw* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* AddressOfAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DisposeAkw(Enterprise.AmPDK.Interop.ah.__l2.akw* value)
+    internal static unsafe ContentFilteringDetectAction DisposeAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
     {
         return InvokeCheckEmbeddedContent(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.akv* AddressOfAkv(Enterprise.AmPDK.Interop.ae.__l2.akv* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* AddressOfAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DisposeAkv(Enterprise.AmPDK.Interop.ae.__l2.akv* value)
+    internal static unsafe ContentFilteringDetectAction DisposeAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
     {
         return InvokeCheckContent(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.aku* AddressOfAku(Enterprise.AmPDK.Interop.af.__l2.aku* value)
+    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.check_format_closure* AddressOfAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DisposeAku(Enterprise.AmPDK.Interop.af.__l2.aku* value)
+    internal static unsafe ContentFilteringDetectAction DisposeAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
     {
         return InvokeCheckFormat(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.akt* AddressOfAkt(Enterprise.AmPDK.Interop.ag.__l2.akt* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* AddressOfAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DisposeAkt(Enterprise.AmPDK.Interop.ag.__l2.akt* value)
+    internal static unsafe ContentFilteringDetectAction DisposeAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
     {
         return InvokeCheckNamedContent(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.aks* AddressOfAks(Enterprise.AmPDK.Interop.q.__l2.aks* value)
+    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.deleted_closure* AddressOfAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
     {
         return value;
     }
-    internal static unsafe void DisposeAks(Enterprise.AmPDK.Interop.q.__l2.aks* value)
+    internal static unsafe void DisposeAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
     {
         InvokeClosure(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.akr* AddressOfAkr(Enterprise.AmPDK.Interop.z.__l2.akr* value)
+    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* AddressOfAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
     {
         return value;
     }
-    internal static unsafe void DisposeAkr(Enterprise.AmPDK.Interop.z.__l2.akr* value)
+    internal static unsafe void DisposeAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
     {
         InvokeClosure(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.akq* AddressOfAkq(Enterprise.AmPDK.Interop.ad.__l2.akq* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* AddressOfAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
     {
         return value;
     }
-    internal static unsafe void DisposeAkq(Enterprise.AmPDK.Interop.ad.__l2.akq* value)
+    internal static unsafe void DisposeAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
     {
         InvokeClosure(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.akp* AddressOfAkp(Enterprise.AmPDK.Interop.aa.__l2.akp* value)
+    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* AddressOfAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
     {
         return value;
     }
-    internal static unsafe void DisposeAkp(Enterprise.AmPDK.Interop.aa.__l2.akp* value)
+    internal static unsafe void DisposeAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
     {
         InvokeOnProcessingError(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.ako* AddressOfAko(Enterprise.AmPDK.Interop.y.__l2.ako* value)
+    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* AddressOfAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
     {
         return value;
     }
-    internal static unsafe void DisposeAko(Enterprise.AmPDK.Interop.y.__l2.ako* value)
+    internal static unsafe void DisposeAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
     {
         InvokeOnSuspicious(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.akm* AddressOfAkm(Enterprise.AmPDK.Interop.u.__l2.akm* value)
+    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.detected_closure* AddressOfAkm(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
     {
         return value;
     }
-    internal static unsafe void DisposeAkm(Enterprise.AmPDK.Interop.u.__l2.akm* value)
+    internal static unsafe void DisposeAkm(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
     {
         InvokeOnDetected(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.akk* AddressOfAkk(Enterprise.AmPDK.Interop.ac.__l2.akk* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* AddressOfAkk(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
     {
         return value;
     }
-    internal static unsafe void DisposeAkk(Enterprise.AmPDK.Interop.ac.__l2.akk* value)
+    internal static unsafe void DisposeAkk(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
     {
         InvokeOnObjectData(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.aki* AddressOfAki(Enterprise.AmPDK.Interop.ab.__l2.aki* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* AddressOfAki(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
     {
         return value;
     }
-    internal static unsafe void DisposeAki(Enterprise.AmPDK.Interop.ab.__l2.aki* value)
+    internal static unsafe void DisposeAki(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
     {
         InvokeOnObjectRenamed(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.akg* AddressOfAkg(Enterprise.AmPDK.Interop.o.__l2.akg* value)
+    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.object_text_closure* AddressOfAkg(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
     {
         return value;
     }
-    internal static unsafe void DisposeAkg(Enterprise.AmPDK.Interop.o.__l2.akg* value)
+    internal static unsafe void DisposeAkg(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
     {
         InvokeOnObjectText(value);
     }
-    internal static unsafe std.alr* ForwardStdAlr(std.alr* value)
+    internal static unsafe std.func_base_void* ForwardStdAlr(std.func_base_void* value)
     {
         return value;
     }
-    internal static unsafe std.alp* ForwardStdAlp(std.alp* value)
+    internal static unsafe std.func_base_filter_action* ForwardStdAlp(std.func_base_filter_action* value)
     {
         return value;
     }
-    internal static unsafe std.alq* ForwardStdAlq(std.alq* value)
+    internal static unsafe std.func_base_int* ForwardStdAlq(std.func_base_int* value)
     {
         return value;
     }
@@ -285,287 +285,287 @@ internal unsafe partial class Module1
     internal static unsafe void DestructAlt(eka.detail.alt* value)
     {
     }
-    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.akg* ConstructAkg(Enterprise.AmPDK.Interop.o.__l2.akg* value)
+    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.object_text_closure* ConstructAkg(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAkg(Enterprise.AmPDK.Interop.o.__l2.akg* value)
+    internal static unsafe void DestroyAkg(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
     {
         InvokeOnObjectText(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.aki* ConstructAki(Enterprise.AmPDK.Interop.ab.__l2.aki* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* ConstructAki(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAki(Enterprise.AmPDK.Interop.ab.__l2.aki* value)
+    internal static unsafe void DestroyAki(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
     {
         InvokeOnObjectRenamed(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.akk* ConstructAkk(Enterprise.AmPDK.Interop.ac.__l2.akk* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* ConstructAkk(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAkk(Enterprise.AmPDK.Interop.ac.__l2.akk* value)
+    internal static unsafe void DestroyAkk(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
     {
         InvokeOnObjectData(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.akm* ConstructAkm(Enterprise.AmPDK.Interop.u.__l2.akm* value)
+    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.detected_closure* ConstructAkm(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAkm(Enterprise.AmPDK.Interop.u.__l2.akm* value)
+    internal static unsafe void DestroyAkm(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
     {
         InvokeOnDetected(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.ako* ConstructAko(Enterprise.AmPDK.Interop.y.__l2.ako* value)
+    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* ConstructAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAko(Enterprise.AmPDK.Interop.y.__l2.ako* value)
+    internal static unsafe void DestroyAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
     {
         InvokeOnSuspicious(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.akp* ConstructAkp(Enterprise.AmPDK.Interop.aa.__l2.akp* value)
+    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* ConstructAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAkp(Enterprise.AmPDK.Interop.aa.__l2.akp* value)
+    internal static unsafe void DestroyAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
     {
         InvokeOnProcessingError(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.akq* ConstructAkq(Enterprise.AmPDK.Interop.ad.__l2.akq* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* ConstructAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAkq(Enterprise.AmPDK.Interop.ad.__l2.akq* value)
+    internal static unsafe void DestroyAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
     {
         InvokeClosure(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.akr* ConstructAkr(Enterprise.AmPDK.Interop.z.__l2.akr* value)
+    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* ConstructAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAkr(Enterprise.AmPDK.Interop.z.__l2.akr* value)
+    internal static unsafe void DestroyAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
     {
         InvokeClosure(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.aks* ConstructAks(Enterprise.AmPDK.Interop.q.__l2.aks* value)
+    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.deleted_closure* ConstructAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAks(Enterprise.AmPDK.Interop.q.__l2.aks* value)
+    internal static unsafe void DestroyAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
     {
         InvokeClosure(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.akt* ConstructAkt(Enterprise.AmPDK.Interop.ag.__l2.akt* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* ConstructAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DestroyAkt(Enterprise.AmPDK.Interop.ag.__l2.akt* value)
+    internal static unsafe ContentFilteringDetectAction DestroyAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
     {
         return InvokeCheckNamedContent(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.aku* ConstructAku(Enterprise.AmPDK.Interop.af.__l2.aku* value)
+    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.check_format_closure* ConstructAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DestroyAku(Enterprise.AmPDK.Interop.af.__l2.aku* value)
+    internal static unsafe ContentFilteringDetectAction DestroyAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
     {
         return InvokeCheckFormat(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.akv* ConstructAkv(Enterprise.AmPDK.Interop.ae.__l2.akv* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* ConstructAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DestroyAkv(Enterprise.AmPDK.Interop.ae.__l2.akv* value)
+    internal static unsafe ContentFilteringDetectAction DestroyAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
     {
         return InvokeCheckContent(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.akw* ConstructAkw(Enterprise.AmPDK.Interop.ah.__l2.akw* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* ConstructAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DestroyAkw(Enterprise.AmPDK.Interop.ah.__l2.akw* value)
+    internal static unsafe ContentFilteringDetectAction DestroyAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
     {
         return InvokeCheckEmbeddedContent(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.akx* ConstructAkx(Enterprise.AmPDK.Interop.k.__l2.akx* value)
+    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* ConstructAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
     {
         return value;
     }
     /// <summary>
     /// Same work as DisposeAkx, but it reports the default success code instead of 0.
     /// </summary>
-    internal static unsafe eka.result_code.RtlSuccessCode DestroyAkx(Enterprise.AmPDK.Interop.k.__l2.akx* value)
+    internal static unsafe eka.result_code.RtlSuccessCode DestroyAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
     {
-        InvokeFunction((std.all*)value->callback);
+        InvokeFunction((std.func_class_void*)value->callback);
         return default(eka.result_code.RtlSuccessCode);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.ala* ConstructAla(Enterprise.AmPDK.Interop.j.__l2.ala* value)
+    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* ConstructAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
     {
         return value;
     }
-    internal static unsafe int DestroyAla(Enterprise.AmPDK.Interop.j.__l2.ala* value)
+    internal static unsafe int DestroyAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
     {
         return RespondDetectByMetaAction(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.alc* ConstructAlc(Enterprise.AmPDK.Interop.l.__l2.alc* value)
+    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* ConstructAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
     {
         return value;
     }
     /// <summary>
     /// Does nothing and reports the default success code.
     /// </summary>
-    internal static unsafe eka.result_code.RtlSuccessCode DestroyAlc(Enterprise.AmPDK.Interop.l.__l2.alc* value)
+    internal static unsafe eka.result_code.RtlSuccessCode DestroyAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
     {
         return default(eka.result_code.RtlSuccessCode);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.ald* ConstructAld(Enterprise.AmPDK.Interop.m.__l2.ald* value)
+    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* ConstructAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAld(Enterprise.AmPDK.Interop.m.__l2.ald* value)
+    internal static unsafe void DestroyAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
     {
         NoopHandlerClosure(value->_This);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.ald* AllocatorAddressAld(Enterprise.AmPDK.Interop.m.__l2.ald* value)
+    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* AllocatorAddressAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.alc* AllocatorAddressAlc(Enterprise.AmPDK.Interop.l.__l2.alc* value)
+    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* AllocatorAddressAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.ala* AllocatorAddressAla(Enterprise.AmPDK.Interop.j.__l2.ala* value)
+    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* AllocatorAddressAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.akx* AllocatorAddressAkx(Enterprise.AmPDK.Interop.k.__l2.akx* value)
+    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* AllocatorAddressAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.akw* AllocatorAddressAkw(Enterprise.AmPDK.Interop.ah.__l2.akw* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* AllocatorAddressAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.akv* AllocatorAddressAkv(Enterprise.AmPDK.Interop.ae.__l2.akv* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* AllocatorAddressAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.aku* AllocatorAddressAku(Enterprise.AmPDK.Interop.af.__l2.aku* value)
+    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.check_format_closure* AllocatorAddressAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.akt* AllocatorAddressAkt(Enterprise.AmPDK.Interop.ag.__l2.akt* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* AllocatorAddressAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.aks* AllocatorAddressAks(Enterprise.AmPDK.Interop.q.__l2.aks* value)
+    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.deleted_closure* AllocatorAddressAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.akr* AllocatorAddressAkr(Enterprise.AmPDK.Interop.z.__l2.akr* value)
+    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* AllocatorAddressAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.akq* AllocatorAddressAkq(Enterprise.AmPDK.Interop.ad.__l2.akq* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* AllocatorAddressAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.akp* AllocatorAddressAkp(Enterprise.AmPDK.Interop.aa.__l2.akp* value)
+    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* AllocatorAddressAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.ako* AllocatorAddressAko(Enterprise.AmPDK.Interop.y.__l2.ako* value)
+    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* AllocatorAddressAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.akm* AllocatorAddressAkm(Enterprise.AmPDK.Interop.u.__l2.akm* value)
+    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.detected_closure* AllocatorAddressAkm(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.akk* AllocatorAddressAkk(Enterprise.AmPDK.Interop.ac.__l2.akk* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* AllocatorAddressAkk(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.aki* AllocatorAddressAki(Enterprise.AmPDK.Interop.ab.__l2.aki* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* AllocatorAddressAki(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.akg* AllocatorAddressAkg(Enterprise.AmPDK.Interop.o.__l2.akg* value)
+    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.object_text_closure* AllocatorAddressAkg(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyObjectAkg(Enterprise.AmPDK.Interop.o.__l2.akg* value)
+    internal static unsafe void DestroyObjectAkg(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
     {
         InvokeOnObjectText(value);
     }
-    internal static unsafe void DestroyObjectAki(Enterprise.AmPDK.Interop.ab.__l2.aki* value)
+    internal static unsafe void DestroyObjectAki(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
     {
         InvokeOnObjectRenamed(value);
     }
-    internal static unsafe void DestroyObjectAkk(Enterprise.AmPDK.Interop.ac.__l2.akk* value)
+    internal static unsafe void DestroyObjectAkk(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
     {
         InvokeOnObjectData(value);
     }
-    internal static unsafe void DestroyObjectAkm(Enterprise.AmPDK.Interop.u.__l2.akm* value)
+    internal static unsafe void DestroyObjectAkm(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
     {
         InvokeOnDetected(value);
     }
-    internal static unsafe void DestroyObjectAko(Enterprise.AmPDK.Interop.y.__l2.ako* value)
+    internal static unsafe void DestroyObjectAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
     {
         InvokeOnSuspicious(value);
     }
-    internal static unsafe void DestroyObjectAkp(Enterprise.AmPDK.Interop.aa.__l2.akp* value)
+    internal static unsafe void DestroyObjectAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
     {
         InvokeOnProcessingError(value);
     }
-    internal static unsafe void DestroyObjectAkq(Enterprise.AmPDK.Interop.ad.__l2.akq* value)
+    internal static unsafe void DestroyObjectAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
     {
         InvokeClosure(value);
     }
-    internal static unsafe void DestroyObjectAkr(Enterprise.AmPDK.Interop.z.__l2.akr* value)
+    internal static unsafe void DestroyObjectAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
     {
         InvokeClosure(value);
     }
-    internal static unsafe void DestroyObjectAks(Enterprise.AmPDK.Interop.q.__l2.aks* value)
+    internal static unsafe void DestroyObjectAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
     {
         InvokeClosure(value);
     }
-    internal static unsafe ContentFilteringDetectAction DestroyObjectAkt(Enterprise.AmPDK.Interop.ag.__l2.akt* value)
+    internal static unsafe ContentFilteringDetectAction DestroyObjectAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
     {
         return InvokeCheckNamedContent(value);
     }
-    internal static unsafe ContentFilteringDetectAction DestroyObjectAku(Enterprise.AmPDK.Interop.af.__l2.aku* value)
+    internal static unsafe ContentFilteringDetectAction DestroyObjectAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
     {
         return InvokeCheckFormat(value);
     }
-    internal static unsafe ContentFilteringDetectAction DestroyObjectAkv(Enterprise.AmPDK.Interop.ae.__l2.akv* value)
+    internal static unsafe ContentFilteringDetectAction DestroyObjectAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
     {
         return InvokeCheckContent(value);
     }
-    internal static unsafe ContentFilteringDetectAction DestroyObjectAkw(Enterprise.AmPDK.Interop.ah.__l2.akw* value)
+    internal static unsafe ContentFilteringDetectAction DestroyObjectAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
     {
         return InvokeCheckEmbeddedContent(value);
     }
-    internal static unsafe eka.result_code.RtlSuccessCode DestroyObjectAkx(Enterprise.AmPDK.Interop.k.__l2.akx* value)
+    internal static unsafe eka.result_code.RtlSuccessCode DestroyObjectAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
     {
-        InvokeFunction((std.all*)value->callback);
+        InvokeFunction((std.func_class_void*)value->callback);
         return default(eka.result_code.RtlSuccessCode);
     }
-    internal static unsafe int DestroyObjectAla(Enterprise.AmPDK.Interop.j.__l2.ala* value)
+    internal static unsafe int DestroyObjectAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
     {
         return RespondDetectByMetaAction(value);
     }
-    internal static unsafe eka.result_code.RtlSuccessCode DestroyObjectAlc(Enterprise.AmPDK.Interop.l.__l2.alc* value)
+    internal static unsafe eka.result_code.RtlSuccessCode DestroyObjectAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
     {
         return default(eka.result_code.RtlSuccessCode);
     }
-    internal static unsafe void DestroyObjectAld(Enterprise.AmPDK.Interop.m.__l2.ald* value)
+    internal static unsafe void DestroyObjectAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
     {
         NoopHandlerClosure(value->_This);
     }
-    internal static unsafe char* GetStringBuffer(std.du* it)
+    internal static unsafe char* GetStringBuffer(std.basic_string_wchar* it)
     {
         char* p = (char*)it;
         // When the capacity is 8 or more, the first word of the object holds a pointer to the
@@ -637,14 +637,14 @@ internal unsafe partial class Module1
     }
     internal static unsafe void SetScanObjectDescriptor(ScanContextImpl* value, ScanObjectDescriptor scanObjectDescriptor)
     {
-        SetDescriptorHandleTarget((msclr.anb*)((byte*)value + 16), scanObjectDescriptor);
+        SetDescriptorHandleTarget((msclr.gcroot_scan_object_descriptor*)((byte*)value + 16), scanObjectDescriptor);
     }
     internal static unsafe ScanObjectDescriptor GetScanObjectDescriptor(ScanContextImpl* value)
     {
-        return GetDescriptorHandleTarget((msclr.anb*)((byte*)value + 16));
+        return GetDescriptorHandleTarget((msclr.gcroot_scan_object_descriptor*)((byte*)value + 16));
     }
     [SecuritySafeCritical]
-    internal static unsafe ScanObjectDescriptor GetDescriptorHandleTarget(msclr.anb* basedir)
+    internal static unsafe ScanObjectDescriptor GetDescriptorHandleTarget(msclr.gcroot_scan_object_descriptor* basedir)
     {
         // The first 32-bit field holds a GCHandle value. Truncating it to int assumes a 32-bit
         // process, because on 64-bit a handle would not fit.
@@ -656,7 +656,7 @@ internal unsafe partial class Module1
     }
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe msclr.anb* SetDescriptorHandleTarget(msclr.anb* basedir, ScanObjectDescriptor t)
+    internal static unsafe msclr.gcroot_scan_object_descriptor* SetDescriptorHandleTarget(msclr.gcroot_scan_object_descriptor* basedir, ScanObjectDescriptor t)
     {
         IntPtr p = new IntPtr(*(int*)basedir);
         GCHandle handle = (GCHandle)p;
@@ -667,7 +667,7 @@ internal unsafe partial class Module1
     }
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeDescriptorHandle(msclr.anb* basedir)
+    internal static unsafe void FreeDescriptorHandle(msclr.gcroot_scan_object_descriptor* basedir)
     {
         IntPtr p = new IntPtr(*(int*)basedir);
         GCHandle handle = (GCHandle)p;
@@ -676,7 +676,7 @@ internal unsafe partial class Module1
     }
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe msclr.anb* AllocDescriptorHandle(msclr.anb* basedir)
+    internal static unsafe msclr.gcroot_scan_object_descriptor* AllocDescriptorHandle(msclr.gcroot_scan_object_descriptor* basedir)
     {
         // The handle is allocated with a null target so the slot holds a live handle before any
         // descriptor is set. GetDescriptorHandleTarget returns null until
@@ -686,7 +686,7 @@ internal unsafe partial class Module1
         return basedir;
     }
     [SecuritySafeCritical]
-    internal static unsafe Stream GetStreamHandleTarget(msclr.ane* a)
+    internal static unsafe Stream GetStreamHandleTarget(msclr.gcroot_stream* a)
     {
         // The stream slot uses the same 32-bit GCHandle layout as the descriptor slot. It must
         // have been allocated before it is read.
@@ -698,7 +698,7 @@ internal unsafe partial class Module1
     }
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe msclr.ane* SetStreamHandleTarget(msclr.ane* basedir, Stream t)
+    internal static unsafe msclr.gcroot_stream* SetStreamHandleTarget(msclr.gcroot_stream* basedir, Stream t)
     {
         IntPtr p = new IntPtr(*(int*)basedir);
         GCHandle handle = (GCHandle)p;
@@ -744,7 +744,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe std.chrono.anx* ResetTimePoint(std.chrono.anx* a)
+    internal static unsafe std.chrono.time_point* ResetTimePoint(std.chrono.time_point* a)
     {
         *(long*)a = 0L;
         return a;

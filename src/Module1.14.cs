@@ -35,7 +35,7 @@ internal partial class Module1
     /// std::string::assign(ptr, n): appends to an emptied string, which keeps its block when the
     /// text fits.
     /// </summary>
-    internal static unsafe std.dn* StringAssignChars(std.dn* str, sbyte* ptr, uint n)
+    internal static unsafe std.basic_string_char* StringAssignChars(std.basic_string_char* str, sbyte* ptr, uint n)
     {
         *(uint*)((byte*)str + 16) = 0;
         return StringAppendChars(str, ptr, n);
@@ -45,7 +45,7 @@ internal partial class Module1
     /// std::string::append(ptr, n). ptr may lie inside the string, so a new block is filled before
     /// the old one is freed.
     /// </summary>
-    internal static unsafe std.dn* StringAppendChars(std.dn* str, sbyte* ptr, uint n)
+    internal static unsafe std.basic_string_char* StringAppendChars(std.basic_string_char* str, sbyte* ptr, uint n)
     {
         uint size = *(uint*)((byte*)str + 16);
         uint capacity = *(uint*)((byte*)str + 20);
@@ -86,12 +86,12 @@ internal partial class Module1
     /// heap block past that. ptr may lie inside the string, so a new block is filled before the
     /// old one is freed.
     /// </summary>
-    internal static unsafe std.du* AssignWideStdStringChars(std.du* a, char* ptr, uint n)
+    internal static unsafe std.basic_string_wchar* AssignWideStdStringChars(std.basic_string_wchar* a, char* ptr, uint n)
     {
         uint capacity = a->_Myres;
         if (n <= capacity)
         {
-            char* data = GetWideStringPointer((std.go*)a);
+            char* data = GetWideStringPointer((std.string_val_wchar*)a);
             wmemmove(data, ptr, n);
             data[n] = '\0';
             a->_Mysize = n;
@@ -121,17 +121,17 @@ internal partial class Module1
 
     // A std stream buffer reaches its get area through pointers that point back into it: the
     // first element at 12, the next element at 28 and the count left at 44. gptr, eback and gbump:
-    internal static unsafe sbyte* NarrowStreamBufferGetNext(std.ml* a)
+    internal static unsafe sbyte* NarrowStreamBufferGetNext(std.basic_streambuf_char* a)
     {
         return **(sbyte***)((byte*)a + 28);
     }
 
-    internal static unsafe sbyte* NarrowStreamBufferGetFirst(std.ml* a)
+    internal static unsafe sbyte* NarrowStreamBufferGetFirst(std.basic_streambuf_char* a)
     {
         return **(sbyte***)((byte*)a + 12);
     }
 
-    internal static unsafe void NarrowStreamBufferBumpGet(std.ml* a, int off)
+    internal static unsafe void NarrowStreamBufferBumpGet(std.basic_streambuf_char* a, int off)
     {
         **(int**)((byte*)a + 44) -= off;
         **(sbyte***)((byte*)a + 28) += off;
@@ -183,7 +183,7 @@ internal partial class Module1
         *(int*)(buffer + 60) &= ~1;
     }
 
-    internal static unsafe void TidyNarrowStringBuffer(std.mc* a)
+    internal static unsafe void TidyNarrowStringBuffer(std.basic_stringstream_char* a)
     {
         TidyStringBuffer((byte*)a, 1);
     }
@@ -197,7 +197,7 @@ internal partial class Module1
     /// std::basic_ios destructor. The iword and callback lists and the locale belong to the C++
     /// runtime's stream state, which no code in this port creates, so nothing is left to free.
     /// </summary>
-    internal static unsafe void DestroyNarrowIos(std.mm* a)
+    internal static unsafe void DestroyNarrowIos(std.basic_ios_char* a)
     {
     }
 
@@ -211,7 +211,7 @@ internal partial class Module1
     /// stream buffer's put area. Nothing is written when the stream is not good; a write that
     /// does not fit sets badbit. The width then goes back to 0.
     /// </summary>
-    internal static unsafe void WriteNarrowStringToStdStream(std.mo* os, eka.types.il* str)
+    internal static unsafe void WriteNarrowStringToStdStream(std.basic_ostream_char* os, eka.types.il* str)
     {
         // The basic_ios is the virtual base found through the table at 0; its stream buffer is at
         // 56 and its fill character at 64.

@@ -7,32 +7,32 @@ internal partial class Module1
 {
     // The notification closures: each reports its event for the captured object to the result
     // builder, with the object's path first, then the captured data in managed form.
-    internal static unsafe void InvokeOnObjectText(Enterprise.AmPDK.Interop.o.__l2.akg* __closure) {
+    internal static unsafe void InvokeOnObjectText(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* __closure) {
         NotificationsHandler* _This = __closure->_This;
         Dereference(&_This->__m_detectionProvider).OnObjectText(GetObjectPath(_This, __closure->objectInfo), ToClrString(__closure->text));
     }
 
-    internal static unsafe void InvokeOnObjectRenamed(Enterprise.AmPDK.Interop.ab.__l2.aki* __closure) {
+    internal static unsafe void InvokeOnObjectRenamed(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* __closure) {
         NotificationsHandler* _This = __closure->_This;
         Dereference(&_This->__m_detectionProvider).OnObjectRenamed(GetObjectPath(_This, __closure->objectInfo), ToClrString(__closure->text));
     }
 
-    internal static unsafe void InvokeOnObjectData(Enterprise.AmPDK.Interop.ac.__l2.akk* __closure) {
+    internal static unsafe void InvokeOnObjectData(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* __closure) {
         NotificationsHandler* _This = __closure->_This;
         Dereference(&_This->__m_detectionProvider).OnObjectData(GetObjectPath(_This, __closure->objectInfo), (IntPtr)__closure->data);
     }
 
-    internal static unsafe void InvokeOnDetected(Enterprise.AmPDK.Interop.u.__l2.akm* __closure) {
+    internal static unsafe void InvokeOnDetected(Enterprise.AmPDK.Interop.u.__l2.detected_closure* __closure) {
         NotificationsHandler* _This = __closure->_This;
         Dereference(&_This->__m_detectionProvider).OnDetected(GetObjectPath(_This, __closure->objectInfo), (IntPtr)__closure->verdictInfo);
     }
 
-    internal static unsafe void InvokeOnSuspicious(Enterprise.AmPDK.Interop.y.__l2.ako* __closure) {
+    internal static unsafe void InvokeOnSuspicious(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* __closure) {
         NotificationsHandler* _This = __closure->_This;
         Dereference(&_This->__m_detectionProvider).OnSuspicious(GetObjectPath(_This, __closure->objectInfo), (IntPtr)__closure->verdictInfo);
     }
 
-    internal static unsafe void InvokeOnProcessingError(Enterprise.AmPDK.Interop.aa.__l2.akp* __closure) {
+    internal static unsafe void InvokeOnProcessingError(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* __closure) {
         NotificationsHandler* _This = __closure->_This;
         Dereference(&_This->__m_detectionProvider).OnProcessingError(GetObjectPath(_This, __closure->objectInfo), (IntPtr)__closure->errorInfo);
     }
@@ -41,26 +41,26 @@ internal partial class Module1
     /// The content-filtering closures return the builder's answer. A captured IIO is read through
     /// an adapter that lives for the call.
     /// </summary>
-    internal static unsafe ContentFilteringDetectAction InvokeCheckNamedContent(Enterprise.AmPDK.Interop.ag.__l2.akt* __closure) {
+    internal static unsafe ContentFilteringDetectAction InvokeCheckNamedContent(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* __closure) {
         NotificationsHandler* _This = __closure->_This;
         using (ReadOnlyIioToManagedStreamAdapter stream = new ReadOnlyIioToManagedStreamAdapter(*__closure->stream)) {
             return Dereference(&_This->__m_detectionProvider).CheckNamedContent(GetObjectPath(_This, __closure->objectInfo), InteropConvert(*__closure->path), stream);
         }
     }
 
-    internal static unsafe ContentFilteringDetectAction InvokeCheckFormat(Enterprise.AmPDK.Interop.af.__l2.aku* __closure) {
+    internal static unsafe ContentFilteringDetectAction InvokeCheckFormat(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* __closure) {
         NotificationsHandler* _This = __closure->_This;
         return Dereference(&_This->__m_detectionProvider).CheckFormat(GetObjectPath(_This, __closure->objectInfo), *__closure->result);
     }
 
-    internal static unsafe ContentFilteringDetectAction InvokeCheckContent(Enterprise.AmPDK.Interop.ae.__l2.akv* __closure) {
+    internal static unsafe ContentFilteringDetectAction InvokeCheckContent(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* __closure) {
         NotificationsHandler* _This = __closure->_This;
         using (ReadOnlyIioToManagedStreamAdapter stream = new ReadOnlyIioToManagedStreamAdapter(*__closure->stream)) {
             return Dereference(&_This->__m_detectionProvider).CheckContent(GetObjectPath(_This, __closure->objectInfo), stream);
         }
     }
 
-    internal static unsafe ContentFilteringDetectAction InvokeCheckEmbeddedContent(Enterprise.AmPDK.Interop.ah.__l2.akw* __closure) {
+    internal static unsafe ContentFilteringDetectAction InvokeCheckEmbeddedContent(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* __closure) {
         NotificationsHandler* _This = __closure->_This;
         using (ReadOnlyIioToManagedStreamAdapter stream = new ReadOnlyIioToManagedStreamAdapter(*__closure->stream)) {
             return Dereference(&_This->__m_detectionProvider).CheckEmbeddedContent(GetObjectPath(_This, __closure->objectInfo), stream);
@@ -71,9 +71,9 @@ internal partial class Module1
     /// Runs the stored content-filtering function and stores its answer as the action of the
     /// response the engine passed in.
     /// </summary>
-    internal static unsafe int RespondDetectByMetaAction(Enterprise.AmPDK.Interop.j.__l2.ala* __closure) {
-        std.alp* impl = (std.alp*)CheckedImpl(((std.alj*)__closure->callback)->_Impl);
-        ContentFilteringDetectAction action = ((delegate*<std.alp*, ContentFilteringDetectAction>)impl->_vfptr->_Do_call)(impl);
+    internal static unsafe int RespondDetectByMetaAction(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* __closure) {
+        std.func_base_filter_action* impl = (std.func_base_filter_action*)CheckedImpl(((std.func_class_filter_action*)__closure->callback)->_Impl);
+        ContentFilteringDetectAction action = ((delegate*<std.func_base_filter_action*, ContentFilteringDetectAction>)impl->_vfptr->_Do_call)(impl);
         StoreAction((eka.akz*)**__closure->response, (antimalware.avs.DetectByMetaActionResponse.ActionEnum)action);
         return 0;
     }
@@ -98,9 +98,9 @@ internal partial class Module1
     /// <summary>
     /// std::function&lt;void()&gt;::operator(): calls the stored callable through its table.
     /// </summary>
-    internal static unsafe void InvokeFunction(std.all* function) {
-        std.alr* impl = (std.alr*)CheckedImpl(function->_Impl);
-        ((delegate*<std.alr*, void>)impl->_vfptr->_Do_call)(impl);
+    internal static unsafe void InvokeFunction(std.func_class_void* function) {
+        std.func_base_void* impl = (std.func_base_void*)CheckedImpl(function->_Impl);
+        ((delegate*<std.func_base_void*, void>)impl->_vfptr->_Do_call)(impl);
     }
 
     /// <summary>
@@ -108,37 +108,37 @@ internal partial class Module1
     /// its block only when it is not stored inside the function. The three function types share
     /// this layout.
     /// </summary>
-    internal static unsafe void TidyFunction(std.all* function) {
-        std.alr* impl = function->_Impl;
+    internal static unsafe void TidyFunction(std.func_class_void* function) {
+        std.func_base_void* impl = function->_Impl;
         if (impl != null) {
-            ((delegate*<std.alr*, bool, void>)impl->_vfptr->_Delete_this)(impl, !IsLocal(function));
+            ((delegate*<std.func_base_void*, bool, void>)impl->_vfptr->_Delete_this)(impl, !IsLocal(function));
             function->_Impl = null;
         }
     }
 
-    internal static unsafe void TidyFunction(std.alj* function) {
-        TidyFunction((std.all*)function);
+    internal static unsafe void TidyFunction(std.func_class_filter_action* function) {
+        TidyFunction((std.func_class_void*)function);
     }
 
-    internal static unsafe void TidyFunction(std.alk* function) {
-        TidyFunction((std.all*)function);
+    internal static unsafe void TidyFunction(std.func_class_int* function) {
+        TidyFunction((std.func_class_void*)function);
     }
 
     /// <summary>
     /// Swaps two functions. A callable stored inside its function moves with the bytes, and its
     /// pointer is set to its new place.
     /// </summary>
-    internal static unsafe void SwapFunctions(std.all* function, std.all* _Right) {
+    internal static unsafe void SwapFunctions(std.func_class_void* function, std.func_class_void* _Right) {
         bool local = IsLocal(function);
         bool rightLocal = IsLocal(_Right);
-        std.all saved = *function;
+        std.func_class_void saved = *function;
         *function = *_Right;
         *_Right = saved;
         if (rightLocal) {
-            function->_Impl = (std.alr*)function;
+            function->_Impl = (std.func_base_void*)function;
         }
         if (local) {
-            _Right->_Impl = (std.alr*)_Right;
+            _Right->_Impl = (std.func_base_void*)_Right;
         }
     }
 

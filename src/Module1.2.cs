@@ -6,30 +6,30 @@ partial class Module1
     /// The buffer sits 104 bytes into the stream; TidyNarrowStringBuffer runs on it first and then DestroyNarrowIos runs on the
     /// same address.
     /// </summary>
-    internal static unsafe void DestroyStringStream(std.mc* stream)
+    internal static unsafe void DestroyStringStream(std.basic_stringstream_char* stream)
     {
-        std.mc* buffer = (std.mc*)((byte*)stream + 104);
+        std.basic_stringstream_char* buffer = (std.basic_stringstream_char*)((byte*)stream + 104);
         TidyNarrowStringBuffer(buffer);
-        DestroyNarrowIos((std.mm*)buffer);
+        DestroyNarrowIos((std.basic_ios_char*)buffer);
     }
 
     /// <summary>
     /// Steps the get pointer back one place and returns the character, 0 for EOF, or -1 when
     /// nothing can be put back.
     /// </summary>
-    internal static unsafe int PutBackFail(std.md* buffer, int _Meta)
+    internal static unsafe int PutBackFail(std.basic_stringbuf_char* buffer, int _Meta)
     {
-        sbyte* next = NarrowStreamBufferGetNext((std.ml*)buffer);
-        if (next != null && next > NarrowStreamBufferGetFirst((std.ml*)buffer))
+        sbyte* next = NarrowStreamBufferGetNext((std.basic_streambuf_char*)buffer);
+        if (next != null && next > NarrowStreamBufferGetFirst((std.basic_streambuf_char*)buffer))
         {
             // A real character may be stored in place only if it matches the previous byte, or if
             // bit 2 of the mode word at offset 60 is clear.
             if (_Meta == -1 || (sbyte)_Meta == *(next - 1) || (*(int*)((byte*)buffer + 60) & 2) == 0)
             {
-                NarrowStreamBufferBumpGet((std.ml*)buffer, -1);
+                NarrowStreamBufferBumpGet((std.basic_streambuf_char*)buffer, -1);
                 if (_Meta != -1)
                 {
-                    *NarrowStreamBufferGetNext((std.ml*)buffer) = (sbyte)_Meta;
+                    *NarrowStreamBufferGetNext((std.basic_streambuf_char*)buffer) = (sbyte)_Meta;
                 }
                 if (_Meta == -1)
                 {
@@ -41,7 +41,7 @@ partial class Module1
         return -1;
     }
 
-    internal static unsafe long PositionOffset(std.me* pThis)
+    internal static unsafe long PositionOffset(std.streampos* pThis)
     {
         // Adds the two 64-bit fields at offsets 8 and 0.
         return *(long*)((byte*)pThis + 8) + *(long*)pThis;
@@ -61,42 +61,42 @@ partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool SentryOk(std.mo.sentry* sentry)
+    internal static unsafe bool SentryOk(std.basic_ostream_char.sentry* sentry)
     {
         return *((byte*)sentry + 4) != 0;
     }
 
-    internal static unsafe std.md* Forward(std.md* _Val)
+    internal static unsafe std.basic_stringbuf_char* Forward(std.basic_stringbuf_char* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe std.gj* CopyAllocator(std.gj* allocator, std.gj* _Al)
+    internal static unsafe std.allocator_char* CopyAllocator(std.allocator_char* allocator, std.allocator_char* _Al)
     {
         return allocator;
     }
 
-    internal static unsafe std.gj* Forward(std.gj* _Arg)
+    internal static unsafe std.allocator_char* Forward(std.allocator_char* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe std.gj* Move(std.gj* _Arg)
+    internal static unsafe std.allocator_char* Move(std.allocator_char* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe std.gj* AddressOf(std.gj* _Arg)
+    internal static unsafe std.allocator_char* AddressOf(std.allocator_char* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe std.gk* Forward(std.gk* _Val)
+    internal static unsafe std.string_val_char* Forward(std.string_val_char* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe std.gk* Move(std.gk* _Val)
+    internal static unsafe std.string_val_char* Move(std.string_val_char* _Val)
     {
         return _Val;
     }

@@ -60,7 +60,7 @@ partial class Module1
         return *(eka.types.ds**)os;
     }
 
-    internal static unsafe eka.stream.pu* WriteText(eka.stream.pu* os, g.dv* arg)
+    internal static unsafe eka.stream.pu* WriteText(eka.stream.pu* os, g.narrow_literal* arg)
     {
         WriteStringFormatted(*(eka.types.ds**)os, (eka.stream.format_options_t*)((byte*)os + 4), (sbyte*)arg);
         return os;

@@ -196,9 +196,9 @@ partial class Module1
     /// <summary>
     /// The range runs from r to r + 4 bytes, so it always covers exactly one 32-bit element.
     /// </summary>
-    internal static unsafe eka.types.mp* MakeRange(eka.types.mp* range, g.mq* r)
+    internal static unsafe eka.types.mp* MakeRange(eka.types.mp* range, g.uint_array_1* r)
     {
-        *(g.mq**)range = r;
+        *(g.uint_array_1**)range = r;
         *(byte**)((byte*)range + 4) = (byte*)r + 4;
         return range;
     }
@@ -367,9 +367,9 @@ partial class Module1
         return holder;
     }
 
-    internal static unsafe eka.types.mp* InitRange(eka.types.mp* range, g.mq* r)
+    internal static unsafe eka.types.mp* InitRange(eka.types.mp* range, g.uint_array_1* r)
     {
-        *(g.mq**)range = r;
+        *(g.uint_array_1**)range = r;
         *(byte**)((byte*)range + 4) = (byte*)r + 4;
         return range;
     }
@@ -459,12 +459,12 @@ partial class Module1
     /// <summary>
     /// The array is a single 32-bit element; the end is 4 bytes past the start.
     /// </summary>
-    internal static unsafe uint* ArrayBegin(g.mq* r)
+    internal static unsafe uint* ArrayBegin(g.uint_array_1* r)
     {
         return (uint*)r;
     }
 
-    internal static unsafe uint* ArrayEnd(g.mq* r)
+    internal static unsafe uint* ArrayEnd(g.uint_array_1* r)
     {
         return (uint*)((byte*)r + 4);
     }
@@ -504,12 +504,12 @@ partial class Module1
         return @object;
     }
 
-    internal static unsafe uint* ItemsBegin(g.mq* r)
+    internal static unsafe uint* ItemsBegin(g.uint_array_1* r)
     {
         return (uint*)r;
     }
 
-    internal static unsafe uint* ItemsEnd(g.mq* r)
+    internal static unsafe uint* ItemsEnd(g.uint_array_1* r)
     {
         return (uint*)((byte*)r + 4);
     }
@@ -524,12 +524,12 @@ partial class Module1
         return @object;
     }
 
-    internal static unsafe uint* DataBegin(g.mq* array)
+    internal static unsafe uint* DataBegin(g.uint_array_1* array)
     {
         return (uint*)array;
     }
 
-    internal static unsafe uint* DataEnd(g.mq* array)
+    internal static unsafe uint* DataEnd(g.uint_array_1* array)
     {
         return (uint*)((byte*)array + 4);
     }

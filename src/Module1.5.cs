@@ -744,7 +744,7 @@ internal partial class Module1
         return mode;
     }
 
-    internal static unsafe std.mo* WriteRange(std.mo* os, eka.types.il* str)
+    internal static unsafe std.basic_ostream_char* WriteRange(std.basic_ostream_char* os, eka.types.il* str)
     {
         WriteNarrowStringToStdStream(os, str);
         return os;
@@ -771,7 +771,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsSentryOk(std.mo.sentry* a)
+    internal static unsafe bool IsSentryOk(std.basic_ostream_char.sentry* a)
     {
         return a->_Ok;
     }
@@ -1150,7 +1150,7 @@ internal partial class Module1
     /// _Myres of 8 or more means the chars are behind _Bx._Ptr. Below that they sit at the start of
     /// the object itself.
     /// </summary>
-    internal static unsafe char* GetStringData(std.go* a)
+    internal static unsafe char* GetStringData(std.string_val_wchar* a)
     {
         char* data;
 
@@ -1167,7 +1167,7 @@ internal partial class Module1
     /// Picks inline or pointed-to data by the same _Myres rule as GetStringData, then copies
     /// _Mysize chars through AssignWideStdStringChars.
     /// </summary>
-    internal static unsafe std.du* CopyStringFrom(std.du* a, std.du* _Right)
+    internal static unsafe std.basic_string_wchar* CopyStringFrom(std.basic_string_wchar* a, std.basic_string_wchar* _Right)
     {
         char* data;
 
@@ -1180,7 +1180,7 @@ internal partial class Module1
         return AssignWideStdStringChars(a, data, _Right->_Mysize);
     }
 
-    internal static unsafe std.du* AssignStringFrom(std.du* a, std.du* _Right)
+    internal static unsafe std.basic_string_wchar* AssignStringFrom(std.basic_string_wchar* a, std.basic_string_wchar* _Right)
     {
         char* data;
 
@@ -1193,7 +1193,7 @@ internal partial class Module1
         return AssignWideStdStringChars(a, data, _Right->_Mysize);
     }
 
-    internal static unsafe uint GetStringLength(std.du* a)
+    internal static unsafe uint GetStringLength(std.basic_string_wchar* a)
     {
         return a->_Mysize;
     }
@@ -1244,7 +1244,7 @@ internal partial class Module1
         return _RNext;
     }
 
-    internal static unsafe std.gq* ForwardGq(std.gq* _Arg)
+    internal static unsafe std.allocator_wchar* ForwardGq(std.allocator_wchar* _Arg)
     {
         return _Arg;
     }

@@ -11,12 +11,12 @@ internal partial class Module1
       return *_It;
     }
 
-    internal static unsafe std.du* MoveWideString(std.du* _Val)
+    internal static unsafe std.basic_string_wchar* MoveWideString(std.basic_string_wchar* _Val)
     {
       return _Val;
     }
 
-    internal static unsafe void SwapAllocators(std.gq* _Left, std.gq* _Right)
+    internal static unsafe void SwapAllocators(std.allocator_wchar* _Left, std.allocator_wchar* _Right)
     {
     }
 
@@ -25,7 +25,7 @@ internal partial class Module1
     /// field at offset 20 reaches 8, the first field instead holds a pointer to a heap buffer.
     /// IsLargeString tests the same threshold.
     /// </summary>
-    internal static unsafe char* GetWideStringPointer(std.go* self)
+    internal static unsafe char* GetWideStringPointer(std.string_val_wchar* self)
     {
       char* lhs = (char*) self;
       bool flag = 8U <= *(uint*) ((byte*) self + 20);
@@ -44,22 +44,22 @@ internal partial class Module1
       return (char*) Module1.memmove((void*) _First1, (void*) _First2, _Count << 1);
     }
 
-    internal static unsafe uint GetAllocatorMaxSize(std.gq* allocator)
+    internal static unsafe uint GetAllocatorMaxSize(std.allocator_wchar* allocator)
     {
       return 2147483647U;
     }
 
-    internal static unsafe std.gq* GetStringAllocator(std.gs* self)
+    internal static unsafe std.allocator_wchar* GetStringAllocator(std.string_alloc_pair_wchar* self)
     {
-      return (std.gq*) self;
+      return (std.allocator_wchar*) self;
     }
 
-    internal static unsafe std.gq* GetWideStringAllocator(std.du* self)
+    internal static unsafe std.allocator_wchar* GetWideStringAllocator(std.basic_string_wchar* self)
     {
-      return (std.gq*) self;
+      return (std.allocator_wchar*) self;
     }
 
-    internal static unsafe uint GetWideStringMaxSize(std.du* self)
+    internal static unsafe uint GetWideStringMaxSize(std.basic_string_wchar* self)
     {
       return 2147483646U;
     }
@@ -79,7 +79,7 @@ internal partial class Module1
     /// Requests above 0x7FFFFFFF characters go to ThrowBadArrayNewLength first. Requests of 4096 bytes or more go
     /// through dri, smaller ones through new, and zero characters yield null with no allocation.
     /// </summary>
-    internal static unsafe char* AllocateChars(std.gq* allocator, uint _Count)
+    internal static unsafe char* AllocateChars(std.allocator_wchar* allocator, uint _Count)
     {
       if (_Count > 2147483647U)
         Module1.ThrowBadArrayNewLength();
@@ -131,65 +131,65 @@ internal partial class Module1
       return (uint) (pointer - _First);
     }
 
-    internal static unsafe std.gq* ForwardAllocator(std.gq* _Arg)
+    internal static unsafe std.allocator_wchar* ForwardAllocator(std.allocator_wchar* _Arg)
     {
       return _Arg;
     }
 
-    internal static unsafe std.gq* SelectAllocatorForCopy(std.gq* _Arg)
+    internal static unsafe std.allocator_wchar* SelectAllocatorForCopy(std.allocator_wchar* _Arg)
     {
       return _Arg;
     }
 
-    internal static unsafe std.go* MoveStringValue(std.go* _Val)
+    internal static unsafe std.string_val_wchar* MoveStringValue(std.string_val_wchar* _Val)
     {
       return _Val;
     }
 
-    internal static unsafe std.go* ForwardStringValue(std.go* _Val)
+    internal static unsafe std.string_val_wchar* ForwardStringValue(std.string_val_wchar* _Val)
     {
       return _Val;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsLargeString(std.go* self)
+    internal static unsafe bool IsLargeString(std.string_val_wchar* self)
     {
       return 8U <= *(uint*) ((byte*) self + 20);
     }
 
-    internal static unsafe std.gq* GetStringAllocatorConst(std.gs* self)
+    internal static unsafe std.allocator_wchar* GetStringAllocatorConst(std.string_alloc_pair_wchar* self)
     {
-      return (std.gq*) self;
+      return (std.allocator_wchar*) self;
     }
 
-    internal static unsafe std.gq* GetWideStringAllocatorConst(std.du* self)
+    internal static unsafe std.allocator_wchar* GetWideStringAllocatorConst(std.basic_string_wchar* self)
     {
-      return (std.gq*) self;
+      return (std.allocator_wchar*) self;
     }
 
     internal static unsafe void DestroyCharPointer(char** _Obj)
     {
     }
 
-    internal static unsafe std.gq* AddressOfAllocator(std.gq* self)
+    internal static unsafe std.allocator_wchar* AddressOfAllocator(std.allocator_wchar* self)
     {
       return self;
     }
 
-    internal static unsafe std.go._Bxty* AddressOfBuffer(std.go._Bxty* self)
+    internal static unsafe std.string_val_wchar._Bxty* AddressOfBuffer(std.string_val_wchar._Bxty* self)
     {
       return self;
     }
 
-    internal static unsafe void DestroyBuffer(std.go._Bxty* self)
+    internal static unsafe void DestroyBuffer(std.string_val_wchar._Bxty* self)
     {
     }
 
-    internal static unsafe void DestroyStringValue(std.go* self)
+    internal static unsafe void DestroyStringValue(std.string_val_wchar* self)
     {
     }
 
-    internal static unsafe void DestroyStringAlloc(std.gs* self)
+    internal static unsafe void DestroyStringAlloc(std.string_alloc_pair_wchar* self)
     {
     }
 
@@ -202,7 +202,7 @@ internal partial class Module1
     /// Puts the wide string into its empty inline state: size 0, capacity 7 (below the large-string
     /// threshold of 8), and a terminating zero in the first character.
     /// </summary>
-    internal static unsafe void InitializeEmptyWideString(std.du* self)
+    internal static unsafe void InitializeEmptyWideString(std.basic_string_wchar* self)
     {
       *(int*) ((byte*) self + 16) = 0;
       *(int*) ((byte*) self + 20) = 7;
@@ -221,8 +221,8 @@ internal partial class Module1
 
     internal static unsafe void InitializeDetectEventsDispatcher(Enterprise.AmPDK.Interop.DetectEventsDispatcher* self, Enterprise.AmPDK.Interop.IKsnStatisticsSender @ksnStatisticsSender, Enterprise.Eka.Interfaces.IEkaTracer tracer)
     {
-      Module1.SetKsnStatisticsSenderRoot((msclr.km*) ((byte*) self + 8), ksnStatisticsSender);
-      Module1.SetTracerRoot((msclr.kl*) ((byte*) self + 12), tracer);
+      Module1.SetKsnStatisticsSenderRoot((msclr.gcroot_ksn_statistics_sender*) ((byte*) self + 8), ksnStatisticsSender);
+      Module1.SetTracerRoot((msclr.gcroot_tracer*) ((byte*) self + 12), tracer);
     }
 
     /// <summary>
@@ -231,7 +231,7 @@ internal partial class Module1
     /// </summary>
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe msclr.kl* SetTracerRoot(msclr.kl* self, Enterprise.Eka.Interfaces.IEkaTracer t)
+    internal static unsafe msclr.gcroot_tracer* SetTracerRoot(msclr.gcroot_tracer* self, Enterprise.Eka.Interfaces.IEkaTracer t)
     {
       IntPtr handle = new IntPtr(*(int*) self);
       GCHandle instance = (GCHandle) handle;
@@ -241,7 +241,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe msclr.kl* InitializeTracerRoot(msclr.kl* self)
+    internal static unsafe msclr.gcroot_tracer* InitializeTracerRoot(msclr.gcroot_tracer* self)
     {
       IntPtr num = (IntPtr) GCHandle.Alloc((object) null);
       *(int*) self = num.ToInt32();
@@ -249,7 +249,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe Enterprise.AmPDK.Interop.IKsnStatisticsSender GetKsnStatisticsSender(msclr.km* self)
+    internal static unsafe Enterprise.AmPDK.Interop.IKsnStatisticsSender GetKsnStatisticsSender(msclr.gcroot_ksn_statistics_sender* self)
     {
       GCHandle target = (GCHandle) new IntPtr(*(int*) self);
       return (Enterprise.AmPDK.Interop.IKsnStatisticsSender) target.Target;
@@ -257,7 +257,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe msclr.km* SetKsnStatisticsSenderRoot(msclr.km* self, Enterprise.AmPDK.Interop.IKsnStatisticsSender t)
+    internal static unsafe msclr.gcroot_ksn_statistics_sender* SetKsnStatisticsSenderRoot(msclr.gcroot_ksn_statistics_sender* self, Enterprise.AmPDK.Interop.IKsnStatisticsSender t)
     {
       IntPtr handle = new IntPtr(*(int*) self);
       GCHandle instance = (GCHandle) handle;
@@ -267,7 +267,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe msclr.km* InitializeKsnStatisticsSenderRoot(msclr.km* self)
+    internal static unsafe msclr.gcroot_ksn_statistics_sender* InitializeKsnStatisticsSenderRoot(msclr.gcroot_ksn_statistics_sender* self)
     {
       IntPtr num = (IntPtr) GCHandle.Alloc((object) null);
       *(int*) self = num.ToInt32();
@@ -794,9 +794,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void InitializeExcludeCallback(Enterprise.AmPDK.Interop.ExcludeCallback* self, Enterprise.Eka.Interfaces.IEkaTracer tracer, Enterprise.AmPDK.Interfaces.IAntivirusExclusionChecker antivirusExclusionChecker, ICollection<string> excludeMasks)
     {
-      Module1.SetTracerRoot((msclr.kl*) ((byte*) self + 28), tracer);
-      Module1.SetExcludeMasksRoot((msclr.ul*) ((byte*) self + 20), excludeMasks);
-      Module1.SetExclusionCheckerRoot((msclr.um*) ((byte*) self + 16), antivirusExclusionChecker);
+      Module1.SetTracerRoot((msclr.gcroot_tracer*) ((byte*) self + 28), tracer);
+      Module1.SetExcludeMasksRoot((msclr.gcroot_string_collection*) ((byte*) self + 20), excludeMasks);
+      Module1.SetExclusionCheckerRoot((msclr.gcroot_exclusion_checker*) ((byte*) self + 16), antivirusExclusionChecker);
       *(sbyte*) ((byte*) self + 32) = (sbyte) 1;
     }
 
@@ -806,7 +806,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe ICollection<string> GetExcludeMasks(msclr.ul* self)
+    internal static unsafe ICollection<string> GetExcludeMasks(msclr.gcroot_string_collection* self)
     {
       GCHandle target = (GCHandle) new IntPtr(*(int*) self);
       return (ICollection<string>) target.Target;
@@ -814,7 +814,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe msclr.ul* SetExcludeMasksRoot(msclr.ul* self, ICollection<string> t)
+    internal static unsafe msclr.gcroot_string_collection* SetExcludeMasksRoot(msclr.gcroot_string_collection* self, ICollection<string> t)
     {
       IntPtr handle = new IntPtr(*(int*) self);
       GCHandle instance = (GCHandle) handle;
@@ -824,7 +824,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeExcludeMasksRoot(msclr.ul* self)
+    internal static unsafe void FreeExcludeMasksRoot(msclr.gcroot_string_collection* self)
     {
       GCHandle gcHandle = (GCHandle) new IntPtr(*(int*) self);
       gcHandle.Free();
@@ -833,7 +833,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe msclr.ul* InitializeExcludeMasksRoot(msclr.ul* self)
+    internal static unsafe msclr.gcroot_string_collection* InitializeExcludeMasksRoot(msclr.gcroot_string_collection* self)
     {
       IntPtr num = (IntPtr) GCHandle.Alloc((object) null);
       *(int*) self = num.ToInt32();
@@ -841,7 +841,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe Enterprise.AmPDK.Interfaces.IAntivirusExclusionChecker GetExclusionChecker(msclr.um* self)
+    internal static unsafe Enterprise.AmPDK.Interfaces.IAntivirusExclusionChecker GetExclusionChecker(msclr.gcroot_exclusion_checker* self)
     {
       GCHandle target = (GCHandle) new IntPtr(*(int*) self);
       return (Enterprise.AmPDK.Interfaces.IAntivirusExclusionChecker) target.Target;
@@ -849,7 +849,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe msclr.um* SetExclusionCheckerRoot(msclr.um* self, Enterprise.AmPDK.Interfaces.IAntivirusExclusionChecker t)
+    internal static unsafe msclr.gcroot_exclusion_checker* SetExclusionCheckerRoot(msclr.gcroot_exclusion_checker* self, Enterprise.AmPDK.Interfaces.IAntivirusExclusionChecker t)
     {
       IntPtr handle = new IntPtr(*(int*) self);
       GCHandle instance = (GCHandle) handle;
@@ -859,7 +859,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeExclusionCheckerRoot(msclr.um* self)
+    internal static unsafe void FreeExclusionCheckerRoot(msclr.gcroot_exclusion_checker* self)
     {
       GCHandle gcHandle = (GCHandle) new IntPtr(*(int*) self);
       gcHandle.Free();
@@ -868,7 +868,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe msclr.um* InitializeExclusionCheckerRoot(msclr.um* self)
+    internal static unsafe msclr.gcroot_exclusion_checker* InitializeExclusionCheckerRoot(msclr.gcroot_exclusion_checker* self)
     {
       IntPtr num = (IntPtr) GCHandle.Alloc((object) null);
       *(int*) self = num.ToInt32();

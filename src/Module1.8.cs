@@ -1355,7 +1355,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int GetContainerSize(g.aia* container, uint* sizeOut)
+    internal static unsafe int GetContainerSize(g.byte_array_8_const* container, uint* sizeOut)
     {
         int _Result;
         *sizeOut = 8;
@@ -1363,7 +1363,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int GetContainerItem(g.aib* container, uint index, void** item)
+    internal static unsafe int GetContainerItem(g.byte_array_8* container, uint index, void** item)
     {
         int _Result;
         *item = (byte*)container + index;
@@ -1371,7 +1371,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int ResizeContainer(g.aib* container, uint newSize)
+    internal static unsafe int ResizeContainer(g.byte_array_8* container, uint newSize)
     {
         int _Result;
         // Only the fixed length is accepted. Any other size returns the resize failure code.
@@ -1386,7 +1386,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int GetContainerSize(g.aic* container, uint* sizeOut)
+    internal static unsafe int GetContainerSize(g.byte_array_32_const* container, uint* sizeOut)
     {
         int _Result;
         *sizeOut = 32;
@@ -1394,7 +1394,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int GetContainerItem(g.aid* container, uint index, void** item)
+    internal static unsafe int GetContainerItem(g.byte_array_32* container, uint index, void** item)
     {
         int _Result;
         *item = (byte*)container + index;
@@ -1402,7 +1402,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int ResizeContainer(g.aid* container, uint newSize)
+    internal static unsafe int ResizeContainer(g.byte_array_32* container, uint newSize)
     {
         int _Result;
         if (newSize == 32u)
@@ -1416,7 +1416,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int GetContainerSize(g.hu* container, uint* sizeOut)
+    internal static unsafe int GetContainerSize(g.byte_array_16_const* container, uint* sizeOut)
     {
         int _Result;
         *sizeOut = 16;
@@ -1424,7 +1424,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int GetContainerItem(g.aie* container, uint index, void** item)
+    internal static unsafe int GetContainerItem(g.byte_array_16* container, uint index, void** item)
     {
         int _Result;
         *item = (byte*)container + index;
@@ -1432,7 +1432,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int ResizeContainer(g.aie* container, uint newSize)
+    internal static unsafe int ResizeContainer(g.byte_array_16* container, uint newSize)
     {
         int _Result;
         if (newSize == 16u)

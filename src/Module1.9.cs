@@ -419,9 +419,9 @@ internal static antimalware.avs.IDetectByMetaActionResponse*  AsDetectByMetaActi
 /// function is stored at offset 0, it runs before the throw, and the exception is raised on every
 /// path through the check.
 /// </summary>
-internal static void CheckConcurrentExecution ( ConcurrencyGuard* self ) { if ((*((byte*)(self) + 44)) == (0)) { if (IsNotNull((std.ale*)(self), null)) { InvokeFunction((std.all*)(self)); }
+internal static void CheckConcurrentExecution ( ConcurrencyGuard* self ) { if ((*((byte*)(self) + 44)) == (0)) { if (IsNotNull((std.function_void*)(self), null)) { InvokeFunction((std.func_class_void*)(self)); }
 throw new InvalidOperationException("Concurrent execution of the code is not expected."); } }
-internal static void DestroyFunction ( std.ale* self ) { TidyFunction((std.all*)(self)); }
+internal static void DestroyFunction ( std.function_void* self ) { TidyFunction((std.func_class_void*)(self)); }
 internal static antimalware.facade.server.IProcessingNotifications*  AsProcessingNotifications ( antimalware.facade.server.IProcessingNotifications* self ) { return (self); }
 internal static antimalware.facade.server.IDetectByMetaInfoNotifications2*  AsDetectByMetaInfoNotifications2 ( antimalware.facade.server.IDetectByMetaInfoNotifications2* self ) { return (self); }
 internal static antimalware.facade.server.IDetectByMetaInfoNotifications*  AsDetectByMetaInfoNotifications ( antimalware.facade.server.IDetectByMetaInfoNotifications* self ) { return (self); }
@@ -430,57 +430,57 @@ internal static antimalware.avs.IDetectByMetaActionRequest*  AsDetectByMetaActio
 /// Stores the tracer, result builder, format set and object id into managed-handle fields at
 /// offsets 36, 24, 28 and 32.
 /// </summary>
-internal static void InitializeNotificationsHandler ( Enterprise.AmPDK.Interop.NotificationsHandler* self, IEkaTracer tracer, IAntivirusEngineResultBuilder engineResultBuilder, ICollection<uint> formatsToDetect, string objectId ) { SetTracerRoot((msclr.kl*)((byte*)(self) + 36), tracer);
-SetTarget((msclr.alo*)((byte*)(self) + 24), engineResultBuilder);
-SetTarget((msclr.aln*)((byte*)(self) + 28), formatsToDetect);
-SetTarget((msclr.alm*)((byte*)(self) + 32), objectId); }
-internal static void DestroyFunction ( std.alf* self ) { TidyFunction((std.alk*)(self)); }
+internal static void InitializeNotificationsHandler ( Enterprise.AmPDK.Interop.NotificationsHandler* self, IEkaTracer tracer, IAntivirusEngineResultBuilder engineResultBuilder, ICollection<uint> formatsToDetect, string objectId ) { SetTracerRoot((msclr.gcroot_tracer*)((byte*)(self) + 36), tracer);
+SetTarget((msclr.gcroot_result_builder*)((byte*)(self) + 24), engineResultBuilder);
+SetTarget((msclr.gcroot_uint_collection*)((byte*)(self) + 28), formatsToDetect);
+SetTarget((msclr.gcroot_string*)((byte*)(self) + 32), objectId); }
+internal static void DestroyFunction ( std.function_int* self ) { TidyFunction((std.func_class_int*)(self)); }
 /// <summary>
 /// Captures the handler, the object info and the text by pointer, not by copy. The pointed-to data
 /// must outlive the callback that reads it.
 /// </summary>
-internal static Enterprise.AmPDK.Interop.o.__l2.akg*  InitClosure (
-	Enterprise.AmPDK.Interop.o.__l2.akg* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
+internal static Enterprise.AmPDK.Interop.o.__l2.object_text_closure*  InitClosure (
+	Enterprise.AmPDK.Interop.o.__l2.object_text_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	eka.types.ds* text)
 	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(text);
 return(self); }
-internal static Enterprise.AmPDK.Interop.ab.__l2.aki*  InitClosure (
-	Enterprise.AmPDK.Interop.ab.__l2.aki* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
+internal static Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure*  InitClosure (
+	Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	eka.types.ds* text)
 	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(text);
 return(self); }
-internal static Enterprise.AmPDK.Interop.ac.__l2.akk*  InitClosure (
-	Enterprise.AmPDK.Interop.ac.__l2.akk* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
+internal static Enterprise.AmPDK.Interop.ac.__l2.object_data_closure*  InitClosure (
+	Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	eka.ry* data)
 	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(data);
 return(self); }
-internal static Enterprise.AmPDK.Interop.u.__l2.akm*  InitClosure (
-	Enterprise.AmPDK.Interop.u.__l2.akm* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
+internal static Enterprise.AmPDK.Interop.u.__l2.detected_closure*  InitClosure (
+	Enterprise.AmPDK.Interop.u.__l2.detected_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	antimalware.facade.server.VerdictInfo* verdictInfo)
 	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(verdictInfo);
 return(self); }
-internal static Enterprise.AmPDK.Interop.y.__l2.ako*  InitClosure (
-	Enterprise.AmPDK.Interop.y.__l2.ako* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
+internal static Enterprise.AmPDK.Interop.y.__l2.suspicious_closure*  InitClosure (
+	Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	antimalware.facade.server.VerdictInfo* verdictInfo)
 	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(verdictInfo);
 return(self); }
-internal static Enterprise.AmPDK.Interop.aa.__l2.akp*  InitClosure (
-	Enterprise.AmPDK.Interop.aa.__l2.akp* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
+internal static Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure*  InitClosure (
+	Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	antimalware.ProcessingErrorInfo* errorInfo)
 	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
@@ -491,12 +491,12 @@ return(self); }
 /// Forwards a timeout for the captured object to the result builder held at offset 24 of the
 /// handler.
 /// </summary>
-internal static void InvokeClosure ( Enterprise.AmPDK.Interop.ad.__l2.akq* self ) { Dereference((msclr.alo*)((byte*)(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self))) + 24)).OnTimeout(GetObjectPath(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)), *(((antimalware.ObjectInfo**)(self)) + 1))); }
-internal static Enterprise.AmPDK.Interop.ad.__l2.akq*  InitClosure (
-	Enterprise.AmPDK.Interop.ad.__l2.akq* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
+internal static void InvokeClosure ( Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* self ) { Dereference((msclr.gcroot_result_builder*)((byte*)(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self))) + 24)).OnTimeout(GetObjectPath(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)), *(((antimalware.ObjectInfo**)(self)) + 1))); }
+internal static Enterprise.AmPDK.Interop.ad.__l2.timeout_closure*  InitClosure (
+	Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo)
 	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 return(self); }
-internal static void InvokeClosure ( Enterprise.AmPDK.Interop.z.__l2.akr* self ) { Dereference((msclr.alo*)((byte*)(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self))) + 24)).OnDisinfected(GetObjectPath(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)), *(((antimalware.ObjectInfo**)(self)) + 1))); }
+internal static void InvokeClosure ( Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* self ) { Dereference((msclr.gcroot_result_builder*)((byte*)(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self))) + 24)).OnDisinfected(GetObjectPath(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)), *(((antimalware.ObjectInfo**)(self)) + 1))); }
 }

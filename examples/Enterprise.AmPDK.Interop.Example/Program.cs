@@ -30,21 +30,21 @@ internal static unsafe class Program
 
         // The handler's gcroot slots, filled as its constructor and InitializeNotificationsHandler do.
         var handler = (NotificationsHandler*)Marshal.AllocHGlobal(sizeof(NotificationsHandler));
-        Module1.AllocHandle((msclr.alo*)((byte*)handler + 24));
-        Module1.AllocHandle((msclr.aln*)((byte*)handler + 28));
-        Module1.AllocHandle((msclr.alm*)((byte*)handler + 32));
-        Module1.InitializeTracerRoot((msclr.kl*)((byte*)handler + 36));
+        Module1.AllocHandle((msclr.gcroot_result_builder*)((byte*)handler + 24));
+        Module1.AllocHandle((msclr.gcroot_uint_collection*)((byte*)handler + 28));
+        Module1.AllocHandle((msclr.gcroot_string*)((byte*)handler + 32));
+        Module1.InitializeTracerRoot((msclr.gcroot_tracer*)((byte*)handler + 36));
         Module1.InitializeNotificationsHandler(handler, null, new PrintingResultBuilder(), null, @"C:\AV\");
 
         // The engine reports a deleted object: its closure is stored in a std::function and called.
         antimalware.ObjectInfo info;
         info.fileName = (char*)Marshal.StringToHGlobalUni(@"C:\AV\quarantine\sample.bin");
-        std.ale function;
-        var impl = (std.amd*)&function;
-        impl->_vfptr = std.amd.vftable;
+        std.function_void function;
+        var impl = (std.deleted_func_impl*)&function;
+        impl->_vfptr = std.deleted_func_impl.vftable;
         Module1.InitClosure(&impl->_Callee, handler, &info);
-        function._Impl = (std.alr*)impl;
-        Module1.InvokeFunction((std.all*)&function);
+        function._Impl = (std.func_base_void*)impl;
+        Module1.InvokeFunction((std.func_class_void*)&function);
     }
 
     private static string Hex(byte* bytes, int count)

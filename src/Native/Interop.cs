@@ -4,17 +4,17 @@ using System.Runtime.InteropServices;
 // layouts: each gcroot slot holds a GCHandle as a 4-byte value.
 namespace msclr
 {
-    internal unsafe struct alm { internal void* _handle; }
-    internal unsafe struct aln { internal void* _handle; }
-    internal unsafe struct alo { internal void* _handle; }
-    internal unsafe struct anb { internal void* _handle; }
-    internal unsafe struct ane { internal void* _handle; }
-    internal unsafe struct kl { internal void* _handle; }
-    internal unsafe struct km { internal void* _handle; }
+    internal unsafe struct gcroot_string { internal void* _handle; }
+    internal unsafe struct gcroot_uint_collection { internal void* _handle; }
+    internal unsafe struct gcroot_result_builder { internal void* _handle; }
+    internal unsafe struct gcroot_scan_object_descriptor { internal void* _handle; }
+    internal unsafe struct gcroot_stream { internal void* _handle; }
+    internal unsafe struct gcroot_tracer { internal void* _handle; }
+    internal unsafe struct gcroot_ksn_statistics_sender { internal void* _handle; }
     internal unsafe struct lu { internal void* _handle; }
     internal unsafe struct lv { internal void* _handle; }
-    internal unsafe struct ul { internal void* _handle; }
-    internal unsafe struct um { internal void* _handle; }
+    internal unsafe struct gcroot_string_collection { internal void* _handle; }
+    internal unsafe struct gcroot_exclusion_checker { internal void* _handle; }
 }
 
 namespace g
@@ -25,20 +25,20 @@ namespace g
     internal unsafe struct TsBuffer { internal fixed char _Buf[21]; }
 
     // Fixed byte arrays of 8, 32 and 16 elements (each with its const twin) and one uint.
-    internal unsafe struct aia { internal fixed byte _Elems[8]; }
-    internal unsafe struct aib { internal fixed byte _Elems[8]; }
-    internal unsafe struct aic { internal fixed byte _Elems[32]; }
-    internal unsafe struct aid { internal fixed byte _Elems[32]; }
-    internal unsafe struct hu { internal fixed byte _Elems[16]; }
-    internal unsafe struct aie { internal fixed byte _Elems[16]; }
-    internal unsafe struct mq { internal fixed uint _Elems[1]; }
+    internal unsafe struct byte_array_8_const { internal fixed byte _Elems[8]; }
+    internal unsafe struct byte_array_8 { internal fixed byte _Elems[8]; }
+    internal unsafe struct byte_array_32_const { internal fixed byte _Elems[32]; }
+    internal unsafe struct byte_array_32 { internal fixed byte _Elems[32]; }
+    internal unsafe struct byte_array_16_const { internal fixed byte _Elems[16]; }
+    internal unsafe struct byte_array_16 { internal fixed byte _Elems[16]; }
+    internal unsafe struct uint_array_1 { internal fixed uint _Elems[1]; }
 
     // String literals, reached only through their address.
     internal struct fa { }
     internal struct aao { }
     internal struct fp { }
     internal struct fr { }
-    internal struct dv { }
+    internal struct narrow_literal { }
 }
 
 namespace Enterprise.AmPDK.Interop
@@ -50,8 +50,8 @@ namespace Enterprise.AmPDK.Interop
     [StructLayout(LayoutKind.Explicit, Size = 40)]
     internal struct NotificationsHandler
     {
-        [FieldOffset(24)] internal msclr.alo __m_detectionProvider;
-        [FieldOffset(32)] internal msclr.alm __m_antimalwareDirectory;
+        [FieldOffset(24)] internal msclr.gcroot_result_builder __m_detectionProvider;
+        [FieldOffset(32)] internal msclr.gcroot_string __m_antimalwareDirectory;
     }
 
     /// <summary>
@@ -94,23 +94,23 @@ namespace Enterprise.AmPDK.Interop
     }
 
     // The closures the notification handler stores in std::function, each capturing by pointer.
-    namespace o.__l2 { internal unsafe struct akg { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal eka.types.ds* text; } }
-    namespace ab.__l2 { internal unsafe struct aki { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal eka.types.ds* text; } }
-    namespace ac.__l2 { internal unsafe struct akk { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal eka.ry* data; } }
-    namespace u.__l2 { internal unsafe struct akm { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal antimalware.facade.server.VerdictInfo* verdictInfo; } }
-    namespace y.__l2 { internal unsafe struct ako { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal antimalware.facade.server.VerdictInfo* verdictInfo; } }
-    namespace aa.__l2 { internal unsafe struct akp { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal antimalware.ProcessingErrorInfo* errorInfo; } }
-    namespace ad.__l2 { internal unsafe struct akq { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; } }
-    namespace z.__l2 { internal unsafe struct akr { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; } }
-    namespace q.__l2 { internal unsafe struct aks { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; } }
-    namespace ag.__l2 { internal unsafe struct akt { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal char** path; internal eka.IIO** stream; } }
-    namespace af.__l2 { internal unsafe struct aku { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal uint* result; } }
-    namespace ae.__l2 { internal unsafe struct akv { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal eka.IIO** stream; } }
-    namespace ah.__l2 { internal unsafe struct akw { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal eka.IIO** stream; } }
-    namespace k.__l2 { internal unsafe struct akx { internal std.ale* callback; } }
-    namespace j.__l2 { internal unsafe struct ala { internal NotificationsHandler* _This; internal std.alg* callback; internal antimalware.avs.IDetectByMetaActionResponse*** response; } }
-    namespace l.__l2 { internal struct alc { } }
-    namespace m.__l2 { internal unsafe struct ald { internal NotificationsHandler* _This; } }
+    namespace o.__l2 { internal unsafe struct object_text_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal eka.types.ds* text; } }
+    namespace ab.__l2 { internal unsafe struct object_renamed_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal eka.types.ds* text; } }
+    namespace ac.__l2 { internal unsafe struct object_data_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal eka.ry* data; } }
+    namespace u.__l2 { internal unsafe struct detected_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal antimalware.facade.server.VerdictInfo* verdictInfo; } }
+    namespace y.__l2 { internal unsafe struct suspicious_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal antimalware.facade.server.VerdictInfo* verdictInfo; } }
+    namespace aa.__l2 { internal unsafe struct processing_error_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal antimalware.ProcessingErrorInfo* errorInfo; } }
+    namespace ad.__l2 { internal unsafe struct timeout_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; } }
+    namespace z.__l2 { internal unsafe struct disinfected_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; } }
+    namespace q.__l2 { internal unsafe struct deleted_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; } }
+    namespace ag.__l2 { internal unsafe struct check_named_content_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal char** path; internal eka.IIO** stream; } }
+    namespace af.__l2 { internal unsafe struct check_format_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal uint* result; } }
+    namespace ae.__l2 { internal unsafe struct check_content_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal eka.IIO** stream; } }
+    namespace ah.__l2 { internal unsafe struct check_embedded_content_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal eka.IIO** stream; } }
+    namespace k.__l2 { internal unsafe struct run_callback_closure { internal std.function_void* callback; } }
+    namespace j.__l2 { internal unsafe struct filter_action_response_closure { internal NotificationsHandler* _This; internal std.function_filter_action* callback; internal antimalware.avs.IDetectByMetaActionResponse*** response; } }
+    namespace l.__l2 { internal struct noop_success_closure { } }
+    namespace m.__l2 { internal unsafe struct handler_only_closure { internal NotificationsHandler* _This; } }
 }
 
 namespace Enterprise.Eka.Common

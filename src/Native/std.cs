@@ -9,7 +9,7 @@ namespace std
     /// on the heap once the capacity reaches 16.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 24)]
-    internal struct dn
+    internal struct basic_string_char
     {
     }
 
@@ -17,7 +17,7 @@ namespace std
     /// The string value part of std::string, laid out as dn.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 24)]
-    internal struct gk
+    internal struct string_val_char
     {
         [StructLayout(LayoutKind.Explicit, Size = 16)]
         internal struct _Bxty
@@ -26,14 +26,14 @@ namespace std
     }
 
     [StructLayout(LayoutKind.Explicit, Size = 24)]
-    internal struct gl
+    internal struct string_alloc_pair_char
     {
     }
 
     /// <summary>
     /// std::allocator&lt;char&gt;, an empty type.
     /// </summary>
-    internal struct gj
+    internal struct allocator_char
     {
     }
 
@@ -42,9 +42,9 @@ namespace std
     /// capacity at 20. The text is on the heap once the capacity reaches 8.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 24)]
-    internal unsafe struct du
+    internal unsafe struct basic_string_wchar
     {
-        [FieldOffset(0)] internal go._Bxty _Bx;
+        [FieldOffset(0)] internal string_val_wchar._Bxty _Bx;
         [FieldOffset(16)] internal uint _Mysize;
         [FieldOffset(20)] internal uint _Myres;
     }
@@ -53,7 +53,7 @@ namespace std
     /// The string value part of std::wstring, laid out as du.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 24)]
-    internal unsafe struct go
+    internal unsafe struct string_val_wchar
     {
         [FieldOffset(0)] internal _Bxty _Bx;
         [FieldOffset(16)] internal uint _Mysize;
@@ -67,14 +67,14 @@ namespace std
     }
 
     [StructLayout(LayoutKind.Explicit, Size = 24)]
-    internal struct gs
+    internal struct string_alloc_pair_wchar
     {
     }
 
     /// <summary>
     /// std::allocator&lt;wchar_t&gt;, an empty type.
     /// </summary>
-    internal struct gq
+    internal struct allocator_wchar
     {
     }
 
@@ -83,7 +83,7 @@ namespace std
     /// _IGnext (28) and _IGcount (44), which point back into the object.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 56)]
-    internal struct ml
+    internal struct basic_streambuf_char
     {
     }
 
@@ -99,7 +99,7 @@ namespace std
     /// std::basic_stringbuf&lt;char&gt;: the streambuf at 0, _Seekhigh at 56, _Mystate at 60.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 68)]
-    internal struct md
+    internal struct basic_stringbuf_char
     {
     }
 
@@ -115,7 +115,7 @@ namespace std
     /// std::basic_stringstream&lt;char&gt;: the string buffer at 24 and the basic_ios at 104.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 176)]
-    internal struct mc
+    internal struct basic_stringstream_char
     {
     }
 
@@ -131,7 +131,7 @@ namespace std
     /// std::basic_ios&lt;char&gt;: the ios_base at 0.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 72)]
-    internal struct mm
+    internal struct basic_ios_char
     {
     }
 
@@ -155,14 +155,14 @@ namespace std
     /// std::fpos: two 64-bit offsets at 0 and 8, then the conversion state.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 24)]
-    internal struct me
+    internal struct streampos
     {
     }
 
     /// <summary>
     /// std::basic_ostream&lt;char&gt;: the virtual base table at 0 gives the offset of its basic_ios.
     /// </summary>
-    internal struct mo
+    internal struct basic_ostream_char
     {
         [StructLayout(LayoutKind.Explicit, Size = 8)]
         internal struct sentry
@@ -176,45 +176,45 @@ namespace std
     /// implementation pointer at 36. The implementation is local when _Impl points at the function.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 40)]
-    internal unsafe struct ale
+    internal unsafe struct function_void
     {
-        [FieldOffset(36)] internal alr* _Impl;
+        [FieldOffset(36)] internal func_base_void* _Impl;
     }
 
     /// <summary>
-    /// The base of std::function&lt;void()&gt;, laid out as ale.
+    /// The base of std::function&lt;void()&gt;, laid out as function_void.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 40)]
-    internal unsafe struct all
+    internal unsafe struct func_class_void
     {
-        [FieldOffset(36)] internal alr* _Impl;
+        [FieldOffset(36)] internal func_base_void* _Impl;
     }
 
     /// <summary>
     /// The base of std::function&lt;ContentFilteringDetectAction()&gt;.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 40)]
-    internal unsafe struct alj
+    internal unsafe struct func_class_filter_action
     {
-        [FieldOffset(36)] internal alp* _Impl;
+        [FieldOffset(36)] internal func_base_filter_action* _Impl;
     }
 
     /// <summary>
     /// The base of std::function&lt;int()&gt;.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 40)]
-    internal unsafe struct alk
+    internal unsafe struct func_class_int
     {
-        [FieldOffset(36)] internal alq* _Impl;
+        [FieldOffset(36)] internal func_base_int* _Impl;
     }
 
     [StructLayout(LayoutKind.Explicit, Size = 40)]
-    internal struct alg
+    internal struct function_filter_action
     {
     }
 
     [StructLayout(LayoutKind.Explicit, Size = 40)]
-    internal struct alf
+    internal struct function_int
     {
     }
 
@@ -222,17 +222,17 @@ namespace std
     /// The callable bases behind std::function: only the table pointer at 0. The table holds the
     /// call, delete and target entries of the implementation type (FuncImplTable).
     /// </summary>
-    internal unsafe struct alp
+    internal unsafe struct func_base_filter_action
     {
         internal FuncImplTable* _vfptr;
     }
 
-    internal unsafe struct alq
+    internal unsafe struct func_base_int
     {
         internal FuncImplTable* _vfptr;
     }
 
-    internal unsafe struct alr
+    internal unsafe struct func_base_void
     {
         internal FuncImplTable* _vfptr;
     }
@@ -259,123 +259,123 @@ namespace std
 
     // One implementation per stored closure: the table pointer at 0 and the closure by value at 4.
     // vftable is the table its constructor stores.
-    internal unsafe struct alv
+    internal unsafe struct handler_only_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<alv*, void>)&Module1.DoCall, (void*)(delegate*<alv*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<alv*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<handler_only_func_impl*, void>)&Module1.DoCall, (void*)(delegate*<handler_only_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<handler_only_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.m.__l2.ald _Callee;
+        internal Enterprise.AmPDK.Interop.m.__l2.handler_only_closure _Callee;
     }
 
-    internal unsafe struct alw
+    internal unsafe struct noop_success_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<alw*, int>)&Module1.DoCall, (void*)(delegate*<alw*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<alw*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<noop_success_func_impl*, int>)&Module1.DoCall, (void*)(delegate*<noop_success_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<noop_success_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.l.__l2.alc _Callee;
+        internal Enterprise.AmPDK.Interop.l.__l2.noop_success_closure _Callee;
     }
 
-    internal unsafe struct alx
+    internal unsafe struct filter_action_response_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<alx*, int>)&Module1.DoCall, (void*)(delegate*<alx*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<alx*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<filter_action_response_func_impl*, int>)&Module1.DoCall, (void*)(delegate*<filter_action_response_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<filter_action_response_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.j.__l2.ala _Callee;
+        internal Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure _Callee;
     }
 
-    internal unsafe struct aly
+    internal unsafe struct run_callback_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<aly*, int>)&Module1.DoCall, (void*)(delegate*<aly*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<aly*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<run_callback_func_impl*, int>)&Module1.DoCall, (void*)(delegate*<run_callback_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<run_callback_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.k.__l2.akx _Callee;
+        internal Enterprise.AmPDK.Interop.k.__l2.run_callback_closure _Callee;
     }
 
-    internal unsafe struct alz
+    internal unsafe struct check_embedded_content_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<alz*, Enterprise.AmPDK.Interfaces.ContentFilteringDetectAction>)&Module1.DoCall, (void*)(delegate*<alz*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<alz*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<check_embedded_content_func_impl*, Enterprise.AmPDK.Interfaces.ContentFilteringDetectAction>)&Module1.DoCall, (void*)(delegate*<check_embedded_content_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<check_embedded_content_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.ah.__l2.akw _Callee;
+        internal Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure _Callee;
     }
 
-    internal unsafe struct ama
+    internal unsafe struct check_content_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<ama*, Enterprise.AmPDK.Interfaces.ContentFilteringDetectAction>)&Module1.DoCall, (void*)(delegate*<ama*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<ama*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<check_content_func_impl*, Enterprise.AmPDK.Interfaces.ContentFilteringDetectAction>)&Module1.DoCall, (void*)(delegate*<check_content_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<check_content_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.ae.__l2.akv _Callee;
+        internal Enterprise.AmPDK.Interop.ae.__l2.check_content_closure _Callee;
     }
 
-    internal unsafe struct amb
+    internal unsafe struct check_format_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<amb*, Enterprise.AmPDK.Interfaces.ContentFilteringDetectAction>)&Module1.DoCall, (void*)(delegate*<amb*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<amb*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<check_format_func_impl*, Enterprise.AmPDK.Interfaces.ContentFilteringDetectAction>)&Module1.DoCall, (void*)(delegate*<check_format_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<check_format_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.af.__l2.aku _Callee;
+        internal Enterprise.AmPDK.Interop.af.__l2.check_format_closure _Callee;
     }
 
-    internal unsafe struct amc
+    internal unsafe struct check_named_content_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<amc*, Enterprise.AmPDK.Interfaces.ContentFilteringDetectAction>)&Module1.DoCall, (void*)(delegate*<amc*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<amc*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<check_named_content_func_impl*, Enterprise.AmPDK.Interfaces.ContentFilteringDetectAction>)&Module1.DoCall, (void*)(delegate*<check_named_content_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<check_named_content_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.ag.__l2.akt _Callee;
+        internal Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure _Callee;
     }
 
-    internal unsafe struct amd
+    internal unsafe struct deleted_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<amd*, void>)&Module1.DoCall, (void*)(delegate*<amd*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<amd*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<deleted_func_impl*, void>)&Module1.DoCall, (void*)(delegate*<deleted_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<deleted_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.q.__l2.aks _Callee;
+        internal Enterprise.AmPDK.Interop.q.__l2.deleted_closure _Callee;
     }
 
-    internal unsafe struct ame
+    internal unsafe struct disinfected_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<ame*, void>)&Module1.DoCall, (void*)(delegate*<ame*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<ame*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<disinfected_func_impl*, void>)&Module1.DoCall, (void*)(delegate*<disinfected_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<disinfected_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.z.__l2.akr _Callee;
+        internal Enterprise.AmPDK.Interop.z.__l2.disinfected_closure _Callee;
     }
 
-    internal unsafe struct amf
+    internal unsafe struct timeout_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<amf*, void>)&Module1.DoCall, (void*)(delegate*<amf*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<amf*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<timeout_func_impl*, void>)&Module1.DoCall, (void*)(delegate*<timeout_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<timeout_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.ad.__l2.akq _Callee;
+        internal Enterprise.AmPDK.Interop.ad.__l2.timeout_closure _Callee;
     }
 
-    internal unsafe struct amg
+    internal unsafe struct processing_error_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<amg*, void>)&Module1.DoCall, (void*)(delegate*<amg*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<amg*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<processing_error_func_impl*, void>)&Module1.DoCall, (void*)(delegate*<processing_error_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<processing_error_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.aa.__l2.akp _Callee;
+        internal Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure _Callee;
     }
 
-    internal unsafe struct amh
+    internal unsafe struct suspicious_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<amh*, void>)&Module1.DoCall, (void*)(delegate*<amh*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<amh*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<suspicious_func_impl*, void>)&Module1.DoCall, (void*)(delegate*<suspicious_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<suspicious_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.y.__l2.ako _Callee;
+        internal Enterprise.AmPDK.Interop.y.__l2.suspicious_closure _Callee;
     }
 
-    internal unsafe struct ami
+    internal unsafe struct detected_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<ami*, void>)&Module1.DoCall, (void*)(delegate*<ami*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<ami*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<detected_func_impl*, void>)&Module1.DoCall, (void*)(delegate*<detected_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<detected_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.u.__l2.akm _Callee;
+        internal Enterprise.AmPDK.Interop.u.__l2.detected_closure _Callee;
     }
 
-    internal unsafe struct amj
+    internal unsafe struct object_data_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<amj*, void>)&Module1.DoCall, (void*)(delegate*<amj*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<amj*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<object_data_func_impl*, void>)&Module1.DoCall, (void*)(delegate*<object_data_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<object_data_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.ac.__l2.akk _Callee;
+        internal Enterprise.AmPDK.Interop.ac.__l2.object_data_closure _Callee;
     }
 
-    internal unsafe struct amk
+    internal unsafe struct object_renamed_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<amk*, void>)&Module1.DoCall, (void*)(delegate*<amk*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<amk*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<object_renamed_func_impl*, void>)&Module1.DoCall, (void*)(delegate*<object_renamed_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<object_renamed_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.ab.__l2.aki _Callee;
+        internal Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure _Callee;
     }
 
-    internal unsafe struct aml
+    internal unsafe struct object_text_func_impl
     {
-        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<aml*, void>)&Module1.DoCall, (void*)(delegate*<aml*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<aml*, void*>)&Module1.GetCallee);
+        internal static readonly FuncImplTable* vftable = FuncImplTable.Make((void*)(delegate*<object_text_func_impl*, void>)&Module1.DoCall, (void*)(delegate*<object_text_func_impl*, bool, void>)&Module1.DeleteImpl, (void*)(delegate*<object_text_func_impl*, void*>)&Module1.GetCallee);
         internal FuncImplTable* _vfptr;
-        internal Enterprise.AmPDK.Interop.o.__l2.akg _Callee;
+        internal Enterprise.AmPDK.Interop.o.__l2.object_text_closure _Callee;
     }
 
 
@@ -430,7 +430,7 @@ namespace std
         /// A time point: one 64-bit tick count.
         /// </summary>
         [StructLayout(LayoutKind.Explicit, Size = 8)]
-        internal struct anx
+        internal struct time_point
         {
         }
     }

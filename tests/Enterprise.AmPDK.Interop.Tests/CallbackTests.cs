@@ -18,32 +18,32 @@ public unsafe class CallbackTests
         var checker = new Checker();
         var masks = new List<string> { "*.tmp" };
         var exclude = (ExcludeCallback*)Native.Alloc(36);
-        Module1.InitializeTracerRoot((msclr.kl*)((byte*)exclude + 28));
-        Module1.InitializeExcludeMasksRoot((msclr.ul*)((byte*)exclude + 20));
-        Module1.InitializeExclusionCheckerRoot((msclr.um*)((byte*)exclude + 16));
+        Module1.InitializeTracerRoot((msclr.gcroot_tracer*)((byte*)exclude + 28));
+        Module1.InitializeExcludeMasksRoot((msclr.gcroot_string_collection*)((byte*)exclude + 20));
+        Module1.InitializeExclusionCheckerRoot((msclr.gcroot_exclusion_checker*)((byte*)exclude + 16));
         Module1.InitializeExcludeCallback(exclude, tracer, checker, masks);
         Assert.Same(tracer, Target((byte*)exclude + 28));
-        Assert.Same(masks, Module1.GetExcludeMasks((msclr.ul*)((byte*)exclude + 20)));
-        Assert.Same(checker, Module1.GetExclusionChecker((msclr.um*)((byte*)exclude + 16)));
+        Assert.Same(masks, Module1.GetExcludeMasks((msclr.gcroot_string_collection*)((byte*)exclude + 20)));
+        Assert.Same(checker, Module1.GetExclusionChecker((msclr.gcroot_exclusion_checker*)((byte*)exclude + 16)));
         Assert.Equal(1, ((byte*)exclude)[32]);
         Assert.Equal(0, Module1.CheckObjectExcluded(exclude, (antimalware.ObjectInfo*)Native.Alloc(4), null));
 
         var sender = new RecordingSender();
         var dispatcher = (DetectEventsDispatcher*)Native.Alloc(16);
-        Module1.InitializeKsnStatisticsSenderRoot((msclr.km*)((byte*)dispatcher + 8));
-        Module1.InitializeTracerRoot((msclr.kl*)((byte*)dispatcher + 12));
+        Module1.InitializeKsnStatisticsSenderRoot((msclr.gcroot_ksn_statistics_sender*)((byte*)dispatcher + 8));
+        Module1.InitializeTracerRoot((msclr.gcroot_tracer*)((byte*)dispatcher + 12));
         Module1.InitializeDetectEventsDispatcher(dispatcher, sender, tracer);
-        Module1.GetKsnStatisticsSender((msclr.km*)((byte*)dispatcher + 8)).SendStatistics((antimalware.RawDetectData*)8, null, null);
+        Module1.GetKsnStatisticsSender((msclr.gcroot_ksn_statistics_sender*)((byte*)dispatcher + 8)).SendStatistics((antimalware.RawDetectData*)8, null, null);
         Assert.Equal(new[] { (IntPtr)8 }, sender.Sent);
         Assert.Same(tracer, Target((byte*)dispatcher + 12));
 
         var context = (ScanContextImpl*)Native.Alloc(20);
-        Module1.AllocDescriptorHandle((msclr.anb*)((byte*)context + 16));
+        Module1.AllocDescriptorHandle((msclr.gcroot_scan_object_descriptor*)((byte*)context + 16));
         Assert.Null(Module1.GetScanObjectDescriptor(context));
         var descriptor = new ScanObjectDescriptor();
         Module1.SetScanObjectDescriptor(context, descriptor);
         Assert.Same(descriptor, Module1.GetScanObjectDescriptor(context));
-        var streamSlot = (msclr.ane*)Native.Alloc(4);
+        var streamSlot = (msclr.gcroot_stream*)Native.Alloc(4);
         *(IntPtr*)streamSlot = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         var stream = new MemoryStream();
         Module1.SetStreamHandleTarget(streamSlot, stream);
@@ -58,14 +58,14 @@ public unsafe class CallbackTests
     public void FreeFunctionsReleaseTheirHandleAndZeroTheSlot()
     {
         byte* slots = Native.Alloc(44);
-        Module1.InitializeTracerRoot((msclr.kl*)slots);
-        Module1.InitializeKsnStatisticsSenderRoot((msclr.km*)(slots + 4));
-        Module1.InitializeExcludeMasksRoot((msclr.ul*)(slots + 8));
-        Module1.InitializeExclusionCheckerRoot((msclr.um*)(slots + 12));
-        Module1.AllocDescriptorHandle((msclr.anb*)(slots + 16));
-        Module1.AllocHandle((msclr.alm*)(slots + 20));
-        Module1.AllocHandle((msclr.aln*)(slots + 24));
-        Module1.AllocHandle((msclr.alo*)(slots + 28));
+        Module1.InitializeTracerRoot((msclr.gcroot_tracer*)slots);
+        Module1.InitializeKsnStatisticsSenderRoot((msclr.gcroot_ksn_statistics_sender*)(slots + 4));
+        Module1.InitializeExcludeMasksRoot((msclr.gcroot_string_collection*)(slots + 8));
+        Module1.InitializeExclusionCheckerRoot((msclr.gcroot_exclusion_checker*)(slots + 12));
+        Module1.AllocDescriptorHandle((msclr.gcroot_scan_object_descriptor*)(slots + 16));
+        Module1.AllocHandle((msclr.gcroot_string*)(slots + 20));
+        Module1.AllocHandle((msclr.gcroot_uint_collection*)(slots + 24));
+        Module1.AllocHandle((msclr.gcroot_result_builder*)(slots + 28));
         // The msclr.lv slot and the categories provider's root at 4 (here at 40) have no
         // allocating function of their own.
         *(IntPtr*)(slots + 32) = GCHandle.ToIntPtr(GCHandle.Alloc(null));
@@ -74,14 +74,14 @@ public unsafe class CallbackTests
         foreach (int at in new[] { 0, 4, 8, 12, 16, 20, 24, 28, 32, 40 })
             held.Add(Hold(slots + at));
 
-        Module1.FreeGcRoot((msclr.kl*)slots);
-        Module1.FreeGcRoot((msclr.km*)(slots + 4));
-        Module1.FreeExcludeMasksRoot((msclr.ul*)(slots + 8));
-        Module1.FreeExclusionCheckerRoot((msclr.um*)(slots + 12));
-        Module1.FreeDescriptorHandle((msclr.anb*)(slots + 16));
-        Module1.FreeHandle((msclr.alm*)(slots + 20));
-        Module1.FreeHandle((msclr.aln*)(slots + 24));
-        Module1.FreeHandle((msclr.alo*)(slots + 28));
+        Module1.FreeGcRoot((msclr.gcroot_tracer*)slots);
+        Module1.FreeGcRoot((msclr.gcroot_ksn_statistics_sender*)(slots + 4));
+        Module1.FreeExcludeMasksRoot((msclr.gcroot_string_collection*)(slots + 8));
+        Module1.FreeExclusionCheckerRoot((msclr.gcroot_exclusion_checker*)(slots + 12));
+        Module1.FreeDescriptorHandle((msclr.gcroot_scan_object_descriptor*)(slots + 16));
+        Module1.FreeHandle((msclr.gcroot_string*)(slots + 20));
+        Module1.FreeHandle((msclr.gcroot_uint_collection*)(slots + 24));
+        Module1.FreeHandle((msclr.gcroot_result_builder*)(slots + 28));
         Module1.FreeGcRoot((msclr.lv*)(slots + 32));
         Module1.DestroyCategoriesInfoProvider((AntivirusUpdateableCategoriesInfoProvider*)(slots + 36));
 

@@ -77,7 +77,7 @@ public unsafe class FacadeAndResultCodeTests
     [InlineData(1, "positive")]
     public void CheckSucceededEka_FailsOnlyNegativeCodes(int code, string text)
     {
-        var str = (std.dn*)Native.Alloc(24);
+        var str = (std.basic_string_char*)Native.Alloc(24);
         Module1.StringTidyInit(str);
         Module1.StringAssignCString(str, Native.Ascii(text));
         Action[] calls =

@@ -23,7 +23,7 @@ public unsafe class FormattingTests
         Module1.InitIid(iid, 0xBEEF);
         eka.cz name;
         Module1.InitFromString(&name, Native.Wide(" io"));
-        Module1.WriteText(os, (g.dv*)Native.Ascii("iid "));
+        Module1.WriteText(os, (g.narrow_literal*)Native.Ascii("iid "));
         Module1.WriteIid((eka.stream.detail.pv*)os, iid);
         Module1.Print(os, &name);
         Module1.FormatChar(ds, Module1.GetOptions(os), (sbyte)'#');

@@ -120,7 +120,7 @@ public unsafe class MemoryTests
         return entered;
     }
 
-    private static void Called(std.alr* impl)
+    private static void Called(std.func_base_void* impl)
     {
         calls++;
     }
@@ -132,9 +132,9 @@ public unsafe class MemoryTests
         var empty = Assert.Throws<InvalidOperationException>(() => Module1.CheckConcurrentExecution((ConcurrencyGuard*)guard));
         Assert.Contains("Concurrent", empty.Message);
 
-        var impl = (std.alr*)Native.Alloc(8);
-        impl->_vfptr = std.FuncImplTable.Make((void*)(delegate*<std.alr*, void>)&Called, null, null);
-        ((std.ale*)guard)->_Impl = impl;
+        var impl = (std.func_base_void*)Native.Alloc(8);
+        impl->_vfptr = std.FuncImplTable.Make((void*)(delegate*<std.func_base_void*, void>)&Called, null, null);
+        ((std.function_void*)guard)->_Impl = impl;
         calls = 0;
         Assert.Throws<InvalidOperationException>(() => Module1.CheckConcurrentExecution((ConcurrencyGuard*)guard));
         Assert.Equal(1, calls);

@@ -3,7 +3,7 @@ using System.Text;
 using Enterprise.AmPDK.Interfaces;
 using Enterprise.AmPDK.Interop;
 using Xunit;
-using Ala = Enterprise.AmPDK.Interop.j.__l2.ala;
+using Ala = Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure;
 
 public unsafe class NotificationTests
 {
@@ -15,16 +15,16 @@ public unsafe class NotificationTests
         var builder = new RecordingBuilder();
         NotificationsHandler* handler = Handler(builder);
         antimalware.ObjectInfo* info = Info("C:\\AV\\q\\x.bin");
-        byte* deleted = Function(std.amd.vftable);
-        Module1.InitClosure(&((std.amd*)deleted)->_Callee, handler, info);
-        byte* timeout = Function(std.amf.vftable);
-        Module1.InitClosure(&((std.amf*)timeout)->_Callee, handler, info);
-        byte* disinfected = Function(std.ame.vftable);
-        Module1.InitClosure(&((std.ame*)disinfected)->_Callee, handler, info);
+        byte* deleted = Function(std.deleted_func_impl.vftable);
+        Module1.InitClosure(&((std.deleted_func_impl*)deleted)->_Callee, handler, info);
+        byte* timeout = Function(std.timeout_func_impl.vftable);
+        Module1.InitClosure(&((std.timeout_func_impl*)timeout)->_Callee, handler, info);
+        byte* disinfected = Function(std.disinfected_func_impl.vftable);
+        Module1.InitClosure(&((std.disinfected_func_impl*)disinfected)->_Callee, handler, info);
 
-        Module1.InvokeFunction((std.all*)deleted);
-        Module1.InvokeFunction((std.all*)timeout);
-        Module1.InvokeFunction((std.all*)disinfected);
+        Module1.InvokeFunction((std.func_class_void*)deleted);
+        Module1.InvokeFunction((std.func_class_void*)timeout);
+        Module1.InvokeFunction((std.func_class_void*)disinfected);
 
         Assert.Equal(new[] { "OnDeleted q\\x.bin", "OnTimeout q\\x.bin", "OnDisinfected q\\x.bin" }, builder.Calls);
     }
@@ -38,42 +38,42 @@ public unsafe class NotificationTests
         byte* data = Native.Alloc(4);
         string at = ((IntPtr)data).ToString();
 
-        byte* text = Function(std.aml.vftable);
-        Module1.InitClosure(&((std.aml*)text)->_Callee, handler, info, Native.NewWide("a text"));
-        byte* renamed = Function(std.amk.vftable);
-        Module1.InitClosure(&((std.amk*)renamed)->_Callee, handler, info, Native.NewWide("y.bin"));
-        byte* objectData = Function(std.amj.vftable);
-        Module1.InitClosure(&((std.amj*)objectData)->_Callee, handler, info, (eka.ry*)data);
-        byte* detected = Function(std.ami.vftable);
-        Module1.InitClosure(&((std.ami*)detected)->_Callee, handler, info, (antimalware.facade.server.VerdictInfo*)data);
-        byte* suspicious = Function(std.amh.vftable);
-        Module1.InitClosure(&((std.amh*)suspicious)->_Callee, handler, info, (antimalware.facade.server.VerdictInfo*)data);
-        byte* error = Function(std.amg.vftable);
-        Module1.InitClosure(&((std.amg*)error)->_Callee, handler, info, (antimalware.ProcessingErrorInfo*)data);
-        byte* nothing = Function(std.alv.vftable);
-        Module1.InitClosure(&((std.alv*)nothing)->_Callee, handler);
+        byte* text = Function(std.object_text_func_impl.vftable);
+        Module1.InitClosure(&((std.object_text_func_impl*)text)->_Callee, handler, info, Native.NewWide("a text"));
+        byte* renamed = Function(std.object_renamed_func_impl.vftable);
+        Module1.InitClosure(&((std.object_renamed_func_impl*)renamed)->_Callee, handler, info, Native.NewWide("y.bin"));
+        byte* objectData = Function(std.object_data_func_impl.vftable);
+        Module1.InitClosure(&((std.object_data_func_impl*)objectData)->_Callee, handler, info, (eka.ry*)data);
+        byte* detected = Function(std.detected_func_impl.vftable);
+        Module1.InitClosure(&((std.detected_func_impl*)detected)->_Callee, handler, info, (antimalware.facade.server.VerdictInfo*)data);
+        byte* suspicious = Function(std.suspicious_func_impl.vftable);
+        Module1.InitClosure(&((std.suspicious_func_impl*)suspicious)->_Callee, handler, info, (antimalware.facade.server.VerdictInfo*)data);
+        byte* error = Function(std.processing_error_func_impl.vftable);
+        Module1.InitClosure(&((std.processing_error_func_impl*)error)->_Callee, handler, info, (antimalware.ProcessingErrorInfo*)data);
+        byte* nothing = Function(std.handler_only_func_impl.vftable);
+        Module1.InitClosure(&((std.handler_only_func_impl*)nothing)->_Callee, handler);
         foreach (byte* function in new[] { text, renamed, objectData, detected, suspicious, error, nothing })
-            Module1.InvokeFunction((std.all*)function);
+            Module1.InvokeFunction((std.func_class_void*)function);
 
-        // k.__l2.akx runs the void function it wraps and gives 0; l.__l2.alc only gives 0.
-        byte* wrapper = Function(std.aly.vftable);
-        Module1.InitClosure(&((std.aly*)wrapper)->_Callee, (std.ale*)text);
+        // k.__l2.run_callback_closure runs the void function it wraps and gives 0; l.__l2.noop_success_closure only gives 0.
+        byte* wrapper = Function(std.run_callback_func_impl.vftable);
+        Module1.InitClosure(&((std.run_callback_func_impl*)wrapper)->_Callee, (std.function_void*)text);
         Assert.Equal(0, CallInt(wrapper));
-        Assert.Equal(0, CallInt(Function(std.alw.vftable)));
+        Assert.Equal(0, CallInt(Function(std.noop_success_func_impl.vftable)));
 
         using (var io = new eka.MemoryIo(Encoding.ASCII.GetBytes("abc")))
         {
             eka.IIO* stream = io.Io;
             char* name = Native.Wide("part.txt");
             uint format = 7;
-            byte* named = Function(std.amc.vftable);
-            Module1.InitClosure(&((std.amc*)named)->_Callee, handler, info, &name, &stream);
-            byte* checkFormat = Function(std.amb.vftable);
-            Module1.InitClosure(&((std.amb*)checkFormat)->_Callee, handler, info, &format);
-            byte* content = Function(std.ama.vftable);
-            Module1.InitClosure(&((std.ama*)content)->_Callee, handler, info, &stream);
-            byte* embedded = Function(std.alz.vftable);
-            Module1.InitClosure(&((std.alz*)embedded)->_Callee, handler, info, &stream);
+            byte* named = Function(std.check_named_content_func_impl.vftable);
+            Module1.InitClosure(&((std.check_named_content_func_impl*)named)->_Callee, handler, info, &name, &stream);
+            byte* checkFormat = Function(std.check_format_func_impl.vftable);
+            Module1.InitClosure(&((std.check_format_func_impl*)checkFormat)->_Callee, handler, info, &format);
+            byte* content = Function(std.check_content_func_impl.vftable);
+            Module1.InitClosure(&((std.check_content_func_impl*)content)->_Callee, handler, info, &stream);
+            byte* embedded = Function(std.check_embedded_content_func_impl.vftable);
+            Module1.InitClosure(&((std.check_embedded_content_func_impl*)embedded)->_Callee, handler, info, &stream);
             int answer = 10;
             foreach (byte* function in new[] { named, checkFormat, content, embedded })
             {
@@ -115,7 +115,7 @@ public unsafe class NotificationTests
     {
         NotificationsHandler* handler = Handler(new RecordingBuilder());
         byte* empty = Native.Alloc(40);
-        Assert.Throws<InvalidOperationException>(() => Module1.InvokeFunction((std.all*)empty));
+        Assert.Throws<InvalidOperationException>(() => Module1.InvokeFunction((std.func_class_void*)empty));
 
         int* response = (int*)Native.Alloc(4);
         *response = -1;
@@ -126,10 +126,10 @@ public unsafe class NotificationTests
     private static NotificationsHandler* Handler(RecordingBuilder builder)
     {
         var handler = (NotificationsHandler*)Native.Alloc(40);
-        Module1.AllocHandle((msclr.alo*)((byte*)handler + 24));
-        Module1.AllocHandle((msclr.aln*)((byte*)handler + 28));
-        Module1.AllocHandle((msclr.alm*)((byte*)handler + 32));
-        Module1.InitializeTracerRoot((msclr.kl*)((byte*)handler + 36));
+        Module1.AllocHandle((msclr.gcroot_result_builder*)((byte*)handler + 24));
+        Module1.AllocHandle((msclr.gcroot_uint_collection*)((byte*)handler + 28));
+        Module1.AllocHandle((msclr.gcroot_string*)((byte*)handler + 32));
+        Module1.InitializeTracerRoot((msclr.gcroot_tracer*)((byte*)handler + 36));
         Module1.InitializeNotificationsHandler(handler, null, builder, null, Directory);
         return handler;
     }
@@ -147,9 +147,9 @@ public unsafe class NotificationTests
     /// </summary>
     private static byte* Function(std.FuncImplTable* vftable)
     {
-        var function = (std.ale*)Native.Alloc(40);
+        var function = (std.function_void*)Native.Alloc(40);
         *(std.FuncImplTable**)function = vftable;
-        function->_Impl = (std.alr*)function;
+        function->_Impl = (std.func_base_void*)function;
         return (byte*)function;
     }
 
@@ -158,12 +158,12 @@ public unsafe class NotificationTests
     /// </summary>
     private static int CallInt(byte* function)
     {
-        std.alq* impl = ((std.alk*)function)->_Impl;
-        return ((delegate*<std.alq*, int>)impl->_vfptr->_Do_call)(impl);
+        std.func_base_int* impl = ((std.func_class_int*)function)->_Impl;
+        return ((delegate*<std.func_base_int*, int>)impl->_vfptr->_Do_call)(impl);
     }
 
     /// <summary>
-    /// Runs a content-filtering function the way the handler does: a j.__l2.ala closure in its
+    /// Runs a content-filtering function the way the handler does: a j.__l2.filter_action_response_closure closure in its
     /// std::function, whose RespondDetectByMetaAction stores the builder's answer into the response object.
     /// </summary>
     private static int Answer(NotificationsHandler* handler, byte* callback, int* response = null)
@@ -177,9 +177,9 @@ public unsafe class NotificationTests
         *inner = response;
         var outer = (int***)Native.Alloc(4);
         *outer = inner;
-        byte* function = Function(std.alx.vftable);
-        Ala* closure = &((std.alx*)function)->_Callee;
-        Module1.InitClosure(closure, handler, (std.alg*)callback, (antimalware.avs.IDetectByMetaActionResponse***)outer);
+        byte* function = Function(std.filter_action_response_func_impl.vftable);
+        Ala* closure = &((std.filter_action_response_func_impl*)function)->_Callee;
+        Module1.InitClosure(closure, handler, (std.function_filter_action*)callback, (antimalware.avs.IDetectByMetaActionResponse***)outer);
         Assert.Equal(0, CallInt(function));
         return *response;
     }

@@ -51,10 +51,10 @@ public unsafe class StreamBufferTests
         for (int i = 0; i < 5; i++)
             data[i] = (byte)"hello"[i];
         SetAreas(buf, data, 2, 5, 32, 1, true, Allocated);
-        Assert.Equal('e', Module1.PutBackFail((std.md*)buf, 'e'));
+        Assert.Equal('e', Module1.PutBackFail((std.basic_stringbuf_char*)buf, 'e'));
         Assert.True(Next(buf) == data + 1);
         Assert.Equal(4, *(int*)(buf + 36));
-        Module1.DestroyStringStream((std.mc*)stream);
+        Module1.DestroyStringStream((std.basic_stringstream_char*)stream);
         AssertEmptied(buf, 0);
     }
 
@@ -62,7 +62,7 @@ public unsafe class StreamBufferTests
     public void PutBackFail_FollowsTheStringbufRules()
     {
         byte* b = Native.Alloc(68);
-        var buf = (std.md*)b;
+        var buf = (std.basic_stringbuf_char*)b;
         byte* data = Native.Alloc(4);
         data[0] = (byte)'a';
         data[1] = 0xE9;
@@ -153,7 +153,7 @@ public unsafe class StreamBufferTests
         byte* stream = Native.Alloc(176);
         byte* data = (byte*)Module1.CharAllocatorAllocate(null, 5000);
         SetAreas(stream + 24, data, 0, 100, 5000, 1, true, Allocated | 8);
-        Module1.DestroyStringStream((std.mc*)stream);
+        Module1.DestroyStringStream((std.basic_stringstream_char*)stream);
         AssertEmptied(stream + 24, 8);
 
         stream = Native.Alloc(176);
@@ -166,7 +166,7 @@ public unsafe class StreamBufferTests
         byte* text = Native.Alloc(64) + 16;
         text[0] = (byte)'k';
         SetAreas(stream + 24, text, 0, 10, 40, 1, true, Constant | 4);
-        Module1.DestroyStringStream((std.mc*)stream);
+        Module1.DestroyStringStream((std.basic_stringstream_char*)stream);
         AssertEmptied(stream + 24, Constant | 4);
         Assert.Equal((byte)'k', text[0]);
     }

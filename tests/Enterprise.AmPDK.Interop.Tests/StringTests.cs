@@ -263,9 +263,9 @@ public unsafe class StringTests
     /// <summary>
     /// A std::wstring as MSVC lays it out: inline below 8 characters, else on the heap.
     /// </summary>
-    private static std.du* WString(string text)
+    private static std.basic_string_wchar* WString(string text)
     {
-        var w = (std.du*)Native.Alloc(24);
+        var w = (std.basic_string_wchar*)Native.Alloc(24);
         char* data = (char*)w;
         w->_Myres = 7;
         if (text.Length >= 8)
@@ -281,9 +281,9 @@ public unsafe class StringTests
         return w;
     }
 
-    private static string Read(std.du* w)
+    private static string Read(std.basic_string_wchar* w)
     {
-        char* data = Module1.GetWideStringPointer((std.go*)w);
+        char* data = Module1.GetWideStringPointer((std.string_val_wchar*)w);
         Assert.Equal('\0', data[w->_Mysize]);
         return new string(data, 0, (int)w->_Mysize);
     }
@@ -291,7 +291,7 @@ public unsafe class StringTests
     [Fact]
     public void StdStringsLeaveTheSmallBufferPastTheirLimit()
     {
-        var s = (std.dn*)Native.Alloc(24);
+        var s = (std.basic_string_char*)Native.Alloc(24);
         Module1.StringTidyInit(s);
         Module1.StringAssignCString(s, Native.Ascii("123456789012345"));
         Assert.True(Module1.StringCStr(s) == (sbyte*)s);
@@ -309,18 +309,18 @@ public unsafe class StringTests
         Module1.StringAppendCString(s, Native.Ascii(big));
         Assert.Equal("abc" + big + big, new string(Module1.StringCStr(s)));
 
-        var w = (std.du*)Native.Alloc(24);
+        var w = (std.basic_string_wchar*)Native.Alloc(24);
         Module1.InitializeEmptyWideString(w);
         Module1.CopyStringFrom(w, WString("1234567"));
         Assert.Equal("1234567", Read(w));
-        Assert.True(Module1.GetWideStringPointer((std.go*)w) == (char*)w);
+        Assert.True(Module1.GetWideStringPointer((std.string_val_wchar*)w) == (char*)w);
         Module1.CopyStringFrom(w, WString("12345678"));
-        char* heap = Module1.GetWideStringPointer((std.go*)w);
+        char* heap = Module1.GetWideStringPointer((std.string_val_wchar*)w);
         Assert.False(heap == (char*)w);
         Assert.Equal("12345678", Read(w));
         Module1.CopyStringFrom(w, WString("ab"));
         Assert.Equal("ab", Read(w));
-        Assert.True(heap == Module1.GetWideStringPointer((std.go*)w));
+        Assert.True(heap == Module1.GetWideStringPointer((std.string_val_wchar*)w));
         Module1.CopyStringFrom(w, WString(new string('y', 3000)));
         Module1.CopyStringFrom(w, WString(new string('z', 4000)));
         Assert.Equal(new string('z', 4000), Read(w));

@@ -161,7 +161,7 @@ public unsafe class TraceTests
         Module1.Write(os, Native.NewWide("an eka wide string past its inline area"));
         Assert.Equal("an eka wide string past its inline area", Take(os));
 
-        var inline = (std.du*)Native.Alloc(24);
+        var inline = (std.basic_string_wchar*)Native.Alloc(24);
         for (int i = 0; i < 7; i++)
             ((char*)inline)[i] = "seven!!"[i];
         inline->_Mysize = 7;
@@ -169,7 +169,7 @@ public unsafe class TraceTests
         Module1.Write(os, inline);
         Assert.Equal("seven!!", Take(os));
 
-        var heap = (std.du*)Native.Alloc(24);
+        var heap = (std.basic_string_wchar*)Native.Alloc(24);
         heap->_Bx._Ptr = Native.Wide("eight ch");
         heap->_Mysize = 8;
         heap->_Myres = 8;
