@@ -33,12 +33,12 @@ internal partial class Module1
             throw new Enterprise.Eka.Interfaces.EkaException(new string(StringCStr(message)), (uint)ekaErrorCode);
     }
 
-    internal static unsafe antimalware.IAVBasesInfoProvider* BasesInfoPtrGet(eka.dg* holder)
+    internal static unsafe antimalware.IAVBasesInfoProvider* BasesInfoPtrGet(eka.objptr_IAVBasesInfoProvider* holder)
     {
         return *(antimalware.IAVBasesInfoProvider**)holder;
     }
 
-    internal static unsafe antimalware.IAVBasesInfoProvider* BasesInfoPtrArrow(eka.dg* holder)
+    internal static unsafe antimalware.IAVBasesInfoProvider* BasesInfoPtrArrow(eka.objptr_IAVBasesInfoProvider* holder)
     {
         return *(antimalware.IAVBasesInfoProvider**)holder;
     }
@@ -51,18 +51,18 @@ internal partial class Module1
             throw new ArgumentException(new string(message));
     }
 
-    internal static unsafe antimalware.IAVBasesInfoProvider** BasesInfoPtrAddress(eka.dg* holder)
+    internal static unsafe antimalware.IAVBasesInfoProvider** BasesInfoPtrAddress(eka.objptr_IAVBasesInfoProvider* holder)
     {
         return (antimalware.IAVBasesInfoProvider**)holder;
     }
 
-    internal static unsafe eka.dg* BasesInfoPtrInit(eka.dg* holder)
+    internal static unsafe eka.objptr_IAVBasesInfoProvider* BasesInfoPtrInit(eka.objptr_IAVBasesInfoProvider* holder)
     {
         *(antimalware.IAVBasesInfoProvider**)holder = null;
         return holder;
     }
 
-    internal static unsafe eka.dg* BasesInfoPtrConstruct(eka.dg* holder, eka.dg* source)
+    internal static unsafe eka.objptr_IAVBasesInfoProvider* BasesInfoPtrConstruct(eka.objptr_IAVBasesInfoProvider* holder, eka.objptr_IAVBasesInfoProvider* source)
     {
         // Takes ownership over from the source: the source holder is nulled, so only the new
         // holder will release the provider.
@@ -72,7 +72,7 @@ internal partial class Module1
         return holder;
     }
 
-    internal static unsafe antimalware.IAVBasesInfoProvider* BasesInfoPtrRelease(eka.dg* holder)
+    internal static unsafe antimalware.IAVBasesInfoProvider* BasesInfoPtrRelease(eka.objptr_IAVBasesInfoProvider* holder)
     {
         // Hands the pointer to the caller and empties the holder, so the holder no longer releases
         // it. The caller becomes responsible for it.
@@ -92,7 +92,7 @@ internal partial class Module1
     /// Attaches the provider without nulling any source. The holder takes over the reference the
     /// caller already holds.
     /// </summary>
-    internal static unsafe eka.dg* BasesInfoPtrConstruct(eka.dg* holder, eka.attach_ref_t attachTag, antimalware.IAVBasesInfoProvider* provider)
+    internal static unsafe eka.objptr_IAVBasesInfoProvider* BasesInfoPtrConstruct(eka.objptr_IAVBasesInfoProvider* holder, eka.attach_ref_t attachTag, antimalware.IAVBasesInfoProvider* provider)
     {
         *(antimalware.IAVBasesInfoProvider**)holder = provider;
         return holder;
@@ -103,7 +103,7 @@ internal partial class Module1
         return @object;
     }
 
-    internal static unsafe antimalware.IAVBasesInfoProvider* ForwardBasesInfoProvider(std.bq firstTag, antimalware.IAVBasesInfoProvider* @object, eka.mpl_v2.dl lastTag)
+    internal static unsafe antimalware.IAVBasesInfoProvider* ForwardBasesInfoProvider(std.bq firstTag, antimalware.IAVBasesInfoProvider* @object, eka.mpl_v2.tag_IAVBasesInfoProvider lastTag)
     {
         return @object;
     }
@@ -421,16 +421,16 @@ internal partial class Module1
     internal static unsafe eka.types.he* InitHolderAllocator(eka.types.he* holder, eka.abi_v1_allocator* allocator)
     {
         eka.abi_v1_allocator* target = (eka.abi_v1_allocator*)((byte*)holder + 12);
-        CopyConstructAllocator((eka.dr*)target, (eka.dr*)allocator);
+        CopyConstructAllocator((eka.objptr_IAllocator*)target, (eka.objptr_IAllocator*)allocator);
         return holder;
     }
 
-    internal static unsafe uint RangeMaxSize(eka.types.hc* range)
+    internal static unsafe uint RangeMaxSize(eka.types.vector_uint8_storage* range)
     {
         return uint.MaxValue;
     }
 
-    internal static unsafe void RangeInit(eka.types.hc* range)
+    internal static unsafe void RangeInit(eka.types.vector_uint8_storage* range)
     {
         *(uint*)range = 0;
         *(uint*)((byte*)range + 4) = 0;
@@ -441,7 +441,7 @@ internal partial class Module1
     /// The three pointers are begin, end = begin + size, and capacity end = begin + capacity.
     /// Callers must keep size no greater than capacity.
     /// </summary>
-    internal static unsafe void BufferInit(eka.types.hd* buffer, byte* storage, uint size, uint capacity)
+    internal static unsafe void BufferInit(eka.types.vector_uint8_pointers* buffer, byte* storage, uint size, uint capacity)
     {
         *(byte**)buffer = storage;
         *(byte**)((byte*)buffer + 4) = storage + size;
@@ -451,20 +451,20 @@ internal partial class Module1
     /// <summary>
     /// Same layout as BufferInit with size 0, so end equals begin.
     /// </summary>
-    internal static unsafe void BufferInitEmpty(eka.types.hd* buffer, byte* storage, uint n)
+    internal static unsafe void BufferInitEmpty(eka.types.vector_uint8_pointers* buffer, byte* storage, uint n)
     {
         *(byte**)buffer = storage;
         *(byte**)((byte*)buffer + 4) = storage;
         *(byte**)((byte*)buffer + 8) = storage + n;
     }
 
-    internal static unsafe uint BufferSize(eka.types.hb* buffer)
+    internal static unsafe uint BufferSize(eka.types.vector_uint8* buffer)
     {
         // Size is end minus begin, read from the first two fields.
         return (uint)(*(int*)((byte*)buffer + 4) - *(int*)buffer);
     }
 
-    internal static unsafe eka.abi_v1_allocator* BufferAllocator(eka.types.hb* buffer)
+    internal static unsafe eka.abi_v1_allocator* BufferAllocator(eka.types.vector_uint8* buffer)
     {
         byte* allocator;
 
@@ -477,18 +477,18 @@ internal partial class Module1
         return (eka.abi_v1_allocator*)allocator;
     }
 
-    internal static unsafe void DestroyBuffer(eka.types.hb* buffer)
+    internal static unsafe void DestroyBuffer(eka.types.vector_uint8* buffer)
     {
     }
 
-    internal static unsafe eka.types.hd* BufferBase(eka.types.hb* buffer)
+    internal static unsafe eka.types.vector_uint8_pointers* BufferBase(eka.types.vector_uint8* buffer)
     {
-        return (eka.types.hd*)buffer;
+        return (eka.types.vector_uint8_pointers*)buffer;
     }
 
-    internal static unsafe eka.types.hd* BufferBaseConst(eka.types.hb* buffer)
+    internal static unsafe eka.types.vector_uint8_pointers* BufferBaseConst(eka.types.vector_uint8* buffer)
     {
-        return (eka.types.hd*)buffer;
+        return (eka.types.vector_uint8_pointers*)buffer;
     }
 
     internal static unsafe uint ByteDistance(byte* begin, byte* end)
@@ -545,7 +545,7 @@ internal partial class Module1
         return @out + length;
     }
 
-    internal static unsafe eka.IAllocator* ForwardAllocator(std.bq firstTag, eka.IAllocator* @object, eka.mpl_v2.cr lastTag)
+    internal static unsafe eka.IAllocator* ForwardAllocator(std.bq firstTag, eka.IAllocator* @object, eka.mpl_v2.tag_IAllocator lastTag)
     {
         return @object;
     }
@@ -557,30 +557,30 @@ internal partial class Module1
 
     internal static unsafe eka.abi_v1_allocator* CopyAbiAllocator(eka.abi_v1_allocator* target, eka.abi_v1_allocator* source)
     {
-        CopyConstructAllocator((eka.dr*)target, (eka.dr*)source);
+        CopyConstructAllocator((eka.objptr_IAllocator*)target, (eka.objptr_IAllocator*)source);
         return target;
     }
 
     internal static unsafe eka.types.hg* InitViewAllocator(eka.types.hg* holder, eka.abi_v1_allocator* allocator)
     {
         eka.abi_v1_allocator* target = (eka.abi_v1_allocator*)((byte*)holder + 12);
-        CopyConstructAllocator((eka.dr*)target, (eka.dr*)allocator);
+        CopyConstructAllocator((eka.objptr_IAllocator*)target, (eka.objptr_IAllocator*)allocator);
         return holder;
     }
 
-    internal static unsafe void WideBufferInit(eka.types.hh* buffer, char* first, uint n)
+    internal static unsafe void WideBufferInit(eka.types.wide_buffer_view* buffer, char* first, uint n)
     {
         *(char**)buffer = first;
         *(uint*)((byte*)buffer + 4) = 0;
         *(uint*)((byte*)buffer + 8) = n;
     }
 
-    internal static unsafe void* StorageAddress(eka.types.hi* storage)
+    internal static unsafe void* StorageAddress(eka.types.raw_storage* storage)
     {
         return (void*)storage;
     }
 
-    internal static unsafe char* InlineStorage(eka.types.hj* str)
+    internal static unsafe char* InlineStorage(eka.types.wide_string_storage* str)
     {
         return (char*)((byte*)str + 16);
     }
@@ -590,14 +590,14 @@ internal partial class Module1
     /// allocator lives at offset 12, which is why WideStringAllocator and WideStringAllocate both
     /// add 12.
     /// </summary>
-    internal static unsafe void WideStringInit(eka.types.hj* str)
+    internal static unsafe void WideStringInit(eka.types.wide_string_storage* str)
     {
         *(char**)str = (char*)((byte*)str + 16);
         *(uint*)((byte*)str + 4) = 0;
         *(uint*)((byte*)str + 8) = 7;
     }
 
-    internal static unsafe eka.abi_v1_allocator* WideStringAllocator(eka.types.ds* str)
+    internal static unsafe eka.abi_v1_allocator* WideStringAllocator(eka.types.wide_string_t* str)
     {
         byte* allocator;
 
@@ -612,11 +612,11 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void DestroyWideString(eka.types.ds* str)
+    internal static unsafe void DestroyWideString(eka.types.wide_string_t* str)
     {
     }
 
-    internal static unsafe eka.types.hk* DeleterInit(eka.types.hk* deleter)
+    internal static unsafe eka.types.wide_block_deleter* DeleterInit(eka.types.wide_block_deleter* deleter)
     {
         *(uint*)deleter = 0;
         *(uint*)((byte*)deleter + 4) = 0;
@@ -624,7 +624,7 @@ internal partial class Module1
         return deleter;
     }
 
-    internal static unsafe void DeleterRun(eka.types.hk* deleter)
+    internal static unsafe void DeleterRun(eka.types.wide_block_deleter* deleter)
     {
         char* data;
         eka.abi_v1_allocator* allocator;
@@ -641,7 +641,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe uint WideStringMaxSize(eka.types.ds* str)
+    internal static unsafe uint WideStringMaxSize(eka.types.wide_string_t* str)
     {
         return int.MaxValue;
     }
@@ -673,7 +673,7 @@ internal partial class Module1
         return HeapAlloc(GetProcessHeap(), 0, bytes);
     }
 
-    internal static unsafe eka.abi_v1_allocator* WideStringAllocatorConst(eka.types.ds* str)
+    internal static unsafe eka.abi_v1_allocator* WideStringAllocatorConst(eka.types.wide_string_t* str)
     {
         byte* allocator;
 
@@ -684,7 +684,7 @@ internal partial class Module1
         return (eka.abi_v1_allocator*)allocator;
     }
 
-    internal static unsafe char* WideStringAllocate(eka.types.ds* str, uint capacity)
+    internal static unsafe char* WideStringAllocate(eka.types.wide_string_t* str, uint capacity)
     {
         byte* allocator;
 
@@ -697,24 +697,24 @@ internal partial class Module1
         return AbiAllocateWideChars((eka.abi_v1_allocator*)allocator, capacity + 1);
     }
 
-    internal static unsafe void* StorageAddressConst(eka.types.hi* storage)
+    internal static unsafe void* StorageAddressConst(eka.types.raw_storage* storage)
     {
         return (void*)storage;
     }
 
-    internal static unsafe bool WideStringIsHeap(eka.types.hj* str)
+    internal static unsafe bool WideStringIsHeap(eka.types.wide_string_storage* str)
     {
         // Heap storage means a nonzero capacity and a data pointer that has moved away from the
         // inline area at offset 16. An inline buffer is never handed to the allocator.
         return *(uint*)((byte*)str + 8) > 0 && *(char**)str != (char*)((byte*)str + 16);
     }
 
-    internal static unsafe void DestroyDeleter(eka.types.hk* deleter)
+    internal static unsafe void DestroyDeleter(eka.types.wide_block_deleter* deleter)
     {
         DeleterRun(deleter);
     }
 
-    internal static unsafe void DeleterReset(eka.types.hk* deleter, char* data, eka.abi_v1_allocator* alloc, uint size)
+    internal static unsafe void DeleterReset(eka.types.wide_block_deleter* deleter, char* data, eka.abi_v1_allocator* alloc, uint size)
     {
         char* oldData;
         eka.abi_v1_allocator* oldAllocator;
@@ -734,17 +734,17 @@ internal partial class Module1
         *(uint*)((byte*)deleter + 8) = size;
     }
 
-    internal static unsafe eka.IAllocator* AllocatorPtrGet(eka.dr* holder)
+    internal static unsafe eka.IAllocator* AllocatorPtrGet(eka.objptr_IAllocator* holder)
     {
         return *(eka.IAllocator**)holder;
     }
 
-    internal static unsafe eka.IAllocator* AllocatorPtrArrow(eka.dr* holder)
+    internal static unsafe eka.IAllocator* AllocatorPtrArrow(eka.objptr_IAllocator* holder)
     {
         return *(eka.IAllocator**)holder;
     }
 
-    internal static unsafe eka.IAllocator* AllocatorPtrDeref(eka.dr* holder)
+    internal static unsafe eka.IAllocator* AllocatorPtrDeref(eka.objptr_IAllocator* holder)
     {
         return *(eka.IAllocator**)holder;
     }
@@ -764,12 +764,12 @@ internal partial class Module1
         HeapFree(GetProcessHeap(), 0, ptr);
     }
 
-    internal static unsafe uint WideBufferCapacity(eka.types.hh* buffer)
+    internal static unsafe uint WideBufferCapacity(eka.types.wide_buffer_view* buffer)
     {
         return *(uint*)((byte*)buffer + 8);
     }
 
-    internal static unsafe void WideStringDetach(eka.types.hj* str, eka.types.hk* deleter)
+    internal static unsafe void WideStringDetach(eka.types.wide_string_storage* str, eka.types.wide_block_deleter* deleter)
     {
         uint capacity;
         char* data;
@@ -797,9 +797,9 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe eka.types.hh* WideStringView(eka.types.ds* str)
+    internal static unsafe eka.types.wide_buffer_view* WideStringView(eka.types.wide_string_t* str)
     {
-        return (eka.types.hh*)str;
+        return (eka.types.wide_buffer_view*)str;
     }
 
     internal static unsafe char* WideCharMove(char* s, char* p, uint n)
@@ -815,17 +815,17 @@ internal partial class Module1
         *c = d;
     }
 
-    internal static unsafe uint WideStringSize(eka.types.ds* str)
+    internal static unsafe uint WideStringSize(eka.types.wide_string_t* str)
     {
         return *(uint*)((byte*)str + 4);
     }
 
-    internal static unsafe eka.types.hh* WideStringViewConst(eka.types.ds* str)
+    internal static unsafe eka.types.wide_buffer_view* WideStringViewConst(eka.types.wide_string_t* str)
     {
-        return (eka.types.hh*)str;
+        return (eka.types.wide_buffer_view*)str;
     }
 
-    internal static unsafe char* WideStringData(eka.types.ds* str)
+    internal static unsafe char* WideStringData(eka.types.wide_string_t* str)
     {
         return *(char**)str;
     }
@@ -834,12 +834,12 @@ internal partial class Module1
     /// Reports success (0) without registering or removing the subscriber, so no storage events are
     /// delivered through this path.
     /// </summary>
-    internal static unsafe int SubscribeNoop(Enterprise.AmPDK.Interop.DataStorageSubscription* subscription, eka.types.ds* storagePath, storage.IDataStorageEvents* subscriber)
+    internal static unsafe int SubscribeNoop(Enterprise.AmPDK.Interop.DataStorageSubscription* subscription, eka.types.wide_string_t* storagePath, storage.IDataStorageEvents* subscriber)
     {
         return 0;
     }
 
-    internal static unsafe int UnsubscribeNoop(Enterprise.AmPDK.Interop.DataStorageSubscription* subscription, eka.types.ds* storagePath, storage.IDataStorageEvents* subscriber)
+    internal static unsafe int UnsubscribeNoop(Enterprise.AmPDK.Interop.DataStorageSubscription* subscription, eka.types.wide_string_t* storagePath, storage.IDataStorageEvents* subscriber)
     {
         return 0;
     }
@@ -849,7 +849,7 @@ internal partial class Module1
         return subscription;
     }
 
-    internal static unsafe eka.dm* TripleInit(eka.dm* value)
+    internal static unsafe eka.anydescrptr_holder* TripleInit(eka.anydescrptr_holder* value)
     {
         *(uint*)value = 0;
         *(uint*)((byte*)value + 4) = 0;
@@ -898,12 +898,12 @@ internal partial class Module1
         DestroyEngineSettings((avengine.EngineSettings*)((byte*)settings + 4));
     }
 
-    internal static unsafe app_core.service_manager.IDataStorageHandler* DataStorageHandlerPtrGet(eka.jx* holder)
+    internal static unsafe app_core.service_manager.IDataStorageHandler* DataStorageHandlerPtrGet(eka.objptr_IDataStorageHandler* holder)
     {
         return *(app_core.service_manager.IDataStorageHandler**)holder;
     }
 
-    internal static unsafe antimalware.IDetectEventsSubscription* DetectSubscriptionPtrGet(eka.jz* holder)
+    internal static unsafe antimalware.IDetectEventsSubscription* DetectSubscriptionPtrGet(eka.objptr_IDetectEventsSubscription* holder)
     {
         return *(antimalware.IDetectEventsSubscription**)holder;
     }
@@ -982,7 +982,7 @@ internal partial class Module1
         return 0;
     }
 
-    internal static unsafe ksn.IKsnCheckerEx* KsnCheckerPtrGet(eka.kk* holder)
+    internal static unsafe ksn.IKsnCheckerEx* KsnCheckerPtrGet(eka.objptr_IKsnCheckerEx* holder)
     {
         return *(ksn.IKsnCheckerEx**)holder;
     }
@@ -990,13 +990,13 @@ internal partial class Module1
     /// <summary>
     /// The enum is stored as a 32-bit int in the first field of the mode.
     /// </summary>
-    internal static unsafe eka.jo* HashModeConstruct(eka.jo* mode, Enterprise.AmPDK.Interop.hash_mode.Enum value)
+    internal static unsafe eka.hash_mode_holder* HashModeConstruct(eka.hash_mode_holder* mode, Enterprise.AmPDK.Interop.hash_mode.Enum value)
     {
         *(int*)mode = (int)value;
         return mode;
     }
 
-    internal static unsafe eka.jo* HashModeAssign(eka.jo* mode, Enterprise.AmPDK.Interop.hash_mode.Enum value)
+    internal static unsafe eka.hash_mode_holder* HashModeAssign(eka.hash_mode_holder* mode, Enterprise.AmPDK.Interop.hash_mode.Enum value)
     {
         *(int*)mode = (int)value;
         return mode;
@@ -1034,7 +1034,7 @@ internal partial class Module1
         return holder;
     }
 
-    internal static unsafe void DeleteObject(eka.types.il* ptr)
+    internal static unsafe void DeleteObject(eka.types.narrow_string_t* ptr)
     {
         if (ptr != null)
         {
@@ -1043,12 +1043,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe app_core.service_manager.IDataStorageHandler* DataStorageHandlerPtrArrow(eka.jx* holder)
+    internal static unsafe app_core.service_manager.IDataStorageHandler* DataStorageHandlerPtrArrow(eka.objptr_IDataStorageHandler* holder)
     {
         return *(app_core.service_manager.IDataStorageHandler**)holder;
     }
 
-    internal static unsafe antimalware.IDetectEventsSubscription* DetectSubscriptionPtrArrow(eka.jz* holder)
+    internal static unsafe antimalware.IDetectEventsSubscription* DetectSubscriptionPtrArrow(eka.objptr_IDetectEventsSubscription* holder)
     {
         return *(antimalware.IDetectEventsSubscription**)holder;
     }
@@ -1081,7 +1081,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe ksn.IKsnCheckerEx* KsnCheckerPtrArrow(eka.kk* holder)
+    internal static unsafe ksn.IKsnCheckerEx* KsnCheckerPtrArrow(eka.objptr_IKsnCheckerEx* holder)
     {
         return *(ksn.IKsnCheckerEx**)holder;
     }
@@ -1092,7 +1092,7 @@ internal partial class Module1
         return consumer;
     }
 
-    internal static unsafe void NoopDestroy(eka.jm* obj)
+    internal static unsafe void NoopDestroy(eka.service_locator_strategy* obj)
     {
     }
 
@@ -1126,7 +1126,7 @@ internal partial class Module1
         *(int*)root = 0;
     }
 
-    internal static unsafe int NoopResult(eka.jm* obj)
+    internal static unsafe int NoopResult(eka.service_locator_strategy* obj)
     {
         return 0;
     }
@@ -1154,7 +1154,7 @@ internal partial class Module1
         return value;
     }
 
-    internal static unsafe eka.kk* MovePtr(eka.kk* target, eka.kk* source)
+    internal static unsafe eka.objptr_IKsnCheckerEx* MovePtr(eka.objptr_IKsnCheckerEx* target, eka.objptr_IKsnCheckerEx* source)
     {
         // These overloads share the move pattern: read the source, null it, then store the pointer
         // in the target. The order means the source is emptied even when target and source are the
@@ -1165,7 +1165,7 @@ internal partial class Module1
         return target;
     }
 
-    internal static unsafe eka.jz* MovePtr(eka.jz* target, eka.jz* source)
+    internal static unsafe eka.objptr_IDetectEventsSubscription* MovePtr(eka.objptr_IDetectEventsSubscription* target, eka.objptr_IDetectEventsSubscription* source)
     {
         antimalware.IDetectEventsSubscription* subscription = *(antimalware.IDetectEventsSubscription**)source;
         *(antimalware.IDetectEventsSubscription**)source = null;
@@ -1173,7 +1173,7 @@ internal partial class Module1
         return target;
     }
 
-    internal static unsafe eka.jy* MovePtr(eka.jy* target, eka.jy* source)
+    internal static unsafe eka.objptr_service_manager_IServiceManager* MovePtr(eka.objptr_service_manager_IServiceManager* target, eka.objptr_service_manager_IServiceManager* source)
     {
         app_core.service_manager.IServiceManager* manager = *(app_core.service_manager.IServiceManager**)source;
         *(app_core.service_manager.IServiceManager**)source = null;
@@ -1181,7 +1181,7 @@ internal partial class Module1
         return target;
     }
 
-    internal static unsafe eka.jx* MovePtr(eka.jx* target, eka.jx* source)
+    internal static unsafe eka.objptr_IDataStorageHandler* MovePtr(eka.objptr_IDataStorageHandler* target, eka.objptr_IDataStorageHandler* source)
     {
         app_core.service_manager.IDataStorageHandler* handler = *(app_core.service_manager.IDataStorageHandler**)source;
         *(app_core.service_manager.IDataStorageHandler**)source = null;
@@ -1232,7 +1232,7 @@ internal partial class Module1
         return refs;
     }
 
-    internal static unsafe eka.TracerProvider* ConstructTracerProvider(eka.TracerProvider* provider, eka.lz* tracer)
+    internal static unsafe eka.TracerProvider* ConstructTracerProvider(eka.TracerProvider* provider, eka.objptr_ITracer* tracer)
     {
         // Moves the tracer into the provider's first field and empties the source holder, so the
         // tracer has only one owner.

@@ -53,7 +53,7 @@ internal partial class Module1
         return 0;
     }
 
-    internal static unsafe int EmitError(NotificationsHandler* __this, antimalware.ObjectInfo* objectInfo, eka.IObject* context, eka.sv error) {
+    internal static unsafe int EmitError(NotificationsHandler* __this, antimalware.ObjectInfo* objectInfo, eka.IObject* context, eka.object_error_t error) {
         return 0;
     }
 
@@ -308,7 +308,7 @@ internal partial class Module1
         return root;
     }
 
-    internal static unsafe eka.akz* InitHolder(eka.akz* holder) {
+    internal static unsafe eka.meta_action_response_slot* InitHolder(eka.meta_action_response_slot* holder) {
         holder->ptr = null;
         return holder;
     }
@@ -429,7 +429,7 @@ internal partial class Module1
         return _Other->_Impl != null;
     }
 
-    internal static unsafe eka.detail.TraceStream2* Write(eka.detail.TraceStream2* os, eka.types.ds* str) {
+    internal static unsafe eka.detail.TraceStream2* Write(eka.detail.TraceStream2* os, eka.types.wide_string_t* str) {
         // The size is cut to 32 bits before it is passed to the trace output.
         TraceWritePaddedWide(os, 0, 0u, str->_Myptr, (uint)str->_M_size);
         return os;

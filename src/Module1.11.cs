@@ -576,7 +576,7 @@ internal unsafe partial class Module1
         }
         return p;
     }
-    internal static unsafe eka.akz* StoreAction(eka.akz* basedir, antimalware.avs.DetectByMetaActionResponse.ActionEnum value)
+    internal static unsafe eka.meta_action_response_slot* StoreAction(eka.meta_action_response_slot* basedir, antimalware.avs.DetectByMetaActionResponse.ActionEnum value)
     {
         *((antimalware.avs.DetectByMetaActionResponse.ActionEnum*)basedir) = value;
         return basedir;
@@ -593,7 +593,7 @@ internal unsafe partial class Module1
     {
         TraceWritePaddedWide(os, 0, 0U, str, n);
     }
-    internal static unsafe uint TagStringLength(eka.mpl_v2.bk tag, char* p)
+    internal static unsafe uint TagStringLength(eka.mpl_v2.wide_traits_tag tag, char* p)
     {
         uint count = 0U;
         if (0U != *((ushort*)p))
@@ -768,7 +768,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe void DestroyScanContext(antimalware.facade.server.ScanContext* a)
     {
-        FreeWideStringBlock((eka.types.ds*)a);
+        FreeWideStringBlock((eka.types.wide_string_t*)a);
     }
     internal static unsafe eka.MemoryCacheSettings* ResetMemoryCacheSettings(eka.MemoryCacheSettings* a)
     {
@@ -777,18 +777,18 @@ internal unsafe partial class Module1
     }
     internal static unsafe antimalware.MailPrefixes* CopyMailPrefixes(antimalware.MailPrefixes* basedir, antimalware.MailPrefixes* value)
     {
-        AssignCopy((eka.types.ds*)basedir, (eka.types.ds*)value);
-        AssignCopy((eka.types.ds*)((byte*)basedir + 32), (eka.types.ds*)((byte*)value + 32));
-        AssignCopy((eka.types.ds*)((byte*)basedir + 64), (eka.types.ds*)((byte*)value + 64));
-        AssignCopy((eka.types.ds*)((byte*)basedir + 96), (eka.types.ds*)((byte*)value + 96));
-        AssignCopy((eka.types.ds*)((byte*)basedir + 128), (eka.types.ds*)((byte*)value + 128));
+        AssignCopy((eka.types.wide_string_t*)basedir, (eka.types.wide_string_t*)value);
+        AssignCopy((eka.types.wide_string_t*)((byte*)basedir + 32), (eka.types.wide_string_t*)((byte*)value + 32));
+        AssignCopy((eka.types.wide_string_t*)((byte*)basedir + 64), (eka.types.wide_string_t*)((byte*)value + 64));
+        AssignCopy((eka.types.wide_string_t*)((byte*)basedir + 96), (eka.types.wide_string_t*)((byte*)value + 96));
+        AssignCopy((eka.types.wide_string_t*)((byte*)basedir + 128), (eka.types.wide_string_t*)((byte*)value + 128));
         return basedir;
     }
-    internal static unsafe antimalware.facade.server.IAvScannerSettings* GetAvScannerSettings(eka.any* it)
+    internal static unsafe antimalware.facade.server.IAvScannerSettings* GetAvScannerSettings(eka.objptr_IAvScannerSettings* it)
     {
         return *(antimalware.facade.server.IAvScannerSettings**)it;
     }
-    internal static unsafe eka.IMemoryCacheManagerSettings* GetMemoryCacheManagerSettings(eka.anz* it)
+    internal static unsafe eka.IMemoryCacheManagerSettings* GetMemoryCacheManagerSettings(eka.objptr_IMemoryCacheManagerSettings* it)
     {
         return *(eka.IMemoryCacheManagerSettings**)it;
     }

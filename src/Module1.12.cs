@@ -14,7 +14,7 @@ internal partial class Module1
             ThrowBadArrayNewLength();
         }
 
-        eka.IAllocator* allocator = ((eka.dr*)a)->_allocator;
+        eka.IAllocator* allocator = ((eka.objptr_IAllocator*)a)->_allocator;
         void* block;
         if (allocator != null)
         {
@@ -38,7 +38,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void AbiFree(eka.abi_v1_allocator* a, void* block)
     {
-        eka.IAllocator* allocator = ((eka.dr*)a)->_allocator;
+        eka.IAllocator* allocator = ((eka.objptr_IAllocator*)a)->_allocator;
         if (allocator != null)
         {
             ((delegate*<eka.IAllocator*, void*, void>)allocator->vtbl->Free)(allocator, block);
@@ -97,7 +97,7 @@ internal partial class Module1
     /// <summary>
     /// Copies the allocator pointer into a holder that is being constructed.
     /// </summary>
-    internal static unsafe void CopyConstructAllocator(eka.dr* a, eka.dr* other)
+    internal static unsafe void CopyConstructAllocator(eka.objptr_IAllocator* a, eka.objptr_IAllocator* other)
     {
         a->_allocator = other->_allocator;
     }
@@ -105,7 +105,7 @@ internal partial class Module1
     /// <summary>
     /// Copies the allocator pointer over the one a holder has.
     /// </summary>
-    internal static unsafe void CopyAssignAllocator(eka.dr* a, eka.dr* other)
+    internal static unsafe void CopyAssignAllocator(eka.objptr_IAllocator* a, eka.objptr_IAllocator* other)
     {
         CopyConstructAllocator(a, other);
     }
@@ -130,7 +130,7 @@ internal partial class Module1
     /// Makes room for n characters plus the terminator. The text moves to a new block of exactly
     /// n + 1 characters, and the old heap block is freed; the inline buffer is never freed.
     /// </summary>
-    internal static unsafe void ReserveWideString(eka.types.ds* a, uint n)
+    internal static unsafe void ReserveWideString(eka.types.wide_string_t* a, uint n)
     {
         if (n <= Capacity(a))
         {
@@ -144,16 +144,16 @@ internal partial class Module1
 
         char* block = WideStringAllocate(a, n);
         MoveChars(block, a->_Myptr, a->_M_size + 1);
-        WideStringDetach((eka.types.hj*)a, null);
+        WideStringDetach((eka.types.wide_string_storage*)a, null);
         a->_Myptr = block;
-        ((eka.types.hj*)a)->_capacity = n;
+        ((eka.types.wide_string_storage*)a)->_capacity = n;
     }
 
     /// <summary>
     /// Makes room for count more characters. The second argument, a deleter for the old block,
     /// is always null, so the old block is freed at once.
     /// </summary>
-    internal static unsafe void ReserveWideStringExtra(eka.types.ds* a, int deleter, uint count)
+    internal static unsafe void ReserveWideStringExtra(eka.types.wide_string_t* a, int deleter, uint count)
     {
         uint size = a->_M_size;
         if (size + count < size)
@@ -168,7 +168,7 @@ internal partial class Module1
     /// Replaces the text with n characters from s. s may lie inside the string's own block, so a
     /// new block is filled before the old one is freed.
     /// </summary>
-    internal static unsafe void AssignWideChars(eka.types.ds* a, char* s, uint n)
+    internal static unsafe void AssignWideChars(eka.types.wide_string_t* a, char* s, uint n)
     {
         if (n > Capacity(a))
         {
@@ -179,9 +179,9 @@ internal partial class Module1
 
             char* block = WideStringAllocate(a, n);
             MoveChars(block, s, n);
-            WideStringDetach((eka.types.hj*)a, null);
+            WideStringDetach((eka.types.wide_string_storage*)a, null);
             a->_Myptr = block;
-            ((eka.types.hj*)a)->_capacity = n;
+            ((eka.types.wide_string_storage*)a)->_capacity = n;
         }
         else
         {
@@ -196,7 +196,7 @@ internal partial class Module1
     /// Inserts count zero characters at pos, moving the rest of the text up. The deleter and the
     /// count of characters replaced are always 0 here.
     /// </summary>
-    internal static unsafe void InsertWideStringZeros(eka.types.ds* a, int deleter, uint count, uint replaced, uint pos)
+    internal static unsafe void InsertWideStringZeros(eka.types.wide_string_t* a, int deleter, uint count, uint replaced, uint pos)
     {
         ReserveWideStringExtra(a, 0, count);
         char* data = a->_Myptr;
@@ -210,7 +210,7 @@ internal partial class Module1
     /// Appends n narrow characters, each widened on its own as a C++ char converts to wchar_t, and
     /// returns n.
     /// </summary>
-    internal static unsafe uint AppendWidenedChars(eka.types.ds* os, sbyte* str, uint n, eka.mpl_v2.CharTraitsValue tag)
+    internal static unsafe uint AppendWidenedChars(eka.types.wide_string_t* os, sbyte* str, uint n, eka.mpl_v2.CharTraitsValue tag)
     {
         ReserveWideStringExtra(os, 0, n);
         char* dest = os->_Myptr + os->_M_size;
@@ -229,23 +229,23 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void CopyConstructWideString(eka.types.PointerWrapper* a, eka.types.PointerWrapper* other)
     {
-        CopyConstructAllocator((eka.dr*)((byte*)a + 12), (eka.dr*)((byte*)other + 12));
-        WideStringInit((eka.types.hj*)a);
-        AssignWideChars((eka.types.ds*)a, ((eka.types.ds*)other)->_Myptr, ((eka.types.ds*)other)->_M_size);
+        CopyConstructAllocator((eka.objptr_IAllocator*)((byte*)a + 12), (eka.objptr_IAllocator*)((byte*)other + 12));
+        WideStringInit((eka.types.wide_string_storage*)a);
+        AssignWideChars((eka.types.wide_string_t*)a, ((eka.types.wide_string_t*)other)->_Myptr, ((eka.types.wide_string_t*)other)->_M_size);
     }
 
     /// <summary>
     /// Destroys a wide string: its heap block is freed through its allocator.
     /// </summary>
-    internal static unsafe void FreeWideStringBlock(eka.types.ds* a)
+    internal static unsafe void FreeWideStringBlock(eka.types.wide_string_t* a)
     {
-        WideStringDetach((eka.types.hj*)a, null);
+        WideStringDetach((eka.types.wide_string_storage*)a, null);
     }
 
     /// <summary>
     /// Destroys a narrow string: its heap block is freed through its allocator.
     /// </summary>
-    internal static unsafe void FreeNarrowStringBlock(eka.types.il* a)
+    internal static unsafe void FreeNarrowStringBlock(eka.types.narrow_string_t* a)
     {
         GrowBuffer(a, null);
     }
@@ -254,7 +254,7 @@ internal partial class Module1
     /// Compares the string with a NUL-terminated text: the first differing character decides,
     /// then the shorter text comes first. Returns -1, 0 or 1.
     /// </summary>
-    internal static unsafe int CompareWideString(eka.types.ds* a, char* other)
+    internal static unsafe int CompareWideString(eka.types.wide_string_t* a, char* other)
     {
         uint otherLength = WideStringLength(other);
         uint length = a->_M_size;
@@ -279,7 +279,7 @@ internal partial class Module1
     /// <summary>
     /// Makes room for n bytes plus the terminator in a narrow string, as ReserveWideString does for a wide one.
     /// </summary>
-    internal static unsafe void ReserveNarrowString(eka.types.il* a, uint n)
+    internal static unsafe void ReserveNarrowString(eka.types.narrow_string_t* a, uint n)
     {
         if (n <= a->_capacity)
         {
@@ -301,7 +301,7 @@ internal partial class Module1
     /// <summary>
     /// Resizes a narrow string to n, filling new positions with c.
     /// </summary>
-    internal static unsafe void ResizeNarrowStringFill(eka.types.il* a, uint n, sbyte c)
+    internal static unsafe void ResizeNarrowStringFill(eka.types.narrow_string_t* a, uint n, sbyte c)
     {
         ReserveNarrowString(a, n);
         for (uint i = a->_size; i < n; i++)
@@ -316,7 +316,7 @@ internal partial class Module1
     /// <summary>
     /// Inserts count zero bytes at pos of a narrow string, as InsertWideStringZeros does for a wide one.
     /// </summary>
-    internal static unsafe void InsertNarrowStringZeros(eka.types.il* a, int deleter, uint count, uint replaced, uint pos)
+    internal static unsafe void InsertNarrowStringZeros(eka.types.narrow_string_t* a, int deleter, uint count, uint replaced, uint pos)
     {
         if (a->_size + count < a->_size)
         {
@@ -338,7 +338,7 @@ internal partial class Module1
     /// <summary>
     /// Replaces the text of a narrow string with that of another one.
     /// </summary>
-    internal static unsafe void AssignFrom(eka.types.il* a, eka.types.il* other)
+    internal static unsafe void AssignFrom(eka.types.narrow_string_t* a, eka.types.narrow_string_t* other)
     {
         uint n = other->_size;
         ReserveNarrowString(a, n);
@@ -394,7 +394,7 @@ internal partial class Module1
     /// Writes the UTF-8 text at *in, up to its terminator, as UTF-16 at outOffset of out, which is
     /// resized to end with it. Returns 0.
     /// </summary>
-    internal static unsafe int DecodeUtf8IntoEkaString(sbyte** @in, eka.types.ds* @out, uint outOffset)
+    internal static unsafe int DecodeUtf8IntoEkaString(sbyte** @in, eka.types.wide_string_t* @out, uint outOffset)
     {
         sbyte* begin = *@in;
         sbyte* end = EndOfNarrowString(begin);

@@ -5,7 +5,7 @@ internal partial class Module1
     /// at 20 is set, then pads it as WritePadded does. The last two arguments are the prefix and
     /// its length, always 0 here.
     /// </summary>
-    internal static unsafe uint WriteUnsignedInRadix(eka.types.ds* os, eka.stream.format_options_t* options, uint value, uint radix, int prefix, uint prefix_len)
+    internal static unsafe uint WriteUnsignedInRadix(eka.types.wide_string_t* os, eka.stream.format_options_t* options, uint value, uint radix, int prefix, uint prefix_len)
     {
         char* digits = stackalloc char[32];
         char* end = digits + 32;
@@ -25,7 +25,7 @@ internal partial class Module1
     /// <summary>
     /// Writes an interface id as 8 hexadecimal digits.
     /// </summary>
-    internal static unsafe eka.stream.pu* WriteIidHex(eka.stream.pu* os, eka.format_iid* value)
+    internal static unsafe eka.stream.wide_format_stream* WriteIidHex(eka.stream.wide_format_stream* os, eka.format_iid* value)
     {
         eka.stream.format_options_t options;
         InitFormatOptions(&options);
@@ -39,7 +39,7 @@ internal partial class Module1
     /// <summary>
     /// Writes a wide string reference, padded as WritePadded does.
     /// </summary>
-    internal static unsafe uint WriteWideStringRefFormatted(eka.types.ds* os, eka.stream.format_options_t* options, eka.cz* arg)
+    internal static unsafe uint WriteWideStringRefFormatted(eka.types.wide_string_t* os, eka.stream.format_options_t* options, eka.wide_string_ref* arg)
     {
         return WritePadded(os, options, GetData(arg), GetLength(arg), null, 0);
     }

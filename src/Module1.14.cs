@@ -211,7 +211,7 @@ internal partial class Module1
     /// stream buffer's put area. Nothing is written when the stream is not good; a write that
     /// does not fit sets badbit. The width then goes back to 0.
     /// </summary>
-    internal static unsafe void WriteNarrowStringToStdStream(std.basic_ostream_char* os, eka.types.il* str)
+    internal static unsafe void WriteNarrowStringToStdStream(std.basic_ostream_char* os, eka.types.narrow_string_t* str)
     {
         // The basic_ios is the virtual base found through the table at 0; its stream buffer is at
         // 56 and its fill character at 64.

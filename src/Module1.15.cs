@@ -74,7 +74,7 @@ internal partial class Module1
     internal static unsafe int RespondDetectByMetaAction(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* __closure) {
         std.func_base_filter_action* impl = (std.func_base_filter_action*)CheckedImpl(((std.func_class_filter_action*)__closure->callback)->_Impl);
         ContentFilteringDetectAction action = ((delegate*<std.func_base_filter_action*, ContentFilteringDetectAction>)impl->_vfptr->_Do_call)(impl);
-        StoreAction((eka.akz*)**__closure->response, (antimalware.avs.DetectByMetaActionResponse.ActionEnum)action);
+        StoreAction((eka.meta_action_response_slot*)**__closure->response, (antimalware.avs.DetectByMetaActionResponse.ActionEnum)action);
         return 0;
     }
 
@@ -154,25 +154,25 @@ internal partial class Module1
     /// Empties a descriptor holder: the object is freed through the allocator at 8, then the
     /// object and descriptor are cleared. The object's own destructor is the engine's.
     /// </summary>
-    internal static unsafe void ReleaseDescriptorHolder(eka.dm* a) {
-        AbiFree((eka.abi_v1_allocator*)((byte*)a + 8), a->last);
-        a->last = null;
-        a->first = null;
+    internal static unsafe void ReleaseDescriptorHolder(eka.anydescrptr_holder* a) {
+        AbiFree((eka.abi_v1_allocator*)((byte*)a + 8), a->_object_ptr);
+        a->_object_ptr = null;
+        a->_descriptor_ptr = null;
     }
 
     /// <summary>
     /// Releases the object reference a variant holds by clearing its slot.
     /// </summary>
-    internal static unsafe void ReleaseVariantObject(eka.zz* a) {
+    internal static unsafe void ReleaseVariantObject(eka.variant_object_ref* a) {
         *(int*)a = 0;
     }
 
     /// <summary>
     /// Constructs an empty vector of uints with no allocator.
     /// </summary>
-    internal static unsafe void InitEmptyUIntVector(eka.types.rq* a) {
-        InitializeEmptyParams((eka.types.rs*)a);
-        ClearAllocator((eka.dr*)((byte*)a + 12));
+    internal static unsafe void InitEmptyUIntVector(eka.types.vector_uint32* a) {
+        InitializeEmptyParams((eka.types.vector_uint32_storage*)a);
+        ClearAllocator((eka.objptr_IAllocator*)((byte*)a + 12));
     }
 
     /// <summary>
@@ -272,7 +272,7 @@ internal partial class Module1
     /// <summary>
     /// Describes the operating system from its own version data. Returns 0.
     /// </summary>
-    internal static unsafe int DescribeOperatingSystem(eka.types.ds* vendor, eka.types.ds* name, eka.types.ds* version, eka.types.ds* edition, eka.types.ds* platform, eka.types.ds* servicePack) {
+    internal static unsafe int DescribeOperatingSystem(eka.types.wide_string_t* vendor, eka.types.wide_string_t* name, eka.types.wide_string_t* version, eka.types.wide_string_t* edition, eka.types.wide_string_t* platform, eka.types.wide_string_t* servicePack) {
         OperatingSystem os = Environment.OSVersion;
         CopyToEkaString(string.Empty, vendor);
         CopyToEkaString(os.Platform.ToString(), name);
@@ -287,7 +287,7 @@ internal partial class Module1
     /// Lets go of a module handle. The host loads and unloads modules, so the handle is only
     /// cleared.
     /// </summary>
-    internal static unsafe void ReleaseInstanceHandle(eka.detail.afj* a) {
+    internal static unsafe void ReleaseInstanceHandle(eka.detail.instance_handle* a) {
         SetInstanceHandle(a, null);
     }
 }

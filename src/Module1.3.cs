@@ -11,23 +11,23 @@ partial class Module1
     /// <summary>
     /// Uses the radix stored in the options; the final two arguments are fixed at 0.
     /// </summary>
-    internal static unsafe uint WriteNumber(eka.types.ds* os, eka.stream.format_options_t* options, uint value)
+    internal static unsafe uint WriteNumber(eka.types.wide_string_t* os, eka.stream.format_options_t* options, uint value)
     {
         int radix = *(int*)((byte*)options + 4);
         return WriteUnsignedInRadix(os, options, value, (uint)radix, 0, 0u);
     }
 
-    internal static unsafe eka.stream.format_options_t* GetOptions(eka.stream.pt* formatted)
+    internal static unsafe eka.stream.format_options_t* GetOptions(eka.stream.formatted_uint* formatted)
     {
         return (eka.stream.format_options_t*)((byte*)formatted + 4);
     }
 
-    internal static unsafe eka.stream.format_options_t* OptionsOf(eka.stream.pt* formatted)
+    internal static unsafe eka.stream.format_options_t* OptionsOf(eka.stream.formatted_uint* formatted)
     {
         return (eka.stream.format_options_t*)((byte*)formatted + 4);
     }
 
-    internal static unsafe eka.stream.detail.cm* InitValue(eka.stream.detail.cm* holder, uint value_)
+    internal static unsafe eka.stream.detail.formatted_uint_value* InitValue(eka.stream.detail.formatted_uint_value* holder, uint value_)
     {
         *(uint*)holder = value_;
         return holder;
@@ -37,7 +37,7 @@ partial class Module1
     /// Options layout: width 0, radix 10, precision -1, alignment 1, fill 32 (space) and a zero
     /// flag byte, all following the 4-byte value.
     /// </summary>
-    internal static unsafe eka.stream.pt* InitWithDefaults(eka.stream.pt* formatted, uint value)
+    internal static unsafe eka.stream.formatted_uint* InitWithDefaults(eka.stream.formatted_uint* formatted, uint value)
     {
         *(uint*)formatted = value;
         byte* options = (byte*)formatted + 4;
@@ -50,30 +50,30 @@ partial class Module1
         return formatted;
     }
 
-    internal static unsafe eka.stream.format_options_t* GetOptions(eka.stream.pu* os)
+    internal static unsafe eka.stream.format_options_t* GetOptions(eka.stream.wide_format_stream* os)
     {
         return (eka.stream.format_options_t*)((byte*)os + 4);
     }
 
-    internal static unsafe eka.types.ds* StreamBuffer(eka.stream.pu* os)
+    internal static unsafe eka.types.wide_string_t* StreamBuffer(eka.stream.wide_format_stream* os)
     {
-        return *(eka.types.ds**)os;
+        return *(eka.types.wide_string_t**)os;
     }
 
-    internal static unsafe eka.stream.pu* WriteText(eka.stream.pu* os, g.narrow_literal* arg)
+    internal static unsafe eka.stream.wide_format_stream* WriteText(eka.stream.wide_format_stream* os, g.narrow_literal* arg)
     {
-        WriteStringFormatted(*(eka.types.ds**)os, (eka.stream.format_options_t*)((byte*)os + 4), (sbyte*)arg);
+        WriteStringFormatted(*(eka.types.wide_string_t**)os, (eka.stream.format_options_t*)((byte*)os + 4), (sbyte*)arg);
         return os;
     }
 
-    internal static unsafe eka.stream.pu* AsStream(eka.stream.detail.pv* os)
+    internal static unsafe eka.stream.wide_format_stream* AsStream(eka.stream.detail.format_stream_proxy* os)
     {
-        return (eka.stream.pu*)os;
+        return (eka.stream.wide_format_stream*)os;
     }
 
-    internal static unsafe eka.stream.pu* WriteIid(eka.stream.detail.pv* os, eka.format_iid* value)
+    internal static unsafe eka.stream.wide_format_stream* WriteIid(eka.stream.detail.format_stream_proxy* os, eka.format_iid* value)
     {
-        return WriteIidHex((eka.stream.pu*)os, value);
+        return WriteIidHex((eka.stream.wide_format_stream*)os, value);
     }
 
     internal static unsafe eka.format_iid* InitIid(eka.format_iid* iid, uint id)
@@ -82,9 +82,9 @@ partial class Module1
         return iid;
     }
 
-    internal static unsafe eka.stream.pu* InitWithDefaults(eka.stream.pu* os, eka.types.ds* buffer)
+    internal static unsafe eka.stream.wide_format_stream* InitWithDefaults(eka.stream.wide_format_stream* os, eka.types.wide_string_t* buffer)
     {
-        *(eka.types.ds**)os = buffer;
+        *(eka.types.wide_string_t**)os = buffer;
         byte* options = (byte*)os + 4;
         *(int*)options = 0;
         *(int*)(options + 4) = 10;
@@ -110,7 +110,7 @@ partial class Module1
     /// Pads the prefixed text to the option width; alignment below 0 pads after, 0 pads between
     /// prefix and text, and above 0 pads before.
     /// </summary>
-    internal static unsafe uint WritePadded(eka.types.ds* os, eka.stream.format_options_t* options, char* str, uint n, char* prefix, uint prefix_len)
+    internal static unsafe uint WritePadded(eka.types.wide_string_t* os, eka.stream.format_options_t* options, char* str, uint n, char* prefix, uint prefix_len)
     {
         int alignment = *(int*)((byte*)options + 12);
         bool padAfter = alignment < 0;
@@ -156,23 +156,23 @@ partial class Module1
         return written;
     }
 
-    internal static unsafe eka.stream.format_options_t* GetOptions(eka.stream.qj* formatted)
+    internal static unsafe eka.stream.format_options_t* GetOptions(eka.stream.formatted_int* formatted)
     {
         return (eka.stream.format_options_t*)((byte*)formatted + 4);
     }
 
-    internal static unsafe eka.stream.format_options_t* OptionsOf(eka.stream.qj* formatted)
+    internal static unsafe eka.stream.format_options_t* OptionsOf(eka.stream.formatted_int* formatted)
     {
         return (eka.stream.format_options_t*)((byte*)formatted + 4);
     }
 
-    internal static unsafe eka.stream.detail.ck* InitValue(eka.stream.detail.ck* holder, int value_)
+    internal static unsafe eka.stream.detail.formatted_int_value* InitValue(eka.stream.detail.formatted_int_value* holder, int value_)
     {
         *(int*)holder = value_;
         return holder;
     }
 
-    internal static unsafe eka.stream.qj* InitWithDefaults(eka.stream.qj* formatted, int value)
+    internal static unsafe eka.stream.formatted_int* InitWithDefaults(eka.stream.formatted_int* formatted, int value)
     {
         *(int*)formatted = value;
         byte* options = (byte*)formatted + 4;

@@ -35,32 +35,32 @@ partial class Module1
         return target;
     }
 
-    internal static unsafe eka.IStructMetaInfoRegistry* ObjPtrGet(eka.mf* holder)
+    internal static unsafe eka.IStructMetaInfoRegistry* ObjPtrGet(eka.objptr_IStructMetaInfoRegistry* holder)
     {
         return *(eka.IStructMetaInfoRegistry**)holder;
     }
 
-    internal static unsafe app_core.facade.IServiceManager* ObjPtrGet(eka.mg* holder)
+    internal static unsafe app_core.facade.IServiceManager* ObjPtrGet(eka.objptr_facade_IServiceManager* holder)
     {
         return *(app_core.facade.IServiceManager**)holder;
     }
 
-    internal static unsafe eka.IServiceRegistry* ObjPtrGet(eka.mh* holder)
+    internal static unsafe eka.IServiceRegistry* ObjPtrGet(eka.objptr_IServiceRegistry* holder)
     {
         return *(eka.IServiceRegistry**)holder;
     }
 
-    internal static unsafe eka.IStructMetaInfoRegistry* ObjPtrTarget(eka.mf* holder)
+    internal static unsafe eka.IStructMetaInfoRegistry* ObjPtrTarget(eka.objptr_IStructMetaInfoRegistry* holder)
     {
         return *(eka.IStructMetaInfoRegistry**)holder;
     }
 
-    internal static unsafe app_core.facade.IServiceManager* ObjPtrTarget(eka.mg* holder)
+    internal static unsafe app_core.facade.IServiceManager* ObjPtrTarget(eka.objptr_facade_IServiceManager* holder)
     {
         return *(app_core.facade.IServiceManager**)holder;
     }
 
-    internal static unsafe eka.IServiceRegistry* ObjPtrTarget(eka.mh* holder)
+    internal static unsafe eka.IServiceRegistry* ObjPtrTarget(eka.objptr_IServiceRegistry* holder)
     {
         return *(eka.IServiceRegistry**)holder;
     }
@@ -68,73 +68,73 @@ partial class Module1
     /// <summary>
     /// Hands the pointer to the caller and clears the holder, so the holder no longer owns it.
     /// </summary>
-    internal static unsafe app_core.service_manager.IDataStorageHandler* ObjPtrDetach(eka.jx* holder)
+    internal static unsafe app_core.service_manager.IDataStorageHandler* ObjPtrDetach(eka.objptr_IDataStorageHandler* holder)
     {
         app_core.service_manager.IDataStorageHandler* pointer = *(app_core.service_manager.IDataStorageHandler**)holder;
         *(app_core.service_manager.IDataStorageHandler**)holder = null;
         return pointer;
     }
 
-    internal static unsafe app_core.service_manager.IDataStorageHandler** ObjPtrAddress(eka.jx* holder)
+    internal static unsafe app_core.service_manager.IDataStorageHandler** ObjPtrAddress(eka.objptr_IDataStorageHandler* holder)
     {
         return (app_core.service_manager.IDataStorageHandler**)holder;
     }
 
-    internal static unsafe eka.jx* ObjPtrInit(eka.jx* holder)
+    internal static unsafe eka.objptr_IDataStorageHandler* ObjPtrInit(eka.objptr_IDataStorageHandler* holder)
     {
         *(app_core.service_manager.IDataStorageHandler**)holder = null;
         return holder;
     }
 
-    internal static unsafe app_core.service_manager.IServiceManager* ObjPtrDetach(eka.jy* holder)
+    internal static unsafe app_core.service_manager.IServiceManager* ObjPtrDetach(eka.objptr_service_manager_IServiceManager* holder)
     {
         app_core.service_manager.IServiceManager* pointer = *(app_core.service_manager.IServiceManager**)holder;
         *(app_core.service_manager.IServiceManager**)holder = null;
         return pointer;
     }
 
-    internal static unsafe app_core.service_manager.IServiceManager** ObjPtrAddress(eka.jy* holder)
+    internal static unsafe app_core.service_manager.IServiceManager** ObjPtrAddress(eka.objptr_service_manager_IServiceManager* holder)
     {
         return (app_core.service_manager.IServiceManager**)holder;
     }
 
-    internal static unsafe eka.jy* ObjPtrInit(eka.jy* holder)
+    internal static unsafe eka.objptr_service_manager_IServiceManager* ObjPtrInit(eka.objptr_service_manager_IServiceManager* holder)
     {
         *(app_core.service_manager.IServiceManager**)holder = null;
         return holder;
     }
 
-    internal static unsafe antimalware.IDetectEventsSubscription* ObjPtrDetach(eka.jz* holder)
+    internal static unsafe antimalware.IDetectEventsSubscription* ObjPtrDetach(eka.objptr_IDetectEventsSubscription* holder)
     {
         antimalware.IDetectEventsSubscription* pointer = *(antimalware.IDetectEventsSubscription**)holder;
         *(antimalware.IDetectEventsSubscription**)holder = null;
         return pointer;
     }
 
-    internal static unsafe antimalware.IDetectEventsSubscription** ObjPtrAddress(eka.jz* holder)
+    internal static unsafe antimalware.IDetectEventsSubscription** ObjPtrAddress(eka.objptr_IDetectEventsSubscription* holder)
     {
         return (antimalware.IDetectEventsSubscription**)holder;
     }
 
-    internal static unsafe eka.jz* ObjPtrInit(eka.jz* holder)
+    internal static unsafe eka.objptr_IDetectEventsSubscription* ObjPtrInit(eka.objptr_IDetectEventsSubscription* holder)
     {
         *(antimalware.IDetectEventsSubscription**)holder = null;
         return holder;
     }
 
-    internal static unsafe ksn.IKsnCheckerEx* ObjPtrDetach(eka.kk* holder)
+    internal static unsafe ksn.IKsnCheckerEx* ObjPtrDetach(eka.objptr_IKsnCheckerEx* holder)
     {
         ksn.IKsnCheckerEx* pointer = *(ksn.IKsnCheckerEx**)holder;
         *(ksn.IKsnCheckerEx**)holder = null;
         return pointer;
     }
 
-    internal static unsafe ksn.IKsnCheckerEx** ObjPtrAddress(eka.kk* holder)
+    internal static unsafe ksn.IKsnCheckerEx** ObjPtrAddress(eka.objptr_IKsnCheckerEx* holder)
     {
         return (ksn.IKsnCheckerEx**)holder;
     }
 
-    internal static unsafe eka.kk* ObjPtrInit(eka.kk* holder)
+    internal static unsafe eka.objptr_IKsnCheckerEx* ObjPtrInit(eka.objptr_IKsnCheckerEx* holder)
     {
         *(ksn.IKsnCheckerEx**)holder = null;
         return holder;
@@ -175,7 +175,7 @@ partial class Module1
     /// Stores p as is and does not add a reference; the holder takes over whatever the caller held,
     /// and any earlier pointer is overwritten without release.
     /// </summary>
-    internal static unsafe eka.kk* ObjPtrAttach(eka.kk* holder, eka.attach_ref_t attachTag, ksn.IKsnCheckerEx* p)
+    internal static unsafe eka.objptr_IKsnCheckerEx* ObjPtrAttach(eka.objptr_IKsnCheckerEx* holder, eka.attach_ref_t attachTag, ksn.IKsnCheckerEx* p)
     {
         *(ksn.IKsnCheckerEx**)holder = p;
         return holder;
@@ -185,7 +185,7 @@ partial class Module1
     /// Moves ownership from p to holder and leaves p null; a pointer already in holder is
     /// overwritten, not released.
     /// </summary>
-    internal static unsafe eka.mh* ObjPtrMove(eka.mh* holder, eka.mh* p)
+    internal static unsafe eka.objptr_IServiceRegistry* ObjPtrMove(eka.objptr_IServiceRegistry* holder, eka.objptr_IServiceRegistry* p)
     {
         eka.IServiceRegistry* pointer = *(eka.IServiceRegistry**)p;
         *(eka.IServiceRegistry**)p = null;
@@ -196,7 +196,7 @@ partial class Module1
     /// <summary>
     /// The range runs from r to r + 4 bytes, so it always covers exactly one 32-bit element.
     /// </summary>
-    internal static unsafe eka.types.mp* MakeRange(eka.types.mp* range, g.uint_array_1* r)
+    internal static unsafe eka.types.uint_array_range* MakeRange(eka.types.uint_array_range* range, g.uint_array_1* r)
     {
         *(g.uint_array_1**)range = r;
         *(byte**)((byte*)range + 4) = (byte*)r + 4;
@@ -206,20 +206,20 @@ partial class Module1
     /// <summary>
     /// Copies both 4-byte fields, the begin and end of the range.
     /// </summary>
-    internal static unsafe eka.types.mr* CopyRange(eka.types.mr* range, eka.types.mp* r)
+    internal static unsafe eka.types.uint_range_copy* CopyRange(eka.types.uint_range_copy* range, eka.types.uint_array_range* r)
     {
         *(int*)range = *(int*)r;
         *(int*)((byte*)range + 4) = *(int*)((byte*)r + 4);
         return range;
     }
 
-    internal static unsafe eka.jz* ObjPtrAttach(eka.jz* holder, eka.attach_ref_t attachTag, antimalware.IDetectEventsSubscription* p)
+    internal static unsafe eka.objptr_IDetectEventsSubscription* ObjPtrAttach(eka.objptr_IDetectEventsSubscription* holder, eka.attach_ref_t attachTag, antimalware.IDetectEventsSubscription* p)
     {
         *(antimalware.IDetectEventsSubscription**)holder = p;
         return holder;
     }
 
-    internal static unsafe eka.mg* ObjPtrMove(eka.mg* holder, eka.mg* p)
+    internal static unsafe eka.objptr_facade_IServiceManager* ObjPtrMove(eka.objptr_facade_IServiceManager* holder, eka.objptr_facade_IServiceManager* p)
     {
         app_core.facade.IServiceManager* pointer = *(app_core.facade.IServiceManager**)p;
         *(app_core.facade.IServiceManager**)p = null;
@@ -227,7 +227,7 @@ partial class Module1
         return holder;
     }
 
-    internal static unsafe eka.mf* ObjPtrMove(eka.mf* holder, eka.mf* p)
+    internal static unsafe eka.objptr_IStructMetaInfoRegistry* ObjPtrMove(eka.objptr_IStructMetaInfoRegistry* holder, eka.objptr_IStructMetaInfoRegistry* p)
     {
         eka.IStructMetaInfoRegistry* pointer = *(eka.IStructMetaInfoRegistry**)p;
         *(eka.IStructMetaInfoRegistry**)p = null;
@@ -238,98 +238,98 @@ partial class Module1
     /// <summary>
     /// Layout: object at 0, descriptor at 4, allocator holder at 8, set up by eps.
     /// </summary>
-    internal static unsafe eka.ma* SerObjInit(eka.ma* holder, antimalware.facade.server.AvScannerSettings* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
+    internal static unsafe eka.descrptr_AvScannerSettings* SerObjInit(eka.descrptr_AvScannerSettings* holder, antimalware.facade.server.AvScannerSettings* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
     {
         *(antimalware.facade.server.AvScannerSettings**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
-        AttachAllocator((eka.dr*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
+        AttachAllocator((eka.objptr_IAllocator*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
         return holder;
     }
 
-    internal static unsafe eka.mb* SerObjInit(eka.mb* holder, antimalware.EngineFacadeSettings* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
+    internal static unsafe eka.descrptr_EngineFacadeSettings* SerObjInit(eka.descrptr_EngineFacadeSettings* holder, antimalware.EngineFacadeSettings* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
     {
         *(antimalware.EngineFacadeSettings**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
-        AttachAllocator((eka.dr*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
+        AttachAllocator((eka.objptr_IAllocator*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
         return holder;
     }
 
-    internal static unsafe eka.jy* ObjPtrAttach(eka.jy* holder, eka.attach_ref_t attachTag, app_core.service_manager.IServiceManager* p)
+    internal static unsafe eka.objptr_service_manager_IServiceManager* ObjPtrAttach(eka.objptr_service_manager_IServiceManager* holder, eka.attach_ref_t attachTag, app_core.service_manager.IServiceManager* p)
     {
         *(app_core.service_manager.IServiceManager**)holder = p;
         return holder;
     }
 
-    internal static unsafe eka.jx* ObjPtrAttach(eka.jx* holder, eka.attach_ref_t attachTag, app_core.service_manager.IDataStorageHandler* p)
+    internal static unsafe eka.objptr_IDataStorageHandler* ObjPtrAttach(eka.objptr_IDataStorageHandler* holder, eka.attach_ref_t attachTag, app_core.service_manager.IDataStorageHandler* p)
     {
         *(app_core.service_manager.IDataStorageHandler**)holder = p;
         return holder;
     }
 
-    internal static unsafe eka.lz* Forward(eka.lz* _Arg)
+    internal static unsafe eka.objptr_ITracer* Forward(eka.objptr_ITracer* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe eka.IStructMetaInfoRegistry* ObjPtrDetach(eka.mf* holder)
+    internal static unsafe eka.IStructMetaInfoRegistry* ObjPtrDetach(eka.objptr_IStructMetaInfoRegistry* holder)
     {
         eka.IStructMetaInfoRegistry* pointer = *(eka.IStructMetaInfoRegistry**)holder;
         *(eka.IStructMetaInfoRegistry**)holder = null;
         return pointer;
     }
 
-    internal static unsafe eka.IStructMetaInfoRegistry** ObjPtrAddress(eka.mf* holder)
+    internal static unsafe eka.IStructMetaInfoRegistry** ObjPtrAddress(eka.objptr_IStructMetaInfoRegistry* holder)
     {
         return (eka.IStructMetaInfoRegistry**)holder;
     }
 
-    internal static unsafe eka.mf* ObjPtrInit(eka.mf* holder)
+    internal static unsafe eka.objptr_IStructMetaInfoRegistry* ObjPtrInit(eka.objptr_IStructMetaInfoRegistry* holder)
     {
         *(eka.IStructMetaInfoRegistry**)holder = null;
         return holder;
     }
 
-    internal static unsafe app_core.facade.IServiceManager* ObjPtrDetach(eka.mg* holder)
+    internal static unsafe app_core.facade.IServiceManager* ObjPtrDetach(eka.objptr_facade_IServiceManager* holder)
     {
         app_core.facade.IServiceManager* pointer = *(app_core.facade.IServiceManager**)holder;
         *(app_core.facade.IServiceManager**)holder = null;
         return pointer;
     }
 
-    internal static unsafe app_core.facade.IServiceManager** ObjPtrAddress(eka.mg* holder)
+    internal static unsafe app_core.facade.IServiceManager** ObjPtrAddress(eka.objptr_facade_IServiceManager* holder)
     {
         return (app_core.facade.IServiceManager**)holder;
     }
 
-    internal static unsafe eka.mg* ObjPtrInit(eka.mg* holder)
+    internal static unsafe eka.objptr_facade_IServiceManager* ObjPtrInit(eka.objptr_facade_IServiceManager* holder)
     {
         *(app_core.facade.IServiceManager**)holder = null;
         return holder;
     }
 
-    internal static unsafe uint* RangeEnd(eka.types.mp* range)
+    internal static unsafe uint* RangeEnd(eka.types.uint_array_range* range)
     {
         return *(uint**)((byte*)range + 4);
     }
 
-    internal static unsafe uint* RangeBegin(eka.types.mp* range)
+    internal static unsafe uint* RangeBegin(eka.types.uint_array_range* range)
     {
         return *(uint**)range;
     }
 
-    internal static unsafe eka.IServiceRegistry* ObjPtrDetach(eka.mh* holder)
+    internal static unsafe eka.IServiceRegistry* ObjPtrDetach(eka.objptr_IServiceRegistry* holder)
     {
         eka.IServiceRegistry* pointer = *(eka.IServiceRegistry**)holder;
         *(eka.IServiceRegistry**)holder = null;
         return pointer;
     }
 
-    internal static unsafe eka.IServiceRegistry** ObjPtrAddress(eka.mh* holder)
+    internal static unsafe eka.IServiceRegistry** ObjPtrAddress(eka.objptr_IServiceRegistry* holder)
     {
         return (eka.IServiceRegistry**)holder;
     }
 
-    internal static unsafe eka.mh* ObjPtrInit(eka.mh* holder)
+    internal static unsafe eka.objptr_IServiceRegistry* ObjPtrInit(eka.objptr_IServiceRegistry* holder)
     {
         *(eka.IServiceRegistry**)holder = null;
         return holder;
@@ -361,13 +361,13 @@ partial class Module1
         return @object;
     }
 
-    internal static unsafe eka.mh* ObjPtrAttach(eka.mh* holder, eka.attach_ref_t attachTag, eka.IServiceRegistry* p)
+    internal static unsafe eka.objptr_IServiceRegistry* ObjPtrAttach(eka.objptr_IServiceRegistry* holder, eka.attach_ref_t attachTag, eka.IServiceRegistry* p)
     {
         *(eka.IServiceRegistry**)holder = p;
         return holder;
     }
 
-    internal static unsafe eka.types.mp* InitRange(eka.types.mp* range, g.uint_array_1* r)
+    internal static unsafe eka.types.uint_array_range* InitRange(eka.types.uint_array_range* range, g.uint_array_1* r)
     {
         *(g.uint_array_1**)range = r;
         *(byte**)((byte*)range + 4) = (byte*)r + 4;
@@ -379,13 +379,13 @@ partial class Module1
         return @object;
     }
 
-    internal static unsafe eka.mg* ObjPtrAttach(eka.mg* holder, eka.attach_ref_t attachTag, app_core.facade.IServiceManager* p)
+    internal static unsafe eka.objptr_facade_IServiceManager* ObjPtrAttach(eka.objptr_facade_IServiceManager* holder, eka.attach_ref_t attachTag, app_core.facade.IServiceManager* p)
     {
         *(app_core.facade.IServiceManager**)holder = p;
         return holder;
     }
 
-    internal static unsafe eka.mf* ObjPtrAttach(eka.mf* holder, eka.attach_ref_t attachTag, eka.IStructMetaInfoRegistry* p)
+    internal static unsafe eka.objptr_IStructMetaInfoRegistry* ObjPtrAttach(eka.objptr_IStructMetaInfoRegistry* holder, eka.attach_ref_t attachTag, eka.IStructMetaInfoRegistry* p)
     {
         *(eka.IStructMetaInfoRegistry**)holder = p;
         return holder;
@@ -405,48 +405,48 @@ partial class Module1
     /// Valid means the object pointer at offset 0 is non-null.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool SerObjIsValid(eka.mb* holder)
+    internal static unsafe bool SerObjIsValid(eka.descrptr_EngineFacadeSettings* holder)
     {
         return *(int*)holder != 0;
     }
 
-    internal static unsafe eka.dr* SerObjAllocator(eka.mb* holder)
+    internal static unsafe eka.objptr_IAllocator* SerObjAllocator(eka.descrptr_EngineFacadeSettings* holder)
     {
-        return (eka.dr*)((byte*)holder + 8);
+        return (eka.objptr_IAllocator*)((byte*)holder + 8);
     }
 
-    internal static unsafe eka.SerObjDescriptor* GetDescriptor(eka.mb* holder)
+    internal static unsafe eka.SerObjDescriptor* GetDescriptor(eka.descrptr_EngineFacadeSettings* holder)
     {
         return *(eka.SerObjDescriptor**)((byte*)holder + 4);
     }
 
-    internal static unsafe antimalware.EngineFacadeSettings* GetSettings(eka.mb* holder)
+    internal static unsafe antimalware.EngineFacadeSettings* GetSettings(eka.descrptr_EngineFacadeSettings* holder)
     {
         return *(antimalware.EngineFacadeSettings**)holder;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool SerObjIsValid(eka.ma* holder)
+    internal static unsafe bool SerObjIsValid(eka.descrptr_AvScannerSettings* holder)
     {
         return *(int*)holder != 0;
     }
 
-    internal static unsafe eka.dr* SerObjAllocator(eka.ma* holder)
+    internal static unsafe eka.objptr_IAllocator* SerObjAllocator(eka.descrptr_AvScannerSettings* holder)
     {
-        return (eka.dr*)((byte*)holder + 8);
+        return (eka.objptr_IAllocator*)((byte*)holder + 8);
     }
 
-    internal static unsafe eka.SerObjDescriptor* GetDescriptor(eka.ma* holder)
+    internal static unsafe eka.SerObjDescriptor* GetDescriptor(eka.descrptr_AvScannerSettings* holder)
     {
         return *(eka.SerObjDescriptor**)((byte*)holder + 4);
     }
 
-    internal static unsafe antimalware.facade.server.AvScannerSettings* GetSettings(eka.ma* holder)
+    internal static unsafe antimalware.facade.server.AvScannerSettings* GetSettings(eka.descrptr_AvScannerSettings* holder)
     {
         return *(antimalware.facade.server.AvScannerSettings**)holder;
     }
 
-    internal static unsafe ksn.IKsnCheckerEx* PassThrough(std.bq tag, ksn.IKsnCheckerEx* @object, eka.mpl_v2.jf kind)
+    internal static unsafe ksn.IKsnCheckerEx* PassThrough(std.bq tag, ksn.IKsnCheckerEx* @object, eka.mpl_v2.tag_IKsnCheckerEx kind)
     {
         return @object;
     }
@@ -469,7 +469,7 @@ partial class Module1
         return (uint*)((byte*)r + 4);
     }
 
-    internal static unsafe antimalware.IDetectEventsSubscription* PassThrough(std.bq tag, antimalware.IDetectEventsSubscription* @object, eka.mpl_v2.jg kind)
+    internal static unsafe antimalware.IDetectEventsSubscription* PassThrough(std.bq tag, antimalware.IDetectEventsSubscription* @object, eka.mpl_v2.tag_IDetectEventsSubscription kind)
     {
         return @object;
     }
@@ -484,22 +484,22 @@ partial class Module1
         return @object;
     }
 
-    internal static unsafe app_core.service_manager.IServiceManager* PassThrough(std.bq tag, app_core.service_manager.IServiceManager* @object, eka.mpl_v2.jh kind)
+    internal static unsafe app_core.service_manager.IServiceManager* PassThrough(std.bq tag, app_core.service_manager.IServiceManager* @object, eka.mpl_v2.tag_service_manager_IServiceManager kind)
     {
         return @object;
     }
 
-    internal static unsafe app_core.service_manager.IDataStorageHandler* PassThrough(std.bq tag, app_core.service_manager.IDataStorageHandler* @object, eka.mpl_v2.ji kind)
+    internal static unsafe app_core.service_manager.IDataStorageHandler* PassThrough(std.bq tag, app_core.service_manager.IDataStorageHandler* @object, eka.mpl_v2.tag_IDataStorageHandler kind)
     {
         return @object;
     }
 
-    internal static unsafe uint* Dereference(eka.cp tag, uint** it)
+    internal static unsafe uint* Dereference(eka.iterator_unwrap_tag tag, uint** it)
     {
         return *it;
     }
 
-    internal static unsafe eka.IServiceRegistry* PassThrough(std.bq tag, eka.IServiceRegistry* @object, eka.mpl_v2.jj kind)
+    internal static unsafe eka.IServiceRegistry* PassThrough(std.bq tag, eka.IServiceRegistry* @object, eka.mpl_v2.tag_IServiceRegistry kind)
     {
         return @object;
     }
@@ -514,12 +514,12 @@ partial class Module1
         return (uint*)((byte*)r + 4);
     }
 
-    internal static unsafe app_core.facade.IServiceManager* PassThrough(std.bq tag, app_core.facade.IServiceManager* @object, eka.mpl_v2.jk kind)
+    internal static unsafe app_core.facade.IServiceManager* PassThrough(std.bq tag, app_core.facade.IServiceManager* @object, eka.mpl_v2.tag_facade_IServiceManager kind)
     {
         return @object;
     }
 
-    internal static unsafe eka.IStructMetaInfoRegistry* PassThrough(std.bq tag, eka.IStructMetaInfoRegistry* @object, eka.mpl_v2.jl kind)
+    internal static unsafe eka.IStructMetaInfoRegistry* PassThrough(std.bq tag, eka.IStructMetaInfoRegistry* @object, eka.mpl_v2.tag_IStructMetaInfoRegistry kind)
     {
         return @object;
     }
@@ -534,12 +534,12 @@ partial class Module1
         return (uint*)((byte*)array + 4);
     }
 
-    internal static unsafe eka.IAllocator** AllocatorAddress(eka.dr* holder)
+    internal static unsafe eka.IAllocator** AllocatorAddress(eka.objptr_IAllocator* holder)
     {
         return (eka.IAllocator**)holder;
     }
 
-    internal static unsafe eka.ITracer* PassThrough(std.bq tag, eka.ITracer* @object, eka.mpl_v2.cu kind)
+    internal static unsafe eka.ITracer* PassThrough(std.bq tag, eka.ITracer* @object, eka.mpl_v2.tag_ITracer kind)
     {
         return @object;
     }
@@ -549,7 +549,7 @@ partial class Module1
         return @object;
     }
 
-    internal static unsafe eka.lz* ObjPtrAttach(eka.lz* holder, eka.attach_ref_t attachTag, eka.ITracer* p)
+    internal static unsafe eka.objptr_ITracer* ObjPtrAttach(eka.objptr_ITracer* holder, eka.attach_ref_t attachTag, eka.ITracer* p)
     {
         *(eka.ITracer**)holder = p;
         return holder;
@@ -562,14 +562,14 @@ partial class Module1
         return old;
     }
 
-    internal static unsafe eka.ITracer* ObjPtrDetach(eka.lz* holder)
+    internal static unsafe eka.ITracer* ObjPtrDetach(eka.objptr_ITracer* holder)
     {
         eka.ITracer* pointer = *(eka.ITracer**)holder;
         *(eka.ITracer**)holder = null;
         return pointer;
     }
 
-    internal static unsafe eka.lz* ObjPtrMove(eka.lz* holder, eka.lz* p)
+    internal static unsafe eka.objptr_ITracer* ObjPtrMove(eka.objptr_ITracer* holder, eka.objptr_ITracer* p)
     {
         eka.ITracer* pointer = *(eka.ITracer**)p;
         *(eka.ITracer**)p = null;
@@ -587,18 +587,18 @@ partial class Module1
         DestroyExceptionBase((eka.Exception*)exception);
     }
 
-    internal static unsafe eka.ITracer** ObjPtrAddress(eka.lz* holder)
+    internal static unsafe eka.ITracer** ObjPtrAddress(eka.objptr_ITracer* holder)
     {
         return (eka.ITracer**)holder;
     }
 
-    internal static unsafe eka.lz* ObjPtrInit(eka.lz* holder)
+    internal static unsafe eka.objptr_ITracer* ObjPtrInit(eka.objptr_ITracer* holder)
     {
         *(eka.ITracer**)holder = null;
         return holder;
     }
 
-    internal static unsafe void* GetRaw(eka.dm* holder)
+    internal static unsafe void* GetRaw(eka.anydescrptr_holder* holder)
     {
         return *(void**)holder;
     }
@@ -611,7 +611,7 @@ partial class Module1
         return holder;
     }
 
-    internal static unsafe eka.qc* ObjPtrAttach(eka.qc* holder, eka.attach_ref_t attachTag, eka.IServiceLocator* p)
+    internal static unsafe eka.objptr_IServiceLocator* ObjPtrAttach(eka.objptr_IServiceLocator* holder, eka.attach_ref_t attachTag, eka.IServiceLocator* p)
     {
         *(eka.IServiceLocator**)holder = p;
         return holder;
@@ -624,14 +624,14 @@ partial class Module1
         return old;
     }
 
-    internal static unsafe eka.IServiceLocator* ObjPtrDetach(eka.qc* holder)
+    internal static unsafe eka.IServiceLocator* ObjPtrDetach(eka.objptr_IServiceLocator* holder)
     {
         eka.IServiceLocator* pointer = *(eka.IServiceLocator**)holder;
         *(eka.IServiceLocator**)holder = null;
         return pointer;
     }
 
-    internal static unsafe eka.qc* ObjPtrMove(eka.qc* holder, eka.qc* p)
+    internal static unsafe eka.objptr_IServiceLocator* ObjPtrMove(eka.objptr_IServiceLocator* holder, eka.objptr_IServiceLocator* p)
     {
         eka.IServiceLocator* pointer = *(eka.IServiceLocator**)p;
         *(eka.IServiceLocator**)p = null;
@@ -639,12 +639,12 @@ partial class Module1
         return holder;
     }
 
-    internal static unsafe eka.qc* Forward(eka.qc* _Arg)
+    internal static unsafe eka.objptr_IServiceLocator* Forward(eka.objptr_IServiceLocator* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe eka.IServiceLocator* PassThrough(std.bq tag, eka.IServiceLocator* @object, eka.mpl_v2.cq kind)
+    internal static unsafe eka.IServiceLocator* PassThrough(std.bq tag, eka.IServiceLocator* @object, eka.mpl_v2.tag_IServiceLocator kind)
     {
         return @object;
     }
@@ -658,7 +658,7 @@ partial class Module1
     /// Runs FreeNarrowStringBlock first; the 32-byte block is freed only when bit 0 of flags is set. The returned
     /// pointer must not be used after a freeing call.
     /// </summary>
-    internal static unsafe void* DeletingDestructor(eka.types.il* instance, uint flags)
+    internal static unsafe void* DeletingDestructor(eka.types.narrow_string_t* instance, uint flags)
     {
         FreeNarrowStringBlock(instance);
         if ((flags & 1u) != 0u)
@@ -672,12 +672,12 @@ partial class Module1
     /// Empty means the allocator pointer at offset 0 is null.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsAllocatorEmpty(eka.dr* holder)
+    internal static unsafe bool IsAllocatorEmpty(eka.objptr_IAllocator* holder)
     {
         return *(int*)holder == 0;
     }
 
-    internal static unsafe void* GetRaw(eka.gy* holder)
+    internal static unsafe void* GetRaw(eka.descrptr_KsnDetectInfo* holder)
     {
         return *(void**)holder;
     }

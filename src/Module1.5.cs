@@ -7,7 +7,7 @@ internal partial class Module1
     /// only after ReserveWideString, so they reflect any change it made. The buffer must hold n + 1 chars,
     /// because a terminator is always written at data[n].
     /// </summary>
-    internal static unsafe void SetLengthFill(eka.types.ds* a, uint n, char c)
+    internal static unsafe void SetLengthFill(eka.types.wide_string_t* a, uint n, char c)
     {
         ReserveWideString(a, n);
         uint size = a->_M_size;
@@ -32,7 +32,7 @@ internal partial class Module1
     /// Zero leaves the buffer untouched. The return is always n, whether or not anything was
     /// written.
     /// </summary>
-    internal static unsafe uint AppendFill(eka.types.ds* stream, uint n, char ch)
+    internal static unsafe uint AppendFill(eka.types.wide_string_t* stream, uint n, char ch)
     {
         if (n > 0)
         {
@@ -42,7 +42,7 @@ internal partial class Module1
         return n;
     }
 
-    internal static unsafe uint WriteFiller(eka.types.ds* stream, uint n, uint ch)
+    internal static unsafe uint WriteFiller(eka.types.wide_string_t* stream, uint n, uint ch)
     {
         return AppendFill(stream, n, (char)ch);
     }
@@ -58,7 +58,7 @@ internal partial class Module1
     /// exceed text plus prefix, no fill is written. The result is the total count reported by each
     /// write.
     /// </summary>
-    internal static unsafe uint WriteFormatted(eka.types.ds* os, eka.stream.format_options_t* options, sbyte* str, uint n, char* prefix,
+    internal static unsafe uint WriteFormatted(eka.types.wide_string_t* os, eka.stream.format_options_t* options, sbyte* str, uint n, char* prefix,
         uint prefix_len)
     {
         int alignment = options->alignf;
@@ -101,7 +101,7 @@ internal partial class Module1
     /// Negative precision writes the whole NUL-terminated string. Otherwise at most precision bytes
     /// are written, stopping early at a NUL. Precision 5 gives 3 for "abc" and 5 for "abcdefg".
     /// </summary>
-    internal static unsafe uint WriteStringFormatted(eka.types.ds* os, eka.stream.format_options_t* options, sbyte* str)
+    internal static unsafe uint WriteStringFormatted(eka.types.wide_string_t* os, eka.stream.format_options_t* options, sbyte* str)
     {
         int precision = options->precision;
         uint len = (uint)precision;
@@ -129,7 +129,7 @@ internal partial class Module1
         return WriteFormatted(os, options, str, len, null, 0);
     }
 
-    internal static unsafe uint WriteString(eka.types.ds* os, eka.stream.format_options_t* options, sbyte* str)
+    internal static unsafe uint WriteString(eka.types.wide_string_t* os, eka.stream.format_options_t* options, sbyte* str)
     {
         return WriteStringFormatted(os, options, str);
     }
@@ -144,7 +144,7 @@ internal partial class Module1
         return &a->options;
     }
 
-    internal static unsafe eka.types.ds* WriteQt(eka.types.ds* output, eka.stream.QuotedText* fmt)
+    internal static unsafe eka.types.wide_string_t* WriteQt(eka.types.wide_string_t* output, eka.stream.QuotedText* fmt)
     {
         WriteStringFormatted(output, &fmt->options, fmt->value);
         return output;
@@ -179,7 +179,7 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe eka.types.ds* AssignFrom(eka.types.ds* a, eka.types.ds* str)
+    internal static unsafe eka.types.wide_string_t* AssignFrom(eka.types.wide_string_t* a, eka.types.wide_string_t* str)
     {
         AssignWideChars(a, str->_Myptr, str->_M_size);
         return a;
@@ -199,7 +199,7 @@ internal partial class Module1
         return a->result_code;
     }
 
-    internal static unsafe eka.types.ds* AssignString(eka.types.ds* a, char* s)
+    internal static unsafe eka.types.wide_string_t* AssignString(eka.types.wide_string_t* a, char* s)
     {
         AssignWideChars(a, s, WideStringLength(s));
         return a;
@@ -267,13 +267,13 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe eka.types.ds* AssignCopy(eka.types.ds* a, eka.types.ds* other)
+    internal static unsafe eka.types.wide_string_t* AssignCopy(eka.types.wide_string_t* a, eka.types.wide_string_t* other)
     {
         CopyConstructWideString((eka.types.PointerWrapper*)a, (eka.types.PointerWrapper*)other);
         return a;
     }
 
-    internal static unsafe eka.types.ds* GetExceptionBuffer(eka.Exception* a)
+    internal static unsafe eka.types.wide_string_t* GetExceptionBuffer(eka.Exception* a)
     {
         return &a->reason;
     }
@@ -465,7 +465,7 @@ internal partial class Module1
         return a->_tracer;
     }
 
-    internal static unsafe eka.dr* AttachAllocator(eka.dr* a, eka.attach_ref_t __unnamed000, eka.IAllocator* p)
+    internal static unsafe eka.objptr_IAllocator* AttachAllocator(eka.objptr_IAllocator* a, eka.attach_ref_t __unnamed000, eka.IAllocator* p)
     {
         a->_allocator = p;
         return a;
@@ -484,7 +484,7 @@ internal partial class Module1
         return ret;
     }
 
-    internal static unsafe eka.IAllocator* ReleaseAllocator(eka.dr* a)
+    internal static unsafe eka.IAllocator* ReleaseAllocator(eka.objptr_IAllocator* a)
     {
         return ExchangeAllocator(&a->_allocator, null);
     }
@@ -493,28 +493,28 @@ internal partial class Module1
     /// Takes the allocator from p and leaves p holding null, so only a keeps it. No reference count
     /// changes here.
     /// </summary>
-    internal static unsafe eka.dr* MoveAllocator(eka.dr* a, eka.dr* p)
+    internal static unsafe eka.objptr_IAllocator* MoveAllocator(eka.objptr_IAllocator* a, eka.objptr_IAllocator* p)
     {
         a->_allocator = ReleaseAllocator(p);
         return a;
     }
 
-    internal static unsafe eka.dr* ForwardDr(eka.dr* _Arg)
+    internal static unsafe eka.objptr_IAllocator* ForwardDr(eka.objptr_IAllocator* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe eka.dr* ResetAllocatorNull(eka.dr* a, void* A_0)
+    internal static unsafe eka.objptr_IAllocator* ResetAllocatorNull(eka.objptr_IAllocator* a, void* A_0)
     {
         a->_allocator = null;
         return a;
     }
 
-    internal static unsafe eka.dm* InitTriple(eka.dm* a)
+    internal static unsafe eka.anydescrptr_holder* InitTriple(eka.anydescrptr_holder* a)
     {
-        a->last = null;
-        a->first = null;
-        a->offset = 0;
+        a->_object_ptr = null;
+        a->_descriptor_ptr = null;
+        a->_allocator_slot = 0;
         return a;
     }
 
@@ -532,31 +532,31 @@ internal partial class Module1
         *_Right = _Tmp;
     }
 
-    internal static unsafe void SwapAllocators(eka.dr* a, eka.dr* other)
+    internal static unsafe void SwapAllocators(eka.objptr_IAllocator* a, eka.objptr_IAllocator* other)
     {
         SwapAllocatorPointers(ForwardAllocatorPtr(&a->_allocator), ForwardAllocatorPtr(&other->_allocator));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool HasItems(eka.dm* a)
+    internal static unsafe bool HasItems(eka.anydescrptr_holder* a)
     {
-        return a->last != null;
+        return a->_object_ptr != null;
     }
 
     /// <summary>
     /// ReleaseDescriptorHolder runs only when the holder's last pointer is set, so an initialised but empty holder is
     /// left alone.
     /// </summary>
-    internal static unsafe void ReleaseIfSet(eka.dm* a)
+    internal static unsafe void ReleaseIfSet(eka.anydescrptr_holder* a)
     {
-        if (HasItems((eka.dm*)a))
+        if (HasItems((eka.anydescrptr_holder*)a))
         {
-            ReleaseDescriptorHolder((eka.dm*)a);
+            ReleaseDescriptorHolder((eka.anydescrptr_holder*)a);
         }
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsEmpty(eka.types.ds* a)
+    internal static unsafe bool IsEmpty(eka.types.wide_string_t* a)
     {
         return a->_M_size == 0;
     }
@@ -575,7 +575,7 @@ internal partial class Module1
     /// means a separate block that must be released.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsHeapAllocated(eka.types.il* a)
+    internal static unsafe bool IsHeapAllocated(eka.types.narrow_string_t* a)
     {
         return a->_capacity > 0 && (nint)a->_begin != (nint)a + 16;
     }
@@ -584,7 +584,7 @@ internal partial class Module1
     /// Releases only when both data and allocator are set. A block with no allocator is never
     /// released here.
     /// </summary>
-    internal static unsafe void ReleaseBuffer(eka.types.rv* a)
+    internal static unsafe void ReleaseBuffer(eka.types.narrow_block_deleter* a)
     {
         if (a->_data != null)
         {
@@ -598,7 +598,7 @@ internal partial class Module1
     /// <summary>
     /// Any block already held is released before the new one is stored.
     /// </summary>
-    internal static unsafe void AssignBuffer(eka.types.rv* a, sbyte* data, eka.abi_v1_allocator* alloc, uint size)
+    internal static unsafe void AssignBuffer(eka.types.narrow_block_deleter* a, sbyte* data, eka.abi_v1_allocator* alloc, uint size)
     {
         if (a->_data != null)
         {
@@ -613,9 +613,9 @@ internal partial class Module1
         a->_size = size;
     }
 
-    internal static unsafe uint GetSize(eka.types.qe* a)
+    internal static unsafe uint GetSize(eka.types.narrow_buffer_view* a)
     {
-        return a->_size;
+        return a->_narrow_view_capacity;
     }
 
     /// <summary>
@@ -623,7 +623,7 @@ internal partial class Module1
     /// bytes into the object. With a deleter, the block is handed to it instead of being released
     /// now.
     /// </summary>
-    internal static unsafe void GrowBuffer(eka.types.il* a, eka.types.rv* deleter)
+    internal static unsafe void GrowBuffer(eka.types.narrow_string_t* a, eka.types.narrow_block_deleter* deleter)
     {
         uint capacity = a->_capacity;
         if (IsHeapAllocated(a))
@@ -639,7 +639,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe eka.dr* ClearAllocator(eka.dr* a)
+    internal static unsafe eka.objptr_IAllocator* ClearAllocator(eka.objptr_IAllocator* a)
     {
         a->_allocator = null;
         return a;
@@ -744,7 +744,7 @@ internal partial class Module1
         return mode;
     }
 
-    internal static unsafe std.basic_ostream_char* WriteRange(std.basic_ostream_char* os, eka.types.il* str)
+    internal static unsafe std.basic_ostream_char* WriteRange(std.basic_ostream_char* os, eka.types.narrow_string_t* str)
     {
         WriteNarrowStringToStdStream(os, str);
         return os;
@@ -790,20 +790,20 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe eka.types.hh* AsView(eka.types.CharBuffer* a)
+    internal static unsafe eka.types.wide_buffer_view* AsView(eka.types.CharBuffer* a)
     {
-        return (eka.types.hh*)a;
+        return (eka.types.wide_buffer_view*)a;
     }
 
-    internal static unsafe eka.types.hh* AsViewAlt(eka.types.CharBuffer* a)
+    internal static unsafe eka.types.wide_buffer_view* AsViewAlt(eka.types.CharBuffer* a)
     {
-        return (eka.types.hh*)a;
+        return (eka.types.wide_buffer_view*)a;
     }
 
     /// <summary>
     /// The end pointer is begin + size, one past the last element.
     /// </summary>
-    internal static unsafe eka.types.RangePointers* SetRangeFrom(eka.types.RangePointers* a, eka.types.il* r)
+    internal static unsafe eka.types.RangePointers* SetRangeFrom(eka.types.RangePointers* a, eka.types.narrow_string_t* r)
     {
         a->_curr_pos = r->_begin;
         a->_end_pos = r->_begin + r->_size;
@@ -826,7 +826,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ResizeBufferFill(eka.types.CharBuffer* a, uint n, [MarshalAs(UnmanagedType.U2)] char c)
     {
-        ReserveWideString((eka.types.ds*)a, n);
+        ReserveWideString((eka.types.wide_string_t*)a, n);
         uint size = a->_size;
         char* data = a->_begin;
         if (n > size)
@@ -885,7 +885,7 @@ internal partial class Module1
         return allocator;
     }
 
-    internal static unsafe eka.types.RangePointers* SetRangeCopy(eka.types.RangePointers* a, eka.types.il* r)
+    internal static unsafe eka.types.RangePointers* SetRangeCopy(eka.types.RangePointers* a, eka.types.narrow_string_t* r)
     {
         a->_curr_pos = r->_begin;
         a->_end_pos = r->_begin + r->_size;
@@ -929,39 +929,39 @@ internal partial class Module1
                 : 2U;
     }
 
-    internal static unsafe eka.types.RangePointers* SetRangeBounds(eka.types.RangePointers* a, eka.types.il* r)
+    internal static unsafe eka.types.RangePointers* SetRangeBounds(eka.types.RangePointers* a, eka.types.narrow_string_t* r)
     {
         a->_curr_pos = r->_begin;
         a->_end_pos = r->_begin + r->_size;
         return a;
     }
 
-    internal static unsafe sbyte* GetRangeBegin(eka.types.il* r)
+    internal static unsafe sbyte* GetRangeBegin(eka.types.narrow_string_t* r)
     {
         return r->_begin;
     }
 
-    internal static unsafe sbyte* GetRangeEnd(eka.types.il* r)
+    internal static unsafe sbyte* GetRangeEnd(eka.types.narrow_string_t* r)
     {
         return r->_begin + r->_size;
     }
 
-    internal static unsafe sbyte* GetRangeStart(eka.types.il* r)
+    internal static unsafe sbyte* GetRangeStart(eka.types.narrow_string_t* r)
     {
         return r->_begin;
     }
 
-    internal static unsafe sbyte* GetRangeLimit(eka.types.il* r)
+    internal static unsafe sbyte* GetRangeLimit(eka.types.narrow_string_t* r)
     {
         return r->_begin + r->_size;
     }
 
-    internal static unsafe sbyte* GetHeadPointer(eka.types.il* c)
+    internal static unsafe sbyte* GetHeadPointer(eka.types.narrow_string_t* c)
     {
         return c->_begin;
     }
 
-    internal static unsafe sbyte* GetTailPointer(eka.types.il* c)
+    internal static unsafe sbyte* GetTailPointer(eka.types.narrow_string_t* c)
     {
         return c->_begin + c->_size;
     }
@@ -969,19 +969,19 @@ internal partial class Module1
     /// <summary>
     /// Returns begin + size, one past the last element, not the first.
     /// </summary>
-    internal static unsafe sbyte* GetStartPointer(eka.types.il* a)
+    internal static unsafe sbyte* GetStartPointer(eka.types.narrow_string_t* a)
     {
         return a->_begin + a->_size;
     }
 
-    internal static unsafe sbyte* GetBasePointer(eka.types.il* a)
+    internal static unsafe sbyte* GetBasePointer(eka.types.narrow_string_t* a)
     {
         return a->_begin;
     }
 
-    internal static unsafe eka.types.qe* AsQe(eka.types.il* a)
+    internal static unsafe eka.types.narrow_buffer_view* AsQe(eka.types.narrow_string_t* a)
     {
-        return (eka.types.qe*)a;
+        return (eka.types.narrow_buffer_view*)a;
     }
 
     internal static unsafe sbyte* GetIteratorValue(eka.CursorPointer __unnamed000, sbyte** it)
@@ -1054,14 +1054,14 @@ internal partial class Module1
         return r->_curr_pos;
     }
 
-    internal static unsafe void InitTeView(eka.types.hh* a, char* first, uint n)
+    internal static unsafe void InitTeView(eka.types.wide_buffer_view* a, char* first, uint n)
     {
         a->_begin = first;
-        a->_offset = 0;
-        a->_size = n;
+        a->_view_size = 0;
+        a->_view_capacity = n;
     }
 
-    internal static unsafe char* GetInlineBuffer(eka.types.hj* a)
+    internal static unsafe char* GetInlineBuffer(eka.types.wide_string_storage* a)
     {
         return (char*)((nint)a + 16);
     }
@@ -1069,7 +1069,7 @@ internal partial class Module1
     /// <summary>
     /// The inline area starts at offset 16. Capacity 7 leaves room for 7 chars plus the terminator.
     /// </summary>
-    internal static unsafe void InitInlineBuffer(eka.types.hj* a)
+    internal static unsafe void InitInlineBuffer(eka.types.wide_string_storage* a)
     {
         a->_ptr = (char*)((nint)a + 16);
         a->_size = 0;
@@ -1081,7 +1081,7 @@ internal partial class Module1
         eka.abi_v1_allocator* holder;
 
         holder = (eka.abi_v1_allocator*)((nint)b + 12);
-        ResetAllocatorNull((eka.dr*)holder, (eka.dr*)a);
+        ResetAllocatorNull((eka.objptr_IAllocator*)holder, (eka.objptr_IAllocator*)a);
         return b;
     }
 
@@ -1090,12 +1090,12 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsHeapBuffer(eka.types.hj* a)
+    internal static unsafe bool IsHeapBuffer(eka.types.wide_string_storage* a)
     {
         return a->_capacity > 0 && (nint)a->_ptr != (nint)a + 16;
     }
 
-    internal static unsafe void ReleaseDeleter(eka.types.hk* a)
+    internal static unsafe void ReleaseDeleter(eka.types.wide_block_deleter* a)
     {
         if (a->_data != null)
         {
@@ -1106,7 +1106,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void AssignDeleter(eka.types.hk* a, char* data, eka.abi_v1_allocator* alloc, uint size)
+    internal static unsafe void AssignDeleter(eka.types.wide_block_deleter* a, char* data, eka.abi_v1_allocator* alloc, uint size)
     {
         if (a->_data != null)
         {
@@ -1121,16 +1121,16 @@ internal partial class Module1
         a->_size = size;
     }
 
-    internal static unsafe uint GetViewSize(eka.types.hh* a)
+    internal static unsafe uint GetViewSize(eka.types.wide_buffer_view* a)
     {
-        return a->_size;
+        return a->_view_capacity;
     }
 
     /// <summary>
     /// Same ownership rule as GrowBuffer: the block is passed to the deleter when one is given,
     /// otherwise released now with size capacity + 1.
     /// </summary>
-    internal static unsafe void GrowInlineBuffer(eka.types.hj* a, eka.types.hk* deleter)
+    internal static unsafe void GrowInlineBuffer(eka.types.wide_string_storage* a, eka.types.wide_block_deleter* deleter)
     {
         uint capacity = a->_capacity;
         if (IsHeapBuffer(a))

@@ -274,9 +274,9 @@ internal partial class Module1
       return self;
     }
 
-    internal static unsafe eka.jm* InitializeLocatorStrategy(eka.jm* self, eka.IServiceLocator* @sl)
+    internal static unsafe eka.service_locator_strategy* InitializeLocatorStrategy(eka.service_locator_strategy* self, eka.IServiceLocator* @sl)
     {
-      Module1.ObjPtrAttach((eka.qc*) self, default(eka.attach_ref_t), sl);
+      Module1.ObjPtrAttach((eka.objptr_IServiceLocator*) self, default(eka.attach_ref_t), sl);
       return self;
     }
 
@@ -284,7 +284,7 @@ internal partial class Module1
     /// A null string is copied as empty. The temporary unmanaged copy is freed after ewz returns,
     /// so ewz must copy the characters rather than keep the pointer.
     /// </summary>
-    internal static unsafe void CopyToEkaString(string @string, eka.types.ds* outputString)
+    internal static unsafe void CopyToEkaString(string @string, eka.types.wide_string_t* outputString)
     {
       string s = @string == null ? string.Empty : @string;
       char* source = (char*) (void*) (IntPtr) Marshal.StringToHGlobalUni(s);
@@ -293,7 +293,7 @@ internal partial class Module1
       Marshal.FreeHGlobal((IntPtr) (void*) source);
     }
 
-    internal static unsafe eka.types.ds* ConstructEkaString(eka.types.ds* self, char* s, uint n)
+    internal static unsafe eka.types.wide_string_t* ConstructEkaString(eka.types.wide_string_t* self, char* s, uint n)
     {
       Module1.AssignWideChars(self, s, n);
       return self;
@@ -317,7 +317,7 @@ internal partial class Module1
     /// Growing appends new_size - size elements through InsertWideStringZeros, while shrinking lowers the size field
     /// at offset 4 and ends the text there, keeping the buffer and its capacity.
     /// </summary>
-    internal static unsafe void SetEkaStringSize(eka.types.ds* self, uint @new_size)
+    internal static unsafe void SetEkaStringSize(eka.types.wide_string_t* self, uint @new_size)
     {
       uint num = *(uint*) ((byte*) self + 4);
       if (@new_size > num)
@@ -331,7 +331,7 @@ internal partial class Module1
 
     internal static unsafe eka.DirectServiceStrategy* InitializeDirectServiceStrategy(eka.DirectServiceStrategy* self, eka.IServiceLocator* pLocator)
     {
-      Module1.ObjPtrAttach((eka.qc*) self, default(eka.attach_ref_t), pLocator);
+      Module1.ObjPtrAttach((eka.objptr_IServiceLocator*) self, default(eka.attach_ref_t), pLocator);
       return self;
     }
 
@@ -343,47 +343,47 @@ internal partial class Module1
       return self;
     }
 
-    internal static unsafe char* GetRangeBegin(eka.types.tu* self)
+    internal static unsafe char* GetRangeBegin(eka.types.wide_char_range* self)
     {
       return *(char**) self;
     }
 
-    internal static unsafe char* BeginOfConstRange(eka.types.tu* range)
+    internal static unsafe char* BeginOfConstRange(eka.types.wide_char_range* range)
     {
       return *(char**) range;
     }
 
-    internal static unsafe char* BeginOfRange(eka.types.tu* range)
+    internal static unsafe char* BeginOfRange(eka.types.wide_char_range* range)
     {
       return *(char**) range;
     }
 
-    internal static unsafe char* GetRangeEnd(eka.types.tu* self)
+    internal static unsafe char* GetRangeEnd(eka.types.wide_char_range* self)
     {
       return *(char**) ((byte*) self + 4);
     }
 
-    internal static unsafe char* EndOfConstRange(eka.types.tu* range)
+    internal static unsafe char* EndOfConstRange(eka.types.wide_char_range* range)
     {
       return *(char**) ((byte*) range + 4);
     }
 
-    internal static unsafe char* EndOfRange(eka.types.tu* range)
+    internal static unsafe char* EndOfRange(eka.types.wide_char_range* range)
     {
       return *(char**) ((byte*) range + 4);
     }
 
-    internal static unsafe uint GetNarrowStringCapacity(eka.types.il* self)
+    internal static unsafe uint GetNarrowStringCapacity(eka.types.narrow_string_t* self)
     {
       return *(uint*) ((byte*) self + 8);
     }
 
-    internal static unsafe uint GetNarrowStringMaxSize(eka.types.il* self)
+    internal static unsafe uint GetNarrowStringMaxSize(eka.types.narrow_string_t* self)
     {
       return 4294967294U;
     }
 
-    internal static unsafe eka.abi_v1_allocator* GetNarrowStringAllocator(eka.types.il* self)
+    internal static unsafe eka.abi_v1_allocator* GetNarrowStringAllocator(eka.types.narrow_string_t* self)
     {
       byte* num;
       if (self != null)
@@ -396,7 +396,7 @@ internal partial class Module1
     /// <summary>
     /// Requests one byte more than capacity to leave room for the terminating zero.
     /// </summary>
-    internal static unsafe sbyte* AllocateNarrowStringBuffer(eka.types.il* self, uint capacity)
+    internal static unsafe sbyte* AllocateNarrowStringBuffer(eka.types.narrow_string_t* self, uint capacity)
     {
       byte* num;
       if (self != null)
@@ -406,37 +406,37 @@ internal partial class Module1
       return Module1.AbiAllocateNarrowChars((eka.abi_v1_allocator*) num, capacity + 1U);
     }
 
-    internal static unsafe void ResizeNarrowString(eka.types.il* self, uint n)
+    internal static unsafe void ResizeNarrowString(eka.types.narrow_string_t* self, uint n)
     {
       Module1.ResizeNarrowStringFill(self, n, (sbyte) 0);
     }
 
-    internal static unsafe sbyte* GetNarrowStringData(eka.types.il* self)
+    internal static unsafe sbyte* GetNarrowStringData(eka.types.narrow_string_t* self)
     {
       return *(sbyte**) self;
     }
 
-    internal static unsafe char* GetEkaStringData(eka.types.ds* self)
+    internal static unsafe char* GetEkaStringData(eka.types.wide_string_t* self)
     {
       return *(char**) self;
     }
 
-    internal static unsafe char* BeginOfConstEkaString(eka.types.ds* str)
+    internal static unsafe char* BeginOfConstEkaString(eka.types.wide_string_t* str)
     {
       return *(char**) str;
     }
 
-    internal static unsafe char* BeginOfEkaString(eka.types.ds* str)
+    internal static unsafe char* BeginOfEkaString(eka.types.wide_string_t* str)
     {
       return *(char**) str;
     }
 
-    internal static unsafe char* ConstBeginOfEkaString(eka.types.ds* str)
+    internal static unsafe char* ConstBeginOfEkaString(eka.types.wide_string_t* str)
     {
       return *(char**) str;
     }
 
-    internal static unsafe char* UnwrapWideIterator(eka.cp tag, char** it)
+    internal static unsafe char* UnwrapWideIterator(eka.iterator_unwrap_tag tag, char** it)
     {
       return *it;
     }
@@ -445,27 +445,27 @@ internal partial class Module1
     /// The size at offset 4 counts characters, so adding it to the char* data pointer lands one
     /// past the last character.
     /// </summary>
-    internal static unsafe char* GetEkaStringEnd(eka.types.ds* self)
+    internal static unsafe char* GetEkaStringEnd(eka.types.wide_string_t* self)
     {
       return *(char**) self + *(uint*) ((byte*) self + 4);
     }
 
-    internal static unsafe char* EndOfConstEkaString(eka.types.ds* str)
+    internal static unsafe char* EndOfConstEkaString(eka.types.wide_string_t* str)
     {
       return *(char**) str + *(uint*) ((byte*) str + 4);
     }
 
-    internal static unsafe char* EndOfEkaString(eka.types.ds* str)
+    internal static unsafe char* EndOfEkaString(eka.types.wide_string_t* str)
     {
       return *(char**) str + *(uint*) ((byte*) str + 4);
     }
 
-    internal static unsafe char* ConstEndOfEkaString(eka.types.ds* str)
+    internal static unsafe char* ConstEndOfEkaString(eka.types.wide_string_t* str)
     {
       return *(char**) str + *(uint*) ((byte*) str + 4);
     }
 
-    internal static unsafe eka.types.tu* ConstructRangeFromEkaString(eka.types.tu* self, eka.types.ds* str)
+    internal static unsafe eka.types.wide_char_range* ConstructRangeFromEkaString(eka.types.wide_char_range* self, eka.types.wide_string_t* str)
     {
       char* num = *(char**) str;
       *(char**) self = num;
@@ -473,7 +473,7 @@ internal partial class Module1
       return self;
     }
 
-    internal static unsafe eka.types.tu* ConstructConstRangeFromEkaString(eka.types.tu* self, eka.types.ds* str)
+    internal static unsafe eka.types.wide_char_range* ConstructConstRangeFromEkaString(eka.types.wide_char_range* self, eka.types.wide_string_t* str)
     {
       char* num = *(char**) str;
       *(char**) self = num;
@@ -481,7 +481,7 @@ internal partial class Module1
       return self;
     }
 
-    internal static unsafe eka.types.tu* ConstructMutableRangeFromEkaString(eka.types.tu* self, eka.types.ds* str)
+    internal static unsafe eka.types.wide_char_range* ConstructMutableRangeFromEkaString(eka.types.wide_char_range* self, eka.types.wide_string_t* str)
     {
       char* num = *(char**) str;
       *(char**) self = num;
@@ -499,12 +499,12 @@ internal partial class Module1
       return *(int*) ((byte*) self + 16);
     }
 
-    internal static unsafe void ResizeEkaString(eka.types.ds* self, uint n)
+    internal static unsafe void ResizeEkaString(eka.types.wide_string_t* self, uint n)
     {
       Module1.SetLengthFill(self, n, '\0');
     }
 
-    internal static unsafe char* GetEkaStringBuffer(eka.types.ds* self)
+    internal static unsafe char* GetEkaStringBuffer(eka.types.wide_string_t* self)
     {
       return *(char**) self;
     }
@@ -580,22 +580,22 @@ internal partial class Module1
       return self;
     }
 
-    internal static unsafe int ConvertNarrowToEkaString(sbyte** @in, eka.types.ds* @out, uint outOffset)
+    internal static unsafe int ConvertNarrowToEkaString(sbyte** @in, eka.types.wide_string_t* @out, uint outOffset)
     {
       return Module1.DecodeUtf8IntoEkaString(@in, @out, outOffset);
     }
 
-    internal static unsafe uint GetNarrowStringSize(eka.types.il* self)
+    internal static unsafe uint GetNarrowStringSize(eka.types.narrow_string_t* self)
     {
       return *(uint*) ((byte*) self + 4);
     }
 
-    internal static unsafe sbyte* GetNarrowStringChars(eka.types.il* self)
+    internal static unsafe sbyte* GetNarrowStringChars(eka.types.narrow_string_t* self)
     {
       return *(sbyte**) self;
     }
 
-    internal static unsafe eka.detail.TraceStream2* WriteNarrowString(eka.detail.TraceStream2* os, eka.types.il* str)
+    internal static unsafe eka.detail.TraceStream2* WriteNarrowString(eka.detail.TraceStream2* os, eka.types.narrow_string_t* str)
     {
       Module1.TraceWritePadded(os, 0, 0U, *(sbyte**) str, *(uint*) ((byte*) str + 4));
       return os;
@@ -720,7 +720,7 @@ internal partial class Module1
       Module1.TraceWritePaddedWide(os, 0, 0U, str, n);
     }
 
-    internal static unsafe eka.IServiceLocator* GetServiceLocator(eka.qc* self)
+    internal static unsafe eka.IServiceLocator* GetServiceLocator(eka.objptr_IServiceLocator* self)
     {
       return *(eka.IServiceLocator**) self;
     }
@@ -738,18 +738,18 @@ internal partial class Module1
     internal static unsafe eka.types.rw* InitializeAllocatorHolder(eka.types.rw* self, eka.abi_v1_allocator* allocator)
     {
       eka.abi_v1_allocator* a1 = (eka.abi_v1_allocator*) ((byte*) self + 12);
-      Module1.CopyConstructAllocator((eka.dr*) a1, (eka.dr*) allocator);
+      Module1.CopyConstructAllocator((eka.objptr_IAllocator*) a1, (eka.objptr_IAllocator*) allocator);
       return self;
     }
 
-    internal static unsafe void InitializeNarrowBuffer(eka.types.qe* self, sbyte* first, uint n)
+    internal static unsafe void InitializeNarrowBuffer(eka.types.narrow_buffer_view* self, sbyte* first, uint n)
     {
       *(sbyte**) self = first;
       *(int*) ((byte*) self + 4) = 0;
       *(int*) ((byte*) self + 8) = (int) n;
     }
 
-    internal static unsafe sbyte* GetInlineStorage(eka.types.il* self)
+    internal static unsafe sbyte* GetInlineStorage(eka.types.narrow_string_t* self)
     {
       return (sbyte*) ((byte*) self + 16);
     }
@@ -758,7 +758,7 @@ internal partial class Module1
     /// Points the data pointer at the 16-byte inline area at offset 16, with size 0 and capacity
     /// 15, which leaves one byte for the terminator.
     /// </summary>
-    internal static unsafe void InitializeInlineNarrowString(eka.types.il* self)
+    internal static unsafe void InitializeInlineNarrowString(eka.types.narrow_string_t* self)
     {
       *(byte**) self = (byte*) self + 16;
       *(int*) ((byte*) self + 4) = 0;
@@ -769,13 +769,13 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void DestroyNarrowString(eka.types.il* self)
+    internal static unsafe void DestroyNarrowString(eka.types.narrow_string_t* self)
     {
     }
 
-    internal static unsafe eka.types.qe* AsNarrowBuffer(eka.types.il* self)
+    internal static unsafe eka.types.narrow_buffer_view* AsNarrowBuffer(eka.types.narrow_string_t* self)
     {
-      return (eka.types.qe*) self;
+      return (eka.types.narrow_buffer_view*) self;
     }
 
     internal static unsafe void AssignNarrowChar(sbyte* c, sbyte d)
@@ -896,7 +896,7 @@ internal partial class Module1
         throw new ArgumentException(new string(message));
     }
 
-    internal static unsafe string ToClrString(eka.types.ds* str)
+    internal static unsafe string ToClrString(eka.types.wide_string_t* str)
     {
       return Module1.InteropConvert(*(char**) str);
     }
@@ -909,54 +909,54 @@ internal partial class Module1
 
     internal static unsafe format_recognizer.RecognitionParams* InitializeRecognitionParams(format_recognizer.RecognitionParams* self)
     {
-      Module1.InitEmptyUIntVector((eka.types.rq*) self);
+      Module1.InitEmptyUIntVector((eka.types.vector_uint32*) self);
       return self;
     }
 
     internal static unsafe void DestroyRecognitionParams(format_recognizer.RecognitionParams* self)
     {
-      Module1.DeallocateParams((eka.types.rs*) self);
+      Module1.DeallocateParams((eka.types.vector_uint32_storage*) self);
     }
 
-    internal static unsafe format_recognizer.IIoRecognizer* GetIoRecognizer(eka.uu* self)
+    internal static unsafe format_recognizer.IIoRecognizer* GetIoRecognizer(eka.objptr_IIoRecognizer* self)
     {
       return *(format_recognizer.IIoRecognizer**) self;
     }
 
-    internal static unsafe format_recognizer.IIoRecognizer** GetIoRecognizerAddress(eka.uu* self)
+    internal static unsafe format_recognizer.IIoRecognizer** GetIoRecognizerAddress(eka.objptr_IIoRecognizer* self)
     {
       return (format_recognizer.IIoRecognizer**) self;
     }
 
-    internal static unsafe eka.uu* InitializeIoRecognizerPointer(eka.uu* self)
+    internal static unsafe eka.objptr_IIoRecognizer* InitializeIoRecognizerPointer(eka.objptr_IIoRecognizer* self)
     {
       *(int*) self = 0;
       return self;
     }
 
-    internal static unsafe format_recognizer.IFormatRecognizer* GetFormatRecognizer(eka.lw* self)
+    internal static unsafe format_recognizer.IFormatRecognizer* GetFormatRecognizer(eka.objptr_IFormatRecognizer* self)
     {
       return *(format_recognizer.IFormatRecognizer**) self;
     }
 
-    internal static unsafe format_recognizer.IFormatRecognizer** GetFormatRecognizerAddress(eka.lw* self)
+    internal static unsafe format_recognizer.IFormatRecognizer** GetFormatRecognizerAddress(eka.objptr_IFormatRecognizer* self)
     {
       return (format_recognizer.IFormatRecognizer**) self;
     }
 
-    internal static unsafe eka.lw* InitializeFormatRecognizerPointer(eka.lw* self)
+    internal static unsafe eka.objptr_IFormatRecognizer* InitializeFormatRecognizerPointer(eka.objptr_IFormatRecognizer* self)
     {
       *(int*) self = 0;
       return self;
     }
 
-    internal static unsafe eka.uv* InitializeIoRecognizerTag(eka.uv* self)
+    internal static unsafe eka.io_recognizer_flag* InitializeIoRecognizerTag(eka.io_recognizer_flag* self)
     {
       *(sbyte*) self = (sbyte) 0;
       return self;
     }
 
-    internal static unsafe eka.uw* InitializeFormatRecognizerTag(eka.uw* self)
+    internal static unsafe eka.format_recognizer_flag* InitializeFormatRecognizerTag(eka.format_recognizer_flag* self)
     {
       *(sbyte*) self = (sbyte) 0;
       return self;
@@ -967,7 +967,7 @@ internal partial class Module1
     /// the 48-byte hint size gives the element count passed to AbiFreeHints. Storage that was never
     /// allocated (a zero pointer) is skipped.
     /// </summary>
-    internal static unsafe void DeallocateHints(eka.types.ux* self)
+    internal static unsafe void DeallocateHints(eka.types.vector_RecognitionHint_storage* self)
     {
       uint num1 = *(uint*) self;
       if (num1 > 0U)
@@ -981,22 +981,22 @@ internal partial class Module1
     /// Destroys every hint in [begin, end), then sets end back to begin. The capacity stays as it
     /// was so the buffer can be reused.
     /// </summary>
-    internal static unsafe void ClearHints(eka.types.ut* self)
+    internal static unsafe void ClearHints(eka.types.vector_RecognitionHint* self)
     {
       Module1.DestroyRecognitionHintRange(*(format_recognizer.RecognitionHint**) self, *(format_recognizer.RecognitionHint**) ((byte*) self + 4));
       *(int*) ((byte*) self + 4) = *(int*) self;
     }
 
-    internal static unsafe void DestroyHintStorage(eka.types.ut* self)
+    internal static unsafe void DestroyHintStorage(eka.types.vector_RecognitionHint* self)
     {
     }
 
-    internal static unsafe format_recognizer.IIoRecognizer* DereferenceIoRecognizer(eka.uu* self)
+    internal static unsafe format_recognizer.IIoRecognizer* DereferenceIoRecognizer(eka.objptr_IIoRecognizer* self)
     {
       return *(format_recognizer.IIoRecognizer**) self;
     }
 
-    internal static unsafe format_recognizer.IFormatRecognizer* DereferenceFormatRecognizer(eka.lw* self)
+    internal static unsafe format_recognizer.IFormatRecognizer* DereferenceFormatRecognizer(eka.objptr_IFormatRecognizer* self)
     {
       return *(format_recognizer.IFormatRecognizer**) self;
     }
@@ -1006,19 +1006,19 @@ internal partial class Module1
     /// paired with the allocator that owns it. Both arguments must be non-null, since the pointer
     /// swaps read them directly.
     /// </summary>
-    internal static unsafe void SwapParamsBuffers(eka.types.rq* self, eka.types.rq* other)
+    internal static unsafe void SwapParamsBuffers(eka.types.vector_uint32* self, eka.types.vector_uint32* other)
     {
-      eka.types.rq* rq;
+      eka.types.vector_uint32* rq;
       if (other != null)
-        rq = (eka.types.rq*) ((byte*) other + 12);
+        rq = (eka.types.vector_uint32*) ((byte*) other + 12);
       else
-        rq = (eka.types.rq*) null;
+        rq = (eka.types.vector_uint32*) null;
       byte* num;
       if (self != null)
         num = (byte*) self + 12;
       else
         num = null;
-      Module1.SwapAllocators((eka.dr*) num, (eka.dr*) rq);
+      Module1.SwapAllocators((eka.objptr_IAllocator*) num, (eka.objptr_IAllocator*) rq);
       uint* numPtr = *(uint**) self;
       *(uint**) self = *(uint**) other;
       *(uint**) other = numPtr;
@@ -1030,7 +1030,7 @@ internal partial class Module1
       *(uint**) ((byte*) other + 8) = savedCapacity;
     }
 
-    internal static unsafe void InitializeEmptyHints(eka.types.ux* self)
+    internal static unsafe void InitializeEmptyHints(eka.types.vector_RecognitionHint_storage* self)
     {
       *(int*) self = 0;
       *(int*) ((byte*) self + 4) = 0;
@@ -1038,35 +1038,35 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool HasHintStorage(eka.types.ux* self)
+    internal static unsafe bool HasHintStorage(eka.types.vector_RecognitionHint_storage* self)
     {
       return *(int*) self != 0;
     }
 
-    internal static unsafe eka.types.uy* InitializeHintsAllocatorHolder(eka.types.uy* self, eka.abi_v1_allocator* allocator)
+    internal static unsafe eka.types.vector_RecognitionHint_allocator_base* InitializeHintsAllocatorHolder(eka.types.vector_RecognitionHint_allocator_base* self, eka.abi_v1_allocator* allocator)
     {
       eka.abi_v1_allocator* a1 = (eka.abi_v1_allocator*) ((byte*) self + 12);
-      Module1.CopyConstructAllocator((eka.dr*) a1, (eka.dr*) allocator);
+      Module1.CopyConstructAllocator((eka.objptr_IAllocator*) a1, (eka.objptr_IAllocator*) allocator);
       return self;
     }
 
-    internal static unsafe uint GetHintCapacity(eka.types.uz* self)
+    internal static unsafe uint GetHintCapacity(eka.types.vector_RecognitionHint_pointers* self)
     {
       return (uint) ((*(int*) ((byte*) self + 8) - *(int*) self) / 48);
     }
 
-    internal static unsafe eka.types.uz* AsHintStorage(eka.types.ut* self)
+    internal static unsafe eka.types.vector_RecognitionHint_pointers* AsHintStorage(eka.types.vector_RecognitionHint* self)
     {
-      return (eka.types.uz*) self;
+      return (eka.types.vector_RecognitionHint_pointers*) self;
     }
 
-    internal static unsafe uint GetParamsCount(eka.types.rq* self)
+    internal static unsafe uint GetParamsCount(eka.types.vector_uint32* self)
     {
       // The shift by 2 turns the byte distance between 4-byte elements into a count.
       return (uint) (*(int*) ((byte*) self + 4) - *(int*) self >> 2);
     }
 
-    internal static unsafe eka.abi_v1_allocator* GetParamsAllocator(eka.types.rq* self)
+    internal static unsafe eka.abi_v1_allocator* GetParamsAllocator(eka.types.vector_uint32* self)
     {
       byte* num;
       if (self != null)
@@ -1076,22 +1076,22 @@ internal partial class Module1
       return (eka.abi_v1_allocator*) num;
     }
 
-    internal static unsafe eka.types.rr* AsParamsBase(eka.types.rq* self)
+    internal static unsafe eka.types.vector_uint32_pointers* AsParamsBase(eka.types.vector_uint32* self)
     {
-      return (eka.types.rr*) self;
+      return (eka.types.vector_uint32_pointers*) self;
     }
 
     /// <summary>
     /// The storage starts empty, with end equal to begin and capacity at n elements of 48 bytes.
     /// </summary>
-    internal static unsafe void InitializeHintStorage(eka.types.uz* self, format_recognizer.RecognitionHint* _Storage, uint n)
+    internal static unsafe void InitializeHintStorage(eka.types.vector_RecognitionHint_pointers* self, format_recognizer.RecognitionHint* _Storage, uint n)
     {
       *(format_recognizer.RecognitionHint**) self = _Storage;
       *(format_recognizer.RecognitionHint**) ((byte*) self + 4) = _Storage;
       *(byte**) ((byte*) self + 8) = (byte*) _Storage + n * 48;
     }
 
-    internal static unsafe uint GetParamsMaxSize(eka.types.rs* self)
+    internal static unsafe uint GetParamsMaxSize(eka.types.vector_uint32_storage* self)
     {
       // 0x3FFFFFFF is the largest count of 4-byte elements whose size in bytes still fits in 32
       // bits.
@@ -1102,7 +1102,7 @@ internal partial class Module1
     /// Sets the size and capacity, in 48-byte elements, over storage that the caller has already
     /// filled.
     /// </summary>
-    internal static unsafe void AssignHintStorage(eka.types.uz* self, format_recognizer.RecognitionHint* _Storage, uint _Size, uint _Capacity)
+    internal static unsafe void AssignHintStorage(eka.types.vector_RecognitionHint_pointers* self, format_recognizer.RecognitionHint* _Storage, uint _Size, uint _Capacity)
     {
       *(format_recognizer.RecognitionHint**) self = _Storage;
       *(byte**) ((byte*) self + 4) = (byte*) _Storage + _Size * 48;

@@ -688,60 +688,60 @@ internal partial class Module1
         return (datetime_t**)((nint)a + 8);
     }
 
-    internal static unsafe void fjm(eka.types.il* p)
+    internal static unsafe void fjm(eka.types.narrow_string_t* p)
     {
         FreeNarrowStringBlock(p);
     }
 
-    internal static unsafe void fjn(eka.types.il* p)
+    internal static unsafe void fjn(eka.types.narrow_string_t* p)
     {
         FreeNarrowStringBlock(p);
     }
 
-    internal static unsafe void fjo(eka.types.il* p)
+    internal static unsafe void fjo(eka.types.narrow_string_t* p)
     {
         FreeNarrowStringBlock(p);
     }
 
-    internal static unsafe void VariantClearNarrowString(eka.types.variant_t.clear_visitor* a, eka.types.il* t)
+    internal static unsafe void VariantClearNarrowString(eka.types.variant_t.clear_visitor* a, eka.types.narrow_string_t* t)
     {
         FreeNarrowStringBlock(t);
     }
 
-    internal static unsafe eka.types.il* VariantGetNarrowString(eka.types.variant_t* v)
+    internal static unsafe eka.types.narrow_string_t* VariantGetNarrowString(eka.types.variant_t* v)
     {
-        return (eka.types.il*)((nint)v + 8);
+        return (eka.types.narrow_string_t*)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.il* VariantPayloadNarrowString(eka.types.variant_t* a)
+    internal static unsafe eka.types.narrow_string_t* VariantPayloadNarrowString(eka.types.variant_t* a)
     {
-        return (eka.types.il*)((nint)a + 8);
+        return (eka.types.narrow_string_t*)((nint)a + 8);
     }
 
-    internal static unsafe void fjs(eka.types.il** A_0)
-    {
-    }
-
-    internal static unsafe void fjt(eka.types.il** p)
+    internal static unsafe void fjs(eka.types.narrow_string_t** A_0)
     {
     }
 
-    internal static unsafe void fju(eka.types.il** p)
+    internal static unsafe void fjt(eka.types.narrow_string_t** p)
     {
     }
 
-    internal static unsafe void VariantClearNarrowStringPtr(eka.types.variant_t.clear_visitor* a, eka.types.il** t)
+    internal static unsafe void fju(eka.types.narrow_string_t** p)
     {
     }
 
-    internal static unsafe eka.types.il** VariantGetNarrowStringPtr(eka.types.variant_t* v)
+    internal static unsafe void VariantClearNarrowStringPtr(eka.types.variant_t.clear_visitor* a, eka.types.narrow_string_t** t)
     {
-        return (eka.types.il**)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.il** VariantPayloadNarrowStringPtr(eka.types.variant_t* a)
+    internal static unsafe eka.types.narrow_string_t** VariantGetNarrowStringPtr(eka.types.variant_t* v)
     {
-        return (eka.types.il**)((nint)a + 8);
+        return (eka.types.narrow_string_t**)((nint)v + 8);
+    }
+
+    internal static unsafe eka.types.narrow_string_t** VariantPayloadNarrowStringPtr(eka.types.variant_t* a)
+    {
+        return (eka.types.narrow_string_t**)((nint)a + 8);
     }
 
     /// <summary>
@@ -749,7 +749,7 @@ internal partial class Module1
     /// only when bit 0 of the flags is set. It returns the same pointer either way, which may then
     /// be dangling.
     /// </summary>
-    internal static unsafe void* DeletingDestructor(eka.types.ds* a, uint A_0)
+    internal static unsafe void* DeletingDestructor(eka.types.wide_string_t* a, uint A_0)
     {
         FreeWideStringBlock(a);
         if ((A_0 & 1u) != 0u)
@@ -759,111 +759,111 @@ internal partial class Module1
         return (void*)a;
     }
 
-    internal static unsafe void fjz(eka.types.ds* p)
+    internal static unsafe void fjz(eka.types.wide_string_t* p)
     {
         FreeWideStringBlock(p);
     }
 
-    internal static unsafe void fka(eka.types.ds* p)
+    internal static unsafe void fka(eka.types.wide_string_t* p)
     {
         FreeWideStringBlock(p);
     }
 
-    internal static unsafe void fkb(eka.types.ds* p)
+    internal static unsafe void fkb(eka.types.wide_string_t* p)
     {
         FreeWideStringBlock(p);
     }
 
-    internal static unsafe void VariantClearWideString(eka.types.variant_t.clear_visitor* a, eka.types.ds* t)
+    internal static unsafe void VariantClearWideString(eka.types.variant_t.clear_visitor* a, eka.types.wide_string_t* t)
     {
         FreeWideStringBlock(t);
     }
 
-    internal static unsafe eka.types.ds* VariantGetWideString(eka.types.variant_t* v)
+    internal static unsafe eka.types.wide_string_t* VariantGetWideString(eka.types.variant_t* v)
     {
-        return (eka.types.ds*)((nint)v + 8);
+        return (eka.types.wide_string_t*)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.ds* VariantPayloadWideString(eka.types.variant_t* a)
+    internal static unsafe eka.types.wide_string_t* VariantPayloadWideString(eka.types.variant_t* a)
     {
-        return (eka.types.ds*)((nint)a + 8);
+        return (eka.types.wide_string_t*)((nint)a + 8);
     }
 
-    internal static unsafe void fkf(eka.types.ds** A_0)
-    {
-    }
-
-    internal static unsafe void fkg(eka.types.ds** p)
+    internal static unsafe void fkf(eka.types.wide_string_t** A_0)
     {
     }
 
-    internal static unsafe void fkh(eka.types.ds** p)
+    internal static unsafe void fkg(eka.types.wide_string_t** p)
     {
     }
 
-    internal static unsafe void VariantClearWideStringPtr(eka.types.variant_t.clear_visitor* a, eka.types.ds** t)
+    internal static unsafe void fkh(eka.types.wide_string_t** p)
     {
     }
 
-    internal static unsafe eka.types.ds** VariantGetWideStringPtr(eka.types.variant_t* v)
+    internal static unsafe void VariantClearWideStringPtr(eka.types.variant_t.clear_visitor* a, eka.types.wide_string_t** t)
     {
-        return (eka.types.ds**)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.ds** VariantPayloadWideStringPtr(eka.types.variant_t* a)
+    internal static unsafe eka.types.wide_string_t** VariantGetWideStringPtr(eka.types.variant_t* v)
     {
-        return (eka.types.ds**)((nint)a + 8);
+        return (eka.types.wide_string_t**)((nint)v + 8);
     }
 
-    internal static unsafe void fkp(eka.zz* p)
+    internal static unsafe eka.types.wide_string_t** VariantPayloadWideStringPtr(eka.types.variant_t* a)
     {
-        ReleaseVariantObject(p);
+        return (eka.types.wide_string_t**)((nint)a + 8);
     }
 
-    internal static unsafe void fkq(eka.zz* p)
+    internal static unsafe void fkp(eka.variant_object_ref* p)
     {
         ReleaseVariantObject(p);
     }
 
-    internal static unsafe void VariantClearObject(eka.types.variant_t.clear_visitor* a, eka.zz* t)
+    internal static unsafe void fkq(eka.variant_object_ref* p)
+    {
+        ReleaseVariantObject(p);
+    }
+
+    internal static unsafe void VariantClearObject(eka.types.variant_t.clear_visitor* a, eka.variant_object_ref* t)
     {
         ReleaseVariantObject(t);
     }
 
-    internal static unsafe eka.zz* VariantGetObject(eka.types.variant_t* v)
+    internal static unsafe eka.variant_object_ref* VariantGetObject(eka.types.variant_t* v)
     {
-        return (eka.zz*)((nint)v + 8);
+        return (eka.variant_object_ref*)((nint)v + 8);
     }
 
-    internal static unsafe eka.zz* VariantPayloadObject(eka.types.variant_t* a)
+    internal static unsafe eka.variant_object_ref* VariantPayloadObject(eka.types.variant_t* a)
     {
-        return (eka.zz*)((nint)a + 8);
+        return (eka.variant_object_ref*)((nint)a + 8);
     }
 
-    internal static unsafe void fku(eka.zz** A_0)
-    {
-    }
-
-    internal static unsafe void fkv(eka.zz** p)
+    internal static unsafe void fku(eka.variant_object_ref** A_0)
     {
     }
 
-    internal static unsafe void fkw(eka.zz** p)
+    internal static unsafe void fkv(eka.variant_object_ref** p)
     {
     }
 
-    internal static unsafe void VariantClearObjectPtr(eka.types.variant_t.clear_visitor* a, eka.zz** t)
+    internal static unsafe void fkw(eka.variant_object_ref** p)
     {
     }
 
-    internal static unsafe eka.zz** VariantGetObjectPtr(eka.types.variant_t* v)
+    internal static unsafe void VariantClearObjectPtr(eka.types.variant_t.clear_visitor* a, eka.variant_object_ref** t)
     {
-        return (eka.zz**)((nint)v + 8);
     }
 
-    internal static unsafe eka.zz** VariantPayloadObjectPtr(eka.types.variant_t* a)
+    internal static unsafe eka.variant_object_ref** VariantGetObjectPtr(eka.types.variant_t* v)
     {
-        return (eka.zz**)((nint)a + 8);
+        return (eka.variant_object_ref**)((nint)v + 8);
+    }
+
+    internal static unsafe eka.variant_object_ref** VariantPayloadObjectPtr(eka.types.variant_t* a)
+    {
+        return (eka.variant_object_ref**)((nint)a + 8);
     }
 
     internal static unsafe void fla(byte* A_0, byte* A_1)
@@ -882,20 +882,20 @@ internal partial class Module1
     /// Makes the buffer empty by moving the end pointer at offset 4 back to the begin pointer at
     /// offset 0. Capacity and storage are kept, and no element destructors run.
     /// </summary>
-    internal static unsafe void BufferClear(eka.types.hb* a)
+    internal static unsafe void BufferClear(eka.types.vector_uint8* a)
     {
         *(int*)((nint)a + 4) = *(int*)a;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool RangeIsAllocated(eka.types.hc* a)
+    internal static unsafe bool RangeIsAllocated(eka.types.vector_uint8_storage* a)
     {
         // A buffer counts as allocated only when the begin pointer is non-null. An empty but
         // allocated buffer still returns true.
         return (byte)((0 != *(int*)a) ? 1 : 0) != 0;
     }
 
-    internal static unsafe uint BufferCapacity(eka.types.hd* a)
+    internal static unsafe uint BufferCapacity(eka.types.vector_uint8_pointers* a)
     {
         // The capacity in bytes is the capacity-end pointer at offset 8 minus the begin pointer.
         // For example, begin 0x1000 and capacity-end 0x1040 give 64.
@@ -908,7 +908,7 @@ internal partial class Module1
     /// storage. A null begin pointer skips the call, so an unallocated buffer can be released
     /// safely.
     /// </summary>
-    internal static unsafe void RangeDeallocate(eka.types.hc* a)
+    internal static unsafe void RangeDeallocate(eka.types.vector_uint8_storage* a)
     {
         uint num = (uint)(*(int*)a);
         if ((byte)((num != 0) ? 1 : 0) != 0)
@@ -921,9 +921,9 @@ internal partial class Module1
     /// <summary>
     /// This follows the same deleting pattern as DeletingDestructor, but the object size here is 16 bytes.
     /// </summary>
-    internal static unsafe void* DeletingDestructor(eka.types.hb* a, uint A_0)
+    internal static unsafe void* DeletingDestructor(eka.types.vector_uint8* a, uint A_0)
     {
-        RangeDeallocate((eka.types.hc*)a);
+        RangeDeallocate((eka.types.vector_uint8_storage*)a);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)a, 16u);
@@ -931,60 +931,60 @@ internal partial class Module1
         return (void*)a;
     }
 
-    internal static unsafe void flj(eka.types.hb* p)
+    internal static unsafe void flj(eka.types.vector_uint8* p)
     {
-        RangeDeallocate((eka.types.hc*)p);
+        RangeDeallocate((eka.types.vector_uint8_storage*)p);
     }
 
-    internal static unsafe void flk(eka.types.hb* p)
+    internal static unsafe void flk(eka.types.vector_uint8* p)
     {
-        RangeDeallocate((eka.types.hc*)p);
+        RangeDeallocate((eka.types.vector_uint8_storage*)p);
     }
 
-    internal static unsafe void fll(eka.types.hb* p)
+    internal static unsafe void fll(eka.types.vector_uint8* p)
     {
-        RangeDeallocate((eka.types.hc*)p);
+        RangeDeallocate((eka.types.vector_uint8_storage*)p);
     }
 
-    internal static unsafe void VariantClearByteBuffer(eka.types.variant_t.clear_visitor* a, eka.types.hb* t)
+    internal static unsafe void VariantClearByteBuffer(eka.types.variant_t.clear_visitor* a, eka.types.vector_uint8* t)
     {
-        RangeDeallocate((eka.types.hc*)t);
+        RangeDeallocate((eka.types.vector_uint8_storage*)t);
     }
 
-    internal static unsafe eka.types.hb* VariantGetByteBuffer(eka.types.variant_t* v)
+    internal static unsafe eka.types.vector_uint8* VariantGetByteBuffer(eka.types.variant_t* v)
     {
-        return (eka.types.hb*)((nint)v + 8);
+        return (eka.types.vector_uint8*)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.hb* VariantPayloadByteBuffer(eka.types.variant_t* a)
+    internal static unsafe eka.types.vector_uint8* VariantPayloadByteBuffer(eka.types.variant_t* a)
     {
-        return (eka.types.hb*)((nint)a + 8);
+        return (eka.types.vector_uint8*)((nint)a + 8);
     }
 
-    internal static unsafe void flp(eka.types.hb** A_0)
-    {
-    }
-
-    internal static unsafe void flq(eka.types.hb** p)
+    internal static unsafe void flp(eka.types.vector_uint8** A_0)
     {
     }
 
-    internal static unsafe void flr(eka.types.hb** p)
+    internal static unsafe void flq(eka.types.vector_uint8** p)
     {
     }
 
-    internal static unsafe void VariantClearByteBufferPtr(eka.types.variant_t.clear_visitor* a, eka.types.hb** t)
+    internal static unsafe void flr(eka.types.vector_uint8** p)
     {
     }
 
-    internal static unsafe eka.types.hb** VariantGetByteBufferPtr(eka.types.variant_t* v)
+    internal static unsafe void VariantClearByteBufferPtr(eka.types.variant_t.clear_visitor* a, eka.types.vector_uint8** t)
     {
-        return (eka.types.hb**)((nint)v + 8);
     }
 
-    internal static unsafe eka.types.hb** VariantPayloadByteBufferPtr(eka.types.variant_t* a)
+    internal static unsafe eka.types.vector_uint8** VariantGetByteBufferPtr(eka.types.variant_t* v)
     {
-        return (eka.types.hb**)((nint)a + 8);
+        return (eka.types.vector_uint8**)((nint)v + 8);
+    }
+
+    internal static unsafe eka.types.vector_uint8** VariantPayloadByteBufferPtr(eka.types.variant_t* a)
+    {
+        return (eka.types.vector_uint8**)((nint)a + 8);
     }
 
     internal static unsafe void flv(eka.types.bh* A_0)
@@ -1042,7 +1042,7 @@ internal partial class Module1
     /// <summary>
     /// This follows the same deleting pattern as DeletingDestructor, but the object size here is 12 bytes.
     /// </summary>
-    internal static unsafe void* DeletingDestructor(eka.dm* a, uint A_0)
+    internal static unsafe void* DeletingDestructor(eka.anydescrptr_holder* a, uint A_0)
     {
         ReleaseIfSet(a);
         if ((A_0 & 1u) != 0u)
@@ -1052,60 +1052,60 @@ internal partial class Module1
         return (void*)a;
     }
 
-    internal static unsafe void fmi(eka.dm* p)
+    internal static unsafe void fmi(eka.anydescrptr_holder* p)
     {
         ReleaseIfSet(p);
     }
 
-    internal static unsafe void fmj(eka.dm* p)
+    internal static unsafe void fmj(eka.anydescrptr_holder* p)
     {
         ReleaseIfSet(p);
     }
 
-    internal static unsafe void fmk(eka.dm* p)
+    internal static unsafe void fmk(eka.anydescrptr_holder* p)
     {
         ReleaseIfSet(p);
     }
 
-    internal static unsafe void VariantClearDescriptorHolder(eka.types.variant_t.clear_visitor* a, eka.dm* t)
+    internal static unsafe void VariantClearDescriptorHolder(eka.types.variant_t.clear_visitor* a, eka.anydescrptr_holder* t)
     {
         ReleaseIfSet(t);
     }
 
-    internal static unsafe eka.dm* VariantGetDescriptorHolder(eka.types.variant_t* v)
+    internal static unsafe eka.anydescrptr_holder* VariantGetDescriptorHolder(eka.types.variant_t* v)
     {
-        return (eka.dm*)((nint)v + 8);
+        return (eka.anydescrptr_holder*)((nint)v + 8);
     }
 
-    internal static unsafe eka.dm* VariantPayloadDescriptorHolder(eka.types.variant_t* a)
+    internal static unsafe eka.anydescrptr_holder* VariantPayloadDescriptorHolder(eka.types.variant_t* a)
     {
-        return (eka.dm*)((nint)a + 8);
+        return (eka.anydescrptr_holder*)((nint)a + 8);
     }
 
-    internal static unsafe void fmo(eka.dm** A_0)
-    {
-    }
-
-    internal static unsafe void fmp(eka.dm** p)
+    internal static unsafe void fmo(eka.anydescrptr_holder** A_0)
     {
     }
 
-    internal static unsafe void fmq(eka.dm** p)
+    internal static unsafe void fmp(eka.anydescrptr_holder** p)
     {
     }
 
-    internal static unsafe void VariantClearDescriptorHolderPtr(eka.types.variant_t.clear_visitor* a, eka.dm** t)
+    internal static unsafe void fmq(eka.anydescrptr_holder** p)
     {
     }
 
-    internal static unsafe eka.dm** VariantGetDescriptorHolderPtr(eka.types.variant_t* v)
+    internal static unsafe void VariantClearDescriptorHolderPtr(eka.types.variant_t.clear_visitor* a, eka.anydescrptr_holder** t)
     {
-        return (eka.dm**)((nint)v + 8);
     }
 
-    internal static unsafe eka.dm** VariantPayloadDescriptorHolderPtr(eka.types.variant_t* a)
+    internal static unsafe eka.anydescrptr_holder** VariantGetDescriptorHolderPtr(eka.types.variant_t* v)
     {
-        return (eka.dm**)((nint)a + 8);
+        return (eka.anydescrptr_holder**)((nint)v + 8);
+    }
+
+    internal static unsafe eka.anydescrptr_holder** VariantPayloadDescriptorHolderPtr(eka.types.variant_t* a)
+    {
+        return (eka.anydescrptr_holder**)((nint)a + 8);
     }
 
     /// <summary>
@@ -1123,29 +1123,29 @@ internal partial class Module1
         {
         case 13u:
         {
-            ReleaseVariantObject((eka.zz*)((nint)value + 8));
+            ReleaseVariantObject((eka.variant_object_ref*)((nint)value + 8));
             break;
         }
         case 14u:
         {
-            FreeNarrowStringBlock((eka.types.il*)((nint)value + 8));
+            FreeNarrowStringBlock((eka.types.narrow_string_t*)((nint)value + 8));
             break;
         }
         case 15u:
         {
-            FreeWideStringBlock((eka.types.ds*)((nint)value + 8));
+            FreeWideStringBlock((eka.types.wide_string_t*)((nint)value + 8));
             break;
         }
         case 17u:
         {
-            ReleaseIfSet((eka.dm*)((nint)value + 8));
+            ReleaseIfSet((eka.anydescrptr_holder*)((nint)value + 8));
             break;
         }
         // This tag is far outside the small consecutive range of the others, so it cannot be
         // folded into a dense range check.
         case 4103u:
         {
-            RangeDeallocate((eka.types.hc*)((nint)value + 8));
+            RangeDeallocate((eka.types.vector_uint8_storage*)((nint)value + 8));
             break;
         }
         }
@@ -1180,7 +1180,7 @@ internal partial class Module1
 
     internal static unsafe eka.abi_v1_allocator* AssignAbiAllocator(eka.abi_v1_allocator* a, eka.abi_v1_allocator* A_0)
     {
-        CopyAssignAllocator((eka.dr*)a, (eka.dr*)A_0);
+        CopyAssignAllocator((eka.objptr_IAllocator*)a, (eka.objptr_IAllocator*)A_0);
         return a;
     }
 
@@ -1189,9 +1189,9 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe eka.types.rr* iuc(eka.types.rq* a)
+    internal static unsafe eka.types.vector_uint32_pointers* iuc(eka.types.vector_uint32* a)
     {
-        return (eka.types.rr*)a;
+        return (eka.types.vector_uint32_pointers*)a;
     }
 
     internal static unsafe void fne(uint* A_0, uint* A_1)
@@ -1209,18 +1209,18 @@ internal partial class Module1
     /// <summary>
     /// Clears the element range in the same way as BufferClear. The uint contents are left in place.
     /// </summary>
-    internal static unsafe void ClearParams(eka.types.rq* a)
+    internal static unsafe void ClearParams(eka.types.vector_uint32* a)
     {
         *(int*)((nint)a + 4) = *(int*)a;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool HasParamsStorage(eka.types.rs* a)
+    internal static unsafe bool HasParamsStorage(eka.types.vector_uint32_storage* a)
     {
         return (byte)((0 != *(int*)a) ? 1 : 0) != 0;
     }
 
-    internal static unsafe uint GetParamsCapacity(eka.types.rr* a)
+    internal static unsafe uint GetParamsCapacity(eka.types.vector_uint32_pointers* a)
     {
         // The capacity is counted in uint elements, so the byte span is shifted right by 2. For
         // example, a 40-byte span gives 10. The subtraction is done as int, so a span of 2 GiB or
@@ -1228,7 +1228,7 @@ internal partial class Module1
         return (uint)(*(int*)((nint)a + 8) - *(int*)a >> 2);
     }
 
-    internal static unsafe void DeallocateParams(eka.types.rs* a)
+    internal static unsafe void DeallocateParams(eka.types.vector_uint32_storage* a)
     {
         uint num = (uint)(*(int*)a);
         if ((byte)((num != 0) ? 1 : 0) != 0)
@@ -1243,10 +1243,10 @@ internal partial class Module1
     /// Copies or moves the allocator into the field at offset 12, which is the same field that DeallocateParams
     /// later uses to free the storage.
     /// </summary>
-    internal static unsafe eka.types.rt* InitializeParamsAllocatorHolder(eka.types.rt* b, eka.abi_v1_allocator* a)
+    internal static unsafe eka.types.vector_uint32_allocator_base* InitializeParamsAllocatorHolder(eka.types.vector_uint32_allocator_base* b, eka.abi_v1_allocator* a)
     {
         eka.abi_v1_allocator* a2 = (eka.abi_v1_allocator*)((nint)b + 12);
-        CopyConstructAllocator((eka.dr*)a2, (eka.dr*)a);
+        CopyConstructAllocator((eka.objptr_IAllocator*)a2, (eka.objptr_IAllocator*)a);
         return b;
     }
 
@@ -1255,7 +1255,7 @@ internal partial class Module1
     /// storage 0x2000, size 3 and capacity 8 give an end of 0x200C and a capacity-end of 0x2020.
     /// The caller must ensure size ≤ capacity. That is not checked here.
     /// </summary>
-    internal static unsafe void AssignParamsStorage(eka.types.rr* a, uint* storage, uint size, uint capacity)
+    internal static unsafe void AssignParamsStorage(eka.types.vector_uint32_pointers* a, uint* storage, uint size, uint capacity)
     {
         *(int*)a = (int)storage;
         *(int*)((nint)a + 4) = (int)((int)size * 4 + (nint)storage);
@@ -1266,7 +1266,7 @@ internal partial class Module1
     /// Sets the range empty (end equals begin) with room for n elements. Pass n = 0 to get a
     /// zero-capacity view.
     /// </summary>
-    internal static unsafe void InitializeParamsStorage(eka.types.rr* a, uint* storage, uint n)
+    internal static unsafe void InitializeParamsStorage(eka.types.vector_uint32_pointers* a, uint* storage, uint n)
     {
         *(int*)a = (int)storage;
         *(int*)((nint)a + 4) = (int)storage;
@@ -1277,14 +1277,14 @@ internal partial class Module1
     /// Zeroes all three pointers without freeing anything. Call DeallocateParams first if storage is held, or it
     /// leaks.
     /// </summary>
-    internal static unsafe void InitializeEmptyParams(eka.types.rs* a)
+    internal static unsafe void InitializeEmptyParams(eka.types.vector_uint32_storage* a)
     {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
         *(int*)((nint)a + 8) = 0;
     }
 
-    internal static unsafe void fns(eka.types.rq* a)
+    internal static unsafe void fns(eka.types.vector_uint32* a)
     {
     }
 
@@ -1471,15 +1471,15 @@ internal partial class Module1
     /// The handle starts as zero, so DestroyModuleHandle's release call receives a zeroed value if nothing was ever
     /// assigned.
     /// </summary>
-    internal static unsafe eka.windows.aeo* InitModuleHandle(eka.windows.aeo* a)
+    internal static unsafe eka.windows.module_handle* InitModuleHandle(eka.windows.module_handle* a)
     {
         *(int*)a = 0;
         return a;
     }
 
-    internal static unsafe void DestroyModuleHandle(eka.windows.aeo* a)
+    internal static unsafe void DestroyModuleHandle(eka.windows.module_handle* a)
     {
-        ReleaseInstanceHandle((eka.detail.afj*)a);
+        ReleaseInstanceHandle((eka.detail.instance_handle*)a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1493,13 +1493,13 @@ internal partial class Module1
     /// <summary>
     /// This is a thin forwarder to DescribeOperatingSystem. Its result code is passed through unchanged.
     /// </summary>
-    internal static unsafe int QueryOperatingSystemInfo(eka.types.ds* vendor, eka.types.ds* name, eka.types.ds* version,
-        eka.types.ds* edition, eka.types.ds* platform, eka.types.ds* servicePack)
+    internal static unsafe int QueryOperatingSystemInfo(eka.types.wide_string_t* vendor, eka.types.wide_string_t* name, eka.types.wide_string_t* version,
+        eka.types.wide_string_t* edition, eka.types.wide_string_t* platform, eka.types.wide_string_t* servicePack)
     {
         return DescribeOperatingSystem(vendor, name, version, edition, platform, servicePack);
     }
 
-    internal static unsafe ScanContextImpl* ScanContextPtrGet(eka.aes* a)
+    internal static unsafe ScanContextImpl* ScanContextPtrGet(eka.objptr_ScanContextImpl* a)
     {
         // The first 4-byte field holds the context pointer. The value is returned as is and may be
         // null.

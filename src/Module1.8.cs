@@ -1,6 +1,6 @@
 internal partial class Module1
 {
-    internal static unsafe bool StringEquals(eka.types.ds* str, g.fa* literal)
+    internal static unsafe bool StringEquals(eka.types.wide_string_t* str, g.fa* literal)
     {
         bool _Result;
         // Equality means CompareWideString returned zero. Any non-zero result, of either sign, counts as not
@@ -9,7 +9,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe bool StringEquals(eka.types.ds* str, g.aao* literal)
+    internal static unsafe bool StringEquals(eka.types.wide_string_t* str, g.aao* literal)
     {
         bool _Result;
         // Same test as the other overload. Only the literal's pointer type differs.
@@ -137,16 +137,16 @@ internal partial class Module1
     {
         bool _Result;
         _Result = true;
-        AssignNarrowString((eka.types.il*)to, (eka.types.il*)from);
+        AssignNarrowString((eka.types.narrow_string_t*)to, (eka.types.narrow_string_t*)from);
         // The second part of the header lives 32 bytes in. It is copied separately from the first
         // part, which AssignNarrowString handles.
-        eka.types.il* source = (eka.types.il*)((byte*)from + 32);
-        eka.types.il* target = (eka.types.il*)((byte*)to + 32);
+        eka.types.narrow_string_t* source = (eka.types.narrow_string_t*)((byte*)from + 32);
+        eka.types.narrow_string_t* target = (eka.types.narrow_string_t*)((byte*)to + 32);
         // Copying a list onto itself is skipped. The addresses are equal only when from and to are
         // the same header.
         if (target != source)
         {
-            AssignFrom((eka.types.il*)target, (eka.types.il*)source);
+            AssignFrom((eka.types.narrow_string_t*)target, (eka.types.narrow_string_t*)source);
         }
         return _Result;
     }
@@ -196,60 +196,60 @@ internal partial class Module1
     {
         ksn_threat_stat.CommonHeader* _Result;
         _Result = target;
-        AssignNarrowString((eka.types.il*)target, (eka.types.il*)source);
+        AssignNarrowString((eka.types.narrow_string_t*)target, (eka.types.narrow_string_t*)source);
         // As in Clone, the part at offset 32 is copied separately, and self-assignment is skipped
         // by comparing the two addresses.
-        eka.types.il* sourceList = (eka.types.il*)((byte*)source + 32);
-        eka.types.il* targetList = (eka.types.il*)((byte*)target + 32);
+        eka.types.narrow_string_t* sourceList = (eka.types.narrow_string_t*)((byte*)source + 32);
+        eka.types.narrow_string_t* targetList = (eka.types.narrow_string_t*)((byte*)target + 32);
         if (targetList != sourceList)
         {
-            AssignFrom((eka.types.il*)targetList, (eka.types.il*)sourceList);
+            AssignFrom((eka.types.narrow_string_t*)targetList, (eka.types.narrow_string_t*)sourceList);
         }
         return _Result;
     }
 
-    internal static unsafe eka.vector_detail.afu* InitElementHolder(eka.vector_detail.afu* holder, uint* element)
+    internal static unsafe eka.vector_detail.uint_element_ref* InitElementHolder(eka.vector_detail.uint_element_ref* holder, uint* element)
     {
-        eka.vector_detail.afu* _Result;
+        eka.vector_detail.uint_element_ref* _Result;
         *(uint**)holder = element;
         _Result = holder;
         return _Result;
     }
 
-    internal static unsafe void SetInstanceHandle(eka.detail.afj* holder, HINSTANCE__* handle)
+    internal static unsafe void SetInstanceHandle(eka.detail.instance_handle* holder, HINSTANCE__* handle)
     {
         *(HINSTANCE__**)holder = handle;
     }
 
-    internal static unsafe HINSTANCE__* GetInstanceHandle(eka.detail.afj* holder)
+    internal static unsafe HINSTANCE__* GetInstanceHandle(eka.detail.instance_handle* holder)
     {
         HINSTANCE__* _Result;
         _Result = *(HINSTANCE__**)holder;
         return _Result;
     }
 
-    internal static unsafe eka.hash.md5_t* AsMd5(eka.kp* value)
+    internal static unsafe eka.hash.md5_t* AsMd5(eka.md5_holder* value)
     {
         eka.hash.md5_t* _Result;
         _Result = (eka.hash.md5_t*)value;
         return _Result;
     }
 
-    internal static unsafe eka.hash.md5_t* AsMd5(eka.afw* value)
+    internal static unsafe eka.hash.md5_t* AsMd5(eka.md5_buffer* value)
     {
         eka.hash.md5_t* _Result;
         _Result = (eka.hash.md5_t*)value;
         return _Result;
     }
 
-    internal static unsafe void* AsVoidPointer(eka.afw* value)
+    internal static unsafe void* AsVoidPointer(eka.md5_buffer* value)
     {
         void* _Result;
         _Result = (void*)value;
         return _Result;
     }
 
-    internal static unsafe uint FormatUnsignedInt(eka.types.ds* os, eka.stream.format_options_t* options, uint value)
+    internal static unsafe uint FormatUnsignedInt(eka.types.wide_string_t* os, eka.stream.format_options_t* options, uint value)
     {
         uint _Result;
         // The width field sits 4 bytes into the options. It is passed on as unsigned, so a
@@ -259,7 +259,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe uint FormatUnsignedLong(eka.types.ds* os, eka.stream.format_options_t* options, uint value)
+    internal static unsafe uint FormatUnsignedLong(eka.types.wide_string_t* os, eka.stream.format_options_t* options, uint value)
     {
         uint _Result;
         // Same width read as in FormatUnsignedInt. The value is the same 32-bit uint, so the
@@ -269,21 +269,21 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe uint FormatChar(eka.types.ds* os, eka.stream.format_options_t* options, sbyte value)
+    internal static unsafe uint FormatChar(eka.types.wide_string_t* os, eka.stream.format_options_t* options, sbyte value)
     {
         uint _Result;
         _Result = AppendFill(os, 1u, (char)value);
         return _Result;
     }
 
-    internal static unsafe int CompareString(eka.types.ds* str, g.fa* literal)
+    internal static unsafe int CompareString(eka.types.wide_string_t* str, g.fa* literal)
     {
         int _Result;
         _Result = CompareWideString(str, (char*)literal);
         return _Result;
     }
 
-    internal static unsafe int CompareString(eka.types.ds* str, g.aao* literal)
+    internal static unsafe int CompareString(eka.types.wide_string_t* str, g.aao* literal)
     {
         int _Result;
         _Result = CompareWideString(str, (char*)literal);
@@ -313,13 +313,13 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe eka.stream.pu* Print(eka.stream.pu* os, eka.cz* arg)
+    internal static unsafe eka.stream.wide_format_stream* Print(eka.stream.wide_format_stream* os, eka.wide_string_ref* arg)
     {
-        eka.stream.pu* _Result;
+        eka.stream.wide_format_stream* _Result;
         _Result = os;
         // The stream writer is the pointer at offset 0 of os, and its format options start 4 bytes
         // in. os is returned unchanged so that calls can be chained.
-        WriteWideStringRefFormatted(*(eka.types.ds**)os, (eka.stream.format_options_t*)((byte*)os + 4), arg);
+        WriteWideStringRefFormatted(*(eka.types.wide_string_t**)os, (eka.stream.format_options_t*)((byte*)os + 4), arg);
         return _Result;
     }
 
@@ -486,7 +486,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe eka.IMetaInfoProvider* GetMetaInfoProvider(eka.agk* holder)
+    internal static unsafe eka.IMetaInfoProvider* GetMetaInfoProvider(eka.objptr_IMetaInfoProvider* holder)
     {
         eka.IMetaInfoProvider* _Result;
         // Reads the provider pointer at offset 0 of the holder, with no null check.
@@ -494,7 +494,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe bool HasCapacity(eka.types.rq* buffer, uint count)
+    internal static unsafe bool HasCapacity(eka.types.vector_uint32* buffer, uint count)
     {
         bool _Result;
         // Counts above this bound are rejected before the shift below, because count << 2 would
@@ -514,14 +514,14 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe eka.IMetaInfoProvider* AccessMetaInfoProvider(eka.agk* holder)
+    internal static unsafe eka.IMetaInfoProvider* AccessMetaInfoProvider(eka.objptr_IMetaInfoProvider* holder)
     {
         eka.IMetaInfoProvider* _Result;
         _Result = *(eka.IMetaInfoProvider**)holder;
         return _Result;
     }
 
-    internal static unsafe uint GetMaxElementCount(eka.types.rq* buffer)
+    internal static unsafe uint GetMaxElementCount(eka.types.vector_uint32* buffer)
     {
         uint _Result;
         // This matches the limit in HasCapacity, which keeps count << 2 within 32 bits.
@@ -529,21 +529,21 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int CompareString(eka.co tag, eka.types.ds* str, g.fa* literal)
+    internal static unsafe int CompareString(eka.string_compare_tag tag, eka.types.wide_string_t* str, g.fa* literal)
     {
         int _Result;
         _Result = CompareWideString(str, (char*)literal);
         return _Result;
     }
 
-    internal static unsafe int CompareString(eka.co tag, eka.types.ds* str, g.aao* literal)
+    internal static unsafe int CompareString(eka.string_compare_tag tag, eka.types.wide_string_t* str, g.aao* literal)
     {
         int _Result;
         _Result = CompareWideString(str, (char*)literal);
         return _Result;
     }
 
-    internal static unsafe uint FormatUnsignedValue(eka.types.ds* os, eka.stream.format_options_t* options, uint value)
+    internal static unsafe uint FormatUnsignedValue(eka.types.wide_string_t* os, eka.stream.format_options_t* options, uint value)
     {
         uint _Result;
         // Same width read and call as in the other unsigned formatters.
@@ -552,7 +552,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe uint FormatCharValue(eka.types.ds* os, eka.stream.format_options_t* options, sbyte value)
+    internal static unsafe uint FormatCharValue(eka.types.wide_string_t* os, eka.stream.format_options_t* options, sbyte value)
     {
         uint _Result;
         _Result = AppendFill(os, 1u, (char)value);
@@ -573,42 +573,42 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe eka.gy* InitSerObject(eka.gy* holder, ksn_threat_stat.KsnRevokedDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
+    internal static unsafe eka.descrptr_KsnDetectInfo* InitSerObject(eka.descrptr_KsnDetectInfo* holder, ksn_threat_stat.KsnRevokedDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
     {
-        eka.gy* _Result;
+        eka.descrptr_KsnDetectInfo* _Result;
         *(void**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
-        AttachAllocator((eka.dr*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
+        AttachAllocator((eka.objptr_IAllocator*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
         _Result = holder;
         return _Result;
     }
 
-    internal static unsafe eka.gy* InitSerObject(eka.gy* holder, ksn_threat_stat.KsnOasDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
+    internal static unsafe eka.descrptr_KsnDetectInfo* InitSerObject(eka.descrptr_KsnDetectInfo* holder, ksn_threat_stat.KsnOasDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
     {
-        eka.gy* _Result;
+        eka.descrptr_KsnDetectInfo* _Result;
         *(void**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
-        AttachAllocator((eka.dr*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
+        AttachAllocator((eka.objptr_IAllocator*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
         _Result = holder;
         return _Result;
     }
 
-    internal static unsafe eka.gy* InitSerObject(eka.gy* holder, ksn_threat_stat.KsnOdsDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
+    internal static unsafe eka.descrptr_KsnDetectInfo* InitSerObject(eka.descrptr_KsnDetectInfo* holder, ksn_threat_stat.KsnOdsDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
     {
-        eka.gy* _Result;
+        eka.descrptr_KsnDetectInfo* _Result;
         *(void**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
-        AttachAllocator((eka.dr*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
+        AttachAllocator((eka.objptr_IAllocator*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
         _Result = holder;
         return _Result;
     }
 
-    internal static unsafe eka.gy* InitSerObject(eka.gy* holder, ksn_threat_stat.KsnMavDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
+    internal static unsafe eka.descrptr_KsnDetectInfo* InitSerObject(eka.descrptr_KsnDetectInfo* holder, ksn_threat_stat.KsnMavDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
     {
-        eka.gy* _Result;
+        eka.descrptr_KsnDetectInfo* _Result;
         *(void**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
-        AttachAllocator((eka.dr*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
+        AttachAllocator((eka.objptr_IAllocator*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
         _Result = holder;
         return _Result;
     }
@@ -627,25 +627,25 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe void InitEmptyRange(eka.ahc* range)
+    internal static unsafe void InitEmptyRange(eka.uint_range* range)
     {
         *(int*)range = 0;
     }
 
-    internal static unsafe void DestroyRangeHolder(eka.ahc* range)
+    internal static unsafe void DestroyRangeHolder(eka.uint_range* range)
     {
     }
 
-    internal static unsafe eka.ahc* InitRange(eka.ahc* range, uint* begin, uint* end)
+    internal static unsafe eka.uint_range* InitRange(eka.uint_range* range, uint* begin, uint* end)
     {
-        eka.ahc* _Result;
+        eka.uint_range* _Result;
         *(uint**)range = begin;
         *(uint**)((byte*)range + 4) = end;
         _Result = range;
         return _Result;
     }
 
-    internal static unsafe bool HasBuffer(eka.ahd* buffer)
+    internal static unsafe bool HasBuffer(eka.uint_temp_buffer* buffer)
     {
         bool _Result;
         // A buffer counts as present when its begin pointer, at offset 0, is non-null.
@@ -653,7 +653,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe void FreeBuffer(eka.ahd* buffer)
+    internal static unsafe void FreeBuffer(eka.uint_temp_buffer* buffer)
     {
         uint* begin = *(uint**)buffer;
         // A holder whose begin is null owns nothing, so the allocator is never called for it.
@@ -668,9 +668,9 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe eka.ahd* AllocateBuffer(eka.ahd* buffer, eka.abi_v1_allocator* allocator, uint count)
+    internal static unsafe eka.uint_temp_buffer* AllocateBuffer(eka.uint_temp_buffer* buffer, eka.abi_v1_allocator* allocator, uint count)
     {
-        eka.ahd* _Result;
+        eka.uint_temp_buffer* _Result;
         // The layout written here is begin at offset 0, end at offset 4 and allocator at offset 8.
         // FreeBuffer and HasBuffer read those same offsets, so they must change together.
         uint* begin = AbiAllocateUInts(allocator, count);
@@ -828,14 +828,14 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int CompareString(eka.types.ds* str, char* other)
+    internal static unsafe int CompareString(eka.types.wide_string_t* str, char* other)
     {
         int _Result;
         _Result = CompareWideString(str, other);
         return _Result;
     }
 
-    internal static unsafe uint GetLength(eka.cz* array)
+    internal static unsafe uint GetLength(eka.wide_string_ref* array)
     {
         uint _Result;
         // The length is at offset 4 and the data is at offset 0, as written by InitFromString.
@@ -843,14 +843,14 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe char* GetData(eka.cz* array)
+    internal static unsafe char* GetData(eka.wide_string_ref* array)
     {
         char* _Result;
         _Result = *(char**)array;
         return _Result;
     }
 
-    internal static unsafe int GetDimensionCount(eka.ahr* helper, uint* size)
+    internal static unsafe int GetDimensionCount(eka.fixed_byte_array16_helper* helper, uint* size)
     {
         int _Result;
         // size must be non-null. On success, one dimension is always reported.
@@ -866,7 +866,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int GetElementDescriptor(eka.ahr* helper, eka.SerObjDescriptor** descr)
+    internal static unsafe int GetElementDescriptor(eka.fixed_byte_array16_helper* helper, eka.SerObjDescriptor** descr)
     {
         int _Result;
         // The result of GetElementDescriptorFor16 is passed through unchanged, and the helper itself is not read.
@@ -874,7 +874,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int GetItem(eka.ahr* helper, void* vecPtr, uint idx, void** item)
+    internal static unsafe int GetItem(eka.fixed_byte_array16_helper* helper, void* vecPtr, uint idx, void** item)
     {
         int _Result;
         if (vecPtr == null)
@@ -897,7 +897,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int GetSize(eka.ahr* helper, void* vecPtr, uint* size)
+    internal static unsafe int GetSize(eka.fixed_byte_array16_helper* helper, void* vecPtr, uint* size)
     {
         int _Result;
         // vecPtr is checked only for null. It is never read, because the size is fixed at 16.
@@ -917,7 +917,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int Resize(eka.ahr* helper, void* vecPtr, uint size)
+    internal static unsafe int Resize(eka.fixed_byte_array16_helper* helper, void* vecPtr, uint size)
     {
         int _Result;
         if (vecPtr == null)
@@ -937,7 +937,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int GetDimensionCount(eka.ahs* helper, uint* size)
+    internal static unsafe int GetDimensionCount(eka.fixed_byte_array32_helper* helper, uint* size)
     {
         int _Result;
         if (size == null)
@@ -952,14 +952,14 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int GetElementDescriptor(eka.ahs* helper, eka.SerObjDescriptor** descr)
+    internal static unsafe int GetElementDescriptor(eka.fixed_byte_array32_helper* helper, eka.SerObjDescriptor** descr)
     {
         int _Result;
         _Result = GetElementDescriptorFor32(descr);
         return _Result;
     }
 
-    internal static unsafe int GetItem(eka.ahs* helper, void* vecPtr, uint idx, void** item)
+    internal static unsafe int GetItem(eka.fixed_byte_array32_helper* helper, void* vecPtr, uint idx, void** item)
     {
         int _Result;
         if (vecPtr == null)
@@ -982,7 +982,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int GetSize(eka.ahs* helper, void* vecPtr, uint* size)
+    internal static unsafe int GetSize(eka.fixed_byte_array32_helper* helper, void* vecPtr, uint* size)
     {
         int _Result;
         if (vecPtr == null)
@@ -1001,7 +1001,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int Resize(eka.ahs* helper, void* vecPtr, uint size)
+    internal static unsafe int Resize(eka.fixed_byte_array32_helper* helper, void* vecPtr, uint size)
     {
         int _Result;
         if (vecPtr == null)
@@ -1019,7 +1019,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int GetDimensionCount(eka.aht* helper, uint* size)
+    internal static unsafe int GetDimensionCount(eka.fixed_byte_array8_helper* helper, uint* size)
     {
         int _Result;
         if (size == null)
@@ -1034,14 +1034,14 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int GetElementDescriptor(eka.aht* helper, eka.SerObjDescriptor** descr)
+    internal static unsafe int GetElementDescriptor(eka.fixed_byte_array8_helper* helper, eka.SerObjDescriptor** descr)
     {
         int _Result;
         _Result = GetElementDescriptorFor8(descr);
         return _Result;
     }
 
-    internal static unsafe int GetItem(eka.aht* helper, void* vecPtr, uint idx, void** item)
+    internal static unsafe int GetItem(eka.fixed_byte_array8_helper* helper, void* vecPtr, uint idx, void** item)
     {
         int _Result;
         if (vecPtr == null)
@@ -1064,7 +1064,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int GetSize(eka.aht* helper, void* vecPtr, uint* size)
+    internal static unsafe int GetSize(eka.fixed_byte_array8_helper* helper, void* vecPtr, uint* size)
     {
         int _Result;
         if (vecPtr == null)
@@ -1083,7 +1083,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe int Resize(eka.aht* helper, void* vecPtr, uint size)
+    internal static unsafe int Resize(eka.fixed_byte_array8_helper* helper, void* vecPtr, uint size)
     {
         int _Result;
         if (vecPtr == null)
@@ -1284,9 +1284,9 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe eka.cz* InitFromString(eka.cz* array, char* data)
+    internal static unsafe eka.wide_string_ref* InitFromString(eka.wide_string_ref* array, char* data)
     {
-        eka.cz* _Result;
+        eka.wide_string_ref* _Result;
         // The length is taken once, here. Later changes to the text at data are not reflected in
         // the stored length, and the text itself is not copied.
         uint length = WideStringLength(data);
@@ -1311,7 +1311,7 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe Enterprise.AmPDK.Interop.ScanContextImpl* PassObject(std.bq tag, Enterprise.AmPDK.Interop.ScanContextImpl* @object, eka.mpl_v2.aej traits)
+    internal static unsafe Enterprise.AmPDK.Interop.ScanContextImpl* PassObject(std.bq tag, Enterprise.AmPDK.Interop.ScanContextImpl* @object, eka.mpl_v2.tag_ScanContextImpl traits)
     {
         Enterprise.AmPDK.Interop.ScanContextImpl* _Result;
         _Result = @object;
@@ -1517,15 +1517,15 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe eka.ais* InitStatSenderPtr(eka.ais* holder)
+    internal static unsafe eka.objptr_IKsnStatSenderEx* InitStatSenderPtr(eka.objptr_IKsnStatSenderEx* holder)
     {
-        eka.ais* _Result;
+        eka.objptr_IKsnStatSenderEx* _Result;
         *(int*)holder = 0;
         _Result = holder;
         return _Result;
     }
 
-    internal static unsafe ksn.IKsnStatSenderEx** GetStatSenderAddress(eka.ais* holder)
+    internal static unsafe ksn.IKsnStatSenderEx** GetStatSenderAddress(eka.objptr_IKsnStatSenderEx* holder)
     {
         ksn.IKsnStatSenderEx** _Result;
         // Returns the address of the slot itself, so callers can store into it.
@@ -1533,22 +1533,22 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe eka.ait* InitInfoUpdaterPtr(eka.ait* holder)
+    internal static unsafe eka.objptr_IKsnSendInfoUpdater* InitInfoUpdaterPtr(eka.objptr_IKsnSendInfoUpdater* holder)
     {
-        eka.ait* _Result;
+        eka.objptr_IKsnSendInfoUpdater* _Result;
         *(int*)holder = 0;
         _Result = holder;
         return _Result;
     }
 
-    internal static unsafe ksn.IKsnSendInfoUpdater** GetInfoUpdaterAddress(eka.ait* holder)
+    internal static unsafe ksn.IKsnSendInfoUpdater** GetInfoUpdaterAddress(eka.objptr_IKsnSendInfoUpdater* holder)
     {
         ksn.IKsnSendInfoUpdater** _Result;
         _Result = (ksn.IKsnSendInfoUpdater**)holder;
         return _Result;
     }
 
-    internal static unsafe ksn.IKsnStatSenderEx* GetStatSender(eka.ais* holder)
+    internal static unsafe ksn.IKsnStatSenderEx* GetStatSender(eka.objptr_IKsnStatSenderEx* holder)
     {
         ksn.IKsnStatSenderEx* _Result;
         // Reads the stored pointer as it is. After InitStatSenderPtr alone, this is null.
@@ -1556,14 +1556,14 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe ksn.IKsnStatSenderEx* AccessStatSender(eka.ais* holder)
+    internal static unsafe ksn.IKsnStatSenderEx* AccessStatSender(eka.objptr_IKsnStatSenderEx* holder)
     {
         ksn.IKsnStatSenderEx* _Result;
         _Result = *(ksn.IKsnStatSenderEx**)holder;
         return _Result;
     }
 
-    internal static unsafe ksn.IKsnStatSenderEx* DereferenceStatSender(eka.ais* holder)
+    internal static unsafe ksn.IKsnStatSenderEx* DereferenceStatSender(eka.objptr_IKsnStatSenderEx* holder)
     {
         ksn.IKsnStatSenderEx* _Result;
         _Result = *(ksn.IKsnStatSenderEx**)holder;

@@ -7,31 +7,31 @@ using Enterprise.Eka.Interfaces;
 using Enterprise.Common.Interop;
 
 internal unsafe partial class Module1 {
-internal static eka.aiu*  ObjPtrInit ( eka.aiu* self ) { *((int*)(self)) = 0;
+internal static eka.objptr_IKsnStatSender*  ObjPtrInit ( eka.objptr_IKsnStatSender* self ) { *((int*)(self)) = 0;
 return(self); }
-internal static ksn.IKsnStatSender**  ObjPtrAddress ( eka.aiu* self ) { return (ksn.IKsnStatSender**)(self); }
-internal static ksn.IKsnStatSender*  gke ( eka.aiu* self ) { return (ksn.IKsnStatSender*)(*((int*)(self))); }
-internal static ksn.IKsnStatSender*  gkf ( eka.aiu* self ) { return (ksn.IKsnStatSender*)(*((int*)(self))); }
+internal static ksn.IKsnStatSender**  ObjPtrAddress ( eka.objptr_IKsnStatSender* self ) { return (ksn.IKsnStatSender**)(self); }
+internal static ksn.IKsnStatSender*  gke ( eka.objptr_IKsnStatSender* self ) { return (ksn.IKsnStatSender*)(*((int*)(self))); }
+internal static ksn.IKsnStatSender*  gkf ( eka.objptr_IKsnStatSender* self ) { return (ksn.IKsnStatSender*)(*((int*)(self))); }
 	[global::System.Runtime.CompilerServices.SpecialName]
-	internal static eka.gy*  CopySerObject (
-	eka.gy* self, eka.gy* other)
+	internal static eka.descrptr_KsnDetectInfo*  CopySerObject (
+	eka.descrptr_KsnDetectInfo* self, eka.descrptr_KsnDetectInfo* other)
 	{ int value;
 	value = *((int*)(other));
 	*((int*)(self)) = value;
 	value = *(((int*)(other)) + 1);
 	*(((int*)(self)) + 1) = value;
-	CopyConstructAllocator((eka.dr*)((byte*)(self) + 8), (eka.dr*)((byte*)(other) + 8));
+	CopyConstructAllocator((eka.objptr_IAllocator*)((byte*)(self) + 8), (eka.objptr_IAllocator*)((byte*)(other) + 8));
 	return(self); }
-internal static ksn.IKsnSendInfoUpdater*  gkg ( eka.ait* self ) { return (ksn.IKsnSendInfoUpdater*)(*((int*)(self))); }
-internal static ksn.IKsnSendInfoUpdater*  gkh ( eka.ait* self ) { return (ksn.IKsnSendInfoUpdater*)(*((int*)(self))); }
-internal static eka.IMetaInfoProvider**  ObjPtrAddress ( eka.agk* self ) { return (eka.IMetaInfoProvider**)(self); }
-internal static eka.agk*  ObjPtrInit ( eka.agk* self ) { *((int*)(self)) = 0;
+internal static ksn.IKsnSendInfoUpdater*  gkg ( eka.objptr_IKsnSendInfoUpdater* self ) { return (ksn.IKsnSendInfoUpdater*)(*((int*)(self))); }
+internal static ksn.IKsnSendInfoUpdater*  gkh ( eka.objptr_IKsnSendInfoUpdater* self ) { return (ksn.IKsnSendInfoUpdater*)(*((int*)(self))); }
+internal static eka.IMetaInfoProvider**  ObjPtrAddress ( eka.objptr_IMetaInfoProvider* self ) { return (eka.IMetaInfoProvider**)(self); }
+internal static eka.objptr_IMetaInfoProvider*  ObjPtrInit ( eka.objptr_IMetaInfoProvider* self ) { *((int*)(self)) = 0;
 return(self); }
 /// <summary>
 /// Sets the fields in order. Field 2 first gets 0x0A and is then overwritten with 0x10 before
 /// returning, so only the second value remains.
 /// </summary>
-internal static eka.stream.pt*  InitWithHexRadix ( eka.stream.pt* self, uint value ) { *((int*)(self)) = (int)(value);
+internal static eka.stream.formatted_uint*  InitWithHexRadix ( eka.stream.formatted_uint* self, uint value ) { *((int*)(self)) = (int)(value);
 *(((int*)(self)) + 1) = 0;
 *(((int*)(self)) + 2) = 0x0A;
 *(((int*)(self)) + 3) = -1;
@@ -69,29 +69,29 @@ internal static sbyte*  gku (
 	 { uint n = (uint)(end - begin);
 if (((uint)n) != 0) { memmove(@out, begin, n); }
 return(((int)n) + @out); }
-internal static eka.types.il*  Forward ( eka.types.il* _Arg ) { return (_Arg); }
+internal static eka.types.narrow_string_t*  Forward ( eka.types.narrow_string_t* _Arg ) { return (_Arg); }
 /// <summary>
 /// The self-assignment guard keeps AssignFrom from copying a string onto itself.
 /// </summary>
-internal static eka.types.il*  AssignNarrowString ( eka.types.il* self, eka.types.il* other )
-	{ if ((self) != (other)) { AssignFrom((eka.types.il*)(self), (eka.types.il*)(other)); }
+internal static eka.types.narrow_string_t*  AssignNarrowString ( eka.types.narrow_string_t* self, eka.types.narrow_string_t* other )
+	{ if ((self) != (other)) { AssignFrom((eka.types.narrow_string_t*)(self), (eka.types.narrow_string_t*)(other)); }
 return(self); }
-internal static eka.types.il*  gkz ( eka.types.il* self, eka.types.il* other )
-	{ if ((self) != (other)) { AssignFrom((eka.types.il*)(self), (eka.types.il*)(other)); }
+internal static eka.types.narrow_string_t*  gkz ( eka.types.narrow_string_t* self, eka.types.narrow_string_t* other )
+	{ if ((self) != (other)) { AssignFrom((eka.types.narrow_string_t*)(self), (eka.types.narrow_string_t*)(other)); }
 return(self); }
-internal static eka.ajh*  ObjPtrInit ( eka.ajh* self ) { *((int*)(self)) = 0;
+internal static eka.objptr_IKsnChecker*  ObjPtrInit ( eka.objptr_IKsnChecker* self ) { *((int*)(self)) = 0;
 return(self); }
-internal static ksn.IKsnChecker**  ObjPtrAddress ( eka.ajh* self ) { return (ksn.IKsnChecker**)(self); }
-internal static ksn.IKsnChecker*  glf ( eka.ajh* self ) { return (ksn.IKsnChecker*)(*((int*)(self))); }
-internal static ksn.IKsnChecker*  glg ( eka.ajh* self ) { return (ksn.IKsnChecker*)(*((int*)(self))); }
+internal static ksn.IKsnChecker**  ObjPtrAddress ( eka.objptr_IKsnChecker* self ) { return (ksn.IKsnChecker**)(self); }
+internal static ksn.IKsnChecker*  glf ( eka.objptr_IKsnChecker* self ) { return (ksn.IKsnChecker*)(*((int*)(self))); }
+internal static ksn.IKsnChecker*  glg ( eka.objptr_IKsnChecker* self ) { return (ksn.IKsnChecker*)(*((int*)(self))); }
 internal static eka.IAllocator*  glk (
-	eka.dr* self)
+	eka.objptr_IAllocator* self)
 	 { return (eka.IAllocator*)(*((int*)(self))); }
 /// <summary>
 /// Growing calls InsertNarrowStringZeros to extend the string by the difference in length. Shrinking or an equal size
 /// rewrites the stored size and the terminator at the new end, leaving the buffer in place.
 /// </summary>
-internal static void SetNarrowStringSize ( eka.types.il* self, uint new_size ) { uint n = (uint)(*(((int*)(self)) + 1));
+internal static void SetNarrowStringSize ( eka.types.narrow_string_t* self, uint new_size ) { uint n = (uint)(*(((int*)(self)) + 1));
 if ((new_size) > (n)) { InsertNarrowStringZeros(self, 0, (uint)((new_size) - (n)), 0U, n); }
 else { *(((int*)(self)) + 1) = (int)(new_size);
 *(*((sbyte**)(self)) + new_size) = 0; } }
@@ -99,8 +99,8 @@ else { *(((int*)(self)) + 1) = (int)(new_size);
 /// The allocator lives at offset 12. A null string yields a null allocator instead of the address
 /// 12.
 /// </summary>
-internal static eka.abi_v1_allocator*  glo ( eka.types.il* self ) { return (eka.abi_v1_allocator*)(self != null ? ((byte*)(self) + 12) : null); }
-internal static eka.types.rv*  DeleterInit ( eka.types.rv* self ) { *((eka.ry**)(self)) = null;
+internal static eka.abi_v1_allocator*  glo ( eka.types.narrow_string_t* self ) { return (eka.abi_v1_allocator*)(self != null ? ((byte*)(self) + 12) : null); }
+internal static eka.types.narrow_block_deleter*  DeleterInit ( eka.types.narrow_block_deleter* self ) { *((eka.ry**)(self)) = null;
 *(((eka.ry**)(self)) + 1) = null;
 *(((eka.ry**)(self)) + 2) = null;
 return(self); }
@@ -108,7 +108,7 @@ return(self); }
 /// Releases the block only when both the first and second pointers are non-null. The third pointer
 /// is passed along as the end of the range.
 /// </summary>
-internal static void DeleterRun ( eka.types.rv* self ) { uint n = (uint)(*((eka.ry**)(self)));
+internal static void DeleterRun ( eka.types.narrow_block_deleter* self ) { uint n = (uint)(*((eka.ry**)(self)));
 if (((uint)n) != 0) { uint n_1 = (uint)(*(((eka.ry**)(self)) + 1));
 if (n_1 != 0) { ReleaseBlock((eka.abi_v1_allocator*)n_1, (sbyte*)n, (uint)(*(((eka.ry**)(self)) + 2))); } } }
 internal static sbyte*  NarrowCharMove (
@@ -125,7 +125,7 @@ tmp = *_Left;
 /// capacity at 8, allocator at 12 and inline buffer at 16. A pointer equal to its own inline buffer
 /// means the text is stored inline.
 /// </summary>
-internal static void SwapNarrowStrings ( eka.types.il* self, eka.types.il* other ) {
+internal static void SwapNarrowStrings ( eka.types.narrow_string_t* self, eka.types.narrow_string_t* other ) {
 sbyte* begin_target = *((sbyte**)(self));
 uint n = (uint)(*(((int*)(self)) + 1));
 sbyte* buffer_target = (sbyte*)((byte*)(self) + 16);
@@ -134,7 +134,7 @@ uint n_1 = (uint)(*(((int*)(other)) + 1));
 sbyte* buffer_source = (sbyte*)((byte*)(other) + 16);
 // The allocators are swapped first, so each heap block moves together with the allocator that will
 // later free it.
-SwapAllocators((eka.dr*)((byte*)(self) + 12), (eka.dr*)((byte*)(other) + 12));
+SwapAllocators((eka.objptr_IAllocator*)((byte*)(self) + 12), (eka.objptr_IAllocator*)((byte*)(other) + 12));
 uint capacity = (uint)(*(((int*)(self)) + 2));
 *(((int*)(self)) + 2) = *(((int*)(other)) + 2);
 *(((int*)(other)) + 2) = (int)(capacity);
@@ -213,12 +213,12 @@ internal static void IgnoreException (
 	eka.detail.VoidExceptionProcessor* self,
 	std.exception* exception)
 	 { }
-internal static eka.types.ds*  gmc ( eka.types.ds* _Arg ) { return (_Arg); }
-internal static eka.types.ds*  AssignEkaString ( eka.types.ds* self, eka.types.ds* other )
-	{ if ((self) != (other)) { AssignFrom((eka.types.ds*)(self), (eka.types.ds*)(other)); }
+internal static eka.types.wide_string_t*  gmc ( eka.types.wide_string_t* _Arg ) { return (_Arg); }
+internal static eka.types.wide_string_t*  AssignEkaString ( eka.types.wide_string_t* self, eka.types.wide_string_t* other )
+	{ if ((self) != (other)) { AssignFrom((eka.types.wide_string_t*)(self), (eka.types.wide_string_t*)(other)); }
 return(self); }
-internal static eka.types.ds*  ixt ( eka.types.ds* self, eka.types.ds* other )
-	{ if ((self) != (other)) { AssignFrom((eka.types.ds*)(self), (eka.types.ds*)(other)); }
+internal static eka.types.wide_string_t*  ixt ( eka.types.wide_string_t* self, eka.types.wide_string_t* other )
+	{ if ((self) != (other)) { AssignFrom((eka.types.wide_string_t*)(self), (eka.types.wide_string_t*)(other)); }
 return(self); }
 internal static uint*  gmf ( uint* _Left, uint* _Right ) { uint* result;
 if ((*_Right) < (*_Left)) { result = _Right; }
@@ -229,7 +229,7 @@ return(result); }
 /// full fence. Other orders do nothing here.
 /// </summary>
 internal static void atomic_thread_fence ( std.memory_order _Order ) { if ((_Order) != (std.memory_order.memory_order_relaxed)) { if ((_Order) == (std.memory_order.memory_order_seq_cst)) { Interlocked.CompareExchange(ref FenceWord, 0, 0); } } }
-internal static eka.cz*  gmh ( eka.cz* self, char* str, uint len ) { *((char**)(self)) = str;
+internal static eka.wide_string_ref*  gmh ( eka.wide_string_ref* self, char* str, uint len ) { *((char**)(self)) = str;
 *(((uint*)(self)) + 1) = len;
 return(self); }
 /// <summary>
@@ -300,10 +300,10 @@ if (((value) & 4294901760U) != 0U) { result = ConvertHResultToEkaResult((int)(va
 else { result = ((int)(value) | (-2147024896)); }
 break; }
 return(result); }
-internal static char*  GetWideStringRefBegin ( eka.cz* self ) { return *((char**)(self)); }
-internal static char*  BeginOfWideStringRef ( eka.cz* _Cont ) { return *((char**)(_Cont)); }
-internal static char*  GetWideStringRefEnd ( eka.cz* self ) { return *((char**)(self)) + *(((uint*)(self)) + 1); }
-internal static char*  EndOfWideStringRef ( eka.cz* _Cont ) { return *((char**)(_Cont)) + *(((uint*)(_Cont)) + 1); }
+internal static char*  GetWideStringRefBegin ( eka.wide_string_ref* self ) { return *((char**)(self)); }
+internal static char*  BeginOfWideStringRef ( eka.wide_string_ref* _Cont ) { return *((char**)(_Cont)); }
+internal static char*  GetWideStringRefEnd ( eka.wide_string_ref* self ) { return *((char**)(self)) + *(((uint*)(self)) + 1); }
+internal static char*  EndOfWideStringRef ( eka.wide_string_ref* _Cont ) { return *((char**)(_Cont)) + *(((uint*)(_Cont)) + 1); }
 [return: MarshalAs(UnmanagedType.U1)]
 internal static bool  CharEquals ( char c, char d ) { return ((c) == (d)); }
 [return: MarshalAs(UnmanagedType.U1)]
@@ -311,19 +311,19 @@ internal static bool  CharLess ( char c, char d ) { return ((c) < (d)); }
 /// <summary>
 /// A three-way character comparison that returns -1, 0 or 1. The comparer argument is never read.
 /// </summary>
-internal static int  CompareCharsThreeWay ( eka.cz.compare_chars_3way* comparer, char left, char right ) { int result;
+internal static int  CompareCharsThreeWay ( eka.wide_string_ref.compare_chars_3way* comparer, char left, char right ) { int result;
 if ((left) == (right)) { result = 0; }
 else { int isLess = (left) < (right) ? 1 : 0;
 int sign = -1;
 if (isLess == 0) { sign = -sign; }
 result = sign; }
 return(result); }
-internal static eka.cz*  gia ( eka.cz* self, char* data, uint size )
+internal static eka.wide_string_ref*  gia ( eka.wide_string_ref* self, char* data, uint size )
 	{ *((char**)(self)) = data;
 *(((uint*)(self)) + 1) = size;
 return(self); }
-internal static char*  gmv ( eka.types.ds* self ) { return *((char**)(self)); }
-internal static eka.cz*  ToWideStringRef ( eka.types.ds* self, eka.cz* result )
+internal static char*  gmv ( eka.types.wide_string_t* self ) { return *((char**)(self)); }
+internal static eka.wide_string_ref*  ToWideStringRef ( eka.types.wide_string_t* self, eka.wide_string_ref* result )
 	{ *((char**)(result)) = *((char**)(self));
 *(((uint*)(result)) + 1) = *(((uint*)(self)) + 1);
 return(result); }
@@ -341,14 +341,14 @@ tmp = (char)(*((ushort*)(_Left)));
 /// The field offsets and the inline buffer at byte 16 are identical, and the terminators are '\0'
 /// characters.
 /// </summary>
-internal static void SwapEkaStrings ( eka.types.ds* self, eka.types.ds* other ) {
+internal static void SwapEkaStrings ( eka.types.wide_string_t* self, eka.types.wide_string_t* other ) {
 char* begin_target = *((char**)(self));
 uint n = (uint)(*(((int*)(self)) + 1));
 char* buffer_target = (char*)((byte*)(self) + 16);
 char* begin_source = *((char**)(other));
 uint n_1 = (uint)(*(((int*)(other)) + 1));
 char* buffer_source = (char*)((byte*)(other) + 16);
-SwapAllocators((eka.dr*)((byte*)(self) + 12), (eka.dr*)((byte*)(other) + 12));
+SwapAllocators((eka.objptr_IAllocator*)((byte*)(self) + 12), (eka.objptr_IAllocator*)((byte*)(other) + 12));
 uint capacity = (uint)(*(((int*)(self)) + 2));
 *(((int*)(self)) + 2) = *(((int*)(other)) + 2);
 *(((int*)(other)) + 2) = (int)(capacity);
@@ -442,7 +442,7 @@ internal static void DestroyFunction ( std.function_int* self ) { TidyFunction((
 internal static Enterprise.AmPDK.Interop.o.__l2.object_text_closure*  InitClosure (
 	Enterprise.AmPDK.Interop.o.__l2.object_text_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
-	eka.types.ds* text)
+	eka.types.wide_string_t* text)
 	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(text);
@@ -450,7 +450,7 @@ return(self); }
 internal static Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure*  InitClosure (
 	Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
-	eka.types.ds* text)
+	eka.types.wide_string_t* text)
 	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(text);

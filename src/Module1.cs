@@ -12,7 +12,7 @@ partial class Module1
         return _Val;
     }
 
-    internal static unsafe eka.types.ds* Forward(eka.types.ds* stream)
+    internal static unsafe eka.types.wide_string_t* Forward(eka.types.wide_string_t* stream)
     {
         return stream;
     }
@@ -56,7 +56,7 @@ partial class Module1
     /// Appends the half-open range [first, last) to the buffer and keeps it null-terminated; an
     /// empty or reversed range appends nothing.
     /// </summary>
-    internal static unsafe void AppendRange(eka.types.ds* buffer, char* first, char* last, std.forward_iterator_tag tag)
+    internal static unsafe void AppendRange(eka.types.wide_string_t* buffer, char* first, char* last, std.forward_iterator_tag tag)
     {
         int count = (int)(last - first);
         if (count > 0)
@@ -78,13 +78,13 @@ partial class Module1
         }
     }
 
-    internal static unsafe eka.types.ds* Append(eka.types.ds* buffer, char* first, char* last)
+    internal static unsafe eka.types.wide_string_t* Append(eka.types.wide_string_t* buffer, char* first, char* last)
     {
         AppendRange(buffer, first, last, default(std.forward_iterator_tag));
         return buffer;
     }
 
-    internal static unsafe void AppendChars(eka.types.ds* cont, char* str, uint n)
+    internal static unsafe void AppendChars(eka.types.wide_string_t* cont, char* str, uint n)
     {
         AppendRange(cont, str, str + n, default(std.forward_iterator_tag));
     }
@@ -92,13 +92,13 @@ partial class Module1
     /// <summary>
     /// Always reports n as written, since AppendRange returns no status.
     /// </summary>
-    internal static unsafe uint WriteChars(eka.types.ds* stream, char* str, uint n)
+    internal static unsafe uint WriteChars(eka.types.wide_string_t* stream, char* str, uint n)
     {
         AppendRange(stream, str, str + n, default(std.forward_iterator_tag));
         return n;
     }
 
-    internal static unsafe uint WriteChars(eka.types.ds* stream, sbyte* str, uint n)
+    internal static unsafe uint WriteChars(eka.types.wide_string_t* stream, sbyte* str, uint n)
     {
         return AppendWidenedChars(stream, str, n, default(eka.mpl_v2.CharTraitsValue));
     }
@@ -141,7 +141,7 @@ partial class Module1
         return true;
     }
 
-    internal static unsafe uint Capacity(eka.types.ds* buffer)
+    internal static unsafe uint Capacity(eka.types.wide_string_t* buffer)
     {
         return (uint)(*(int*)((byte*)buffer + 8));
     }
@@ -149,7 +149,7 @@ partial class Module1
     /// <summary>
     /// Writes n copies of c and leaves s one past the end; n of zero writes nothing.
     /// </summary>
-    internal static unsafe void FillChars(eka.mpl_v2.bk tag, char* s, uint n, char c)
+    internal static unsafe void FillChars(eka.mpl_v2.wide_traits_tag tag, char* s, uint n, char c)
     {
         while (n != 0u)
         {

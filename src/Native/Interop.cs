@@ -94,8 +94,8 @@ namespace Enterprise.AmPDK.Interop
     }
 
     // The closures the notification handler stores in std::function, each capturing by pointer.
-    namespace o.__l2 { internal unsafe struct object_text_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal eka.types.ds* text; } }
-    namespace ab.__l2 { internal unsafe struct object_renamed_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal eka.types.ds* text; } }
+    namespace o.__l2 { internal unsafe struct object_text_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal eka.types.wide_string_t* text; } }
+    namespace ab.__l2 { internal unsafe struct object_renamed_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal eka.types.wide_string_t* text; } }
     namespace ac.__l2 { internal unsafe struct object_data_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal eka.ry* data; } }
     namespace u.__l2 { internal unsafe struct detected_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal antimalware.facade.server.VerdictInfo* verdictInfo; } }
     namespace y.__l2 { internal unsafe struct suspicious_closure { internal NotificationsHandler* _This; internal antimalware.ObjectInfo* objectInfo; internal antimalware.facade.server.VerdictInfo* verdictInfo; } }

@@ -8,7 +8,7 @@ namespace eka
     /// <summary>
     /// objptr&lt;IAllocator&gt;: the allocator pointer at 0.
     /// </summary>
-    internal unsafe struct dr
+    internal unsafe struct objptr_IAllocator
     {
         internal IAllocator* _allocator;
     }
@@ -23,26 +23,26 @@ namespace eka
     }
 
     // objptr holders: one interface pointer at 0.
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct dg { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct jx { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct jy { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct jz { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct kk { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct lz { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct mf { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct mg { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct mh { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct qc { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct uu { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct lw { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct agk { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct ais { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct ait { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct aiu { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct ajh { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct any { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct anz { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct aes { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IAVBasesInfoProvider { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IDataStorageHandler { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_service_manager_IServiceManager { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IDetectEventsSubscription { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IKsnCheckerEx { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_ITracer { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IStructMetaInfoRegistry { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_facade_IServiceManager { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IServiceRegistry { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IServiceLocator { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IIoRecognizer { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IFormatRecognizer { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IMetaInfoProvider { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IKsnStatSenderEx { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IKsnSendInfoUpdater { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IKsnStatSender { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IKsnChecker { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IAvScannerSettings { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_IMemoryCacheManagerSettings { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct objptr_ScanContextImpl { }
 
     internal unsafe struct ali
     {
@@ -52,7 +52,7 @@ namespace eka
     /// <summary>
     /// Holds the response pointer, or the stored action, at 0.
     /// </summary>
-    internal unsafe struct akz
+    internal unsafe struct meta_action_response_slot
     {
         internal void* ptr;
     }
@@ -61,25 +61,25 @@ namespace eka
     internal struct ry { }
     internal struct SerObjDescriptor { }
     internal struct SerVectorHelper { }
-    internal struct ahr { }
-    internal struct ahs { }
-    internal struct aht { }
+    internal struct fixed_byte_array16_helper { }
+    internal struct fixed_byte_array32_helper { }
+    internal struct fixed_byte_array8_helper { }
 
     /// <summary>
     /// anydescrptr holder: the object at 0, its descriptor at 4 and the allocator that owns the
     /// object at 8.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 12)]
-    internal unsafe struct dm
+    internal unsafe struct anydescrptr_holder
     {
-        [FieldOffset(0)] internal void* last;
-        [FieldOffset(4)] internal SerObjDescriptor* first;
-        [FieldOffset(8)] internal uint offset;
+        [FieldOffset(0)] internal void* _object_ptr;
+        [FieldOffset(4)] internal SerObjDescriptor* _descriptor_ptr;
+        [FieldOffset(8)] internal uint _allocator_slot;
     }
 
-    [StructLayout(LayoutKind.Explicit, Size = 12)] internal struct gy { }
-    [StructLayout(LayoutKind.Explicit, Size = 12)] internal struct ma { }
-    [StructLayout(LayoutKind.Explicit, Size = 12)] internal struct mb { }
+    [StructLayout(LayoutKind.Explicit, Size = 12)] internal struct descrptr_KsnDetectInfo { }
+    [StructLayout(LayoutKind.Explicit, Size = 12)] internal struct descrptr_AvScannerSettings { }
+    [StructLayout(LayoutKind.Explicit, Size = 12)] internal struct descrptr_EngineFacadeSettings { }
 
     internal unsafe struct TracerHolder
     {
@@ -108,7 +108,7 @@ namespace eka
     [StructLayout(LayoutKind.Explicit, Size = 60)]
     internal struct Exception
     {
-        [FieldOffset(20)] internal types.ds reason;
+        [FieldOffset(20)] internal types.wide_string_t reason;
     }
 
     [StructLayout(LayoutKind.Explicit, Size = 64)]
@@ -141,7 +141,7 @@ namespace eka
     // Service locator holders: the IServiceLocator pointer at 0.
     [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct ServiceLocatorProvider { }
     [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct DirectServiceStrategy { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct jm { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct service_locator_strategy { }
     [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct jp { }
     [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct jq { }
     [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct jr { }
@@ -168,18 +168,18 @@ namespace eka
     /// The hash mode, stored as an int at 0.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 4)]
-    internal struct jo
+    internal struct hash_mode_holder
     {
     }
 
-    [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct kp { }
-    [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct afw { }
+    [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct md5_holder { }
+    [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct md5_buffer { }
 
     /// <summary>
     /// A range of uints: begin at 0, end at 4.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 8)]
-    internal struct ahc
+    internal struct uint_range
     {
     }
 
@@ -187,7 +187,7 @@ namespace eka
     /// A temporary uint buffer: begin at 0, end at 4 and the allocator pointer at 8.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 12)]
-    internal struct ahd
+    internal struct uint_temp_buffer
     {
     }
 
@@ -195,7 +195,7 @@ namespace eka
     /// A wide string reference: the characters at 0, the length at 4.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 8)]
-    internal struct cz
+    internal struct wide_string_ref
     {
         internal struct compare_chars_3way
         {
@@ -211,20 +211,20 @@ namespace eka
     /// A variant payload that owns an object reference: the IObject pointer at 0.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 4)]
-    internal struct zz
+    internal struct variant_object_ref
     {
     }
 
     [StructLayout(LayoutKind.Explicit, Size = 4)]
-    internal struct sv
+    internal struct object_error_t
     {
     }
 
-    [StructLayout(LayoutKind.Explicit, Size = 1)] internal struct uv { }
-    [StructLayout(LayoutKind.Explicit, Size = 1)] internal struct uw { }
+    [StructLayout(LayoutKind.Explicit, Size = 1)] internal struct io_recognizer_flag { }
+    [StructLayout(LayoutKind.Explicit, Size = 1)] internal struct format_recognizer_flag { }
 
-    internal struct co { }
-    internal struct cp { }
+    internal struct string_compare_tag { }
+    internal struct iterator_unwrap_tag { }
     internal struct CursorPointer { }
     internal struct attach_ref_t { }
 
@@ -256,7 +256,7 @@ namespace eka
         /// A module handle, stored at 0.
         /// </summary>
         [StructLayout(LayoutKind.Explicit, Size = 4)]
-        internal struct aeo
+        internal struct module_handle
         {
         }
     }
@@ -264,7 +264,7 @@ namespace eka
     namespace vector_detail
     {
         [StructLayout(LayoutKind.Explicit, Size = 4)]
-        internal struct afu
+        internal struct uint_element_ref
         {
         }
     }
@@ -274,19 +274,19 @@ namespace eka
         internal struct CharTraitsValue { }
         internal struct NarrowCharTag { }
         internal struct WideCharTag { }
-        internal struct aej { }
-        internal struct bk { }
-        internal struct cq { }
-        internal struct cr { }
-        internal struct cu { }
-        internal struct dl { }
-        internal struct jf { }
-        internal struct jg { }
-        internal struct jh { }
-        internal struct ji { }
-        internal struct jj { }
-        internal struct jk { }
-        internal struct jl { }
+        internal struct tag_ScanContextImpl { }
+        internal struct wide_traits_tag { }
+        internal struct tag_IServiceLocator { }
+        internal struct tag_IAllocator { }
+        internal struct tag_ITracer { }
+        internal struct tag_IAVBasesInfoProvider { }
+        internal struct tag_IKsnCheckerEx { }
+        internal struct tag_IDetectEventsSubscription { }
+        internal struct tag_service_manager_IServiceManager { }
+        internal struct tag_IDataStorageHandler { }
+        internal struct tag_IServiceRegistry { }
+        internal struct tag_facade_IServiceManager { }
+        internal struct tag_IStructMetaInfoRegistry { }
     }
 
     namespace detail
@@ -338,7 +338,7 @@ namespace eka
         /// A module instance handle at 0.
         /// </summary>
         [StructLayout(LayoutKind.Explicit, Size = 4)]
-        internal struct afj
+        internal struct instance_handle
         {
         }
 
@@ -369,8 +369,8 @@ namespace eka
         /// <summary>
         /// A value with its formatting options at 4.
         /// </summary>
-        [StructLayout(LayoutKind.Explicit, Size = 28)] internal struct pt { }
-        [StructLayout(LayoutKind.Explicit, Size = 28)] internal struct qj { }
+        [StructLayout(LayoutKind.Explicit, Size = 28)] internal struct formatted_uint { }
+        [StructLayout(LayoutKind.Explicit, Size = 28)] internal struct formatted_int { }
 
         [StructLayout(LayoutKind.Explicit, Size = 28)]
         internal unsafe struct QuotedText
@@ -383,7 +383,7 @@ namespace eka
         /// A formatting stream: the string it writes to at 0, its options at 4.
         /// </summary>
         [StructLayout(LayoutKind.Explicit, Size = 28)]
-        internal struct pu
+        internal struct wide_format_stream
         {
         }
 
@@ -392,9 +392,9 @@ namespace eka
 
         namespace detail
         {
-            [StructLayout(LayoutKind.Explicit, Size = 28)] internal struct pv { }
-            [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct cm { }
-            [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct ck { }
+            [StructLayout(LayoutKind.Explicit, Size = 28)] internal struct format_stream_proxy { }
+            [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct formatted_uint_value { }
+            [StructLayout(LayoutKind.Explicit, Size = 4)] internal struct formatted_int_value { }
         }
     }
 
@@ -407,7 +407,7 @@ namespace eka
         /// of capacity + 1 characters.
         /// </summary>
         [StructLayout(LayoutKind.Explicit, Size = 32)]
-        internal unsafe struct ds
+        internal unsafe struct wide_string_t
         {
             [FieldOffset(0)] internal char* _Myptr;
             [FieldOffset(4)] internal uint _M_size;
@@ -428,7 +428,7 @@ namespace eka
         /// The storage part of ds at the same address.
         /// </summary>
         [StructLayout(LayoutKind.Explicit, Size = 32)]
-        internal unsafe struct hj
+        internal unsafe struct wide_string_storage
         {
             [FieldOffset(0)] internal char* _ptr;
             [FieldOffset(4)] internal uint _size;
@@ -444,18 +444,18 @@ namespace eka
         /// A view of a wide buffer: the characters at 0, the size at 4, the capacity at 8.
         /// </summary>
         [StructLayout(LayoutKind.Explicit, Size = 12)]
-        internal unsafe struct hh
+        internal unsafe struct wide_buffer_view
         {
             [FieldOffset(0)] internal char* _begin;
-            [FieldOffset(4)] internal uint _offset;
-            [FieldOffset(8)] internal uint _size;
+            [FieldOffset(4)] internal uint _view_size;
+            [FieldOffset(8)] internal uint _view_capacity;
         }
 
         /// <summary>
         /// Frees a wide block later: the block at 0, its allocator at 4 and its size at 8.
         /// </summary>
         [StructLayout(LayoutKind.Explicit, Size = 12)]
-        internal unsafe struct hk
+        internal unsafe struct wide_block_deleter
         {
             [FieldOffset(0)] internal char* _data;
             [FieldOffset(4)] internal abi_v1_allocator* _alloc;
@@ -466,7 +466,7 @@ namespace eka
         /// A range of wide characters: begin at 0, end at 4.
         /// </summary>
         [StructLayout(LayoutKind.Explicit, Size = 8)]
-        internal struct tu
+        internal struct wide_char_range
         {
         }
 
@@ -475,7 +475,7 @@ namespace eka
         /// 12 and an inline buffer of 16 bytes at 16 (capacity 15).
         /// </summary>
         [StructLayout(LayoutKind.Explicit, Size = 32)]
-        internal unsafe struct il
+        internal unsafe struct narrow_string_t
         {
             [FieldOffset(0)] internal sbyte* _begin;
             [FieldOffset(4)] internal uint _size;
@@ -486,16 +486,16 @@ namespace eka
         /// A view of a narrow buffer: the bytes at 0, the size at 4, the capacity at 8.
         /// </summary>
         [StructLayout(LayoutKind.Explicit, Size = 12)]
-        internal struct qe
+        internal struct narrow_buffer_view
         {
-            [FieldOffset(8)] internal uint _size;
+            [FieldOffset(8)] internal uint _narrow_view_capacity;
         }
 
         /// <summary>
         /// Frees a narrow block later: the block at 0, its allocator at 4 and its size at 8.
         /// </summary>
         [StructLayout(LayoutKind.Explicit, Size = 12)]
-        internal unsafe struct rv
+        internal unsafe struct narrow_block_deleter
         {
             [FieldOffset(0)] internal sbyte* _data;
             [FieldOffset(4)] internal abi_v1_allocator* _alloc;
@@ -515,28 +515,28 @@ namespace eka
         // Vectors: begin at 0, end at 4, end of capacity at 8 and the allocator at 12 (the
         // pointer triple alone where the size is 12).
         [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct rw { }
-        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct hb { }
-        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct hc { }
-        [StructLayout(LayoutKind.Explicit, Size = 12)] internal struct hd { }
+        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct vector_uint8 { }
+        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct vector_uint8_storage { }
+        [StructLayout(LayoutKind.Explicit, Size = 12)] internal struct vector_uint8_pointers { }
         [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct he { }
         [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct hg { }
-        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct rq { }
-        [StructLayout(LayoutKind.Explicit, Size = 12)] internal struct rr { }
-        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct rs { }
-        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct rt { }
-        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct ut { }
-        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct ux { }
-        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct uy { }
-        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct uz { }
+        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct vector_uint32 { }
+        [StructLayout(LayoutKind.Explicit, Size = 12)] internal struct vector_uint32_pointers { }
+        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct vector_uint32_storage { }
+        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct vector_uint32_allocator_base { }
+        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct vector_RecognitionHint { }
+        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct vector_RecognitionHint_storage { }
+        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct vector_RecognitionHint_allocator_base { }
+        [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct vector_RecognitionHint_pointers { }
         [StructLayout(LayoutKind.Explicit, Size = 16)] internal struct AllocatorHolderWrapper { }
 
         /// <summary>
         /// A range of uints: begin at 0, end at 4.
         /// </summary>
-        [StructLayout(LayoutKind.Explicit, Size = 8)] internal struct mp { }
-        [StructLayout(LayoutKind.Explicit, Size = 8)] internal struct mr { }
+        [StructLayout(LayoutKind.Explicit, Size = 8)] internal struct uint_array_range { }
+        [StructLayout(LayoutKind.Explicit, Size = 8)] internal struct uint_range_copy { }
 
-        internal struct hi { }
+        internal struct raw_storage { }
         internal struct bh { }
         internal struct null_t { }
         internal struct empty_t { }

@@ -34,7 +34,7 @@ public unsafe class EncodingTests
     [Fact]
     public void TextRoundTripsThroughAnEkaString()
     {
-        eka.types.ds* ds = Native.NewWide("C:\\dir\\");
+        eka.types.wide_string_t* ds = Native.NewWide("C:\\dir\\");
         sbyte* name = Utf8("C3 A9 E2 82 AC F0 9F 98 80");
         Assert.Equal(0, Module1.ConvertNarrowToEkaString(&name, ds, 7));
         string text = Module1.ToClrString(ds);
@@ -119,7 +119,7 @@ public unsafe class EncodingTests
     [InlineData("", 0u, "F4 90 80 80", "????")]
     public void WritesUtf8AsUtf16AtTheOffset(string initial, uint offset, string hex, string expected)
     {
-        eka.types.ds* ds = Native.NewWide(initial);
+        eka.types.wide_string_t* ds = Native.NewWide(initial);
         sbyte* text = Utf8(hex);
         Assert.Equal(0, Module1.DecodeUtf8IntoEkaString(&text, ds, offset));
         Assert.Equal(expected, EkaText.Of(ds));

@@ -16,15 +16,15 @@ public unsafe class FormattingTests
     [Fact]
     public void StreamWritesAMessage()
     {
-        eka.types.ds* ds = Native.NewWide();
-        var os = (eka.stream.pu*)Native.Alloc(28);
+        eka.types.wide_string_t* ds = Native.NewWide();
+        var os = (eka.stream.wide_format_stream*)Native.Alloc(28);
         Module1.InitWithDefaults(os, ds);
         var iid = (eka.format_iid*)Native.Alloc(4);
         Module1.InitIid(iid, 0xBEEF);
-        eka.cz name;
+        eka.wide_string_ref name;
         Module1.InitFromString(&name, Native.Wide(" io"));
         Module1.WriteText(os, (g.narrow_literal*)Native.Ascii("iid "));
-        Module1.WriteIid((eka.stream.detail.pv*)os, iid);
+        Module1.WriteIid((eka.stream.detail.format_stream_proxy*)os, iid);
         Module1.Print(os, &name);
         Module1.FormatChar(ds, Module1.GetOptions(os), (sbyte)'#');
         Module1.FormatUnsignedInt(ds, Module1.GetOptions(os), 42);
@@ -39,8 +39,8 @@ public unsafe class FormattingTests
     public void PadsToTheWidthByAlignment(int align, int width, string expected)
     {
         eka.stream.format_options_t o = Options(width, '*', align);
-        eka.types.ds* wide = Native.NewWide();
-        eka.types.ds* narrow = Native.NewWide();
+        eka.types.wide_string_t* wide = Native.NewWide();
+        eka.types.wide_string_t* narrow = Native.NewWide();
         uint n = (uint)expected.Length;
         Assert.Equal(n, Module1.WritePadded(wide, &o, Native.Wide("ab"), 2, Native.Wide("0x"), 2));
         Assert.Equal(n, Module1.WriteFormatted(narrow, &o, Native.Ascii("ab"), 2, Native.Wide("0x"), 2));
@@ -56,7 +56,7 @@ public unsafe class FormattingTests
     {
         eka.stream.format_options_t o = Options(5, ' ', 1);
         o.precision = precision;
-        eka.types.ds* ds = Native.NewWide();
+        eka.types.wide_string_t* ds = Native.NewWide();
         Assert.Equal((uint)expected.Length, Module1.WriteStringFormatted(ds, &o, Native.Ascii("abcdefg")));
         Assert.Equal(expected, EkaText.Of(ds));
     }
@@ -71,7 +71,7 @@ public unsafe class FormattingTests
         eka.stream.format_options_t o = Options(width, '0', 1);
         o.radix = radix;
         o.uppercase = (sbyte)upper;
-        eka.types.ds* ds = Native.NewWide();
+        eka.types.wide_string_t* ds = Native.NewWide();
         Assert.Equal((uint)expected.Length, Module1.WriteNumber(ds, &o, value));
         Assert.Equal(expected, EkaText.Of(ds));
     }
@@ -80,7 +80,7 @@ public unsafe class FormattingTests
     public void LongOutputMovesToTheHeapWhole()
     {
         var alloc = new RecordingAllocator();
-        eka.types.ds* ds = Native.NewWide(alloc);
+        eka.types.wide_string_t* ds = Native.NewWide(alloc);
         eka.stream.format_options_t o = Options(7, '-', 1);
         Module1.WriteStringFormatted(ds, &o, Native.Ascii("abc"));
         Assert.True(EkaText.Inline(ds));

@@ -24,17 +24,17 @@ internal static unsafe class Native
     /// <summary>
     /// An empty eka wide string with the given allocator (null: the process heap).
     /// </summary>
-    internal static eka.types.ds* NewWide(RecordingAllocator allocator = null)
+    internal static eka.types.wide_string_t* NewWide(RecordingAllocator allocator = null)
     {
-        var str = (eka.types.ds*)Alloc(32);
-        Module1.WideStringInit((eka.types.hj*)str);
+        var str = (eka.types.wide_string_t*)Alloc(32);
+        Module1.WideStringInit((eka.types.wide_string_storage*)str);
         *(eka.IAllocator**)((byte*)str + 12) = allocator == null ? null : allocator.Allocator;
         return str;
     }
 
-    internal static eka.types.ds* NewWide(string text, RecordingAllocator allocator = null)
+    internal static eka.types.wide_string_t* NewWide(string text, RecordingAllocator allocator = null)
     {
-        eka.types.ds* str = NewWide(allocator);
+        eka.types.wide_string_t* str = NewWide(allocator);
         Module1.CopyToEkaString(text, str);
         return str;
     }
@@ -42,15 +42,15 @@ internal static unsafe class Native
     /// <summary>
     /// An empty eka narrow string with the given allocator (null: the process heap).
     /// </summary>
-    internal static eka.types.il* NewNarrow(RecordingAllocator allocator = null)
+    internal static eka.types.narrow_string_t* NewNarrow(RecordingAllocator allocator = null)
     {
-        var str = (eka.types.il*)Alloc(32);
+        var str = (eka.types.narrow_string_t*)Alloc(32);
         Module1.InitializeInlineNarrowString(str);
         *(eka.IAllocator**)((byte*)str + 12) = allocator == null ? null : allocator.Allocator;
         return str;
     }
 
-    internal static string Narrow(eka.types.il* str)
+    internal static string Narrow(eka.types.narrow_string_t* str)
     {
         return new string(str->_begin, 0, (int)str->_size);
     }

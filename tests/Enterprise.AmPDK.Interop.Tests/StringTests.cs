@@ -9,24 +9,24 @@ internal static unsafe class EkaText
     /// <summary>
     /// The size characters of a wide string, which must be followed by its terminator.
     /// </summary>
-    internal static string Of(eka.types.ds* s)
+    internal static string Of(eka.types.wide_string_t* s)
     {
         Assert.Equal('\0', s->_Myptr[s->_M_size]);
         return new string(s->_Myptr, 0, (int)s->_M_size);
     }
 
-    internal static string Of(eka.types.il* s)
+    internal static string Of(eka.types.narrow_string_t* s)
     {
         Assert.Equal(0, s->_begin[s->_size]);
         return Native.Narrow(s);
     }
 
-    internal static bool Inline(eka.types.ds* s)
+    internal static bool Inline(eka.types.wide_string_t* s)
     {
         return s->_Myptr == (char*)((byte*)s + 16);
     }
 
-    internal static bool Inline(eka.types.il* s)
+    internal static bool Inline(eka.types.narrow_string_t* s)
     {
         return s->_begin == (sbyte*)((byte*)s + 16);
     }
@@ -34,10 +34,10 @@ internal static unsafe class EkaText
     /// <summary>
     /// A narrow string assigned from an ASCII text.
     /// </summary>
-    internal static eka.types.il* NewNarrow(string text, RecordingAllocator allocator = null)
+    internal static eka.types.narrow_string_t* NewNarrow(string text, RecordingAllocator allocator = null)
     {
-        eka.types.il* s = Native.NewNarrow(allocator);
-        eka.types.il view;
+        eka.types.narrow_string_t* s = Native.NewNarrow(allocator);
+        eka.types.narrow_string_t view;
         view._begin = Native.Ascii(text);
         view._size = (uint)text.Length;
         view._capacity = 0;
@@ -60,8 +60,8 @@ public unsafe class StringTests
     public void BuildsComparesSwapsAndDestroysAPath()
     {
         var alloc = new RecordingAllocator();
-        eka.types.ds* path = Native.NewWide(alloc);
-        eka.types.ds* name = Native.NewWide("x.bin", alloc);
+        eka.types.wide_string_t* path = Native.NewWide(alloc);
+        eka.types.wide_string_t* name = Native.NewWide("x.bin", alloc);
         Module1.AssignEkaString(path, Native.NewWide("C:\\AV\\"));
         Module1.AppendChars(path, name->_Myptr, name->_M_size);
         Assert.True(Module1.StringEquals(path, Literal("C:\\AV\\x.bin")));
@@ -79,7 +79,7 @@ public unsafe class StringTests
     public void AssignMovesPastTheInlineBufferAndKeepsItsBlock()
     {
         var alloc = new RecordingAllocator();
-        eka.types.ds* wide = Native.NewWide(alloc);
+        eka.types.wide_string_t* wide = Native.NewWide(alloc);
         Module1.AssignEkaString(wide, Native.NewWide("1234567"));
         Assert.True(EkaText.Inline(wide));
         Module1.AssignEkaString(wide, Native.NewWide("12345678"));
@@ -90,7 +90,7 @@ public unsafe class StringTests
         Assert.Equal("ab", EkaText.Of(wide));
         Assert.True(block == wide->_Myptr);
 
-        eka.types.il* narrow = Native.NewNarrow(alloc);
+        eka.types.narrow_string_t* narrow = Native.NewNarrow(alloc);
         Module1.AssignNarrowString(narrow, EkaText.NewNarrow("123456789012345"));
         Assert.True(EkaText.Inline(narrow));
         Module1.AssignNarrowString(narrow, EkaText.NewNarrow("1234567890123456"));
@@ -109,7 +109,7 @@ public unsafe class StringTests
     [Fact]
     public void AppendGrowsAndKeepsTheTerminator()
     {
-        eka.types.ds* ds = Native.NewWide("abc");
+        eka.types.wide_string_t* ds = Native.NewWide("abc");
         char* more = Native.Wide("defgh");
         Module1.Append(ds, more, more + 4);
         Assert.True(EkaText.Inline(ds));
@@ -122,7 +122,7 @@ public unsafe class StringTests
     [Fact]
     public void ReversedRangeAppendsNothing()
     {
-        eka.types.ds* ds = Native.NewWide("keep");
+        eka.types.wide_string_t* ds = Native.NewWide("keep");
         Module1.AppendRange(ds, ds->_Myptr + 3, ds->_Myptr + 1, default(std.forward_iterator_tag));
         Assert.Equal("keep", EkaText.Of(ds));
         char* more = Native.Wide("er");
@@ -133,7 +133,7 @@ public unsafe class StringTests
     [Fact]
     public void ResizeFillsWithZerosAndShrinksInPlace()
     {
-        eka.types.ds* wide = Native.NewWide("ab");
+        eka.types.wide_string_t* wide = Native.NewWide("ab");
         Module1.SetEkaStringSize(wide, 9);
         Assert.Equal("ab\0\0\0\0\0\0\0", EkaText.Of(wide));
         char* block = wide->_Myptr;
@@ -146,7 +146,7 @@ public unsafe class StringTests
         Module1.ResizeEkaString(wide, 1);
         Assert.Equal("a", EkaText.Of(wide));
 
-        eka.types.il* narrow = EkaText.NewNarrow("ab");
+        eka.types.narrow_string_t* narrow = EkaText.NewNarrow("ab");
         Module1.SetNarrowStringSize(narrow, 17);
         Assert.Equal("ab" + new string('\0', 15), EkaText.Of(narrow));
         sbyte* bytes = narrow->_begin;
@@ -171,16 +171,16 @@ public unsafe class StringTests
     {
         var left = new RecordingAllocator();
         var right = new RecordingAllocator();
-        eka.types.ds* wa = Native.NewWide(a, left);
-        eka.types.ds* wb = Native.NewWide(b, right);
+        eka.types.wide_string_t* wa = Native.NewWide(a, left);
+        eka.types.wide_string_t* wb = Native.NewWide(b, right);
         Module1.SwapEkaStrings(wa, wb);
         Assert.Equal(b, EkaText.Of(wa));
         Assert.Equal(a, EkaText.Of(wb));
         Assert.Equal(b.Length <= 7, EkaText.Inline(wa));
         Assert.Equal(a.Length <= 7, EkaText.Inline(wb));
 
-        eka.types.il* na = EkaText.NewNarrow(a, left);
-        eka.types.il* nb = EkaText.NewNarrow(b, right);
+        eka.types.narrow_string_t* na = EkaText.NewNarrow(a, left);
+        eka.types.narrow_string_t* nb = EkaText.NewNarrow(b, right);
         Module1.SwapNarrowStrings(na, nb);
         Assert.Equal(b, EkaText.Of(na));
         Assert.Equal(a, EkaText.Of(nb));
@@ -206,7 +206,7 @@ public unsafe class StringTests
     [InlineData("\uE000", "z", 1)]
     public void ComparesByFirstDifferenceThenLength(string text, string literal, int expected)
     {
-        eka.types.ds* ds = Native.NewWide(text);
+        eka.types.wide_string_t* ds = Native.NewWide(text);
         Assert.Equal(expected, Module1.CompareString(ds, Literal(literal)));
         Assert.Equal(expected == 0, Module1.StringEquals(ds, Literal(literal)));
     }
@@ -222,8 +222,8 @@ public unsafe class StringTests
             target[i] = 0xCD;
         for (int i = 0; i < 5; i++)
         {
-            var s = (eka.types.ds*)(source + 32 * i);
-            Module1.WideStringInit((eka.types.hj*)s);
+            var s = (eka.types.wide_string_t*)(source + 32 * i);
+            Module1.WideStringInit((eka.types.wide_string_storage*)s);
             *(eka.IAllocator**)((byte*)s + 12) = alloc.Allocator;
             Module1.CopyToEkaString(texts[i], s);
         }
@@ -231,11 +231,11 @@ public unsafe class StringTests
         Module1.CopyMailPrefixes((antimalware.MailPrefixes*)target, (antimalware.MailPrefixes*)source);
         for (int i = 0; i < 5; i++)
         {
-            var t = (eka.types.ds*)(target + 32 * i);
+            var t = (eka.types.wide_string_t*)(target + 32 * i);
             Assert.Equal(texts[i], EkaText.Of(t));
             Assert.Equal(texts[i].Length <= 7, EkaText.Inline(t));
             Module1.FreeWideStringBlock(t);
-            Module1.FreeWideStringBlock((eka.types.ds*)(source + 32 * i));
+            Module1.FreeWideStringBlock((eka.types.wide_string_t*)(source + 32 * i));
         }
 
         Assert.Equal(4, alloc.Freed.Count);
@@ -246,10 +246,10 @@ public unsafe class StringTests
     public void DestroyFreesTheHeapBlockOnceAndNeverTheInlineBuffer()
     {
         var alloc = new RecordingAllocator();
-        eka.types.ds* inlineWide = Native.NewWide("1234567", alloc);
-        eka.types.ds* heapWide = Native.NewWide("12345678", alloc);
-        eka.types.il* inlineNarrow = EkaText.NewNarrow("123456789012345", alloc);
-        eka.types.il* heapNarrow = EkaText.NewNarrow("1234567890123456", alloc);
+        eka.types.wide_string_t* inlineWide = Native.NewWide("1234567", alloc);
+        eka.types.wide_string_t* heapWide = Native.NewWide("12345678", alloc);
+        eka.types.narrow_string_t* inlineNarrow = EkaText.NewNarrow("123456789012345", alloc);
+        eka.types.narrow_string_t* heapNarrow = EkaText.NewNarrow("1234567890123456", alloc);
         var blocks = new[] { (IntPtr)heapWide->_Myptr, (IntPtr)heapNarrow->_begin };
         Module1.FreeWideStringBlock(inlineWide);
         Module1.FreeNarrowStringBlock(inlineNarrow);

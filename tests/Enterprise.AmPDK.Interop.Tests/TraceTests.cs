@@ -148,7 +148,7 @@ public unsafe class TraceTests
     public void StringWriters_AppendTheirTextAsUtf8()
     {
         D.TraceStream2* os = NewStream(null);
-        eka.types.il* narrow = Native.NewNarrow();
+        eka.types.narrow_string_t* narrow = Native.NewNarrow();
         Module1.ResizeNarrowStringFill(narrow, 6, (sbyte)'n');
         Module1.WriteNarrowString(os, narrow);
         Assert.Equal("nnnnnn", Take(os));

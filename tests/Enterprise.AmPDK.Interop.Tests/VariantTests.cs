@@ -21,7 +21,7 @@ public unsafe class VariantTests
         return v;
     }
 
-    private static void SetNarrow(T.il* str, string text)
+    private static void SetNarrow(T.narrow_string_t* str, string text)
     {
         Module1.ResizeNarrowStringFill(str, (uint)text.Length, 0);
         for (int i = 0; i < text.Length; i++)
@@ -33,8 +33,8 @@ public unsafe class VariantTests
     {
         var alloc = new RecordingAllocator();
         T.variant_t* v = NewVariant(15);
-        T.ds* str = Module1.VariantGetWideString(v);
-        Module1.WideStringInit((T.hj*)str);
+        T.wide_string_t* str = Module1.VariantGetWideString(v);
+        Module1.WideStringInit((T.wide_string_storage*)str);
         *(eka.IAllocator**)((byte*)str + 12) = alloc.Allocator;
         Module1.CopyToEkaString("a wide text too long for the inline area", str);
         IntPtr block = Assert.Single(alloc.Live);
@@ -48,16 +48,16 @@ public unsafe class VariantTests
     {
         var alloc = new RecordingAllocator();
         T.variant_t* narrow = NewVariant(14);
-        T.il* il = Module1.VariantGetNarrowString(narrow);
+        T.narrow_string_t* il = Module1.VariantGetNarrowString(narrow);
         Module1.InitializeInlineNarrowString(il);
         *(eka.IAllocator**)((byte*)il + 12) = alloc.Allocator;
         SetNarrow(il, "a narrow text too long for the inline area");
 
         T.variant_t* holder = NewVariant(17);
-        eka.dm* dm = Module1.VariantGetDescriptorHolder(holder);
+        eka.anydescrptr_holder* dm = Module1.VariantGetDescriptorHolder(holder);
         *(eka.IAllocator**)((byte*)dm + 8) = alloc.Allocator;
-        dm->last = Module1.AbiAllocate((eka.abi_v1_allocator*)((byte*)dm + 8), 1, 24);
-        dm->first = (eka.SerObjDescriptor*)0x1000;
+        dm->_object_ptr = Module1.AbiAllocate((eka.abi_v1_allocator*)((byte*)dm + 8), 1, 24);
+        dm->_descriptor_ptr = (eka.SerObjDescriptor*)0x1000;
 
         T.variant_t* bytes = NewVariant(4103);
         byte* hb = (byte*)Module1.VariantGetByteBuffer(bytes);
@@ -78,7 +78,7 @@ public unsafe class VariantTests
         Module1.VariantClearByTag(null, obj);
         Assert.Empty(alloc.Live);
         Assert.Equal(blocks, alloc.Freed);
-        Assert.True(dm->last == null && dm->first == null);
+        Assert.True(dm->_object_ptr == null && dm->_descriptor_ptr == null);
         Assert.Equal(0, *(int*)Module1.VariantGetObject(obj));
     }
 
@@ -91,7 +91,7 @@ public unsafe class VariantTests
         Module1.InitializeInlineNarrowString(Module1.VariantGetNarrowString(narrow));
         SetNarrow(Module1.VariantGetNarrowString(narrow), "inline");
         T.variant_t* wide = NewVariant(15);
-        Module1.WideStringInit((T.hj*)Module1.VariantGetWideString(wide));
+        Module1.WideStringInit((T.wide_string_storage*)Module1.VariantGetWideString(wide));
         Module1.CopyToEkaString("inline", Module1.VariantGetWideString(wide));
         T.variant_t* holder = NewVariant(17);
         T.variant_t* bytes = NewVariant(4103);
@@ -129,12 +129,12 @@ public unsafe class VariantTests
     [Fact]
     public void FixedArrayHelpers_AnswerForTheirLength()
     {
-        Check(16, (v, i, p) => Module1.GetItem((eka.ahr*)null, v, i, p), (v, s) => Module1.GetSize((eka.ahr*)null, v, s),
-            (v, n) => Module1.Resize((eka.ahr*)null, v, n), s => Module1.GetDimensionCount((eka.ahr*)null, s));
-        Check(32, (v, i, p) => Module1.GetItem((eka.ahs*)null, v, i, p), (v, s) => Module1.GetSize((eka.ahs*)null, v, s),
-            (v, n) => Module1.Resize((eka.ahs*)null, v, n), s => Module1.GetDimensionCount((eka.ahs*)null, s));
-        Check(8, (v, i, p) => Module1.GetItem((eka.aht*)null, v, i, p), (v, s) => Module1.GetSize((eka.aht*)null, v, s),
-            (v, n) => Module1.Resize((eka.aht*)null, v, n), s => Module1.GetDimensionCount((eka.aht*)null, s));
+        Check(16, (v, i, p) => Module1.GetItem((eka.fixed_byte_array16_helper*)null, v, i, p), (v, s) => Module1.GetSize((eka.fixed_byte_array16_helper*)null, v, s),
+            (v, n) => Module1.Resize((eka.fixed_byte_array16_helper*)null, v, n), s => Module1.GetDimensionCount((eka.fixed_byte_array16_helper*)null, s));
+        Check(32, (v, i, p) => Module1.GetItem((eka.fixed_byte_array32_helper*)null, v, i, p), (v, s) => Module1.GetSize((eka.fixed_byte_array32_helper*)null, v, s),
+            (v, n) => Module1.Resize((eka.fixed_byte_array32_helper*)null, v, n), s => Module1.GetDimensionCount((eka.fixed_byte_array32_helper*)null, s));
+        Check(8, (v, i, p) => Module1.GetItem((eka.fixed_byte_array8_helper*)null, v, i, p), (v, s) => Module1.GetSize((eka.fixed_byte_array8_helper*)null, v, s),
+            (v, n) => Module1.Resize((eka.fixed_byte_array8_helper*)null, v, n), s => Module1.GetDimensionCount((eka.fixed_byte_array8_helper*)null, s));
         Check(8, Module1.GetItemFor8, Module1.GetSizeFor8, Module1.ResizeFor8, Module1.GetDimensionCountFor8);
         Check(16, Module1.GetItemFor16, Module1.GetSizeFor16, Module1.ResizeFor16, Module1.GetDimensionCountFor16);
         Check(32, Module1.GetItemFor32, Module1.GetSizeFor32, Module1.ResizeFor32, Module1.GetDimensionCountFor32);
@@ -167,7 +167,7 @@ public unsafe class VariantTests
     [Fact]
     public void VectorHelpers_CheckRoomAndPairTheirBlocks()
     {
-        var vec = (T.rq*)Native.Alloc(16);
+        var vec = (T.vector_uint32*)Native.Alloc(16);
         ((int*)vec)[1] = 1000;
         ((int*)vec)[2] = 1040;
         Assert.True(Module1.HasCapacity(vec, 10));
@@ -178,7 +178,7 @@ public unsafe class VariantTests
         var alloc = new RecordingAllocator();
         var slot = (eka.IAllocator**)Native.Alloc(4);
         *slot = alloc.Allocator;
-        var buffer = (eka.ahd*)Native.Alloc(12);
+        var buffer = (eka.uint_temp_buffer*)Native.Alloc(12);
         Assert.True(Module1.AllocateBuffer(buffer, (eka.abi_v1_allocator*)slot, 10) == buffer);
         uint* begin = *(uint**)buffer;
         Assert.Equal(new[] { 40u }, alloc.Sizes);
@@ -224,9 +224,9 @@ public unsafe class VariantTests
             var alloc = new RecordingAllocator();
             byte* to = NewHeader("old", "an old second text, long enough for the heap", alloc);
             Assert.True(copy(from, to));
-            Assert.Equal(first, Native.Narrow((T.il*)to));
-            Assert.Equal("second", Native.Narrow((T.il*)(to + 32)));
-            Assert.Equal(first, Native.Narrow((T.il*)from));
+            Assert.Equal(first, Native.Narrow((T.narrow_string_t*)to));
+            Assert.Equal("second", Native.Narrow((T.narrow_string_t*)(to + 32)));
+            Assert.Equal(first, Native.Narrow((T.narrow_string_t*)from));
             Assert.Equal(2, alloc.Live.Count);
         }
     }
@@ -236,7 +236,7 @@ public unsafe class VariantTests
         byte* header = Native.Alloc(64);
         for (int offset = 0; offset < 64; offset += 32)
         {
-            var str = (T.il*)(header + offset);
+            var str = (T.narrow_string_t*)(header + offset);
             Module1.InitializeInlineNarrowString(str);
             *(eka.IAllocator**)((byte*)str + 12) = alloc.Allocator;
             SetNarrow(str, offset == 0 ? first : second);
