@@ -9,119 +9,119 @@ using Enterprise.AmPDK.Interop;
 internal unsafe partial class Module1
 {
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* key)
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* ForwardAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* GetCallable(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* key)
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* ForwardAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* GetCallable(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* key)
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* ForwardAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* GetCallable(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* key)
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* ForwardAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* GetCallable(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* key)
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.deleted_closure* ForwardAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.deleted_closure* GetCallable(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* key)
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* ForwardAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* GetCallable(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* key)
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.check_format_closure* ForwardAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.check_format_closure* GetCallable(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* key)
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* ForwardAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* GetCallable(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* key)
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* ForwardAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* GetCallable(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* key)
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* ForwardAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* GetCallable(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* key)
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* ForwardAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* GetCallable(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* key)
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* ForwardAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* GetCallable(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
     {
         return value;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsValidAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* key)
+    internal static unsafe bool IsCallable(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* key)
     {
         return true;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* ForwardAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* GetCallable(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
     {
         return value;
     }
@@ -129,7 +129,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* AddressOfAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* AddressOf(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
     {
         return value;
     }
@@ -137,7 +137,7 @@ internal unsafe partial class Module1
     {
         NoopHandlerClosure(value->_This);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* AddressOfAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* AddressOf(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
     {
         return value;
     }
@@ -145,7 +145,7 @@ internal unsafe partial class Module1
     {
         return 0;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* AddressOfAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* AddressOf(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
     {
         return value;
     }
@@ -153,7 +153,7 @@ internal unsafe partial class Module1
     {
         return RespondDetectByMetaAction(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* AddressOfAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* AddressOf(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
     {
         return value;
     }
@@ -163,7 +163,7 @@ internal unsafe partial class Module1
         InvokeFunction((std.func_class_void*)value->callback);
         return 0;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* AddressOfAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* AddressOf(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
     {
         return value;
     }
@@ -171,7 +171,7 @@ internal unsafe partial class Module1
     {
         return InvokeCheckEmbeddedContent(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* AddressOfAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* AddressOf(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
     {
         return value;
     }
@@ -179,7 +179,7 @@ internal unsafe partial class Module1
     {
         return InvokeCheckContent(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.check_format_closure* AddressOfAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.check_format_closure* AddressOf(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
     {
         return value;
     }
@@ -187,7 +187,7 @@ internal unsafe partial class Module1
     {
         return InvokeCheckFormat(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* AddressOfAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* AddressOf(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
     {
         return value;
     }
@@ -195,7 +195,7 @@ internal unsafe partial class Module1
     {
         return InvokeCheckNamedContent(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.deleted_closure* AddressOfAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.deleted_closure* AddressOf(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
     {
         return value;
     }
@@ -203,7 +203,7 @@ internal unsafe partial class Module1
     {
         InvokeClosure(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* AddressOfAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* AddressOf(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
     {
         return value;
     }
@@ -211,7 +211,7 @@ internal unsafe partial class Module1
     {
         InvokeClosure(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* AddressOfAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* AddressOf(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
     {
         return value;
     }
@@ -219,7 +219,7 @@ internal unsafe partial class Module1
     {
         InvokeClosure(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* AddressOfAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* AddressOf(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
     {
         return value;
     }
@@ -227,7 +227,7 @@ internal unsafe partial class Module1
     {
         InvokeOnProcessingError(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* AddressOfAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* AddressOf(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
     {
         return value;
     }
@@ -235,7 +235,7 @@ internal unsafe partial class Module1
     {
         InvokeOnSuspicious(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.detected_closure* AddressOfAkm(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.detected_closure* AddressOf(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
     {
         return value;
     }
@@ -243,7 +243,7 @@ internal unsafe partial class Module1
     {
         InvokeOnDetected(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* AddressOfAkk(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* AddressOf(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
     {
         return value;
     }
@@ -251,7 +251,7 @@ internal unsafe partial class Module1
     {
         InvokeOnObjectData(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* AddressOfAki(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* AddressOf(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
     {
         return value;
     }
@@ -259,7 +259,7 @@ internal unsafe partial class Module1
     {
         InvokeOnObjectRenamed(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.object_text_closure* AddressOfAkg(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.object_text_closure* AddressOf(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
     {
         return value;
     }
@@ -267,15 +267,15 @@ internal unsafe partial class Module1
     {
         InvokeOnObjectText(value);
     }
-    internal static unsafe std.func_base_void* ForwardStdAlr(std.func_base_void* value)
+    internal static unsafe std.func_base_void* Forward(std.func_base_void* value)
     {
         return value;
     }
-    internal static unsafe std.func_base_filter_action* ForwardStdAlp(std.func_base_filter_action* value)
+    internal static unsafe std.func_base_filter_action* Forward(std.func_base_filter_action* value)
     {
         return value;
     }
-    internal static unsafe std.func_base_int* ForwardStdAlq(std.func_base_int* value)
+    internal static unsafe std.func_base_int* Forward(std.func_base_int* value)
     {
         return value;
     }
@@ -777,11 +777,11 @@ internal unsafe partial class Module1
     }
     internal static unsafe antimalware.MailPrefixes* CopyMailPrefixes(antimalware.MailPrefixes* basedir, antimalware.MailPrefixes* value)
     {
-        AssignCopy((eka.types.wide_string_t*)basedir, (eka.types.wide_string_t*)value);
-        AssignCopy((eka.types.wide_string_t*)((byte*)basedir + 32), (eka.types.wide_string_t*)((byte*)value + 32));
-        AssignCopy((eka.types.wide_string_t*)((byte*)basedir + 64), (eka.types.wide_string_t*)((byte*)value + 64));
-        AssignCopy((eka.types.wide_string_t*)((byte*)basedir + 96), (eka.types.wide_string_t*)((byte*)value + 96));
-        AssignCopy((eka.types.wide_string_t*)((byte*)basedir + 128), (eka.types.wide_string_t*)((byte*)value + 128));
+        CopyConstructEkaString((eka.types.wide_string_t*)basedir, (eka.types.wide_string_t*)value);
+        CopyConstructEkaString((eka.types.wide_string_t*)((byte*)basedir + 32), (eka.types.wide_string_t*)((byte*)value + 32));
+        CopyConstructEkaString((eka.types.wide_string_t*)((byte*)basedir + 64), (eka.types.wide_string_t*)((byte*)value + 64));
+        CopyConstructEkaString((eka.types.wide_string_t*)((byte*)basedir + 96), (eka.types.wide_string_t*)((byte*)value + 96));
+        CopyConstructEkaString((eka.types.wide_string_t*)((byte*)basedir + 128), (eka.types.wide_string_t*)((byte*)value + 128));
         return basedir;
     }
     internal static unsafe antimalware.facade.server.IAvScannerSettings* GetAvScannerSettings(eka.objptr_IAvScannerSettings* it)

@@ -247,7 +247,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeNarrowStringBlock(eka.types.narrow_string_t* a)
     {
-        GrowBuffer(a, null);
+        NarrowStringDetach(a, null);
     }
 
     /// <summary>
@@ -293,7 +293,7 @@ internal partial class Module1
 
         sbyte* block = AllocateNarrowStringBuffer(a, n);
         memmove(block, a->_begin, a->_size + 1);
-        GrowBuffer(a, null);
+        NarrowStringDetach(a, null);
         a->_begin = block;
         a->_capacity = n;
     }

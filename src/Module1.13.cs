@@ -10,7 +10,7 @@ internal partial class Module1
         char* digits = stackalloc char[32];
         char* end = digits + 32;
         char* p = end;
-        char letter = IsFlagSet(options) ? 'A' : 'a';
+        char letter = IsUppercase(options) ? 'A' : 'a';
         do
         {
             uint digit = value % radix;

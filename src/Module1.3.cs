@@ -101,7 +101,7 @@ partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsFlagSet(eka.stream.format_options_t* options)
+    internal static unsafe bool IsUppercase(eka.stream.format_options_t* options)
     {
         return *((byte*)options + 20) != 0;
     }

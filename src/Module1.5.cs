@@ -144,7 +144,7 @@ internal partial class Module1
         return &a->options;
     }
 
-    internal static unsafe eka.types.wide_string_t* WriteQt(eka.types.wide_string_t* output, eka.stream.QuotedText* fmt)
+    internal static unsafe eka.types.wide_string_t* WriteQuotedText(eka.types.wide_string_t* output, eka.stream.QuotedText* fmt)
     {
         WriteStringFormatted(output, &fmt->options, fmt->value);
         return output;
@@ -209,7 +209,7 @@ internal partial class Module1
     /// The result is in bytes, not chars, so three chars give 6. It is cast through int, so a range
     /// must stay below 2 GB.
     /// </summary>
-    internal static unsafe uint Distance(char* begin, char* end)
+    internal static unsafe uint ByteDistance(char* begin, char* end)
     {
         return (uint)(int)((nint)end - (nint)begin);
     }
@@ -220,7 +220,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe char* CopyChars(char* begin, char* end, char* @out)
     {
-        uint byteCount = Distance(begin, end);
+        uint byteCount = ByteDistance(begin, end);
         if (byteCount != 0)
         {
             memmove(@out, begin, byteCount);
@@ -231,7 +231,7 @@ internal partial class Module1
 
     internal static unsafe char* CopyCharsTo(char* begin, char* end, char* @out)
     {
-        uint byteCount = Distance(begin, end);
+        uint byteCount = ByteDistance(begin, end);
         if (byteCount != 0)
         {
             memmove(@out, begin, byteCount);
@@ -242,7 +242,7 @@ internal partial class Module1
 
     internal static unsafe char* CopyCharsInto(char* begin, char* end, char* @out)
     {
-        uint byteCount = Distance(begin, end);
+        uint byteCount = ByteDistance(begin, end);
         if (byteCount != 0)
         {
             memmove(@out, begin, byteCount);
@@ -253,7 +253,7 @@ internal partial class Module1
 
     internal static unsafe char* CopyCharsOut(char* begin, char* end, char* @out)
     {
-        uint byteCount = Distance(begin, end);
+        uint byteCount = ByteDistance(begin, end);
         if (byteCount != 0)
         {
             memmove(@out, begin, byteCount);
@@ -267,28 +267,28 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe eka.types.wide_string_t* AssignCopy(eka.types.wide_string_t* a, eka.types.wide_string_t* other)
+    internal static unsafe eka.types.wide_string_t* CopyConstructEkaString(eka.types.wide_string_t* a, eka.types.wide_string_t* other)
     {
         CopyConstructWideString((eka.types.PointerWrapper*)a, (eka.types.PointerWrapper*)other);
         return a;
     }
 
-    internal static unsafe eka.types.wide_string_t* GetExceptionBuffer(eka.Exception* a)
+    internal static unsafe eka.types.wide_string_t* GetExceptionReason(eka.Exception* a)
     {
         return &a->reason;
     }
 
-    internal static unsafe void ReleaseException(eka.ExceptionHolder* a)
+    internal static unsafe void DestroyException(eka.ExceptionHolder* a)
     {
         DestroyExceptionBase((eka.Exception*)a);
     }
 
-    internal static unsafe void ReleaseResultException(eka.ResultCodeException* a)
+    internal static unsafe void DestroyException(eka.ResultCodeException* a)
     {
         DestroyExceptionBase((eka.Exception*)a);
     }
 
-    internal static unsafe void ReleaseGroupException(eka.GroupExceptionHolder* a)
+    internal static unsafe void DestroyException(eka.GroupExceptionHolder* a)
     {
         DestroyExceptionBase((eka.Exception*)a);
     }
@@ -366,7 +366,7 @@ internal partial class Module1
         return (eka.detail.TraceStream2*)a;
     }
 
-    internal static unsafe uint GetTraceCount(eka.detail.TraceStream2* a)
+    internal static unsafe uint GetTraceFlags(eka.detail.TraceStream2* a)
     {
         return (uint)a->_count;
     }
@@ -499,7 +499,7 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe eka.objptr_IAllocator* ForwardDr(eka.objptr_IAllocator* _Arg)
+    internal static unsafe eka.objptr_IAllocator* Forward(eka.objptr_IAllocator* _Arg)
     {
         return _Arg;
     }
@@ -538,7 +538,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool HasItems(eka.anydescrptr_holder* a)
+    internal static unsafe bool HasObject(eka.anydescrptr_holder* a)
     {
         return a->_object_ptr != null;
     }
@@ -549,7 +549,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseIfSet(eka.anydescrptr_holder* a)
     {
-        if (HasItems((eka.anydescrptr_holder*)a))
+        if (HasObject((eka.anydescrptr_holder*)a))
         {
             ReleaseDescriptorHolder((eka.anydescrptr_holder*)a);
         }
@@ -623,7 +623,7 @@ internal partial class Module1
     /// bytes into the object. With a deleter, the block is handed to it instead of being released
     /// now.
     /// </summary>
-    internal static unsafe void GrowBuffer(eka.types.narrow_string_t* a, eka.types.narrow_block_deleter* deleter)
+    internal static unsafe void NarrowStringDetach(eka.types.narrow_string_t* a, eka.types.narrow_block_deleter* deleter)
     {
         uint capacity = a->_capacity;
         if (IsHeapAllocated(a))
@@ -645,7 +645,7 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe void ResetState(std.StateHolder* a)
+    internal static unsafe void DestroyStringStream(std.StateHolder* a)
     {
         std.StateHolder* p;
 
@@ -664,7 +664,7 @@ internal partial class Module1
     /// the marker is given, _Meta matches the previous char, or bit 2 of the flags at offset 60 is
     /// clear. On success the marker comes back as 0; on failure 0xffff is returned.
     /// </summary>
-    internal static unsafe ushort TryPopChar(std.SafeUnicodeStream* a, ushort _Meta)
+    internal static unsafe ushort PutBackFail(std.SafeUnicodeStream* a, ushort _Meta)
     {
         char* next = WideStreamBufferGetNext((std.CharBuffer*)a);
         if (next != null && (nuint)next > (nuint)WideStreamBufferGetFirst((std.CharBuffer*)a))
@@ -744,7 +744,7 @@ internal partial class Module1
         return mode;
     }
 
-    internal static unsafe std.basic_ostream_char* WriteRange(std.basic_ostream_char* os, eka.types.narrow_string_t* str)
+    internal static unsafe std.basic_ostream_char* WriteNarrowString(std.basic_ostream_char* os, eka.types.narrow_string_t* str)
     {
         WriteNarrowStringToStdStream(os, str);
         return os;
@@ -760,7 +760,7 @@ internal partial class Module1
             : _Right;
     }
 
-    internal static unsafe std.SafeUnicodeStream* ForwardSu(std.SafeUnicodeStream* _Val)
+    internal static unsafe std.SafeUnicodeStream* Forward(std.SafeUnicodeStream* _Val)
     {
         return _Val;
     }
@@ -969,7 +969,7 @@ internal partial class Module1
     /// <summary>
     /// Returns begin + size, one past the last element, not the first.
     /// </summary>
-    internal static unsafe sbyte* GetStartPointer(eka.types.narrow_string_t* a)
+    internal static unsafe sbyte* GetEndPointer(eka.types.narrow_string_t* a)
     {
         return a->_begin + a->_size;
     }
@@ -979,7 +979,7 @@ internal partial class Module1
         return a->_begin;
     }
 
-    internal static unsafe eka.types.narrow_buffer_view* AsQe(eka.types.narrow_string_t* a)
+    internal static unsafe eka.types.narrow_buffer_view* NarrowStringView(eka.types.narrow_string_t* a)
     {
         return (eka.types.narrow_buffer_view*)a;
     }
@@ -1054,7 +1054,7 @@ internal partial class Module1
         return r->_curr_pos;
     }
 
-    internal static unsafe void InitTeView(eka.types.wide_buffer_view* a, char* first, uint n)
+    internal static unsafe void InitView(eka.types.wide_buffer_view* a, char* first, uint n)
     {
         a->_begin = first;
         a->_view_size = 0;
@@ -1121,16 +1121,16 @@ internal partial class Module1
         a->_size = size;
     }
 
-    internal static unsafe uint GetViewSize(eka.types.wide_buffer_view* a)
+    internal static unsafe uint GetViewCapacity(eka.types.wide_buffer_view* a)
     {
         return a->_view_capacity;
     }
 
     /// <summary>
-    /// Same ownership rule as GrowBuffer: the block is passed to the deleter when one is given,
+    /// Same ownership rule as NarrowStringDetach: the block is passed to the deleter when one is given,
     /// otherwise released now with size capacity + 1.
     /// </summary>
-    internal static unsafe void GrowInlineBuffer(eka.types.wide_string_storage* a, eka.types.wide_block_deleter* deleter)
+    internal static unsafe void WideStorageDetach(eka.types.wide_string_storage* a, eka.types.wide_block_deleter* deleter)
     {
         uint capacity = a->_capacity;
         if (IsHeapBuffer(a))
@@ -1215,12 +1215,12 @@ internal partial class Module1
         return *(ushort*)_Ch;
     }
 
-    internal static ushort GetNpos()
+    internal static ushort WideEof()
     {
         return 0xffff;
     }
 
-    internal static unsafe char* GetTsBuffer(g.TsBuffer* _Array)
+    internal static unsafe char* GetDigitBufferEnd(g.TsBuffer* _Array)
     {
         return (char*)((nint)_Array + 42);
     }
@@ -1244,7 +1244,7 @@ internal partial class Module1
         return _RNext;
     }
 
-    internal static unsafe std.allocator_wchar* ForwardGq(std.allocator_wchar* _Arg)
+    internal static unsafe std.allocator_wchar* Forward(std.allocator_wchar* _Arg)
     {
         return _Arg;
     }

@@ -107,30 +107,30 @@ public unsafe class StreamBufferTests
         data[2] = 'c';
         // The cases of PutBackFail, with 0xFFFF for EOF.
         SetAreas(b, (byte*)data, 2, 3, 0, 2, false, Constant);
-        Assert.Equal(0, Module1.TryPopChar(buf, 0xFFFF));
+        Assert.Equal(0, Module1.PutBackFail(buf, 0xFFFF));
         Assert.True(Next(b) == (byte*)(data + 1));
         Assert.Equal(2, *(int*)(b + 36));
         Assert.Equal('\u20ac', data[1]);
 
         SetAreas(b, (byte*)data, 2, 3, 0, 2, false, Constant | Allocated);
-        Assert.Equal(0x20AC, Module1.TryPopChar(buf, 0x20AC));
+        Assert.Equal(0x20AC, Module1.PutBackFail(buf, 0x20AC));
         Assert.True(Next(b) == (byte*)(data + 1));
 
         SetAreas(b, (byte*)data, 2, 3, 0, 2, false, Constant);
-        Assert.Equal(0xFFFF, Module1.TryPopChar(buf, 'x'));
+        Assert.Equal(0xFFFF, Module1.PutBackFail(buf, 'x'));
         Assert.True(Next(b) == (byte*)(data + 2));
         Assert.Equal(1, *(int*)(b + 36));
         Assert.Equal('\u20ac', data[1]);
 
         SetAreas(b, (byte*)data, 2, 3, 0, 2, false, Allocated | 4);
-        Assert.Equal('x', Module1.TryPopChar(buf, 'x'));
+        Assert.Equal('x', Module1.PutBackFail(buf, 'x'));
         Assert.True(Next(b) == (byte*)(data + 1));
         Assert.Equal('x', data[1]);
 
         SetAreas(b, (byte*)data, 0, 3, 0, 2, false, 0);
-        Assert.Equal(0xFFFF, Module1.TryPopChar(buf, 0xFFFF));
+        Assert.Equal(0xFFFF, Module1.PutBackFail(buf, 0xFFFF));
         SetAreas(b, null, 0, 0, 0, 2, false, 0);
-        Assert.Equal(0xFFFF, Module1.TryPopChar(buf, 0xFFFF));
+        Assert.Equal(0xFFFF, Module1.PutBackFail(buf, 0xFFFF));
     }
 
     [Fact]
@@ -159,7 +159,7 @@ public unsafe class StreamBufferTests
         stream = Native.Alloc(176);
         char* wide = Module1.AllocateChars(null, 3000);
         SetAreas(stream + 24, (byte*)wide, 10, 3000, 0, 2, false, Allocated | Constant);
-        Module1.ResetState((std.StateHolder*)stream);
+        Module1.DestroyStringStream((std.StateHolder*)stream);
         AssertEmptied(stream + 24, Constant);
 
         stream = Native.Alloc(176);
