@@ -431,18 +431,18 @@ internal partial class Module1
 
     internal static unsafe eka.detail.TraceStream2* Write(eka.detail.TraceStream2* os, eka.types.wide_string_t* str) {
         // The size is cut to 32 bits before it is passed to the trace output.
-        TraceWritePaddedWide(os, 0, 0u, str->_Myptr, (uint)str->_M_size);
+        TraceWritePaddedWide(os, 0, 0u, str->_Myptr, str->_M_size);
         return os;
     }
 
     internal static unsafe eka.detail.TraceStream2* Write(eka.detail.TraceStream2* os, std.basic_string_wchar* str) {
         // The size is a count of characters, not bytes, and is cut to 32 bits.
-        uint size = (uint)str->_Mysize;
+        uint size = str->_Mysize;
         char* text = (char*)str;
         // The string keeps short text in its own inline buffer and moves it out to a heap pointer
         // once the reserved capacity reaches 8; the reserve field decides which one holds the
         // characters.
-        if (8u <= (uint)str->_Myres) {
+        if (8u <= str->_Myres) {
             text = str->_Bx._Ptr;
         }
         TraceWritePaddedWide(os, 0, 0u, text, size);

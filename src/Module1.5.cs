@@ -397,7 +397,7 @@ internal partial class Module1
     {
         uint ret;
 
-        ret = (uint)(int)a->width;
+        ret = (uint)a->width;
         a->width = (int)newWidth;
         return ret;
     }
@@ -549,9 +549,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseIfSet(eka.anydescrptr_holder* a)
     {
-        if (HasObject((eka.anydescrptr_holder*)a))
+        if (HasObject(a))
         {
-            ReleaseDescriptorHolder((eka.anydescrptr_holder*)a);
+            ReleaseDescriptorHolder(a);
         }
     }
 

@@ -287,7 +287,7 @@ internal partial class Module1
     internal static unsafe void CopyToEkaString(string @string, eka.types.wide_string_t* outputString)
     {
       string s = @string == null ? string.Empty : @string;
-      char* source = (char*) (void*) (IntPtr) Marshal.StringToHGlobalUni(s);
+      char* source = (char*) (void*) Marshal.StringToHGlobalUni(s);
       uint length = (uint) s.Length;
       Module1.AssignWideChars(outputString, source, length);
       Marshal.FreeHGlobal((IntPtr) (void*) source);
@@ -305,12 +305,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe char* AllocateUnicodeString(string @string)
     {
-      return (char*) (void*) (IntPtr) Marshal.StringToHGlobalUni(@string);
+      return (char*) (void*) Marshal.StringToHGlobalUni(@string);
     }
 
     internal static unsafe char* ToCharPointer(IntPtr intPtr)
     {
-      return (char*) (void*) (IntPtr) intPtr;
+      return (char*) (void*) intPtr;
     }
 
     /// <summary>

@@ -146,7 +146,7 @@ internal partial class Module1
         // the same header.
         if (target != source)
         {
-            AssignFrom((eka.types.narrow_string_t*)target, (eka.types.narrow_string_t*)source);
+            AssignFrom(target, source);
         }
         return _Result;
     }
@@ -203,7 +203,7 @@ internal partial class Module1
         eka.types.narrow_string_t* targetList = (eka.types.narrow_string_t*)((byte*)target + 32);
         if (targetList != sourceList)
         {
-            AssignFrom((eka.types.narrow_string_t*)targetList, (eka.types.narrow_string_t*)sourceList);
+            AssignFrom(targetList, sourceList);
         }
         return _Result;
     }

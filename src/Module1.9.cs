@@ -52,32 +52,32 @@ internal static uint  GetByteDistance ( sbyte* begin, sbyte* end ) { return (uin
 internal static sbyte*  gkr (
 	sbyte* begin, sbyte* end, sbyte* @out)
 	 { uint n = (uint)(end - begin);
-if (((uint)n) != 0) { memmove(@out, begin, n); }
+if (n != 0) { memmove(@out, begin, n); }
 return(((int)n) + @out); }
 internal static sbyte*  gks (
 	sbyte* begin, sbyte* end, sbyte* @out)
 	 { uint n = (uint)(end - begin);
-if (((uint)n) != 0) { memmove(@out, begin, n); }
+if (n != 0) { memmove(@out, begin, n); }
 return(((int)n) + @out); }
 internal static sbyte*  gkt (
 	sbyte* begin, sbyte* end, sbyte* @out)
 	 { uint n = (uint)(end - begin);
-if (((uint)n) != 0) { memmove(@out, begin, n); }
+if (n != 0) { memmove(@out, begin, n); }
 return(((int)n) + @out); }
 internal static sbyte*  gku (
 	sbyte* begin, sbyte* end, sbyte* @out)
 	 { uint n = (uint)(end - begin);
-if (((uint)n) != 0) { memmove(@out, begin, n); }
+if (n != 0) { memmove(@out, begin, n); }
 return(((int)n) + @out); }
 internal static eka.types.narrow_string_t*  Forward ( eka.types.narrow_string_t* _Arg ) { return (_Arg); }
 /// <summary>
 /// The self-assignment guard keeps AssignFrom from copying a string onto itself.
 /// </summary>
 internal static eka.types.narrow_string_t*  AssignNarrowString ( eka.types.narrow_string_t* self, eka.types.narrow_string_t* other )
-	{ if ((self) != (other)) { AssignFrom((eka.types.narrow_string_t*)(self), (eka.types.narrow_string_t*)(other)); }
+	{ if ((self) != (other)) { AssignFrom(self, other); }
 return(self); }
 internal static eka.types.narrow_string_t*  gkz ( eka.types.narrow_string_t* self, eka.types.narrow_string_t* other )
-	{ if ((self) != (other)) { AssignFrom((eka.types.narrow_string_t*)(self), (eka.types.narrow_string_t*)(other)); }
+	{ if ((self) != (other)) { AssignFrom(self, other); }
 return(self); }
 internal static eka.objptr_IKsnChecker*  ObjPtrInit ( eka.objptr_IKsnChecker* self ) { *((int*)(self)) = 0;
 return(self); }
@@ -92,7 +92,7 @@ internal static eka.IAllocator*  glk (
 /// rewrites the stored size and the terminator at the new end, leaving the buffer in place.
 /// </summary>
 internal static void SetNarrowStringSize ( eka.types.narrow_string_t* self, uint new_size ) { uint n = (uint)(*(((int*)(self)) + 1));
-if ((new_size) > (n)) { InsertNarrowStringZeros(self, 0, (uint)((new_size) - (n)), 0U, n); }
+if ((new_size) > (n)) { InsertNarrowStringZeros(self, 0, (new_size) - (n), 0U, n); }
 else { *(((int*)(self)) + 1) = (int)(new_size);
 *(*((sbyte**)(self)) + new_size) = 0; } }
 /// <summary>
@@ -109,7 +109,7 @@ return(self); }
 /// is passed along as the end of the range.
 /// </summary>
 internal static void DeleterRun ( eka.types.narrow_block_deleter* self ) { uint n = (uint)(*((eka.ry**)(self)));
-if (((uint)n) != 0) { uint n_1 = (uint)(*(((eka.ry**)(self)) + 1));
+if (n != 0) { uint n_1 = (uint)(*(((eka.ry**)(self)) + 1));
 if (n_1 != 0) { ReleaseBlock((eka.abi_v1_allocator*)n_1, (sbyte*)n, (uint)(*(((eka.ry**)(self)) + 2))); } } }
 internal static sbyte*  NarrowCharMove (
 	sbyte* s, sbyte* p, uint n)
@@ -215,10 +215,10 @@ internal static void IgnoreException (
 	 { }
 internal static eka.types.wide_string_t*  gmc ( eka.types.wide_string_t* _Arg ) { return (_Arg); }
 internal static eka.types.wide_string_t*  AssignEkaString ( eka.types.wide_string_t* self, eka.types.wide_string_t* other )
-	{ if ((self) != (other)) { AssignFrom((eka.types.wide_string_t*)(self), (eka.types.wide_string_t*)(other)); }
+	{ if ((self) != (other)) { AssignFrom(self, other); }
 return(self); }
 internal static eka.types.wide_string_t*  ixt ( eka.types.wide_string_t* self, eka.types.wide_string_t* other )
-	{ if ((self) != (other)) { AssignFrom((eka.types.wide_string_t*)(self), (eka.types.wide_string_t*)(other)); }
+	{ if ((self) != (other)) { AssignFrom(self, other); }
 return(self); }
 internal static uint*  gmf ( uint* _Left, uint* _Right ) { uint* result;
 if ((*_Right) < (*_Left)) { result = _Right; }
@@ -335,7 +335,7 @@ internal static char*  gmx ( char* _Arg ) { return (_Arg); }
 internal static void SwapWideChars ( char* _Left, char* _Right ) { char tmp;
 tmp = (char)(*((ushort*)(_Left)));
 *((ushort*)(_Left)) = *((ushort*)(_Right));
-*((char*)(_Right)) = tmp; }
+*_Right = tmp; }
 /// <summary>
 /// This is the same small-buffer swap as the byte version above, applied to wide-character strings.
 /// The field offsets and the inline buffer at byte 16 are identical, and the terminators are '\0'
@@ -409,8 +409,8 @@ internal static void DestroyCriticalSection ( CriticalSection* self ) { DeleteCr
 [return: MarshalAs(UnmanagedType.U1)]
 internal static bool  TryLockCriticalSection ( CriticalSection* self )
 	{ bool result;
-if ((TryEnterCriticalSection((_RTL_CRITICAL_SECTION*)(self))) == (0)) { result = ((bool)(false)); }
-else { result = ((bool)(true)); }
+if ((TryEnterCriticalSection((_RTL_CRITICAL_SECTION*)(self))) == (0)) { result = false; }
+else { result = true; }
 return(result); }
 internal static void UnlockCriticalSection ( CriticalSection* self ) { LeaveCriticalSection((_RTL_CRITICAL_SECTION*)(self)); }
 internal static antimalware.avs.IDetectByMetaActionResponse*  AsDetectByMetaActionResponse ( antimalware.avs.IDetectByMetaActionResponse* self ) { return (self); }
@@ -443,7 +443,7 @@ internal static Enterprise.AmPDK.Interop.o.__l2.object_text_closure*  InitClosur
 	Enterprise.AmPDK.Interop.o.__l2.object_text_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	eka.types.wide_string_t* text)
-	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
+	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = _This;
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(text);
 return(self); }
@@ -451,7 +451,7 @@ internal static Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure*  InitCl
 	Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	eka.types.wide_string_t* text)
-	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
+	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = _This;
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(text);
 return(self); }
@@ -459,7 +459,7 @@ internal static Enterprise.AmPDK.Interop.ac.__l2.object_data_closure*  InitClosu
 	Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	eka.ry* data)
-	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
+	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = _This;
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(data);
 return(self); }
@@ -467,7 +467,7 @@ internal static Enterprise.AmPDK.Interop.u.__l2.detected_closure*  InitClosure (
 	Enterprise.AmPDK.Interop.u.__l2.detected_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	antimalware.facade.server.VerdictInfo* verdictInfo)
-	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
+	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = _This;
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(verdictInfo);
 return(self); }
@@ -475,7 +475,7 @@ internal static Enterprise.AmPDK.Interop.y.__l2.suspicious_closure*  InitClosure
 	Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	antimalware.facade.server.VerdictInfo* verdictInfo)
-	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
+	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = _This;
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(verdictInfo);
 return(self); }
@@ -483,7 +483,7 @@ internal static Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure*  Init
 	Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo, 
 	antimalware.ProcessingErrorInfo* errorInfo)
-	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
+	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = _This;
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 *(((IntPtr*)(self)) + 2) = (IntPtr)(errorInfo);
 return(self); }
@@ -495,7 +495,7 @@ internal static void InvokeClosure ( Enterprise.AmPDK.Interop.ad.__l2.timeout_cl
 internal static Enterprise.AmPDK.Interop.ad.__l2.timeout_closure*  InitClosure (
 	Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* self, Enterprise.AmPDK.Interop.NotificationsHandler* _This,
 	antimalware.ObjectInfo* objectInfo)
-	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = (Enterprise.AmPDK.Interop.NotificationsHandler*)(_This);
+	{ *((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)) = _This;
 *(((IntPtr*)(self)) + 1) = (IntPtr)(objectInfo);
 return(self); }
 internal static void InvokeClosure ( Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* self ) { Dereference((msclr.gcroot_result_builder*)((byte*)(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self))) + 24)).OnDisinfected(GetObjectPath(*((Enterprise.AmPDK.Interop.NotificationsHandler**)(self)), *(((antimalware.ObjectInfo**)(self)) + 1))); }

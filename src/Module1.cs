@@ -74,7 +74,7 @@ partial class Module1
                 dest = dest + 1;
             }
             *dest = '\0';
-            *(int*)((byte*)buffer + 4) = *(int*)((byte*)buffer + 4) + (int)count;
+            *(int*)((byte*)buffer + 4) = *(int*)((byte*)buffer + 4) + count;
         }
     }
 
