@@ -2,141 +2,107 @@ internal partial class Module1
 {
     internal static unsafe bool StringEquals(eka.types.wide_string_t* str, g.fa* literal)
     {
-        bool _Result;
         // Equality means CompareWideString returned zero. Any non-zero result, of either sign, counts as not
         // equal.
-        _Result = CompareWideString(str, (char*)literal) == 0;
-        return _Result;
+        return CompareWideString(str, (char*)literal) == 0;
     }
 
     internal static unsafe bool StringEquals(eka.types.wide_string_t* str, g.aao* literal)
     {
-        bool _Result;
         // Same test as the other overload. Only the literal's pointer type differs.
-        _Result = CompareWideString(str, (char*)literal) == 0;
-        return _Result;
+        return CompareWideString(str, (char*)literal) == 0;
     }
 
     internal static unsafe bool Clone(ksn_threat_stat.KsnAmsiDetectInfo* from, ksn_threat_stat.KsnAmsiDetectInfo* to, void* pool)
     {
-        bool _Result;
-        _Result = true;
         // The pool is not used, and the result is always true. Note the argument order: the target
         // comes first for Assign.
         Assign(to, from);
-        return _Result;
+        return true;
     }
 
     internal static unsafe bool Clone(ksn_threat_stat.KsnRevokedDetectInfo* from, ksn_threat_stat.KsnRevokedDetectInfo* to, void* pool)
     {
-        bool _Result;
-        _Result = true;
         Assign(to, from);
-        return _Result;
+        return true;
     }
 
     internal static unsafe bool Clone(ksn_threat_stat.KsnIdsEventInfo* from, ksn_threat_stat.KsnIdsEventInfo* to, void* pool)
     {
-        bool _Result;
-        _Result = true;
         Assign(to, from);
-        return _Result;
+        return true;
     }
 
     internal static unsafe bool Clone(ksn_threat_stat.KsnPdmDetectInfoFA* from, ksn_threat_stat.KsnPdmDetectInfoFA* to, void* pool)
     {
-        bool _Result;
-        _Result = true;
         // The FA record is treated as its plain counterpart for the copy, so both must share the
         // same leading layout.
         Assign((ksn_threat_stat.KsnPdmDetectInfo*)to, (ksn_threat_stat.KsnPdmDetectInfo*)from);
-        return _Result;
+        return true;
     }
 
     internal static unsafe bool Clone(ksn_threat_stat.KsnPdmDetectInfo* from, ksn_threat_stat.KsnPdmDetectInfo* to, void* pool)
     {
-        bool _Result;
-        _Result = true;
         Assign(to, from);
-        return _Result;
+        return true;
     }
 
     internal static unsafe bool Clone(ksn_threat_stat.KsnScDetectInfo* from, ksn_threat_stat.KsnScDetectInfo* to, void* pool)
     {
-        bool _Result;
-        _Result = true;
         Assign(to, from);
-        return _Result;
+        return true;
     }
 
     internal static unsafe bool Clone(ksn_threat_stat.KsnWavDetectInfoFA* from, ksn_threat_stat.KsnWavDetectInfoFA* to, void* pool)
     {
-        bool _Result;
-        _Result = true;
         Assign((ksn_threat_stat.KsnWavDetectInfo*)to, (ksn_threat_stat.KsnWavDetectInfo*)from);
-        return _Result;
+        return true;
     }
 
     internal static unsafe bool Clone(ksn_threat_stat.KsnWavDetectInfo* from, ksn_threat_stat.KsnWavDetectInfo* to, void* pool)
     {
-        bool _Result;
-        _Result = true;
         Assign(to, from);
-        return _Result;
+        return true;
     }
 
     internal static unsafe bool Clone(ksn_threat_stat.KsnMavDetectInfoFA* from, ksn_threat_stat.KsnMavDetectInfoFA* to, void* pool)
     {
-        bool _Result;
-        _Result = true;
         Assign((ksn_threat_stat.KsnMavDetectInfo*)to, (ksn_threat_stat.KsnMavDetectInfo*)from);
-        return _Result;
+        return true;
     }
 
     internal static unsafe bool Clone(ksn_threat_stat.KsnMavDetectInfo* from, ksn_threat_stat.KsnMavDetectInfo* to, void* pool)
     {
-        bool _Result;
-        _Result = true;
         Assign(to, from);
-        return _Result;
+        return true;
     }
 
     internal static unsafe bool Clone(ksn_threat_stat.KsnOdsDetectInfoFA* from, ksn_threat_stat.KsnOdsDetectInfoFA* to, void* pool)
     {
-        bool _Result;
-        _Result = true;
         Assign((ksn_threat_stat.KsnOdsDetectInfo*)to, (ksn_threat_stat.KsnOdsDetectInfo*)from);
-        return _Result;
+        return true;
     }
 
     internal static unsafe bool Clone(ksn_threat_stat.KsnOdsDetectInfo* from, ksn_threat_stat.KsnOdsDetectInfo* to, void* pool)
     {
-        bool _Result;
-        _Result = true;
         Assign(to, from);
-        return _Result;
+        return true;
     }
 
     internal static unsafe bool Clone(ksn_threat_stat.KsnOasDetectInfoFA* from, ksn_threat_stat.KsnOasDetectInfoFA* to, void* pool)
     {
-        bool _Result;
-        _Result = true;
         Assign((ksn_threat_stat.KsnOasDetectInfo*)to, (ksn_threat_stat.KsnOasDetectInfo*)from);
-        return _Result;
+        return true;
     }
 
     internal static unsafe bool Clone(ksn_threat_stat.KsnOasDetectInfo* from, ksn_threat_stat.KsnOasDetectInfo* to, void* pool)
     {
-        bool _Result;
-        _Result = true;
         Assign(to, from);
-        return _Result;
+        return true;
     }
 
     internal static unsafe bool Clone(ksn_threat_stat.CommonHeader* from, ksn_threat_stat.CommonHeader* to, void* pool)
     {
-        bool _Result;
-        _Result = true;
         AssignNarrowString((eka.types.narrow_string_t*)to, (eka.types.narrow_string_t*)from);
         // The second part of the header lives 32 bytes in. It is copied separately from the first
         // part, which AssignNarrowString handles.
@@ -148,7 +114,7 @@ internal partial class Module1
         {
             AssignFrom(target, source);
         }
-        return _Result;
+        return true;
     }
 
     internal static unsafe ksn_threat_stat.KsnPdmDetectInfoFA* Assign(ksn_threat_stat.KsnPdmDetectInfoFA* target, ksn_threat_stat.KsnPdmDetectInfoFA* source)
@@ -210,10 +176,8 @@ internal partial class Module1
 
     internal static unsafe eka.vector_detail.uint_element_ref* InitElementHolder(eka.vector_detail.uint_element_ref* holder, uint* element)
     {
-        eka.vector_detail.uint_element_ref* _Result;
         *(uint**)holder = element;
-        _Result = holder;
-        return _Result;
+        return holder;
     }
 
     internal static unsafe void SetInstanceHandle(eka.detail.instance_handle* holder, HINSTANCE__* handle)
@@ -223,94 +187,70 @@ internal partial class Module1
 
     internal static unsafe HINSTANCE__* GetInstanceHandle(eka.detail.instance_handle* holder)
     {
-        HINSTANCE__* _Result;
-        _Result = *(HINSTANCE__**)holder;
-        return _Result;
+        return *(HINSTANCE__**)holder;
     }
 
     internal static unsafe eka.hash.md5_t* AsMd5(eka.md5_holder* value)
     {
-        eka.hash.md5_t* _Result;
-        _Result = (eka.hash.md5_t*)value;
-        return _Result;
+        return (eka.hash.md5_t*)value;
     }
 
     internal static unsafe eka.hash.md5_t* AsMd5(eka.md5_buffer* value)
     {
-        eka.hash.md5_t* _Result;
-        _Result = (eka.hash.md5_t*)value;
-        return _Result;
+        return (eka.hash.md5_t*)value;
     }
 
     internal static unsafe void* AsVoidPointer(eka.md5_buffer* value)
     {
-        void* _Result;
-        _Result = (void*)value;
-        return _Result;
+        return (void*)value;
     }
 
     internal static unsafe uint FormatUnsignedInt(eka.types.wide_string_t* os, eka.stream.format_options_t* options, uint value)
     {
-        uint _Result;
         // The width field sits 4 bytes into the options. It is passed on as unsigned, so a
         // negative stored width arrives as a large value.
         int width = *(int*)((byte*)options + 4);
-        _Result = WriteUnsignedInRadix(os, options, value, (uint)width, 0, 0u);
-        return _Result;
+        return WriteUnsignedInRadix(os, options, value, (uint)width, 0, 0u);
     }
 
     internal static unsafe uint FormatUnsignedLong(eka.types.wide_string_t* os, eka.stream.format_options_t* options, uint value)
     {
-        uint _Result;
         // Same width read as in FormatUnsignedInt. The value is the same 32-bit uint, so the
         // output matches that overload.
         int width = *(int*)((byte*)options + 4);
-        _Result = WriteUnsignedInRadix(os, options, value, (uint)width, 0, 0u);
-        return _Result;
+        return WriteUnsignedInRadix(os, options, value, (uint)width, 0, 0u);
     }
 
     internal static unsafe uint FormatChar(eka.types.wide_string_t* os, eka.stream.format_options_t* options, sbyte value)
     {
-        uint _Result;
-        _Result = AppendFill(os, 1u, (char)value);
-        return _Result;
+        return AppendFill(os, 1u, (char)value);
     }
 
     internal static unsafe int CompareString(eka.types.wide_string_t* str, g.fa* literal)
     {
-        int _Result;
-        _Result = CompareWideString(str, (char*)literal);
-        return _Result;
+        return CompareWideString(str, (char*)literal);
     }
 
     internal static unsafe int CompareString(eka.types.wide_string_t* str, g.aao* literal)
     {
-        int _Result;
-        _Result = CompareWideString(str, (char*)literal);
-        return _Result;
+        return CompareWideString(str, (char*)literal);
     }
 
     internal static unsafe int GetPathPointer(g.fr* inPath, char** outPath)
     {
-        int _Result;
         *outPath = (char*)inPath;
-        _Result = 0;
-        return _Result;
+        return 0;
     }
 
     internal static unsafe char* PassPath(char* path)
     {
-        char* _Result;
-        _Result = path;
-        return _Result;
+        return path;
     }
 
     internal static unsafe int GetPathPointer(g.fp* inPath, char** outPath)
     {
-        int _Result;
         *outPath = (char*)inPath;
-        _Result = 0;
-        return _Result;
+        return 0;
     }
 
     internal static unsafe eka.stream.wide_format_stream* Print(eka.stream.wide_format_stream* os, eka.wide_string_ref* arg)
@@ -325,173 +265,125 @@ internal partial class Module1
 
     internal static unsafe ksn_threat_stat.KsnAmsiDetectInfo* Forward(ksn_threat_stat.KsnAmsiDetectInfo* _Arg)
     {
-        ksn_threat_stat.KsnAmsiDetectInfo* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static unsafe ksn_threat_stat.KsnRevokedDetectInfo* Forward(ksn_threat_stat.KsnRevokedDetectInfo* _Arg)
     {
-        ksn_threat_stat.KsnRevokedDetectInfo* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static unsafe ksn_threat_stat.KsnIdsEventInfo* Forward(ksn_threat_stat.KsnIdsEventInfo* _Arg)
     {
-        ksn_threat_stat.KsnIdsEventInfo* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static unsafe ksn_threat_stat.KsnPdmDetectInfoFA* Forward(ksn_threat_stat.KsnPdmDetectInfoFA* _Arg)
     {
-        ksn_threat_stat.KsnPdmDetectInfoFA* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static unsafe ksn_threat_stat.KsnPdmDetectInfo* Forward(ksn_threat_stat.KsnPdmDetectInfo* _Arg)
     {
-        ksn_threat_stat.KsnPdmDetectInfo* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static unsafe ksn_threat_stat.KsnScDetectInfo* Forward(ksn_threat_stat.KsnScDetectInfo* _Arg)
     {
-        ksn_threat_stat.KsnScDetectInfo* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static unsafe ksn_threat_stat.KsnWavDetectInfoFA* Forward(ksn_threat_stat.KsnWavDetectInfoFA* _Arg)
     {
-        ksn_threat_stat.KsnWavDetectInfoFA* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static unsafe ksn_threat_stat.KsnWavDetectInfo* Forward(ksn_threat_stat.KsnWavDetectInfo* _Arg)
     {
-        ksn_threat_stat.KsnWavDetectInfo* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static unsafe ksn_threat_stat.KsnMavDetectInfoFA* Forward(ksn_threat_stat.KsnMavDetectInfoFA* _Arg)
     {
-        ksn_threat_stat.KsnMavDetectInfoFA* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static unsafe ksn_threat_stat.KsnMavDetectInfo* Forward(ksn_threat_stat.KsnMavDetectInfo* _Arg)
     {
-        ksn_threat_stat.KsnMavDetectInfo* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static unsafe ksn_threat_stat.KsnOdsDetectInfoFA* Forward(ksn_threat_stat.KsnOdsDetectInfoFA* _Arg)
     {
-        ksn_threat_stat.KsnOdsDetectInfoFA* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static unsafe ksn_threat_stat.KsnOdsDetectInfo* Forward(ksn_threat_stat.KsnOdsDetectInfo* _Arg)
     {
-        ksn_threat_stat.KsnOdsDetectInfo* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static unsafe ksn_threat_stat.KsnOasDetectInfoFA* Forward(ksn_threat_stat.KsnOasDetectInfoFA* _Arg)
     {
-        ksn_threat_stat.KsnOasDetectInfoFA* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static unsafe ksn_threat_stat.KsnOasDetectInfo* Forward(ksn_threat_stat.KsnOasDetectInfo* _Arg)
     {
-        ksn_threat_stat.KsnOasDetectInfo* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static unsafe ksn_threat_stat.CommonHeader* Forward(ksn_threat_stat.CommonHeader* _Arg)
     {
-        ksn_threat_stat.CommonHeader* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static unsafe ksn_threat_stat.verdict_info_t* Forward(ksn_threat_stat.verdict_info_t* _Arg)
     {
-        ksn_threat_stat.verdict_info_t* _Result;
-        _Result = _Arg;
-        return _Result;
+        return _Arg;
     }
 
     internal static uint GetStructTypeId1()
     {
-        uint _Result;
-        _Result = 537133184u;
-        return _Result;
+        return 537133184u;
     }
 
     internal static uint GetStructTypeId2()
     {
-        uint _Result;
-        _Result = 537133184u;
-        return _Result;
+        return 537133184u;
     }
 
     internal static uint GetStructTypeId3()
     {
-        uint _Result;
-        _Result = 537133184u;
-        return _Result;
+        return 537133184u;
     }
 
     internal static uint GetStructTypeId4()
     {
-        uint _Result;
-        _Result = 537133184u;
-        return _Result;
+        return 537133184u;
     }
 
     internal static uint GetStructTypeId5()
     {
-        uint _Result;
-        _Result = 537133184u;
-        return _Result;
+        return 537133184u;
     }
 
     internal static unsafe int ConvertPath(g.fp* inPath, char** outPath)
     {
-        int _Result;
         *outPath = (char*)inPath;
-        _Result = 0;
-        return _Result;
+        return 0;
     }
 
     internal static unsafe int ConvertPath(g.fr* inPath, char** outPath)
     {
-        int _Result;
         *outPath = (char*)inPath;
-        _Result = 0;
-        return _Result;
+        return 0;
     }
 
     internal static unsafe eka.IMetaInfoProvider* GetMetaInfoProvider(eka.objptr_IMetaInfoProvider* holder)
     {
-        eka.IMetaInfoProvider* _Result;
         // Reads the provider pointer at offset 0 of the holder, with no null check.
-        _Result = *(eka.IMetaInfoProvider**)holder;
-        return _Result;
+        return *(eka.IMetaInfoProvider**)holder;
     }
 
     internal static unsafe bool HasCapacity(eka.types.vector_uint32* buffer, uint count)
@@ -516,115 +408,87 @@ internal partial class Module1
 
     internal static unsafe eka.IMetaInfoProvider* AccessMetaInfoProvider(eka.objptr_IMetaInfoProvider* holder)
     {
-        eka.IMetaInfoProvider* _Result;
-        _Result = *(eka.IMetaInfoProvider**)holder;
-        return _Result;
+        return *(eka.IMetaInfoProvider**)holder;
     }
 
     internal static unsafe uint GetMaxElementCount(eka.types.vector_uint32* buffer)
     {
-        uint _Result;
         // This matches the limit in HasCapacity, which keeps count << 2 within 32 bits.
-        _Result = 1073741823u;
-        return _Result;
+        return 1073741823u;
     }
 
     internal static unsafe int CompareString(eka.string_compare_tag tag, eka.types.wide_string_t* str, g.fa* literal)
     {
-        int _Result;
-        _Result = CompareWideString(str, (char*)literal);
-        return _Result;
+        return CompareWideString(str, (char*)literal);
     }
 
     internal static unsafe int CompareString(eka.string_compare_tag tag, eka.types.wide_string_t* str, g.aao* literal)
     {
-        int _Result;
-        _Result = CompareWideString(str, (char*)literal);
-        return _Result;
+        return CompareWideString(str, (char*)literal);
     }
 
     internal static unsafe uint FormatUnsignedValue(eka.types.wide_string_t* os, eka.stream.format_options_t* options, uint value)
     {
-        uint _Result;
         // Same width read and call as in the other unsigned formatters.
         int width = *(int*)((byte*)options + 4);
-        _Result = WriteUnsignedInRadix(os, options, value, (uint)width, 0, 0u);
-        return _Result;
+        return WriteUnsignedInRadix(os, options, value, (uint)width, 0, 0u);
     }
 
     internal static unsafe uint FormatCharValue(eka.types.wide_string_t* os, eka.stream.format_options_t* options, sbyte value)
     {
-        uint _Result;
-        _Result = AppendFill(os, 1u, (char)value);
-        return _Result;
+        return AppendFill(os, 1u, (char)value);
     }
 
     internal static unsafe char* ReadPathPointer(char** path)
     {
-        char* _Result;
-        _Result = *path;
-        return _Result;
+        return *path;
     }
 
     internal static unsafe Enterprise.AmPDK.Interop.ScanContextImpl* AddressOf(Enterprise.AmPDK.Interop.ScanContextImpl* @object)
     {
-        Enterprise.AmPDK.Interop.ScanContextImpl* _Result;
-        _Result = @object;
-        return _Result;
+        return @object;
     }
 
     internal static unsafe eka.descrptr_KsnDetectInfo* InitSerObject(eka.descrptr_KsnDetectInfo* holder, ksn_threat_stat.KsnRevokedDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
     {
-        eka.descrptr_KsnDetectInfo* _Result;
         *(void**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
         AttachAllocator((eka.objptr_IAllocator*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
-        _Result = holder;
-        return _Result;
+        return holder;
     }
 
     internal static unsafe eka.descrptr_KsnDetectInfo* InitSerObject(eka.descrptr_KsnDetectInfo* holder, ksn_threat_stat.KsnOasDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
     {
-        eka.descrptr_KsnDetectInfo* _Result;
         *(void**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
         AttachAllocator((eka.objptr_IAllocator*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
-        _Result = holder;
-        return _Result;
+        return holder;
     }
 
     internal static unsafe eka.descrptr_KsnDetectInfo* InitSerObject(eka.descrptr_KsnDetectInfo* holder, ksn_threat_stat.KsnOdsDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
     {
-        eka.descrptr_KsnDetectInfo* _Result;
         *(void**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
         AttachAllocator((eka.objptr_IAllocator*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
-        _Result = holder;
-        return _Result;
+        return holder;
     }
 
     internal static unsafe eka.descrptr_KsnDetectInfo* InitSerObject(eka.descrptr_KsnDetectInfo* holder, ksn_threat_stat.KsnMavDetectInfo* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
     {
-        eka.descrptr_KsnDetectInfo* _Result;
         *(void**)holder = objectPtr;
         *(eka.SerObjDescriptor**)((byte*)holder + 4) = descr;
         AttachAllocator((eka.objptr_IAllocator*)((byte*)holder + 8), default(eka.attach_ref_t), allocator);
-        _Result = holder;
-        return _Result;
+        return holder;
     }
 
     internal static unsafe char* GetPathChars(g.fp* path)
     {
-        char* _Result;
-        _Result = (char*)path;
-        return _Result;
+        return (char*)path;
     }
 
     internal static unsafe char* GetPathChars(g.fr* path)
     {
-        char* _Result;
-        _Result = (char*)path;
-        return _Result;
+        return (char*)path;
     }
 
     internal static unsafe void InitEmptyRange(eka.uint_range* range)
@@ -638,19 +502,15 @@ internal partial class Module1
 
     internal static unsafe eka.uint_range* InitRange(eka.uint_range* range, uint* begin, uint* end)
     {
-        eka.uint_range* _Result;
         *(uint**)range = begin;
         *(uint**)((byte*)range + 4) = end;
-        _Result = range;
-        return _Result;
+        return range;
     }
 
     internal static unsafe bool HasBuffer(eka.uint_temp_buffer* buffer)
     {
-        bool _Result;
         // A buffer counts as present when its begin pointer, at offset 0, is non-null.
-        _Result = *(int*)buffer != 0;
-        return _Result;
+        return *(int*)buffer != 0;
     }
 
     internal static unsafe void FreeBuffer(eka.uint_temp_buffer* buffer)
@@ -670,184 +530,134 @@ internal partial class Module1
 
     internal static unsafe eka.uint_temp_buffer* AllocateBuffer(eka.uint_temp_buffer* buffer, eka.abi_v1_allocator* allocator, uint count)
     {
-        eka.uint_temp_buffer* _Result;
         // The layout written here is begin at offset 0, end at offset 4 and allocator at offset 8.
         // FreeBuffer and HasBuffer read those same offsets, so they must change together.
         uint* begin = AbiAllocateUInts(allocator, count);
         *(uint**)buffer = begin;
         *(uint**)((byte*)buffer + 4) = begin + count;
         *(eka.abi_v1_allocator**)((byte*)buffer + 8) = allocator;
-        _Result = buffer;
-        return _Result;
+        return buffer;
     }
 
     internal static unsafe eka.SerVectorHelper* GetVectorHelper1()
     {
-        eka.SerVectorHelper* _Result;
-        _Result = null;
-        return _Result;
+        return null;
     }
 
     internal static uint GetVectorFlags1()
     {
-        uint _Result;
-        _Result = 0u;
-        return _Result;
+        return 0u;
     }
 
     internal static uint GetValueTypeId1()
     {
-        uint _Result;
-        _Result = 16384u;
-        return _Result;
+        return 16384u;
     }
 
     internal static uint GetValueTypeId2()
     {
-        uint _Result;
-        _Result = 16384u;
-        return _Result;
+        return 16384u;
     }
 
     internal static unsafe eka.SerVectorHelper* GetVectorHelper2()
     {
-        eka.SerVectorHelper* _Result;
-        _Result = null;
-        return _Result;
+        return null;
     }
 
     internal static uint GetVectorFlags2()
     {
-        uint _Result;
-        _Result = 0u;
-        return _Result;
+        return 0u;
     }
 
     internal static unsafe eka.SerVectorHelper* GetVectorHelper3()
     {
-        eka.SerVectorHelper* _Result;
-        _Result = null;
-        return _Result;
+        return null;
     }
 
     internal static uint GetVectorFlags3()
     {
-        uint _Result;
-        _Result = 0u;
-        return _Result;
+        return 0u;
     }
 
     internal static uint GetValueTypeId3()
     {
-        uint _Result;
-        _Result = 16384u;
-        return _Result;
+        return 16384u;
     }
 
     internal static uint GetArrayTypeId1()
     {
-        uint _Result;
-        _Result = 536936448u;
-        return _Result;
+        return 536936448u;
     }
 
     internal static unsafe eka.SerVectorHelper* GetVectorHelper4()
     {
-        eka.SerVectorHelper* _Result;
-        _Result = null;
-        return _Result;
+        return null;
     }
 
     internal static uint GetVectorFlags4()
     {
-        uint _Result;
-        _Result = 0u;
-        return _Result;
+        return 0u;
     }
 
     internal static uint GetArrayTypeId2()
     {
-        uint _Result;
-        _Result = 536936448u;
-        return _Result;
+        return 536936448u;
     }
 
     internal static unsafe eka.SerVectorHelper* GetVectorHelper5()
     {
-        eka.SerVectorHelper* _Result;
-        _Result = null;
-        return _Result;
+        return null;
     }
 
     internal static uint GetVectorFlags5()
     {
-        uint _Result;
-        _Result = 0u;
-        return _Result;
+        return 0u;
     }
 
     internal static unsafe eka.SerVectorHelper* GetVectorHelper6()
     {
-        eka.SerVectorHelper* _Result;
-        _Result = null;
-        return _Result;
+        return null;
     }
 
     internal static uint GetVectorFlags6()
     {
-        uint _Result;
-        _Result = 0u;
-        return _Result;
+        return 0u;
     }
 
     internal static unsafe eka.SerVectorHelper* GetVectorHelper7()
     {
-        eka.SerVectorHelper* _Result;
-        _Result = null;
-        return _Result;
+        return null;
     }
 
     internal static uint GetVectorFlags7()
     {
-        uint _Result;
-        _Result = 0u;
-        return _Result;
+        return 0u;
     }
 
     internal static unsafe eka.SerVectorHelper* GetVectorHelper8()
     {
-        eka.SerVectorHelper* _Result;
-        _Result = null;
-        return _Result;
+        return null;
     }
 
     internal static uint GetVectorFlags8()
     {
-        uint _Result;
-        _Result = 0u;
-        return _Result;
+        return 0u;
     }
 
     internal static unsafe int CompareString(eka.types.wide_string_t* str, char* other)
     {
-        int _Result;
-        _Result = CompareWideString(str, other);
-        return _Result;
+        return CompareWideString(str, other);
     }
 
     internal static unsafe uint GetLength(eka.wide_string_ref* array)
     {
-        uint _Result;
         // The length is at offset 4 and the data is at offset 0, as written by InitFromString.
-        _Result = *(uint*)((byte*)array + 4);
-        return _Result;
+        return *(uint*)((byte*)array + 4);
     }
 
     internal static unsafe char* GetData(eka.wide_string_ref* array)
     {
-        char* _Result;
-        _Result = *(char**)array;
-        return _Result;
+        return *(char**)array;
     }
 
     internal static unsafe int GetDimensionCount(eka.fixed_byte_array16_helper* helper, uint* size)
@@ -868,10 +678,8 @@ internal partial class Module1
 
     internal static unsafe int GetElementDescriptor(eka.fixed_byte_array16_helper* helper, eka.SerObjDescriptor** descr)
     {
-        int _Result;
         // The result of GetElementDescriptorFor16 is passed through unchanged, and the helper itself is not read.
-        _Result = GetElementDescriptorFor16(descr);
-        return _Result;
+        return GetElementDescriptorFor16(descr);
     }
 
     internal static unsafe int GetItem(eka.fixed_byte_array16_helper* helper, void* vecPtr, uint idx, void** item)
@@ -954,9 +762,7 @@ internal partial class Module1
 
     internal static unsafe int GetElementDescriptor(eka.fixed_byte_array32_helper* helper, eka.SerObjDescriptor** descr)
     {
-        int _Result;
-        _Result = GetElementDescriptorFor32(descr);
-        return _Result;
+        return GetElementDescriptorFor32(descr);
     }
 
     internal static unsafe int GetItem(eka.fixed_byte_array32_helper* helper, void* vecPtr, uint idx, void** item)
@@ -1036,9 +842,7 @@ internal partial class Module1
 
     internal static unsafe int GetElementDescriptor(eka.fixed_byte_array8_helper* helper, eka.SerObjDescriptor** descr)
     {
-        int _Result;
-        _Result = GetElementDescriptorFor8(descr);
-        return _Result;
+        return GetElementDescriptorFor8(descr);
     }
 
     internal static unsafe int GetItem(eka.fixed_byte_array8_helper* helper, void* vecPtr, uint idx, void** item)
@@ -1286,50 +1090,38 @@ internal partial class Module1
 
     internal static unsafe eka.wide_string_ref* InitFromString(eka.wide_string_ref* array, char* data)
     {
-        eka.wide_string_ref* _Result;
         // The length is taken once, here. Later changes to the text at data are not reflected in
         // the stored length, and the text itself is not copied.
         uint length = WideStringLength(data);
         *(char**)array = data;
         *(int*)((byte*)array + 4) = (int)length;
-        _Result = array;
-        return _Result;
+        return array;
     }
 
     internal static unsafe eka.SerObjDescriptor* GetDescriptor()
     {
-        eka.SerObjDescriptor* _Result;
         // Returns the shared static descriptor. Every call gives the same pointer.
-        _Result = SharedSerObjDescriptor;
-        return _Result;
+        return SharedSerObjDescriptor;
     }
 
     internal static unsafe char* ReadPathValue(char** path)
     {
-        char* _Result;
-        _Result = *path;
-        return _Result;
+        return *path;
     }
 
     internal static unsafe Enterprise.AmPDK.Interop.ScanContextImpl* PassObject(std.bq tag, Enterprise.AmPDK.Interop.ScanContextImpl* @object, eka.mpl_v2.tag_ScanContextImpl traits)
     {
-        Enterprise.AmPDK.Interop.ScanContextImpl* _Result;
-        _Result = @object;
-        return _Result;
+        return @object;
     }
 
     internal static unsafe char* GetPathText(g.fp* path)
     {
-        char* _Result;
-        _Result = (char*)path;
-        return _Result;
+        return (char*)path;
     }
 
     internal static unsafe char* GetPathText(g.fr* path)
     {
-        char* _Result;
-        _Result = (char*)path;
-        return _Result;
+        return (char*)path;
     }
 
     /// <summary>
@@ -1357,18 +1149,14 @@ internal partial class Module1
 
     internal static unsafe int GetContainerSize(g.byte_array_8_const* container, uint* sizeOut)
     {
-        int _Result;
         *sizeOut = 8;
-        _Result = 0;
-        return _Result;
+        return 0;
     }
 
     internal static unsafe int GetContainerItem(g.byte_array_8* container, uint index, void** item)
     {
-        int _Result;
         *item = (byte*)container + index;
-        _Result = 0;
-        return _Result;
+        return 0;
     }
 
     internal static unsafe int ResizeContainer(g.byte_array_8* container, uint newSize)
@@ -1388,18 +1176,14 @@ internal partial class Module1
 
     internal static unsafe int GetContainerSize(g.byte_array_32_const* container, uint* sizeOut)
     {
-        int _Result;
         *sizeOut = 32;
-        _Result = 0;
-        return _Result;
+        return 0;
     }
 
     internal static unsafe int GetContainerItem(g.byte_array_32* container, uint index, void** item)
     {
-        int _Result;
         *item = (byte*)container + index;
-        _Result = 0;
-        return _Result;
+        return 0;
     }
 
     internal static unsafe int ResizeContainer(g.byte_array_32* container, uint newSize)
@@ -1418,18 +1202,14 @@ internal partial class Module1
 
     internal static unsafe int GetContainerSize(g.byte_array_16_const* container, uint* sizeOut)
     {
-        int _Result;
         *sizeOut = 16;
-        _Result = 0;
-        return _Result;
+        return 0;
     }
 
     internal static unsafe int GetContainerItem(g.byte_array_16* container, uint index, void** item)
     {
-        int _Result;
         *item = (byte*)container + index;
-        _Result = 0;
-        return _Result;
+        return 0;
     }
 
     internal static unsafe int ResizeContainer(g.byte_array_16* container, uint newSize)
@@ -1448,23 +1228,17 @@ internal partial class Module1
 
     internal static unsafe char* ReadRangePointer(char** range)
     {
-        char* _Result;
-        _Result = *range;
-        return _Result;
+        return *range;
     }
 
     internal static unsafe char* GetRangeBegin(g.fp* range)
     {
-        char* _Result;
-        _Result = (char*)range;
-        return _Result;
+        return (char*)range;
     }
 
     internal static unsafe char* GetRangeBegin(g.fr* range)
     {
-        char* _Result;
-        _Result = (char*)range;
-        return _Result;
+        return (char*)range;
     }
 
     internal static unsafe void DestroyElements(uint* begin, uint* end)
@@ -1473,23 +1247,17 @@ internal partial class Module1
 
     internal static unsafe char* ReadPointer(char** pointer)
     {
-        char* _Result;
-        _Result = *pointer;
-        return _Result;
+        return *pointer;
     }
 
     internal static unsafe char* GetRangeData(g.fp* range)
     {
-        char* _Result;
-        _Result = (char*)range;
-        return _Result;
+        return (char*)range;
     }
 
     internal static unsafe char* GetRangeData(g.fr* range)
     {
-        char* _Result;
-        _Result = (char*)range;
-        return _Result;
+        return (char*)range;
     }
 
     internal static unsafe void DestroyValues(uint* begin, uint* end)
@@ -1498,75 +1266,55 @@ internal partial class Module1
 
     internal static unsafe char* PassChars(char* text)
     {
-        char* _Result;
-        _Result = text;
-        return _Result;
+        return text;
     }
 
     internal static unsafe char* ToCharPointer(g.fp* text)
     {
-        char* _Result;
-        _Result = (char*)text;
-        return _Result;
+        return (char*)text;
     }
 
     internal static unsafe char* ToCharPointer(g.fr* text)
     {
-        char* _Result;
-        _Result = (char*)text;
-        return _Result;
+        return (char*)text;
     }
 
     internal static unsafe eka.objptr_IKsnStatSenderEx* InitStatSenderPtr(eka.objptr_IKsnStatSenderEx* holder)
     {
-        eka.objptr_IKsnStatSenderEx* _Result;
         *(int*)holder = 0;
-        _Result = holder;
-        return _Result;
+        return holder;
     }
 
     internal static unsafe ksn.IKsnStatSenderEx** GetStatSenderAddress(eka.objptr_IKsnStatSenderEx* holder)
     {
-        ksn.IKsnStatSenderEx** _Result;
         // Returns the address of the slot itself, so callers can store into it.
-        _Result = (ksn.IKsnStatSenderEx**)holder;
-        return _Result;
+        return (ksn.IKsnStatSenderEx**)holder;
     }
 
     internal static unsafe eka.objptr_IKsnSendInfoUpdater* InitInfoUpdaterPtr(eka.objptr_IKsnSendInfoUpdater* holder)
     {
-        eka.objptr_IKsnSendInfoUpdater* _Result;
         *(int*)holder = 0;
-        _Result = holder;
-        return _Result;
+        return holder;
     }
 
     internal static unsafe ksn.IKsnSendInfoUpdater** GetInfoUpdaterAddress(eka.objptr_IKsnSendInfoUpdater* holder)
     {
-        ksn.IKsnSendInfoUpdater** _Result;
-        _Result = (ksn.IKsnSendInfoUpdater**)holder;
-        return _Result;
+        return (ksn.IKsnSendInfoUpdater**)holder;
     }
 
     internal static unsafe ksn.IKsnStatSenderEx* GetStatSender(eka.objptr_IKsnStatSenderEx* holder)
     {
-        ksn.IKsnStatSenderEx* _Result;
         // Reads the stored pointer as it is. After InitStatSenderPtr alone, this is null.
-        _Result = *(ksn.IKsnStatSenderEx**)holder;
-        return _Result;
+        return *(ksn.IKsnStatSenderEx**)holder;
     }
 
     internal static unsafe ksn.IKsnStatSenderEx* AccessStatSender(eka.objptr_IKsnStatSenderEx* holder)
     {
-        ksn.IKsnStatSenderEx* _Result;
-        _Result = *(ksn.IKsnStatSenderEx**)holder;
-        return _Result;
+        return *(ksn.IKsnStatSenderEx**)holder;
     }
 
     internal static unsafe ksn.IKsnStatSenderEx* DereferenceStatSender(eka.objptr_IKsnStatSenderEx* holder)
     {
-        ksn.IKsnStatSenderEx* _Result;
-        _Result = *(ksn.IKsnStatSenderEx**)holder;
-        return _Result;
+        return *(ksn.IKsnStatSenderEx**)holder;
     }
 }
