@@ -176,7 +176,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Recognition hints hold nothing this port owns, so destroying a range frees nothing.
+    /// Recognition hints hold nothing this assembly owns, so destroying a range frees nothing.
     /// </summary>
     internal static unsafe void DestroyRecognitionHintRange(format_recognizer.RecognitionHint* _First, format_recognizer.RecognitionHint* _Last) {
     }
@@ -201,7 +201,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The shared descriptor GetDescriptor gives out; the engine registers none in this port.
+    /// The shared descriptor GetDescriptor gives out; the engine registers none here.
     /// </summary>
     internal static unsafe eka.SerObjDescriptor* SharedSerObjDescriptor;
 
@@ -258,7 +258,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The engine settings own nothing in this port, so destroying them frees nothing and copying
+    /// The engine settings own nothing in this assembly, so destroying them frees nothing and copying
     /// them copies their bytes.
     /// </summary>
     internal static unsafe void DestroyEngineSettings(avengine.EngineSettings* a) {

@@ -195,7 +195,7 @@ internal partial class Module1
 
     /// <summary>
     /// std::basic_ios destructor. The iword and callback lists and the locale belong to the C++
-    /// runtime's stream state, which no code in this port creates, so nothing is left to free.
+    /// runtime's stream state, which no code in this assembly creates, so nothing is left to free.
     /// </summary>
     internal static unsafe void DestroyNarrowIos(std.basic_ios_char* a)
     {

@@ -187,7 +187,7 @@ internal partial class Module1
 
     /// <summary>
     /// Reports a failure caught around a traced call: traces the header at the level and returns
-    /// the generic failure code. No native exception object reaches this port, so the header is
+    /// the generic failure code. No native exception object reaches this assembly, so the header is
     /// the whole message.
     /// </summary>
     internal static unsafe int TraceCaughtFailure(eka.ITracer* tracer, eka.ITracer.TraceLevel level, sbyte* header)

@@ -6,7 +6,7 @@ using Enterprise.AmPDK.Interfaces;
 using Enterprise.AmPDK.Interop;
 
 /// <summary>
-/// Does the host's part for three jobs: the scanner facade's lifecycle, hashing an engine object,
+/// Does the host's part: the scanner facade's lifecycle, hashing an engine object,
 /// and one deleted-object notification reaching a result builder.
 /// </summary>
 internal static unsafe class Program
