@@ -327,9 +327,10 @@ internal partial class Module1
         void* raw;
         void* aligned;
 
-        // Pads the request by 35 bytes: 31 of slack to reach a 32-byte boundary, plus 4 to hold
-        // the original pointer just below the aligned block. If adding the padding wraps around
-        // uint, size is no larger than _Bytes, and ThrowBadArrayNewLength() is called before any allocation is made.
+        // Pads the request by 35 bytes: 31 of slack to reach a 32-byte boundary, plus 4 to hold the
+        // original pointer just below the aligned block. If adding the padding wraps around uint,
+        // size is no larger than _Bytes, and ThrowBadArrayNewLength() is called before any
+        // allocation is made.
         size = _Bytes + 35;
         if (size <= _Bytes)
         {
@@ -415,8 +416,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The allocator is copied into offset 12 of the holder with CopyConstructAllocator. InitViewAllocator uses the
-    /// same offset.
+    /// The allocator is copied into offset 12 of the holder with CopyConstructAllocator.
+    /// InitViewAllocator uses the same offset.
     /// </summary>
     internal static unsafe eka.types.he* InitHolderAllocator(eka.types.he* holder, eka.abi_v1_allocator* allocator)
     {

@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 partial class Module1
 {
     /// <summary>
-    /// The buffer sits 104 bytes into the stream; TidyNarrowStringBuffer runs on it first and then DestroyNarrowIos runs on the
-    /// same address.
+    /// The buffer sits 104 bytes into the stream; TidyNarrowStringBuffer runs on it first and then
+    /// DestroyNarrowIos runs on the same address.
     /// </summary>
     internal static unsafe void DestroyStringStream(std.basic_stringstream_char* stream)
     {

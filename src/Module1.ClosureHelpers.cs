@@ -159,7 +159,8 @@ internal unsafe partial class Module1
     }
     internal static unsafe int DisposeAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
     {
-        // Runs the stored callback through InvokeFunction and always returns 0, whatever the callback does.
+        // Runs the stored callback through InvokeFunction and always returns 0, whatever the
+        // callback does.
         InvokeFunction((std.func_class_void*)value->callback);
         return 0;
     }

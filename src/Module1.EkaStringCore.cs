@@ -277,7 +277,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Makes room for n bytes plus the terminator in a narrow string, as ReserveWideString does for a wide one.
+    /// Makes room for n bytes plus the terminator in a narrow string, as ReserveWideString does for
+    /// a wide one.
     /// </summary>
     internal static unsafe void ReserveNarrowString(eka.types.narrow_string_t* a, uint n)
     {
@@ -314,7 +315,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Inserts count zero bytes at pos of a narrow string, as InsertWideStringZeros does for a wide one.
+    /// Inserts count zero bytes at pos of a narrow string, as InsertWideStringZeros does for a wide
+    /// one.
     /// </summary>
     internal static unsafe void InsertNarrowStringZeros(eka.types.narrow_string_t* a, int deleter, uint count, uint replaced, uint pos)
     {

@@ -152,7 +152,7 @@ partial class Module1
             uint fill = (uint)(*(int*)((byte*)options + 16));
             written = AppendFill(os, padding, (char)fill) + written;
         }
-        // The count includes prefix, text and any fill written by emn.
+        // The count includes prefix, text and any fill written by AppendFill.
         return written;
     }
 

@@ -2,8 +2,8 @@ internal partial class Module1
 {
     internal static unsafe bool StringEquals(eka.types.wide_string_t* str, g.fa* literal)
     {
-        // Equality means CompareWideString returned zero. Any non-zero result, of either sign, counts as not
-        // equal.
+        // Equality means CompareWideString returned zero. Any non-zero result, of either sign,
+        // counts as not equal.
         return CompareWideString(str, (char*)literal) == 0;
     }
 
@@ -678,7 +678,8 @@ internal partial class Module1
 
     internal static unsafe int GetElementDescriptor(eka.fixed_byte_array16_helper* helper, eka.SerObjDescriptor** descr)
     {
-        // The result of GetElementDescriptorFor16 is passed through unchanged, and the helper itself is not read.
+        // The result of GetElementDescriptorFor16 is passed through unchanged, and the helper
+        // itself is not read.
         return GetElementDescriptorFor16(descr);
     }
 

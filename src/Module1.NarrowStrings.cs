@@ -88,8 +88,9 @@ internal static eka.IAllocator*  glk (
 	eka.objptr_IAllocator* self)
 	 { return (eka.IAllocator*)(*((int*)(self))); }
 /// <summary>
-/// Growing calls InsertNarrowStringZeros to extend the string by the difference in length. Shrinking or an equal size
-/// rewrites the stored size and the terminator at the new end, leaving the buffer in place.
+/// Growing calls InsertNarrowStringZeros to extend the string by the difference in length.
+/// Shrinking or an equal size rewrites the stored size and the terminator at the new end, leaving
+/// the buffer in place.
 /// </summary>
 internal static void SetNarrowStringSize ( eka.types.narrow_string_t* self, uint new_size ) { uint n = (uint)(*(((int*)(self)) + 1));
 if ((new_size) > (n)) { InsertNarrowStringZeros(self, 0, (new_size) - (n), 0U, n); }

@@ -236,7 +236,7 @@ partial class Module1
     }
 
     /// <summary>
-    /// Layout: object at 0, descriptor at 4, allocator holder at 8, set up by eps.
+    /// Layout: object at 0, descriptor at 4, allocator holder at 8.
     /// </summary>
     internal static unsafe eka.descrptr_AvScannerSettings* SerObjInit(eka.descrptr_AvScannerSettings* holder, antimalware.facade.server.AvScannerSettings* objectPtr, eka.SerObjDescriptor* descr, eka.IAllocator* allocator)
     {
@@ -655,8 +655,8 @@ partial class Module1
     }
 
     /// <summary>
-    /// Runs FreeNarrowStringBlock first; the 32-byte block is freed only when bit 0 of flags is set. The returned
-    /// pointer must not be used after a freeing call.
+    /// Runs FreeNarrowStringBlock first; the 32-byte block is freed only when bit 0 of flags is
+    /// set. The returned pointer must not be used after a freeing call.
     /// </summary>
     internal static unsafe void* DeletingDestructor(eka.types.narrow_string_t* instance, uint flags)
     {

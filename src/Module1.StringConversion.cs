@@ -65,8 +65,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Converts a character count to bytes. Counts above 0x7FFFFFFF go to ThrowBadArrayNewLength before the shift,
-    /// since doubling them would overflow 32 bits.
+    /// Converts a character count to bytes. Counts above 0x7FFFFFFF go to ThrowBadArrayNewLength
+    /// before the shift, since doubling them would overflow 32 bits.
     /// </summary>
     internal static uint GetCharByteCount(uint _Count)
     {
@@ -76,8 +76,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Requests above 0x7FFFFFFF characters go to ThrowBadArrayNewLength first. Requests of 4096 bytes or more go
-    /// through dri, smaller ones through new, and zero characters yield null with no allocation.
+    /// Requests above 0x7FFFFFFF characters go to ThrowBadArrayNewLength first. Requests of 4096
+    /// bytes or more go through AllocateAligned, smaller ones through new, and zero characters
+    /// yield null with no allocation.
     /// </summary>
     internal static unsafe char* AllocateChars(std.allocator_wchar* allocator, uint _Count)
     {
@@ -281,8 +282,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// A null string is copied as empty. The temporary unmanaged copy is freed after ewz returns,
-    /// so ewz must copy the characters rather than keep the pointer.
+    /// A null string is copied as empty. The temporary unmanaged copy is freed after
+    /// AssignWideChars returns, so AssignWideChars must copy the characters rather than keep the
+    /// pointer.
     /// </summary>
     internal static unsafe void CopyToEkaString(string @string, eka.types.wide_string_t* outputString)
     {
@@ -314,8 +316,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Growing appends new_size - size elements through InsertWideStringZeros, while shrinking lowers the size field
-    /// at offset 4 and ends the text there, keeping the buffer and its capacity.
+    /// Growing appends new_size - size elements through InsertWideStringZeros, while shrinking
+    /// lowers the size field at offset 4 and ends the text there, keeping the buffer and its
+    /// capacity.
     /// </summary>
     internal static unsafe void SetEkaStringSize(eka.types.wide_string_t* self, uint @new_size)
     {

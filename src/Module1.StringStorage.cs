@@ -4,8 +4,8 @@ internal partial class Module1
 {
     /// <summary>
     /// Resizes to n, filling new positions with c; a smaller n truncates. Size and data are read
-    /// only after ReserveWideString, so they reflect any change it made. The buffer must hold n + 1 chars,
-    /// because a terminator is always written at data[n].
+    /// only after ReserveWideString, so they reflect any change it made. The buffer must hold n + 1
+    /// chars, because a terminator is always written at data[n].
     /// </summary>
     internal static unsafe void SetLengthFill(eka.types.wide_string_t* a, uint n, char c)
     {
@@ -544,8 +544,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// ReleaseDescriptorHolder runs only when the holder's last pointer is set, so an initialised but empty holder is
-    /// left alone.
+    /// ReleaseDescriptorHolder runs only when the holder's last pointer is set, so an initialised
+    /// but empty holder is left alone.
     /// </summary>
     internal static unsafe void ReleaseIfSet(eka.anydescrptr_holder* a)
     {
@@ -821,8 +821,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same steps as SetLengthFill for this buffer type: esk runs first, new positions get c, and
-    /// data[n] always gets a terminator.
+    /// Same steps as SetLengthFill for this buffer type: ReserveWideString runs first, new positions
+    /// get c, and data[n] always gets a terminator.
     /// </summary>
     internal static unsafe void ResizeBufferFill(eka.types.CharBuffer* a, uint n, [MarshalAs(UnmanagedType.U2)] char c)
     {

@@ -919,7 +919,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// This follows the same deleting pattern as DeletingDestructor, but the object size here is 16 bytes.
+    /// This follows the same deleting pattern as DeletingDestructor, but the object size here is 16
+    /// bytes.
     /// </summary>
     internal static unsafe void* DeletingDestructor(eka.types.vector_uint8* a, uint A_0)
     {
@@ -1040,7 +1041,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// This follows the same deleting pattern as DeletingDestructor, but the object size here is 12 bytes.
+    /// This follows the same deleting pattern as DeletingDestructor, but the object size here is 12
+    /// bytes.
     /// </summary>
     internal static unsafe void* DeletingDestructor(eka.anydescrptr_holder* a, uint A_0)
     {
@@ -1152,8 +1154,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The argument order is swapped relative to VariantClearByTag, with the variant first and the visitor
-    /// second. Callers must not pass them in VariantClearByTag's order.
+    /// The argument order is swapped relative to VariantClearByTag, with the variant first and the
+    /// visitor second. Callers must not pass them in VariantClearByTag's order.
     /// </summary>
     internal static unsafe void VariantApplyClearVisitor(eka.types.variant_t* a, eka.types.variant_t.clear_visitor* visitor)
     {
@@ -1240,8 +1242,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Copies or moves the allocator into the field at offset 12, which is the same field that DeallocateParams
-    /// later uses to free the storage.
+    /// Copies or moves the allocator into the field at offset 12, which is the same field that
+    /// DeallocateParams later uses to free the storage.
     /// </summary>
     internal static unsafe eka.types.vector_uint32_allocator_base* InitializeParamsAllocatorHolder(eka.types.vector_uint32_allocator_base* b, eka.abi_v1_allocator* a)
     {
@@ -1274,8 +1276,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Zeroes all three pointers without freeing anything. Call DeallocateParams first if storage is held, or it
-    /// leaks.
+    /// Zeroes all three pointers without freeing anything. Call DeallocateParams first if storage
+    /// is held, or it leaks.
     /// </summary>
     internal static unsafe void InitializeEmptyParams(eka.types.vector_uint32_storage* a)
     {
@@ -1435,7 +1437,8 @@ internal partial class Module1
 
     internal static unsafe int ConvertSystemResult(eka.windows.system_result_t* a)
     {
-        // Converts the raw stored code through ConvertWin32ErrorToEkaResult. ConvertSystemResult and foj give the same result.
+        // Converts the raw stored code through ConvertWin32ErrorToEkaResult. ConvertSystemResult
+        // and foj give the same result.
         return ConvertWin32ErrorToEkaResult((uint)(*(int*)a));
     }
 
@@ -1468,8 +1471,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The handle starts as zero, so DestroyModuleHandle's release call receives a zeroed value if nothing was ever
-    /// assigned.
+    /// The handle starts as zero, so DestroyModuleHandle's release call receives a zeroed value if
+    /// nothing was ever assigned.
     /// </summary>
     internal static unsafe eka.windows.module_handle* InitModuleHandle(eka.windows.module_handle* a)
     {
@@ -1491,7 +1494,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// This is a thin forwarder to DescribeOperatingSystem. Its result code is passed through unchanged.
+    /// This is a thin forwarder to DescribeOperatingSystem. Its result code is passed through
+    /// unchanged.
     /// </summary>
     internal static unsafe int QueryOperatingSystemInfo(eka.types.wide_string_t* vendor, eka.types.wide_string_t* name, eka.types.wide_string_t* version,
         eka.types.wide_string_t* edition, eka.types.wide_string_t* platform, eka.types.wide_string_t* servicePack)

@@ -61,8 +61,8 @@ partial class Module1
         int count = (int)(last - first);
         if (count > 0)
         {
-            // Space for count more characters is requested from ReserveWideStringExtra before anything is written,
-            // because the copy goes straight past the current length.
+            // Space for count more characters is requested from ReserveWideStringExtra before
+            // anything is written, because the copy goes straight past the current length.
             ReserveWideStringExtra(buffer, 0, (uint)count);
             // The buffer holds its data pointer at offset 0 and its length at offset 4, so writing
             // starts at the old end.

@@ -55,7 +55,8 @@ public unsafe class NotificationTests
         foreach (byte* function in new[] { text, renamed, objectData, detected, suspicious, error, nothing })
             Module1.InvokeFunction((std.func_class_void*)function);
 
-        // k.__l2.run_callback_closure runs the void function it wraps and gives 0; l.__l2.noop_success_closure only gives 0.
+        // k.__l2.run_callback_closure runs the void function it wraps and gives 0;
+        // l.__l2.noop_success_closure only gives 0.
         byte* wrapper = Function(std.run_callback_func_impl.vftable);
         Module1.InitClosure(&((std.run_callback_func_impl*)wrapper)->_Callee, (std.function_void*)text);
         Assert.Equal(0, CallInt(wrapper));
@@ -163,8 +164,9 @@ public unsafe class NotificationTests
     }
 
     /// <summary>
-    /// Runs a content-filtering function the way the handler does: a j.__l2.filter_action_response_closure closure in its
-    /// std::function, whose RespondDetectByMetaAction stores the builder's answer into the response object.
+    /// Runs a content-filtering function the way the handler does: a
+    /// j.__l2.filter_action_response_closure closure in its std::function, whose
+    /// RespondDetectByMetaAction stores the builder's answer into the response object.
     /// </summary>
     private static int Answer(NotificationsHandler* handler, byte* callback, int* response = null)
     {
