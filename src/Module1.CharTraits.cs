@@ -24,21 +24,21 @@ partial class Module1
         {
             // A real character may be stored in place only if it matches the previous byte, or if
             // bit 2 of the mode word at offset 60 is clear.
-            if (_Meta == -1 || (sbyte)_Meta == *(next - 1) || (*(int*)((byte*)buffer + 60) & 2) == 0)
+            if (_Meta == Eof() || (sbyte)_Meta == *(next - 1) || (*(int*)((byte*)buffer + 60) & 2) == 0)
             {
                 NarrowStreamBufferBumpGet((std.basic_streambuf_char*)buffer, -1);
-                if (_Meta != -1)
+                if (_Meta != Eof())
                 {
                     *NarrowStreamBufferGetNext((std.basic_streambuf_char*)buffer) = (sbyte)_Meta;
                 }
-                if (_Meta == -1)
+                if (_Meta == Eof())
                 {
                     return 0;
                 }
                 return _Meta;
             }
         }
-        return -1;
+        return Eof();
     }
 
     internal static unsafe long PositionOffset(std.streampos* pThis)
@@ -53,7 +53,7 @@ partial class Module1
     internal static unsafe int NotEof(int* _Meta)
     {
         int value = *_Meta;
-        if (value == -1)
+        if (value == Eof())
         {
             return 0;
         }

@@ -392,7 +392,7 @@ internal partial class Module1
         // Counts above this bound are rejected before the shift below, because count << 2 would
         // wrap past 32 bits and could report room that is not there. The bound matches
         // GetMaxElementCount.
-        if (count > 1073741823u)
+        if (count > GetMaxElementCount(buffer))
         {
             _Result = false;
         }

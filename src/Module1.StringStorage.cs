@@ -345,7 +345,7 @@ internal partial class Module1
     {
         a->_holder = bufferHolder;
         a->_begin = bufferHolder->_begin;
-        a->_capacity = 256U * 2;
+        a->_capacity = GetBufferSize(bufferHolder);
         a->_size = 0;
         a->_count = 256 * 2 + 1;
         a->precision = 6;
@@ -669,20 +669,20 @@ internal partial class Module1
         char* next = WideStreamBufferGetNext((std.CharBuffer*)a);
         if (next != null && (nuint)next > (nuint)WideStreamBufferGetFirst((std.CharBuffer*)a))
         {
-            if (0xffff == _Meta || _Meta == *(ushort*)((nint)next - 2) || (*(int*)((nint)a + 60) & 2) == 0)
+            if (WideEof() == _Meta || _Meta == *(ushort*)((nint)next - 2) || (*(int*)((nint)a + 60) & 2) == 0)
             {
                 WideStreamBufferBumpGet((std.CharBuffer*)a, -1);
                 // The marker itself is never written into the buffer.
-                if (_Meta != 0xffff)
+                if (_Meta != WideEof())
                 {
                     *(ushort*)WideStreamBufferGetNext((std.CharBuffer*)a) = _Meta;
                 }
 
-                return (ushort)(_Meta == 0xffff ? 0 : _Meta);
+                return (ushort)(_Meta == WideEof() ? 0 : _Meta);
             }
         }
 
-        return 0xffff;
+        return WideEof();
     }
 
     internal static unsafe uint GetValue(eka.ValueHolder* a)
@@ -703,7 +703,7 @@ internal partial class Module1
         ushort _Theval;
 
         _Theval = *_Meta;
-        return (ushort)(_Theval == 0xffff ? 0 : _Theval);
+        return (ushort)(_Theval == WideEof() ? 0 : _Theval);
     }
 
     /// <summary>
