@@ -119,49 +119,37 @@ internal partial class Module1
 
     internal static unsafe ksn_threat_stat.KsnPdmDetectInfoFA* Assign(ksn_threat_stat.KsnPdmDetectInfoFA* target, ksn_threat_stat.KsnPdmDetectInfoFA* source)
     {
-        ksn_threat_stat.KsnPdmDetectInfoFA* _Result;
-        _Result = target;
         // Same cast as in Clone. The target is returned so that assignments can be chained.
         Assign((ksn_threat_stat.KsnPdmDetectInfo*)target, (ksn_threat_stat.KsnPdmDetectInfo*)source);
-        return _Result;
+        return target;
     }
 
     internal static unsafe ksn_threat_stat.KsnWavDetectInfoFA* Assign(ksn_threat_stat.KsnWavDetectInfoFA* target, ksn_threat_stat.KsnWavDetectInfoFA* source)
     {
-        ksn_threat_stat.KsnWavDetectInfoFA* _Result;
-        _Result = target;
         Assign((ksn_threat_stat.KsnWavDetectInfo*)target, (ksn_threat_stat.KsnWavDetectInfo*)source);
-        return _Result;
+        return target;
     }
 
     internal static unsafe ksn_threat_stat.KsnMavDetectInfoFA* Assign(ksn_threat_stat.KsnMavDetectInfoFA* target, ksn_threat_stat.KsnMavDetectInfoFA* source)
     {
-        ksn_threat_stat.KsnMavDetectInfoFA* _Result;
-        _Result = target;
         Assign((ksn_threat_stat.KsnMavDetectInfo*)target, (ksn_threat_stat.KsnMavDetectInfo*)source);
-        return _Result;
+        return target;
     }
 
     internal static unsafe ksn_threat_stat.KsnOdsDetectInfoFA* Assign(ksn_threat_stat.KsnOdsDetectInfoFA* target, ksn_threat_stat.KsnOdsDetectInfoFA* source)
     {
-        ksn_threat_stat.KsnOdsDetectInfoFA* _Result;
-        _Result = target;
         Assign((ksn_threat_stat.KsnOdsDetectInfo*)target, (ksn_threat_stat.KsnOdsDetectInfo*)source);
-        return _Result;
+        return target;
     }
 
     internal static unsafe ksn_threat_stat.KsnOasDetectInfoFA* Assign(ksn_threat_stat.KsnOasDetectInfoFA* target, ksn_threat_stat.KsnOasDetectInfoFA* source)
     {
-        ksn_threat_stat.KsnOasDetectInfoFA* _Result;
-        _Result = target;
         Assign((ksn_threat_stat.KsnOasDetectInfo*)target, (ksn_threat_stat.KsnOasDetectInfo*)source);
-        return _Result;
+        return target;
     }
 
     internal static unsafe ksn_threat_stat.CommonHeader* Assign(ksn_threat_stat.CommonHeader* target, ksn_threat_stat.CommonHeader* source)
     {
-        ksn_threat_stat.CommonHeader* _Result;
-        _Result = target;
         AssignNarrowString((eka.types.narrow_string_t*)target, (eka.types.narrow_string_t*)source);
         // As in Clone, the part at offset 32 is copied separately, and self-assignment is skipped
         // by comparing the two addresses.
@@ -171,7 +159,7 @@ internal partial class Module1
         {
             AssignFrom(targetList, sourceList);
         }
-        return _Result;
+        return target;
     }
 
     internal static unsafe eka.vector_detail.uint_element_ref* InitElementHolder(eka.vector_detail.uint_element_ref* holder, uint* element)
@@ -255,12 +243,10 @@ internal partial class Module1
 
     internal static unsafe eka.stream.wide_format_stream* Print(eka.stream.wide_format_stream* os, eka.wide_string_ref* arg)
     {
-        eka.stream.wide_format_stream* _Result;
-        _Result = os;
         // The stream writer is the pointer at offset 0 of os, and its format options start 4 bytes
         // in. os is returned unchanged so that calls can be chained.
         WriteWideStringRefFormatted(*(eka.types.wide_string_t**)os, (eka.stream.format_options_t*)((byte*)os + 4), arg);
-        return _Result;
+        return os;
     }
 
     internal static unsafe ksn_threat_stat.KsnAmsiDetectInfo* Forward(ksn_threat_stat.KsnAmsiDetectInfo* _Arg)
