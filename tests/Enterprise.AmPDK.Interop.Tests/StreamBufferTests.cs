@@ -59,7 +59,7 @@ public unsafe class StreamBufferTests
     }
 
     [Fact]
-    public void PutBackFail_FollowsTheStringbufRules()
+    public void NarrowPutBackFail_FollowsTheStringbufRules()
     {
         byte* b = Native.Alloc(68);
         var buf = (std.basic_stringbuf_char*)b;
@@ -97,7 +97,7 @@ public unsafe class StreamBufferTests
     }
 
     [Fact]
-    public void TryPopChar_FollowsTheStringbufRules()
+    public void WidePutBackFail_FollowsTheStringbufRules()
     {
         byte* b = Native.Alloc(68);
         var buf = (std.SafeUnicodeStream*)b;
