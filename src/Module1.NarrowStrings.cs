@@ -420,7 +420,7 @@ internal static antimalware.avs.IDetectByMetaActionResponse*  AsDetectByMetaActi
 /// function is stored at offset 0, it runs before the throw, and the exception is raised on every
 /// path through the check.
 /// </summary>
-internal static void CheckConcurrentExecution ( ConcurrencyGuard* self ) { if ((*((byte*)(self) + 44)) == (0)) { if (IsNotNull((std.function_void*)(self), null)) { InvokeFunction((std.func_class_void*)(self)); }
+internal static void ReportConcurrentExecution ( ConcurrencyGuard* self ) { if ((*((byte*)(self) + 44)) == (0)) { if (IsNotNull((std.function_void*)(self), null)) { InvokeFunction((std.func_class_void*)(self)); }
 throw new InvalidOperationException("Concurrent execution of the code is not expected."); } }
 internal static void DestroyFunction ( std.function_void* self ) { TidyFunction((std.func_class_void*)(self)); }
 internal static antimalware.facade.server.IProcessingNotifications*  AsProcessingNotifications ( antimalware.facade.server.IProcessingNotifications* self ) { return (self); }

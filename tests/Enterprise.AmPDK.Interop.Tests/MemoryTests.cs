@@ -129,18 +129,18 @@ public unsafe class MemoryTests
     public void ConcurrencyGuard_RunsItsFunctionAndThrowsUnlessFlagged()
     {
         var guard = (IntPtr)Native.Alloc(48);
-        var empty = Assert.Throws<InvalidOperationException>(() => Module1.CheckConcurrentExecution((ConcurrencyGuard*)guard));
+        var empty = Assert.Throws<InvalidOperationException>(() => Module1.ReportConcurrentExecution((ConcurrencyGuard*)guard));
         Assert.Contains("Concurrent", empty.Message);
 
         var impl = (std.func_base_void*)Native.Alloc(8);
         impl->_vfptr = std.FuncImplTable.Make((void*)(delegate*<std.func_base_void*, void>)&Called, null, null);
         ((std.function_void*)guard)->_Impl = impl;
         calls = 0;
-        Assert.Throws<InvalidOperationException>(() => Module1.CheckConcurrentExecution((ConcurrencyGuard*)guard));
+        Assert.Throws<InvalidOperationException>(() => Module1.ReportConcurrentExecution((ConcurrencyGuard*)guard));
         Assert.Equal(1, calls);
 
         ((byte*)guard)[44] = 1;
-        Module1.CheckConcurrentExecution((ConcurrencyGuard*)guard);
+        Module1.ReportConcurrentExecution((ConcurrencyGuard*)guard);
         Assert.Equal(1, calls);
     }
 }
