@@ -133,7 +133,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe void DisposeAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
+    internal static unsafe void Dispose(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
     {
         NoopHandlerClosure(value->_This);
     }
@@ -141,7 +141,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe int DisposeAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
+    internal static unsafe int Dispose(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
     {
         return 0;
     }
@@ -149,7 +149,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe int DisposeAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
+    internal static unsafe int Dispose(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
     {
         return RespondDetectByMetaAction(value);
     }
@@ -157,7 +157,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe int DisposeAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
+    internal static unsafe int Dispose(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
     {
         // Runs the stored callback through InvokeFunction and always returns 0, whatever the
         // callback does.
@@ -168,7 +168,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DisposeAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
+    internal static unsafe ContentFilteringDetectAction Dispose(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
     {
         return InvokeCheckEmbeddedContent(value);
     }
@@ -176,7 +176,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DisposeAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
+    internal static unsafe ContentFilteringDetectAction Dispose(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
     {
         return InvokeCheckContent(value);
     }
@@ -184,7 +184,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DisposeAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
+    internal static unsafe ContentFilteringDetectAction Dispose(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
     {
         return InvokeCheckFormat(value);
     }
@@ -192,7 +192,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DisposeAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
+    internal static unsafe ContentFilteringDetectAction Dispose(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
     {
         return InvokeCheckNamedContent(value);
     }
@@ -200,7 +200,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe void DisposeAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
+    internal static unsafe void Dispose(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
     {
         InvokeClosure(value);
     }
@@ -208,7 +208,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe void DisposeAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
+    internal static unsafe void Dispose(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
     {
         InvokeClosure(value);
     }
@@ -216,7 +216,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe void DisposeAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
+    internal static unsafe void Dispose(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
     {
         InvokeClosure(value);
     }
@@ -224,7 +224,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe void DisposeAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
+    internal static unsafe void Dispose(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
     {
         InvokeOnProcessingError(value);
     }
@@ -232,7 +232,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe void DisposeAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
+    internal static unsafe void Dispose(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
     {
         InvokeOnSuspicious(value);
     }
@@ -240,7 +240,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe void DisposeAkm(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
+    internal static unsafe void Dispose(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
     {
         InvokeOnDetected(value);
     }
@@ -248,7 +248,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe void DisposeAkk(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
+    internal static unsafe void Dispose(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
     {
         InvokeOnObjectData(value);
     }
@@ -256,7 +256,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe void DisposeAki(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
+    internal static unsafe void Dispose(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
     {
         InvokeOnObjectRenamed(value);
     }
@@ -264,7 +264,7 @@ internal unsafe partial class Module1
     {
         return value;
     }
-    internal static unsafe void DisposeAkg(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
+    internal static unsafe void Dispose(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
     {
         InvokeOnObjectText(value);
     }
@@ -286,283 +286,283 @@ internal unsafe partial class Module1
     internal static unsafe void DestructAlt(eka.detail.alt* value)
     {
     }
-    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.object_text_closure* ConstructAkg(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.object_text_closure* Construct(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAkg(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
+    internal static unsafe void Destroy(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
     {
         InvokeOnObjectText(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* ConstructAki(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* Construct(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAki(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
+    internal static unsafe void Destroy(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
     {
         InvokeOnObjectRenamed(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* ConstructAkk(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* Construct(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAkk(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
+    internal static unsafe void Destroy(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
     {
         InvokeOnObjectData(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.detected_closure* ConstructAkm(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.detected_closure* Construct(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAkm(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
+    internal static unsafe void Destroy(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
     {
         InvokeOnDetected(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* ConstructAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* Construct(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
+    internal static unsafe void Destroy(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
     {
         InvokeOnSuspicious(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* ConstructAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* Construct(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
+    internal static unsafe void Destroy(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
     {
         InvokeOnProcessingError(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* ConstructAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* Construct(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
+    internal static unsafe void Destroy(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
     {
         InvokeClosure(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* ConstructAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* Construct(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
+    internal static unsafe void Destroy(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
     {
         InvokeClosure(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.deleted_closure* ConstructAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.deleted_closure* Construct(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
+    internal static unsafe void Destroy(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
     {
         InvokeClosure(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* ConstructAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* Construct(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DestroyAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
+    internal static unsafe ContentFilteringDetectAction Destroy(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
     {
         return InvokeCheckNamedContent(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.check_format_closure* ConstructAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.check_format_closure* Construct(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DestroyAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
+    internal static unsafe ContentFilteringDetectAction Destroy(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
     {
         return InvokeCheckFormat(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* ConstructAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* Construct(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DestroyAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
+    internal static unsafe ContentFilteringDetectAction Destroy(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
     {
         return InvokeCheckContent(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* ConstructAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* Construct(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
     {
         return value;
     }
-    internal static unsafe ContentFilteringDetectAction DestroyAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
+    internal static unsafe ContentFilteringDetectAction Destroy(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
     {
         return InvokeCheckEmbeddedContent(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* ConstructAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* Construct(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
     {
         return value;
     }
     /// <summary>
-    /// Same work as DisposeAkx, but it reports the default success code instead of 0.
+    /// Same work as Dispose, but it reports the default success code instead of 0.
     /// </summary>
-    internal static unsafe eka.result_code.RtlSuccessCode DestroyAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
+    internal static unsafe eka.result_code.RtlSuccessCode Destroy(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
     {
         InvokeFunction((std.func_class_void*)value->callback);
         return default(eka.result_code.RtlSuccessCode);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* ConstructAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* Construct(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
     {
         return value;
     }
-    internal static unsafe int DestroyAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
+    internal static unsafe int Destroy(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
     {
         return RespondDetectByMetaAction(value);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* ConstructAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* Construct(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
     {
         return value;
     }
     /// <summary>
     /// Does nothing and reports the default success code.
     /// </summary>
-    internal static unsafe eka.result_code.RtlSuccessCode DestroyAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
+    internal static unsafe eka.result_code.RtlSuccessCode Destroy(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
     {
         return default(eka.result_code.RtlSuccessCode);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* ConstructAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* Construct(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
+    internal static unsafe void Destroy(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
     {
         NoopHandlerClosure(value->_This);
     }
-    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* AllocatorAddressAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* AllocatorAddress(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* AllocatorAddressAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* AllocatorAddress(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* AllocatorAddressAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* AllocatorAddress(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* AllocatorAddressAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* AllocatorAddress(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* AllocatorAddressAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* AllocatorAddress(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* AllocatorAddressAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* AllocatorAddress(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.check_format_closure* AllocatorAddressAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.af.__l2.check_format_closure* AllocatorAddress(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* AllocatorAddressAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* AllocatorAddress(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.deleted_closure* AllocatorAddressAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.q.__l2.deleted_closure* AllocatorAddress(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* AllocatorAddressAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* AllocatorAddress(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* AllocatorAddressAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* AllocatorAddress(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* AllocatorAddressAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* AllocatorAddress(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* AllocatorAddressAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* AllocatorAddress(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.detected_closure* AllocatorAddressAkm(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.u.__l2.detected_closure* AllocatorAddress(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* AllocatorAddressAkk(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* AllocatorAddress(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* AllocatorAddressAki(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* AllocatorAddress(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
     {
         return value;
     }
-    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.object_text_closure* AllocatorAddressAkg(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
+    internal static unsafe Enterprise.AmPDK.Interop.o.__l2.object_text_closure* AllocatorAddress(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
     {
         return value;
     }
-    internal static unsafe void DestroyObjectAkg(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
+    internal static unsafe void DestroyObject(Enterprise.AmPDK.Interop.o.__l2.object_text_closure* value)
     {
         InvokeOnObjectText(value);
     }
-    internal static unsafe void DestroyObjectAki(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
+    internal static unsafe void DestroyObject(Enterprise.AmPDK.Interop.ab.__l2.object_renamed_closure* value)
     {
         InvokeOnObjectRenamed(value);
     }
-    internal static unsafe void DestroyObjectAkk(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
+    internal static unsafe void DestroyObject(Enterprise.AmPDK.Interop.ac.__l2.object_data_closure* value)
     {
         InvokeOnObjectData(value);
     }
-    internal static unsafe void DestroyObjectAkm(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
+    internal static unsafe void DestroyObject(Enterprise.AmPDK.Interop.u.__l2.detected_closure* value)
     {
         InvokeOnDetected(value);
     }
-    internal static unsafe void DestroyObjectAko(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
+    internal static unsafe void DestroyObject(Enterprise.AmPDK.Interop.y.__l2.suspicious_closure* value)
     {
         InvokeOnSuspicious(value);
     }
-    internal static unsafe void DestroyObjectAkp(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
+    internal static unsafe void DestroyObject(Enterprise.AmPDK.Interop.aa.__l2.processing_error_closure* value)
     {
         InvokeOnProcessingError(value);
     }
-    internal static unsafe void DestroyObjectAkq(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
+    internal static unsafe void DestroyObject(Enterprise.AmPDK.Interop.ad.__l2.timeout_closure* value)
     {
         InvokeClosure(value);
     }
-    internal static unsafe void DestroyObjectAkr(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
+    internal static unsafe void DestroyObject(Enterprise.AmPDK.Interop.z.__l2.disinfected_closure* value)
     {
         InvokeClosure(value);
     }
-    internal static unsafe void DestroyObjectAks(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
+    internal static unsafe void DestroyObject(Enterprise.AmPDK.Interop.q.__l2.deleted_closure* value)
     {
         InvokeClosure(value);
     }
-    internal static unsafe ContentFilteringDetectAction DestroyObjectAkt(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
+    internal static unsafe ContentFilteringDetectAction DestroyObject(Enterprise.AmPDK.Interop.ag.__l2.check_named_content_closure* value)
     {
         return InvokeCheckNamedContent(value);
     }
-    internal static unsafe ContentFilteringDetectAction DestroyObjectAku(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
+    internal static unsafe ContentFilteringDetectAction DestroyObject(Enterprise.AmPDK.Interop.af.__l2.check_format_closure* value)
     {
         return InvokeCheckFormat(value);
     }
-    internal static unsafe ContentFilteringDetectAction DestroyObjectAkv(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
+    internal static unsafe ContentFilteringDetectAction DestroyObject(Enterprise.AmPDK.Interop.ae.__l2.check_content_closure* value)
     {
         return InvokeCheckContent(value);
     }
-    internal static unsafe ContentFilteringDetectAction DestroyObjectAkw(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
+    internal static unsafe ContentFilteringDetectAction DestroyObject(Enterprise.AmPDK.Interop.ah.__l2.check_embedded_content_closure* value)
     {
         return InvokeCheckEmbeddedContent(value);
     }
-    internal static unsafe eka.result_code.RtlSuccessCode DestroyObjectAkx(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
+    internal static unsafe eka.result_code.RtlSuccessCode DestroyObject(Enterprise.AmPDK.Interop.k.__l2.run_callback_closure* value)
     {
         InvokeFunction((std.func_class_void*)value->callback);
         return default(eka.result_code.RtlSuccessCode);
     }
-    internal static unsafe int DestroyObjectAla(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
+    internal static unsafe int DestroyObject(Enterprise.AmPDK.Interop.j.__l2.filter_action_response_closure* value)
     {
         return RespondDetectByMetaAction(value);
     }
-    internal static unsafe eka.result_code.RtlSuccessCode DestroyObjectAlc(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
+    internal static unsafe eka.result_code.RtlSuccessCode DestroyObject(Enterprise.AmPDK.Interop.l.__l2.noop_success_closure* value)
     {
         return default(eka.result_code.RtlSuccessCode);
     }
-    internal static unsafe void DestroyObjectAld(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
+    internal static unsafe void DestroyObject(Enterprise.AmPDK.Interop.m.__l2.handler_only_closure* value)
     {
         NoopHandlerClosure(value->_This);
     }
