@@ -15,11 +15,8 @@ internal static ksn.IKsnStatSender*  gkf ( eka.objptr_IKsnStatSender* self ) { r
 	[global::System.Runtime.CompilerServices.SpecialName]
 	internal static eka.descrptr_KsnDetectInfo*  CopySerObject (
 	eka.descrptr_KsnDetectInfo* self, eka.descrptr_KsnDetectInfo* other)
-	{ int value;
-	value = *((int*)(other));
-	*((int*)(self)) = value;
-	value = *(((int*)(other)) + 1);
-	*(((int*)(self)) + 1) = value;
+	{ *((int*)(self)) = *((int*)(other));
+	*(((int*)(self)) + 1) = *(((int*)(other)) + 1);
 	CopyConstructAllocator((eka.objptr_IAllocator*)((byte*)(self) + 8), (eka.objptr_IAllocator*)((byte*)(other) + 8));
 	return(self); }
 internal static ksn.IKsnSendInfoUpdater*  gkg ( eka.objptr_IKsnSendInfoUpdater* self ) { return (ksn.IKsnSendInfoUpdater*)(*((int*)(self))); }
