@@ -294,26 +294,20 @@ internal partial class Module1
 
     internal static unsafe uint* MaxOf(uint* _Left, uint* _Right)
     {
-        uint* result;
-
         // On a tie, the left pointer is returned.
         if (*_Left >= *_Right)
-            result = _Left;
+            return _Left;
         else
-            result = _Right;
-        return result;
+            return _Right;
     }
 
     internal static unsafe uint* MinOf(uint* _Left, uint* _Right)
     {
-        uint* result;
-
         // On a tie, the left pointer is returned here too.
         if (*_Right >= *_Left)
-            result = _Left;
+            return _Left;
         else
-            result = _Right;
-        return result;
+            return _Right;
     }
 
     internal static int IntMaxValue()
@@ -649,14 +643,11 @@ internal partial class Module1
 
     internal static unsafe uint* MaxOfPreferSecond(uint* first, uint* second)
     {
-        uint* result;
-
         // On a tie this one returns the second pointer, unlike MaxOf.
         if (*second >= *first)
-            result = second;
+            return second;
         else
-            result = first;
-        return result;
+            return first;
     }
 
     internal static unsafe void* HeapAllocate(void* heap, uint size, uint flags)

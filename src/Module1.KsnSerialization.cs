@@ -374,22 +374,20 @@ internal partial class Module1
 
     internal static unsafe bool HasCapacity(eka.types.vector_uint32* buffer, uint count)
     {
-        bool _Result;
         // Counts above this bound are rejected before the shift below, because count << 2 would
         // wrap past 32 bits and could report room that is not there. The bound matches
         // GetMaxElementCount.
         if (count > GetMaxElementCount(buffer))
         {
-            _Result = false;
+            return false;
         }
         else
         {
             // Free room is the distance between the ints at offsets 8 and 4, in bytes, compared
             // with count scaled to 4-byte elements. For example, offsets holding 100 and 60 leave
             // 40 bytes, so a count of 10 fits and 11 does not.
-            _Result = (uint)(*(int*)((byte*)buffer + 8) - *(int*)((byte*)buffer + 4)) >= count << 2;
+            return (uint)(*(int*)((byte*)buffer + 8) - *(int*)((byte*)buffer + 4)) >= count << 2;
         }
-        return _Result;
     }
 
     internal static unsafe eka.IMetaInfoProvider* AccessMetaInfoProvider(eka.objptr_IMetaInfoProvider* holder)
@@ -648,18 +646,16 @@ internal partial class Module1
 
     internal static unsafe int GetDimensionCount(eka.fixed_byte_array16_helper* helper, uint* size)
     {
-        int _Result;
         // size must be non-null. On success, one dimension is always reported.
         if (size == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else
         {
             *size = 1;
-            _Result = 0;
+            return 0;
         }
-        return _Result;
     }
 
     internal static unsafe int GetElementDescriptor(eka.fixed_byte_array16_helper* helper, eka.SerObjDescriptor** descr)
@@ -671,80 +667,72 @@ internal partial class Module1
 
     internal static unsafe int GetItem(eka.fixed_byte_array16_helper* helper, void* vecPtr, uint idx, void** item)
     {
-        int _Result;
         if (vecPtr == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else if (item == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else if (idx >= 16u)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else
         {
             *item = (byte*)vecPtr + idx;
-            _Result = 0;
+            return 0;
         }
-        return _Result;
     }
 
     internal static unsafe int GetSize(eka.fixed_byte_array16_helper* helper, void* vecPtr, uint* size)
     {
-        int _Result;
         // vecPtr is checked only for null. It is never read, because the size is fixed at 16.
         if (vecPtr == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else if (size == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else
         {
             *size = 16;
-            _Result = 0;
+            return 0;
         }
-        return _Result;
     }
 
     internal static unsafe int Resize(eka.fixed_byte_array16_helper* helper, void* vecPtr, uint size)
     {
-        int _Result;
         if (vecPtr == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else if (size == 16u)
         {
-            _Result = 0;
+            return 0;
         }
         else
         {
             // The array has a fixed length of 16. Resizing to 16 is accepted as a no-op, and any
             // other size gets a distinct failure code while the array is left unchanged.
-            _Result = -2147483584;
+            return -2147483584;
         }
-        return _Result;
     }
 
     internal static unsafe int GetDimensionCount(eka.fixed_byte_array32_helper* helper, uint* size)
     {
-        int _Result;
         if (size == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else
         {
             *size = 1;
-            _Result = 0;
+            return 0;
         }
-        return _Result;
     }
 
     internal static unsafe int GetElementDescriptor(eka.fixed_byte_array32_helper* helper, eka.SerObjDescriptor** descr)
@@ -754,77 +742,69 @@ internal partial class Module1
 
     internal static unsafe int GetItem(eka.fixed_byte_array32_helper* helper, void* vecPtr, uint idx, void** item)
     {
-        int _Result;
         if (vecPtr == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else if (item == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else if (idx >= 32u)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else
         {
             *item = (byte*)vecPtr + idx;
-            _Result = 0;
+            return 0;
         }
-        return _Result;
     }
 
     internal static unsafe int GetSize(eka.fixed_byte_array32_helper* helper, void* vecPtr, uint* size)
     {
-        int _Result;
         if (vecPtr == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else if (size == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else
         {
             *size = 32;
-            _Result = 0;
+            return 0;
         }
-        return _Result;
     }
 
     internal static unsafe int Resize(eka.fixed_byte_array32_helper* helper, void* vecPtr, uint size)
     {
-        int _Result;
         if (vecPtr == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else if (size == 32u)
         {
-            _Result = 0;
+            return 0;
         }
         else
         {
-            _Result = -2147483584;
+            return -2147483584;
         }
-        return _Result;
     }
 
     internal static unsafe int GetDimensionCount(eka.fixed_byte_array8_helper* helper, uint* size)
     {
-        int _Result;
         if (size == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else
         {
             *size = 1;
-            _Result = 0;
+            return 0;
         }
-        return _Result;
     }
 
     internal static unsafe int GetElementDescriptor(eka.fixed_byte_array8_helper* helper, eka.SerObjDescriptor** descr)
@@ -834,62 +814,56 @@ internal partial class Module1
 
     internal static unsafe int GetItem(eka.fixed_byte_array8_helper* helper, void* vecPtr, uint idx, void** item)
     {
-        int _Result;
         if (vecPtr == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else if (item == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else if (idx >= 8u)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else
         {
             *item = (byte*)vecPtr + idx;
-            _Result = 0;
+            return 0;
         }
-        return _Result;
     }
 
     internal static unsafe int GetSize(eka.fixed_byte_array8_helper* helper, void* vecPtr, uint* size)
     {
-        int _Result;
         if (vecPtr == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else if (size == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else
         {
             *size = 8;
-            _Result = 0;
+            return 0;
         }
-        return _Result;
     }
 
     internal static unsafe int Resize(eka.fixed_byte_array8_helper* helper, void* vecPtr, uint size)
     {
-        int _Result;
         if (vecPtr == null)
         {
-            _Result = -2147483578;
+            return -2147483578;
         }
         else if (size == 8u)
         {
-            _Result = 0;
+            return 0;
         }
         else
         {
-            _Result = -2147483584;
+            return -2147483584;
         }
-        return _Result;
     }
 
     internal static unsafe int GetDimensionCountFor8(uint* size)
@@ -943,16 +917,14 @@ internal partial class Module1
         {
             return -2147483578;
         }
-        int _Result;
         if (size == 8u)
         {
-            _Result = 0;
+            return 0;
         }
         else
         {
-            _Result = -2147483584;
+            return -2147483584;
         }
-        return _Result;
     }
 
     internal static unsafe int GetDimensionCountFor32(uint* size)
@@ -1003,16 +975,14 @@ internal partial class Module1
         {
             return -2147483578;
         }
-        int _Result;
         if (size == 32u)
         {
-            _Result = 0;
+            return 0;
         }
         else
         {
-            _Result = -2147483584;
+            return -2147483584;
         }
-        return _Result;
     }
 
     internal static unsafe int GetDimensionCountFor16(uint* size)
@@ -1063,16 +1033,14 @@ internal partial class Module1
         {
             return -2147483578;
         }
-        int _Result;
         if (size == 16u)
         {
-            _Result = 0;
+            return 0;
         }
         else
         {
-            _Result = -2147483584;
+            return -2147483584;
         }
-        return _Result;
     }
 
     internal static unsafe eka.wide_string_ref* InitFromString(eka.wide_string_ref* array, char* data)
@@ -1120,18 +1088,16 @@ internal partial class Module1
 
     internal static unsafe uint* MinOfPreferSecond(uint* left, uint* right)
     {
-        uint* _Result;
         // On a tie, right is returned. Values are compared, and the pointer itself is returned,
         // not a copy.
         if (*left >= *right)
         {
-            _Result = right;
+            return right;
         }
         else
         {
-            _Result = left;
+            return left;
         }
-        return _Result;
     }
 
     internal static unsafe int GetContainerSize(g.byte_array_8_const* container, uint* sizeOut)
@@ -1148,17 +1114,15 @@ internal partial class Module1
 
     internal static unsafe int ResizeContainer(g.byte_array_8* container, uint newSize)
     {
-        int _Result;
         // Only the fixed length is accepted. Any other size returns the resize failure code.
         if (newSize == 8u)
         {
-            _Result = 0;
+            return 0;
         }
         else
         {
-            _Result = -2147483584;
+            return -2147483584;
         }
-        return _Result;
     }
 
     internal static unsafe int GetContainerSize(g.byte_array_32_const* container, uint* sizeOut)
@@ -1175,16 +1139,14 @@ internal partial class Module1
 
     internal static unsafe int ResizeContainer(g.byte_array_32* container, uint newSize)
     {
-        int _Result;
         if (newSize == 32u)
         {
-            _Result = 0;
+            return 0;
         }
         else
         {
-            _Result = -2147483584;
+            return -2147483584;
         }
-        return _Result;
     }
 
     internal static unsafe int GetContainerSize(g.byte_array_16_const* container, uint* sizeOut)
@@ -1201,16 +1163,14 @@ internal partial class Module1
 
     internal static unsafe int ResizeContainer(g.byte_array_16* container, uint newSize)
     {
-        int _Result;
         if (newSize == 16u)
         {
-            _Result = 0;
+            return 0;
         }
         else
         {
-            _Result = -2147483584;
+            return -2147483584;
         }
-        return _Result;
     }
 
     internal static unsafe char* ReadRangePointer(char** range)
